@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty holder; it carries no state.
+/// </summary>
+public class AreaMapData
+{
+}

@@ -1,0 +1,12 @@
+using Games.Item;
+using Games.LogicObj;
+using UnityEngine;
+
+/// <summary>
+/// Pairs a unit GUID with the label showing its name and title.
+/// </summary>
+public class ChangeTitle
+{
+	public long m_GUID;
+	public UILabel m_NameAndTitle;
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+/// <summary>
+/// Has no quests, so Init always loads a random chat from ids 200001 to 200010.
+/// </summary>
+public class T25ShaWuJing : NpcBaseTalk 
+{
+	public T25ShaWuJing() 
+	{
+		
+	}
+	public override void Start()
+	{
+        base.Start();
+		m_eDialogType = eNPCDIALOGTYPE.NpcDialogType_Normal;
+
+
+	}
+
+	public override void Init()
+	{
+		if (SetNpcTaskTalk (this) == false)
+		{
+			m_TalkTouch.SetRandomTalkContent (this);
+		}
+	}
+
+	public override void ShowUIBoard()
+	{
+		NPCDialogManager.Get ().Show (this);
+	}
+}
