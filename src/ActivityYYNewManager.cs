@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Games.GlobeDefine;
 
 /// <summary>
 /// Singleton manager for the promotional activity board: builds stage-award data from config

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoBuf;
-using RPC;
 using UnityEngine;
 
 public class AthleticsHonourBroad : MonoBehaviour

@@ -1,5 +1,3 @@
-using Games.Item;
-using Games.LogicObj;
 using UnityEngine;
 
 /// <summary>

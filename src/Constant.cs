@@ -72,23 +72,6 @@ public enum ChatTags
     CTG_ALL,			//ALL
 }
 
-public enum EMGODREGIONTAG
-{
-    /// <summary>
-    /// TAG_DEFAULT is -1, so 0 is a real tag (sky), not "unset".
-    /// </summary>
-    TAG_DEFAULT = -1,
-    TAG_SKY = 0,		//sky
-    TAG_HELL,			//hell
-    TAG_DANLUSHOUWEI,	//单路守卫
-    TAG_DOUFACHANG,		//斗法场
-    TAG_CHANGAN,		//长安保卫战
-    TAG_BAOXIANGGUO,	//宝象国
-    TAG_NVERGUO,		//女儿国
-    TAG_PAIHANGBANG,	//排行榜
-    TAG_LUNHUISHILIAN,	//轮回试炼
-}
-
 public enum EDATAROLE
 {
     /// <summary>

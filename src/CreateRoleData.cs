@@ -1,6 +1,4 @@
 using System;
-using CSProtocol;
-using ProtoBuf;
 using UnityEngine;
 
 public class CreateRoleData

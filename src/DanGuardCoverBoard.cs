@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using StepData;
 
 /// <summary>
 /// Cover board for the stage-challenge event: best and cleared stages, attempts left, the paid

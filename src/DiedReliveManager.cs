@@ -1,5 +1,4 @@
 using UnityEngine;
-using U3D_Render;
 
 /// <summary>
 /// Singleton manager for the death and revive prompts; a DieType of 0 uses the two-button

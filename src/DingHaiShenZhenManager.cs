@@ -1,5 +1,4 @@
 using UnityEngine;
-using U3D_Render;
 
 /// <summary>
 /// Singleton manager for the event panel; it also holds the activity data and which claim opens the

@@ -1,5 +1,4 @@
 using System;
-using Log;
 /// <summary>
 /// Values run 0 to 8 in declaration order, SUCCESS being 0. Insert new codes only at the end so the
 /// numbers already in use keep their meaning.
@@ -244,11 +243,6 @@ enum IntensifyWingResult
 public delegate bool LoadFunc();
 public delegate bool LoadFuncWithArg(System.Object arg);
 public delegate bool LoadTaskFunc(TaskStruct ts);
-public enum LoadType
-{
-    TYPE_FILE_SYSTEM = 0,
-    TYPE_WWW = TYPE_FILE_SYSTEM+1
-};
 public enum LoginFailType
 {
 	LOGINFAIL_ACCOUNT_INEXISTENT	= 0,						

@@ -1,5 +1,4 @@
 using UnityEngine;
-using U3D_Render;
 
 /// <summary>
 /// Equipment panel manager; it also tracks repeated upgrade requests sent in a row.

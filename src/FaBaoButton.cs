@@ -1,4 +1,5 @@
 using UnityEngine;
+using StepData;
 
 /// <summary>
 /// One click handler shared by many buttons, dispatched by the button's own name and its parent's

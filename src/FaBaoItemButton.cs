@@ -1,4 +1,5 @@
 using UnityEngine;
+using StepData;
 
 /// <summary>
 /// One slot button in the treasure panel; m_itemtype picks what it shows and how it reacts to

@@ -1,4 +1,3 @@
-using Games.GlobeDefine;
 
 /// <summary>
 /// Label references for the Fali skill detail panel.

@@ -1,6 +1,5 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using GameCmd;
+using StepData;
 
 /// <summary>
 /// A Fali skill entry: clicking selects it, and dragging it starts a drop onto the shortcut bar.

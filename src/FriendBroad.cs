@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using NetInfo;
-
 
 /// <summary>
 /// Friends panel: owns the friend list, one-to-one chat window, friend notices and quick-add panel,

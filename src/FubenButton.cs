@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
 
 /// <summary>
 /// Button handler for the trial dungeon panel; the action is chosen by the GameObject name.

@@ -1,12 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Network;
-using Frame;
-using Engine;
 using Engine.Utility;
-using Games;
-using Ixlarel_WelnoRia;
 
 /// <summary>
 /// Server picker shown 12 servers per page in rows of three; the page cells are built once and

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using StepData;
 
 /// <summary>
 /// Event board for the underworld challenge: shows the countdown, the two entry modes with their

@@ -1,4 +1,5 @@
 using UnityEngine;
+using StepData;
 
 /// <summary>
 /// Board for choosing helper partners before entry; it has one row per default slot count and

@@ -1,4 +1,5 @@
 using UnityEngine;
+using StepData;
 
 public class HelpfulPartnerButton : MonoBehaviour {
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Frame;
 using Engine.Utility;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Frame;
 /// <summary>
 /// Attached to each flying icon. TweenPosition calls returnPosition by name when finished, which
 /// drops the item from the waiting list and destroys the icon.

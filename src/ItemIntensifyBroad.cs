@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using StepData;
 
 /// <summary>
 /// Equipment upgrade panel with two tabs (0 = equipment strengthening, 1 = gem socketing) and a row

@@ -1,5 +1,3 @@
-using Games.GlobeDefine;
-using GameCmd;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameCmd;
-using Games.GlobeDefine;
 using System.Collections.Generic;
 
 /// <summary>

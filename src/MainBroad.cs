@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using StepData;
 
 public class MainBroad : MonoBehaviour
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using StepData;
 
 //DataID  0-5       {YuanLai    0   WuQi   1   HuJia   2   XueGao    3   ZuoQi     4   GongJian    5}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProtocol;
 /// <summary>
 /// Read-only wave entry; boss defaults to false.
 /// </summary>

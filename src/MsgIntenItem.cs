@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using Frame;
 using Engine.Utility;
-using GameNetMessage;
+using StepData;
 
 public class MsgIntenItem : MonoBehaviour {
     public BagItemBroad m_BIB;

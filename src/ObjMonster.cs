@@ -1,8 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using JaldeLio;
-using JaldeLio.Table;
+using StepData;
 
 /// <summary>
 /// 绑定ObjMonster有责任管理EDrawObj

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using StepData;
 
 public class Partner : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using StepData;
 
 public class PartnerHeadsBoard : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Frame;
 
 /// <summary>
 /// Daily login reward panel.

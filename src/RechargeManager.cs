@@ -1,6 +1,4 @@
 using System;
-using UdpLib;
-using Framework;
 
 /// <summary>
 /// Singleton controller for the top-up panel and the shared recharge animation prefab; created

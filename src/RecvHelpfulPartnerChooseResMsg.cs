@@ -1,4 +1,5 @@
 using System;
+using StepData;
 
 public class RecvHelpfulPartnerChooseResMsg : NetMsg
 {

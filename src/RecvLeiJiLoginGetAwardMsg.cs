@@ -1,5 +1,4 @@
 using System;
-using ProtoBuf;
 
 /// <summary>
 ///  领取累积登陆奖励返回

@@ -1,5 +1,4 @@
 using System;
-using ProtoBuf;
 /// <summary>
 ///  每天第一次登陆推送累积登陆信息
 /// </summary>

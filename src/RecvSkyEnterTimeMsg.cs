@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Handles message 1007: stores the sky activity timer type and remaining time, then refreshes the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Handles message 1005, the sky exchange result; the error byte selects which on-screen notice is

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// 天界任务完成次数 消息  兼容之前的天界锦囊消息  协议号1024

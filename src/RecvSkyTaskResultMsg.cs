@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Handles message 1026; error codes 48, 46 and 47 show notices 10157, 10158 and 10159.

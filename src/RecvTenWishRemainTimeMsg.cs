@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Handles message 1185: the remaining time for ten wishes is applied inside UnFomatMsg, so parsing

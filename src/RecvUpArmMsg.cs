@@ -1,5 +1,4 @@
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Message 745 defines the arm upgrade result layout; Execute does not parse it, so receiving it

@@ -1,5 +1,4 @@
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Handles message 747; the soul count is applied only on success, code 0.

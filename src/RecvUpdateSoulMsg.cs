@@ -1,5 +1,4 @@
 using System;
-using Assets.Script.Common;
 
 /// <summary>
 /// Handles message 783: the new absolute soul count; chat reports the change as a gain or a loss.

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using GCGame;
 using GCGame.Table;
 
 

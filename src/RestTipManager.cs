@@ -1,5 +1,3 @@
-using UdpLib;
-using Framework;
 
 /// <summary>
 /// Singleton for the rest-reward tip panel. m_sourceNum is -1 whenever the panel is closed or

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UdpLib;
-using Framework;
 
 /// <summary>
 /// Post-battle reward panel. Its Update sequences the label animation, card shuffle and the wait

@@ -1,7 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UdpLib;
-using Framework;
 
 /// <summary>
 /// Singleton for the mount panel; Show() with no arguments toggles it.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Engine.Utility;
-using Frame;
-using GameNetMessage;
 
 public class SendLiandan : MonoBehaviour
 {

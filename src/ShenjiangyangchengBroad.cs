@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Frame;
-using GameNetMessage;
 
 public class ShenjiangyangchengBroad : MonoBehaviour {
     private int m_iLevel;

@@ -1,6 +1,5 @@
 using System;
-using Games.GlobeDefine;
-using GameCmd;
+using StepData;
 
 /// <summary>
 /// Shortcut slot behaviour for the skill bar: plays a shortcut on click, takes skills dropped onto

@@ -1,4 +1,5 @@
 using UnityEngine;
+using StepData;
 
 /// <summary>
 /// One helper companion slot, showing a companion from an allied player.

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Games.GlobleData;
-using Games.MainPlayer;
 
 /// <summary>
 /// Singleton screen manager for the sky event's cover board; Get() creates it on first use and runs

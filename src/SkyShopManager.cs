@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Games.GlobleData;
-using Games.LogicObj;
-using Games.MainPlayer;
 
 /// <summary>
 /// 天空商店历练管理类

@@ -1,7 +1,4 @@
 using System;
-using Games.Events;
-using Games.GlobleData;
-using Games.MainPlayer;
 using UnityEngine;
 
 /// <summary>

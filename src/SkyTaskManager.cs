@@ -1,10 +1,5 @@
 using System;
-using Games.GlobleData;
-using Games.LogicObj;
-using Games.MainPlayer;
-using Games.Item;
 using UnityEngine;
-using Games.Events;
 
 /// <summary>
 /// Singleton manager for the event task list: accept, give up, reward and the NPC and tracker

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Games.UI;
-using GameCmd;
-using Games.GlobeDefine;
 
 /// <summary>
 /// On-screen joystick that follows the tracked touch and keeps walking the player while the stick

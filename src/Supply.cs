@@ -1,6 +1,4 @@
 using UnityEngine;
-using CSProtocol;
-using ProtoBuf;
 
 /// <summary>
 /// Read-only pair, fixed at construction.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GlobeDefine;
 /// <summary>
 /// Pages a friend list kept as online friends first, then offline, each group sorted by ascending
 /// guid, four slots per page.

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using GameSystem.Data;
-using GameSystem.Manager;
-using GameSystem.Example;
 
 public class VipBoardManager : UIBase
 {

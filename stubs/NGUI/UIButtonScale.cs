@@ -1,0 +1,46 @@
+// Part of the replacement for the NGUI 2.x library: UIButtonScale, which grows the button while it is pressed or hovered.
+using UnityEngine;
+
+public class UIButtonScale : MonoBehaviour
+{
+    public Transform tweenTarget;
+    public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
+    public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
+    public float duration = 0.2f;
+
+    Vector3 mScale;
+    bool mStarted = false;
+
+    void Start()
+    {
+        if (mStarted) return;
+        mStarted = true;
+        if (tweenTarget == null) tweenTarget = transform;
+        mScale = tweenTarget.localScale;
+    }
+
+    void OnDisable()
+    {
+        if (!mStarted || tweenTarget == null) return;
+        TweenScale tween = tweenTarget.GetComponent<TweenScale>();
+        if (tween != null)
+        {
+            tween.enabled = false;
+            tweenTarget.localScale = mScale;
+        }
+    }
+
+    void OnPress(bool isPressed)
+    {
+        if (!enabled) return;
+        Start();
+        TweenScale.Begin(tweenTarget.gameObject, duration, isPressed ? Vector3.Scale(mScale, pressed) : mScale).method = UITweener.Method.EaseInOut;
+    }
+
+    void OnHover(bool isOver)
+    {
+        if (!enabled) return;
+        Start();
+        TweenScale.Begin(tweenTarget.gameObject, duration, isOver ? Vector3.Scale(mScale, hover) : mScale).method = UITweener.Method.EaseInOut;
+    }
+}
