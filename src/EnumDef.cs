@@ -445,3 +445,29 @@ public enum NPCDialogBroadType
     NPCDialogBroadType_Normal = 0,
     NPCDialogBroadType_Reward,
 };
+/// <summary>
+/// Ids of the messages whose classes take their id from this enum (each name is used by one class).
+/// The original numbers are not in these files; these were chosen unique, 2000 upward, clear of
+/// every id the message classes set.
+/// </summary>
+public enum MSG_ID
+{
+    MSG_ID_LOGIN = 2000,
+    MSG_ID_CREATEROLE = 2001,
+    MSG_ID_CHAT = 2002,
+    MSG_ID_CHATWINDOW = 2003,
+    MSG_ID_FRIEND = 2004,
+    MSG_ID_FRIEND_FAST_ADD = 2005,
+    MSG_ID_GM = 2006,
+    MSG_ID_SKILLINTERRUPT = 2007,
+    MSG_ID_CULTI_BEGIN = 2008,
+    MSG_ID_TOGGLE_HUFA = 2009,
+    MSG_ID_FABAO_GETLIST = 2010,
+    MSG_ID_FABAO_LEVEL_UP = 2011,
+    MSG_ID_FABAO_COMPOSE_ATT = 2012,
+    MSG_ID_CDKEY_REWARD = 2013,
+    MSG_ID_91DEAL = 2014,
+    NM_BILLBOARD_TRYGETMPCINFO = 2015,
+    NM_SPC_COUNT = 2016,
+    NM_SPC_PURCHASE = 2017,
+};
