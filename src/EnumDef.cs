@@ -471,3 +471,61 @@ public enum MSG_ID
     NM_SPC_COUNT = 2016,
     NM_SPC_PURCHASE = 2017,
 };
+/// <summary>
+/// States of a UI manager's logic. UIBase keeps the state in an int, so the values are int
+/// constants; every manager starts in INIT.
+/// </summary>
+public static class LOGICSTATE
+{
+    public const int INIT = 0;
+};
+/// <summary>
+/// The groups of panels that PriorityManager keeps apart: opening a panel closes the open,
+/// replaceable panels of another group. PRIOR_DEFAULT (0, the default of a PriorityType field)
+/// means no group is open.
+/// </summary>
+public enum PriorityType
+{
+    PRIOR_DEFAULT = 0,
+    PRIOR_ACTIVITY,
+    PRIOR_BAG,
+    PRIOR_CHALLENGESINGLE,
+    PRIOR_CHAT,
+    PRIOR_DIERELIVE,
+    PRIOR_DONGTIAN,
+    PRIOR_DOWNLOAD,
+    PRIOR_EQUIP,
+    PRIOR_FRIEND,
+    PRIOR_GODREGION,
+    PRIOR_HAOLISONGBUTING,
+    PRIOR_LOOPTASK,
+    PRIOR_MAIL,
+    PRIOR_NEWCOMERHELPER,
+    PRIOR_NPCTALK,
+    PRIOR_ONLINEAWARD,
+    PRIOR_OPENACTIVITY,
+    PRIOR_PARTNER,
+    PRIOR_QIANDAO,
+    PRIOR_REWARD,
+    PRIOR_RIDE,
+    PRIOR_SKYTASK,
+    PRIOR_VIP,
+    PRIOR_Wing,
+    PRIOR_WORLDMAP,
+};
+/// <summary>
+/// A panel's weight within PriorityManager, in increasing order: any open, replaceable panel
+/// heavier than WEIGHT_ONE is closed when another group opens.
+/// </summary>
+public enum WeightType
+{
+    WEIGHT_ONE = 1,
+    WEIGHT_TWO = WEIGHT_ONE+1,
+};
+/// <summary>
+/// The colour a flowing word is shown in (ScreenFlowWordMgr.Add).
+/// </summary>
+public enum WordColor
+{
+    RED = 0,
+};

@@ -1,4 +1,3 @@
-using lornetra.resource;
 using UnityEngine;
 
 /// <summary>

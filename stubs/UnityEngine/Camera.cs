@@ -21,6 +21,11 @@ namespace UnityEngine
         public float far { get { return farClipPlane; } set { farClipPlane = value; } }
         public bool isOrthoGraphic { get { return orthographic; } set { orthographic = value; } }
 
+        public Rect pixelRect
+        {
+            get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); }
+        }
+
         public float aspect
         {
             get { return m_Aspect > 0 ? m_Aspect : (Screen.width * rect.width) / (Screen.height * rect.height); }

@@ -45,6 +45,11 @@ namespace UnityEngine
             m_GameObject.SendMessage(methodName, value);
         }
 
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            m_GameObject.SendMessage(methodName, null, options);
+        }
+
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
         {
             m_GameObject.BroadcastMessage(methodName, value, options);

@@ -165,6 +165,11 @@ namespace UnityEngine
             SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
         }
 
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            SendMessage(methodName, null, options);
+        }
+
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool found = Messages.Send(this, methodName, value);

@@ -1,0 +1,227 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// What the UI shares: the UI root and camera, fonts, atlases and colours, the dictionary and
+/// globalconf texts, and the list of managers updated each frame. The managers it starts and
+/// updates itself are in GameUIManagers.cs.
+/// </summary>
+public partial class GameUI
+{
+    static GameUI m_Instance;
+
+    public GameObject m_UIRoot;
+    public Camera m_UICamera;
+    GameObject m_Anchor;
+    GameObject m_Indicator;
+
+    public List<UIBase> m_GameList = new List<UIBase>();
+
+    public UIFont m_MyFont;
+    public UIFont m_YellowTipsFont;
+    public UIAtlas m_PubBGAtlas;
+    public UIAtlas m_HeadsAtlas;
+    public UIAtlas m_EquipAtlas;
+    public UIAtlas m_ItemAtlas;
+    public UIAtlas m_PubTuPoAtlas;
+    Dictionary<string, UIAtlas> m_Atlases = new Dictionary<string, UIAtlas>();
+
+    public Color m_BGColor1 = new Color(1f, 1f, 1f, 1f);
+    public Color m_BGColor2 = new Color(0.8f, 0.8f, 0.8f, 1f);
+    public Vector3 m_DefaultFontScale = new Vector3(22f, 22f, 1f);
+    public List<string> m_TitleList = new List<string>();
+
+    // Fonts, atlases and the first popups are ready (before the tables).
+    public bool initok1;
+    // The tables are in and every manager is initialised.
+    public bool InitOK;
+    public bool Flag;
+
+    Table m_Dictionary;
+    Table m_GlobalConf;
+
+    public static GameUI Get()
+    {
+        if (m_Instance == null)
+        {
+            m_Instance = new GameUI();
+        }
+        return m_Instance;
+    }
+
+    /// <summary>
+    /// The UI root: its Camera child is the UI camera, and boards go under Camera/Anchor.
+    /// </summary>
+    public void SetUIRoot(GameObject root)
+    {
+        m_UIRoot = root;
+        m_UICamera = root.transform.FindChild("Camera").GetComponent<Camera>();
+        m_Anchor = root.transform.FindChild("Camera/Anchor").gameObject;
+        Object.DontDestroyOnLoad(root);
+        m_Indicator = new GameObject("Indicator");
+        m_Indicator.transform.parent = m_Anchor.transform;
+        m_Indicator.AddComponent<UISprite>().spriteName = "indicator";
+        m_Indicator.SetActive(false);
+    }
+
+    public GameObject GetAnchor()
+    {
+        return m_Anchor;
+    }
+
+    /// <summary>
+    /// The busy sign while the client waits for a server.
+    /// </summary>
+    public void ShowIndicator(bool isShow)
+    {
+        if (m_Indicator != null)
+        {
+            m_Indicator.SetActive(isShow);
+        }
+    }
+
+    /// <summary>
+    /// The minimal UI that the dialogs before the tables need: fonts, the public atlases and the
+    /// one-button popup.
+    /// </summary>
+    public void VersionInit()
+    {
+        m_MyFont = NewFont("MyFont");
+        m_YellowTipsFont = NewFont("YellowTipsFont");
+        m_PubBGAtlas = GetAtlasByName("PubBG");
+        m_HeadsAtlas = GetAtlasByName("Heads");
+        m_EquipAtlas = GetAtlasByName("Equip");
+        m_ItemAtlas = GetAtlasByName("Item");
+        m_PubTuPoAtlas = GetAtlasByName("PubTuPo");
+        Popbox1Manager.Get().Init();
+        initok1 = true;
+    }
+
+    // Fonts and atlases are art: blank placeholders that live with the UI root.
+    UIFont NewFont(string name)
+    {
+        GameObject go = new GameObject(name);
+        Object.DontDestroyOnLoad(go);
+        return go.AddComponent<UIFont>();
+    }
+
+    public UIAtlas GetAtlasByName(string name)
+    {
+        UIAtlas atlas;
+        if (!m_Atlases.TryGetValue(name ?? string.Empty, out atlas))
+        {
+            GameObject go = new GameObject(name);
+            Object.DontDestroyOnLoad(go);
+            atlas = go.AddComponent<UIAtlas>();
+            UIAtlas.Sprite blank = new UIAtlas.Sprite();
+            blank.name = "blank";
+            atlas.sprites.Add(blank);
+            m_Atlases[name ?? string.Empty] = atlas;
+        }
+        return atlas;
+    }
+
+    /// <summary>
+    /// After the tables: every manager's Init, the dictionary and globalconf.
+    /// </summary>
+    public void Init()
+    {
+        m_Dictionary = TableManager.Get().GetTableFrom("dictionary");
+        m_GlobalConf = TableManager.Get().GetTableFrom("globalconf");
+        InitManagers();
+        InitOK = true;
+    }
+
+    partial void PreInitManagers();
+    partial void InitManagers();
+    partial void UpdateManagers();
+    partial void EnterSceneManagers();
+    partial void LeaveSceneManagers();
+    partial void ClearManagers();
+
+    /// <summary>
+    /// Starts the table download, once the billing server has accepted the client.
+    /// </summary>
+    public void PreInit()
+    {
+        PreInitManagers();
+    }
+
+    /// <summary>
+    /// Each manager that a board added, once a frame even if it was added twice.
+    /// </summary>
+    public void Update()
+    {
+        List<UIBase> done = new List<UIBase>();
+        foreach (UIBase ui in m_GameList.ToArray())
+        {
+            if (!done.Contains(ui))
+            {
+                done.Add(ui);
+                ui.Update();
+            }
+        }
+        UpdateManagers();
+        ScreenFlowWordMgr.Get().Update();
+    }
+
+    /// <summary>
+    /// Each game state shows its own boards when it is entered; nothing is redrawn here.
+    /// </summary>
+    public void DrawUI()
+    {
+    }
+
+    public void OnEnterGameScene()
+    {
+        EnterSceneManagers();
+    }
+
+    public void OnLeaveScene()
+    {
+        LeaveSceneManagers();
+    }
+
+    /// <summary>
+    /// Clears what the UI kept of the account that is left.
+    /// </summary>
+    public void ClearForChangeAccount()
+    {
+        ClearManagers();
+    }
+
+    /// <summary>
+    /// Rebuilds the titles after a VIP level change. The titles' names are not in these files, so
+    /// the list stays as the server's messages leave it.
+    /// </summary>
+    public void OnInitChengHao()
+    {
+    }
+
+    public string GetDicText(int id)
+    {
+        return m_Dictionary == null ? string.Empty : m_Dictionary.GetIniData(id.ToString(), "string");
+    }
+
+    public string GetGlobalText(string key)
+    {
+        return m_GlobalConf == null ? string.Empty : m_GlobalConf.GetIniData(key, "Value");
+    }
+
+    /// <summary>
+    /// Gives a public background panel the public atlas and the background colours: sprites whose
+    /// name holds 1, 2 or 3 take the second colour.
+    /// </summary>
+    public void SetPublicBg(Transform panel)
+    {
+        if (panel == null)
+        {
+            return;
+        }
+        foreach (UISprite s in panel.GetComponentsInChildren<UISprite>(true))
+        {
+            s.atlas = m_PubBGAtlas;
+            s.color = (s.name.Contains("1") || s.name.Contains("2") || s.name.Contains("3")) ? m_BGColor2 : m_BGColor1;
+        }
+    }
+}
