@@ -191,7 +191,7 @@ public class AreaMapNationBroad : MonoBehaviour
 					TipsBoardManager.Get().addTips(GameUI.Get().GetDicText(10211));
 					// Walks to the transport point first and requests the scene change on arrival.
 					// A requested 1001 is sent as 1003.
-					GameMain.m_sGameMain.m_Me.MoveToTransport(GameMain.m_sGameMain.m_Transport.GetPosition(), new ObjMonster.OnArriveFunc(GameMain.m_sGameMain.RequestChangeScene), m_SceneId==1001?1003:m_SceneId);
+					GameMain.m_sGameMain.m_Me.MoveToTransport(GameMain.m_sGameMain.m_Transport.GetPosition(), new ObjMonster.OnArriveFunc(id => GameMain.m_sGameMain.RequestChangeScene(id)), m_SceneId==1001?1003:m_SceneId);
 				}
 				else
 				{

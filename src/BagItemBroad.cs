@@ -10,6 +10,12 @@ using System;
 /// </summary>
 public class BagItemBroad : MonoBehaviour
 {
+	// 格子的种类（itemType）: ITEM_BAG 为背包的格子
+	public static class BagItemBroadType
+	{
+		public const eITEMTYPE ITEM_BAG = eITEMTYPE.ITEM_EQUEU;
+	}
+
 	public eBroadType m_broadType = eBroadType.WHERE_CARRY;
 	
 	

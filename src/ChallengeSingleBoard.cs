@@ -30,15 +30,15 @@ public class ChallengeSingleBoard : MonoBehaviour {
 			// label built from a dictionary id.
 			Transform trans = transform.FindChild("Over/Button(queding)/Sprite (queding)");
 			trans.localScale = Vector3.zero;
-			MainManager.Get().CretaLabel("lijihuicheng",0,0,transform.FindChild("Over/Button(queding)").gameObject,50105);
+			MainManager.Get().CretaLabel("lijihuicheng",0,0,transform.FindChild("Over/Button(queding)").gameObject,50105,24);
 
 			trans = transform.FindChild("ChallengeTiShi/Button(no)/Sprite (jujuetiaozhan)");
 			trans.localScale = Vector3.zero;
-			MainManager.Get().CretaLabel("queding",0,0,transform.FindChild("ChallengeTiShi/Button(no)").gameObject,50154);
+			MainManager.Get().CretaLabel("queding",0,0,transform.FindChild("ChallengeTiShi/Button(no)").gameObject,50154,24);
 			
 			trans = transform.FindChild("ChallengeTiShi/Button(yes)/Sprite (jieshoutiaozhan)");
 			trans.localScale = Vector3.zero;
-			MainManager.Get().CretaLabel("quxiao",0,0,transform.FindChild("ChallengeTiShi/Button(yes)").gameObject,50155);
+			MainManager.Get().CretaLabel("quxiao",0,0,transform.FindChild("ChallengeTiShi/Button(yes)").gameObject,50155,24);
 		}
 
 		foreach (UISprite sprite in m_PubList)

@@ -1,7 +1,4 @@
-using MiniJSON;
-using Boomlagoon.JSON;
 using UnityEngine;
-using NetWork;
 
 /// <summary>
 /// Receiver for the UC SDK's callbacks, looked up by name on the shared "MyMsgObj".

@@ -99,6 +99,7 @@ public enum EM_OPENTYPE
     OPEN_YUHUA = 1,		//仙武
     OPEN_HUFA = 2,			//护法
     OPEN_BEIDOUQIXING = 3,	//北斗七星
+    OPEN_GENERAL = OPEN_NORMAL,	//伙伴界面本身（主界面打开）
 }
 
 enum EMState
@@ -223,7 +224,8 @@ public enum EM_GeneralBoxType
 {
     Box_GENERAL,	//GENERAL					星座
     Box_GENERALSOUL,	//GENERALSOUL				星位显示
-    BOX_TROOPS		//TROOPS					兵法
+    BOX_TROOPS,		//TROOPS					兵法
+    BOX_ARRAY = Box_GENERAL,	//伙伴列表（GeneralItem 的称呼）
 }
 
 public enum EM_PARTNERTAG
@@ -259,6 +261,26 @@ public enum EM_MODULES
     MODULES_QianDao = 19,	//签到
     MODULES_ZhuLing = 20,	//祝灵
     MODULES_Paihangbang = 21,	//排行榜
+    MODULES_RECRUIT = 22,	//招募
+    MODULES_FIRSTCHARGE = 23,	//首充
+    MODULES_REPLENISH = 24,	//充值推送
+    // The main board's names of the buttons above (MainBroad.m_ModuleList keys, buttonweight rows).
+    MODULES_SPIRIT = MODULES_XIANYU,
+    MODULES_CHALLENGE = MODULES_LiXianJingJi,
+    MODULES_SET = MODULES_SETS,
+    MODULES_LOGIN = MODULES_LeiJiDengLu,
+    MODULES_ONLINE = MODULES_OnLine,
+    MODULES_CONTINUE = MODULES_ManManXiXingLu,
+    MODULES_SIGN = MODULES_QianDao,
+    MODULES_ZHU = MODULES_ZhuLing,
+    MODULES_RANK = MODULES_Paihangbang,
+    // No module: what MainBroad.GetModuleByNewComerID returns when no button has the condition.
+    EM_NONE = 0,
+    MODULE_NONE = EM_NONE,
+    // The newcomer guide group that opens a module, as ModuleCell.IsNeed takes it.
+    MODULE_QIANDAO = (int)NCG_TYPE.NG_LOGIN_OVER_AWARD,	//签到
+    MODULE_YOUHUI = (int)NCG_TYPE.NG_VIP,	//首充优惠
+    MODULE_HAOLIHUODONG = (int)NCG_TYPE.NG_VIP,	//豪礼活动
 }
 
 
@@ -266,7 +288,8 @@ public enum EM_MODULES
 public enum EMScrollDir
 {
     HORIZONTAL,	//水平
-    VERTICAL		//垂直
+    VERTICAL,		//垂直
+    Horizontal = HORIZONTAL,
 }
 
 

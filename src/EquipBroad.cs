@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
+using Engine.Utility;
 
 
 public class EquipBroad : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Engine.Utility;
 using StepData;
 
 /// <summary>
@@ -445,7 +446,7 @@ public class FaBaoItemButton : MonoBehaviour
                     box.m_sButText1 = GameUI.Get().GetDicText(25016);
                     box.m_sButText2 = GameUI.Get().GetDicText(10120);
                     box.m_Function2 = GoToShop;
-                    Popbox2Manager.Get().Show(box);
+                    Popbox2Manager.Get().Show(box, true);
                 }
                 else
                 {
@@ -519,7 +520,7 @@ public class FaBaoItemButton : MonoBehaviour
                                 box.m_sButText1 = GameUI.Get().GetDicText(25016);
                                 box.m_sButText2 = GameUI.Get().GetDicText(10120);
                                 box.m_Function2 = GoToShop;
-                                Popbox2Manager.Get().Show(box);
+                                Popbox2Manager.Get().Show(box, true);
                                 // Breaks out of the switch early so the luck value is not
                                 // recomputed when nothing changed.
                                 break;

@@ -59,7 +59,7 @@ public class FlyManager : MonoBehaviour
     public void Play()
     {
         // Input stays blocked from here until ReachTargetPosition.
-        ForbidOperate.Get().ForbidOtherOperate(bForbidOtherOperate);
+        ForbidOperate.Get().ForbidOtherOperate(bForbidOtherOperate, false);
 
         // Grows to double size and back in 0.5 s each, then moves 0.5 s to the source.
         TweenScale ta = TweenScale.Begin(gameObject, 0.5f, transform.localScale * 2);
@@ -98,6 +98,6 @@ public class FlyManager : MonoBehaviour
             Go.SetActive(true);
         }
 
-        ForbidOperate.Get().ForbidOtherOperate(false);
+        ForbidOperate.Get().ForbidOtherOperate(false, false);
     }
 }

@@ -115,7 +115,7 @@ public class FubenButton : MonoBehaviour
         // Does nothing when no dungeon is selected.
         if (LunHuiShiLianManager.Get().m_Data.m_curFB != null)
         {
-            if (LunHuiShiLianManager.Get().m_Data.m_curFB.m_fbstate == (int)lhsl_dungeon_state.lhsl_dungeon_state_none)
+            if ((int)LunHuiShiLianManager.Get().m_Data.m_curFB.m_fbstate == (int)lhsl_dungeon_state.lhsl_dungeon_state_none)
             {
                 ScreenFlowWordMgr.Get().Add((int)UI_FORMAT.UI_FORMAT_LHSL_FB_NONE);
 

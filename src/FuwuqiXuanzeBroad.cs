@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Engine.Utility;
 
 /// <summary>
 /// Server picker shown 12 servers per page in rows of three; the page cells are built once and

@@ -36,7 +36,7 @@ public class HellJiShaManager : UIBase
     {
         m_Name      = "HellJiShaManager"    ;
         m_SrcName   = "HellJiShaBoard"      ;
-        PriorityUI jijiPriority = new PriorityUI(this, PriorityType.PRIOR_PARTNER);
+        PriorityUI jijiPriority = new PriorityUI(this, PriorityType.PRIOR_PARTNER, WeightType.WEIGHT_ONE);
     }
 
     

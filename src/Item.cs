@@ -1,4 +1,5 @@
 using UnityEngine;
+using Engine.Utility;
 using System;
 using System.Collections;
 

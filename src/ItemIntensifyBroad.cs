@@ -66,7 +66,7 @@ public class ItemIntensifyBroad : MonoBehaviour
     {
         if (this.currentIndex == 1)
         {
-            baoshixiangqianBroad component = this.intensifyMenuList[1].GetComponent<baoshixiangqianBroad>();
+            zhuangbeiqingxiBroad component = this.intensifyMenuList[1].GetComponent<zhuangbeiqingxiBroad>();
             component.clear();
         }
     }
@@ -112,7 +112,7 @@ public class ItemIntensifyBroad : MonoBehaviour
         }
         else if (this.currentIndex == 1)
         {
-            baoshixiangqianBroad broad2 = this.intensifyMenuList[1].GetComponent<baoshixiangqianBroad>();
+            zhuangbeiqingxiBroad broad2 = this.intensifyMenuList[1].GetComponent<zhuangbeiqingxiBroad>();
             broad2.Refresh();
         }
     }

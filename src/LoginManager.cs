@@ -134,7 +134,7 @@ public class LoginManager : UIBase
             deploy.m_sButText1 = GameUI.Get().GetDicText(25016);
             deploy.m_sButText2 = GameUI.Get().GetDicText(25017);
             deploy.m_Function2 = Commit;
-            Popbox2Manager.Get().Show(deploy);
+            Popbox2Manager.Get().Show(deploy, true);
         }
         else
         {
@@ -207,7 +207,7 @@ public class LoginManager : UIBase
                 deploy.m_eButtonDir = EMPOPBOXBUTTONDIR.DIR_HORIZONTAL;
                 deploy.m_sButText1 = GameUI.Get().GetDicText(10202);
                 deploy.m_Function1 = null;
-                Popbox1Manager.Get().Show(deploy);
+                Popbox1Manager.Get().Show(deploy, true);
             }
             else if (errcode == 3)//密码解析错误
             {

@@ -133,7 +133,7 @@ public class LoopTaskManager : UIBase
             m_lptBroad.NoticeLabel.text = string.Format(GameUI.Get().GetDicText(12516), m_lptData.m_ybfinishcost * GetUndoneLoopTaskCount());
             m_lptBroad.NoticeBtn.functionName = "ConfirmYBFinish";
             m_lptBroad.NoticeObj.SetActiveRecursively(true);
-            ForbidOperate.Get().ForbidOtherOperate(m_lptBroad.NoticeObj);
+            ForbidOperate.Get().ForbidOtherOperate(m_lptBroad.NoticeObj, true);
         }
     }
 
@@ -169,7 +169,7 @@ public class LoopTaskManager : UIBase
                 m_lptBroad.NoticeLabel.text = string.Format(GameUI.Get().GetDicText(12517), m_lptData.m_ybrefreshcost);
                 m_lptBroad.NoticeBtn.functionName = "ConfirmYBRefresh";
                 m_lptBroad.NoticeObj.SetActiveRecursively(true);
-                ForbidOperate.Get().ForbidOtherOperate(m_lptBroad.NoticeObj);
+                ForbidOperate.Get().ForbidOtherOperate(m_lptBroad.NoticeObj, true);
             }
         }
 
@@ -249,7 +249,7 @@ public class LoopTaskManager : UIBase
         deploy.m_sButText2 = GameUI.Get().GetDicText(25017);
         deploy.m_Function2 += ConfirmGiveupLPTask;
 
-        Popbox2Manager.Get().Show(deploy);
+        Popbox2Manager.Get().Show(deploy, true);
     }
 
 

@@ -72,7 +72,7 @@ public class LunHuiShiLianReliveManager:UIBase
 	//确认复活
 	public void ReliveJudge()
 	{
-		if(m_Data.m_curReliveType == ReliveType.RELIVE_NORMAL)
+		if((ReliveType)m_Data.m_curReliveType == ReliveType.RELIVE_NORMAL)
 		{
 			if(GameMain.m_sGameMain.m_Me.GetYuanBao() < ReliveCostMoney(true))
 			{

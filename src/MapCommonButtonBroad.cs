@@ -55,7 +55,7 @@ public class MapCommonButtonBroad : MonoBehaviour {
 				stConfirmMsgBoxInfo3.m_sButText2 = GameUI.Get().GetDicText(25017);
 				// The second button runs ChangeMapMainTown; the box's bool argument is ignored.
 				stConfirmMsgBoxInfo3.m_Function2 = ChangeMapMainTown;
-				Popbox2Manager.Get().Show(stConfirmMsgBoxInfo3);
+				Popbox2Manager.Get().Show(stConfirmMsgBoxInfo3, true);
 			}
 		}
 		else if (m_Function == "tipsclose")
@@ -106,7 +106,7 @@ public class MapCommonButtonBroad : MonoBehaviour {
 						btipData3.m_sButText1 = GameUI.Get().GetDicText(25016);
 						btipData3.m_sButText2 = GameUI.Get().GetDicText(25017);
 						btipData3.m_Function2 = UseJingLiDan;
-						Popbox2Manager.Get().Show(btipData3);
+						Popbox2Manager.Get().Show(btipData3, true);
 					}
 					else//没精力回复道具 跳转打开兑换界面
 					{
@@ -119,7 +119,7 @@ public class MapCommonButtonBroad : MonoBehaviour {
 								btipData3.m_sButText1 = GameUI.Get().GetDicText(25016);
 								btipData3.m_sButText2 = GameUI.Get().GetDicText(25017);
 						btipData3.m_Function2 = GoToShop;
-								Popbox2Manager.Get().Show(btipData3);
+								Popbox2Manager.Get().Show(btipData3, true);
 					}
 				}
 				else
@@ -166,7 +166,7 @@ public class MapCommonButtonBroad : MonoBehaviour {
 					btipData3.m_sButText1 = GameUI.Get().GetDicText(25016);
 					btipData3.m_sButText2 = GameUI.Get().GetDicText(25017);
 					btipData3.m_Function2 = GoToShop;
-					Popbox2Manager.Get().Show(btipData3);
+					Popbox2Manager.Get().Show(btipData3, true);
 				}
 			}
 			else
@@ -197,7 +197,7 @@ public class MapCommonButtonBroad : MonoBehaviour {
 		{
 			TipsBoardManager.Get().addTips(GameUI.Get().GetDicText(10211));
 			GameMain.m_sGameMain.m_Me.MoveToTransport(GameMain.m_sGameMain.m_Transport.GetPosition(),
-				new ObjMonster.OnArriveFunc(GameMain.m_sGameMain.RequestChangeScene), sceneId);
+				new ObjMonster.OnArriveFunc(id => GameMain.m_sGameMain.RequestChangeScene(id)), sceneId);
 		}
 		else
 		{

@@ -12,6 +12,14 @@ public class MapManager : UIBase
 	public LunHuiShiLianBoard m_LunHuiBroad;
 	public WorldMapType m_MapType;
 	public int m_LastAvailabeArea;
+
+	/// <summary>
+	/// The map type as a number, for the boards that compare m_MapType by value.
+	/// </summary>
+	public enum MAPTYPE
+	{
+		WORLD = (int)WorldMapType.WORLD_MAP,
+	}
 	
 	public MapManager()
 	{

@@ -2,6 +2,19 @@ using UnityEngine;
 
 public class ModuleCell : MonoBehaviour
 {
+    // 开启角色界面伙伴栏位的新手引导组（IsNeed 的参数）: 13-15 开第一个, 21-23 第二个, 26 第三个, 37 第四个
+    public enum GOTYPE
+    {
+        TYPE_SUOLONGTA = 13,
+        TYPE_SHILIANTA = 14,
+        TYPE_TIANSHENTA = 15,
+        TYPE_LongTaLvYou = 21,
+        TYPE_WangZeZhiDi = 22,
+        TYPE_ZhenBiZhiQuan = 23,
+        TYPE_JiangHuJueQi = 26,
+        TYPE_BANGHUI = 37,
+    }
+
     public EM_MODULES m_eModule;
     
     public UISprite m_sprBg;

@@ -5,6 +5,12 @@ using System.Collections;
 
 public class NPCDialogBroad : MonoBehaviour {
 
+	// 对话界面的类型（NPCDialogManager.m_npcDialogBroadType 的取值）: TAG_NEW 为奖励界面
+	public static class EM_TAG
+	{
+		public const NPCDialogBroadType TAG_NEW = NPCDialogBroadType.NPCDialogBroadType_Reward;
+	}
+
 	public NPCDialogData m_npcdata;								// NPC对话数据
 	public float cameraRotationY;	
 	private UILabel m_lblTitle;									//标题

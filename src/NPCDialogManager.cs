@@ -9,6 +9,12 @@ using UnityEngine;
 /// </summary>
 public class NPCDialogManager : UIBase
 {
+    // 对话界面类型（m_npcDialogBroadType 的取值）
+    public static class EM_NPCDIALOG_TYPE
+    {
+        public const NPCDialogBroadType NPC_DIALOG_NORMAL = NPCDialogBroadType.NPCDialogBroadType_Normal;
+    }
+
     private static NPCDialogManager m_Manager;
     public NPCDialogBroad m_npcDialogBroad = null;
     public NPCDialogData m_npcDialogData= null;

@@ -70,7 +70,7 @@ public class NewComerGuideBroad : MonoBehaviour
     {
         m_fTimer = time;
 
-        ForbidOperate.Get().ForbidOtherOperate(true);
+        ForbidOperate.Get().ForbidOtherOperate(true, false);
     }
 
     void ShowTimer()
@@ -86,7 +86,7 @@ public class NewComerGuideBroad : MonoBehaviour
             // only raises m_ShowNotice, and the next frame clears it and lifts the block.
             if (m_ShowNotice == 1)
             {
-                ForbidOperate.Get().ForbidOtherOperate(false);
+                ForbidOperate.Get().ForbidOtherOperate(false, false);
                 m_ShowNotice = 0;
             }
             else
@@ -1617,7 +1617,7 @@ public class NewComerGuideBroad : MonoBehaviour
         // Waits five seconds on mTime, then lifts the input block before showing step 2.
         if (mTime.TimePass(5))
         {
-            ForbidOperate.Get().ForbidOtherOperate(false);
+            ForbidOperate.Get().ForbidOtherOperate(false, false);
             NewComerGuideManager.Get().Guide(m_Item.m_iGroup, 2);
 
             return true;
@@ -1650,7 +1650,7 @@ public class NewComerGuideBroad : MonoBehaviour
         }
         // Input is unblocked and the pending tip removed before the reward partner is set and step
         // 3 is shown.
-        ForbidOperate.Get().ForbidOtherOperate(false);
+        ForbidOperate.Get().ForbidOtherOperate(false, false);
         TipsBoardManager.Get().DeleteTip();
 
         WishPoolManager.Get().SetPartner(WishPoolManager.Get().m_RewardPartnerId);

@@ -4,6 +4,13 @@ using UnityEngine;
 
 public class NewComerGuideManager : UIBase
 {
+    // 新手进度标记：m_iNewComerIndex 的组别（NCG_TYPE）
+    public static class NewPlayerFlag
+    {
+        // The sign-in group; the group after it recruits the first partner.
+        public const int NPF_RECRUIT_PARTNER = (int)NCG_TYPE.NG_LOGIN_OVER_AWARD;
+    }
+
     // 管理器
     private static NewComerGuideManager m_Manager;
     //场景通用的引导界面

@@ -123,7 +123,7 @@ public class RecvEnterMapMsg : NetMsg
 		}
 		// The name from the map_name table replaces the one decoded from the message.
 		this.mapChineseName = TableManager.Get().GetTableFrom("map_name").GetIniData(this.mapId.ToString(), "name");
-		GameMain.m_sGameMain.SetGoToScene(num, this.mapName, this.mapChineseName, this.pos, this.angle, this.mapType, this.pvpType, this.reliveTime, this.sceneWidth, this.sceneHeight, this.areaType, this.lineId, (int)this.mode);
+		GameMain.m_sGameMain.SetGoToScene(num, this.mapName, this.mapChineseName, this.pos, this.angle, this.mapType, this.pvpType, this.reliveTime, this.sceneWidth, this.sceneHeight, this.areaType, this.lineId, this.mode);
 		DataRole.SPVPType = this.pvpType;
 		WindowTaskManager.Get().ClearEffectDic();
 		GuardWarManager.Get().SetSceneTypeByMap(num);

@@ -70,7 +70,7 @@ public class RecvFriendListMsg : NetMsg
 		switch (this.type)
 		{
 		case 0:
-			FriendManager.Get().InsertFriend(this.guid, this.rolename, (int)this.headid, (int)this.level, this.lastlogout, this.servertime, 0);
+			FriendManager.Get().InsertFriend(this.guid, this.rolename, this.headid, this.level, this.lastlogout, this.servertime, 0);
 			break;
 		case 1:
 			FriendManager.Get().DelFriend(this.rolename);
@@ -80,12 +80,12 @@ public class RecvFriendListMsg : NetMsg
 			{
 				if (type == 5)
 				{
-					FriendManager.Get().InsertFriend(this.guid, this.rolename, (int)this.headid, (int)this.level, this.lastlogout, this.servertime, 1);
+					FriendManager.Get().InsertFriend(this.guid, this.rolename, this.headid, this.level, this.lastlogout, this.servertime, 1);
 				}
 			}
 			else
 			{
-				FriendManager.Get().UpdateFriend(this.guid, this.rolename, (int)this.headid, (int)this.level, this.lastlogout, this.servertime);
+				FriendManager.Get().UpdateFriend(this.guid, this.rolename, this.headid, this.level, this.lastlogout, this.servertime);
 			}
 			break;
 		}

@@ -25,8 +25,8 @@ public class RecvHellHuoDongTimeMsg : NetMsg
 		this.UnFomatMsg(Data, Index, Cnt);
 		HellHuoDongManager.Get().m_Cnt = this.m_cnt;
 		// The same type and span drive both the activity timer and the main UI timer.
-		HellHuoDongManager.Get().SetTime((int)this.type, this.timeSpan);
-		HellHuoDongManager.Get().SetMainUITime((int)this.type, this.timeSpan);
+		HellHuoDongManager.Get().SetTime(this.type, this.timeSpan);
+		HellHuoDongManager.Get().SetMainUITime(this.type, this.timeSpan);
 	}
 
 	public override void UnFomatMsg(byte[] Data, int Index, int Cnt)

@@ -245,8 +245,8 @@ public class RoleBroad : MonoBehaviour
 		lblTips = transform.FindChild("Tag/Yuan/Skill/two/Label(2)").GetComponent<UILabel>();
 		lblTips.text = GameUI.Get().GetDicText(10613);
 		
-		m_zhuanbeifabaolbl = MainManager.Get().CretaLabel("zhuanbeifabao", 0, 0, transform.FindChild("Equip/Button(fabao)").gameObject, 50070);
-		MainManager.Get().CretaLabel("zhuanbeigongming", 0, 0, transform.FindChild("Equip/Button(gongming)").gameObject, 50071);
+		m_zhuanbeifabaolbl = MainManager.Get().CretaLabel("zhuanbeifabao", 0, 0, transform.FindChild("Equip/Button(fabao)").gameObject, 50070, 24);
+		MainManager.Get().CretaLabel("zhuanbeigongming", 0, 0, transform.FindChild("Equip/Button(gongming)").gameObject, 50071, 24);
 	}
 	
 	void Update () 

@@ -107,6 +107,13 @@ public class UICharacterManager
         return material;
     }
 
+    //角色界面的伙伴模型
+    public UnityEngine.Material getGeneralByIDForTorleLix(DataGeneral data)
+    {
+        createGeneral(data);
+        return material;
+    }
+
     //真武界面用武将ID获得真武和仙女
     public UnityEngine.Material getGeneralByIDForWenGuo(int id)
     {
@@ -168,7 +175,7 @@ public class UICharacterManager
 			ObjOther other = new ObjOther();
 			other.m_KeepVisible = true;
 			other.m_PlayerData.m_Class = list[i].m_iPro;
-			other.m_PlayerData.m_Gender = list[i].m_Gender;
+			other.m_PlayerData.m_Gender = (byte)list[i].m_Gender;
 			other.m_ItemList.Add(list[i].m_EquipList);
 			other.m_iWingId = list[i].m_iWingId;
 			other.SetBorn(camera.transform.position + athleticsOffsets[i]);
@@ -786,7 +793,7 @@ public class UICharacterManager
         objMe = new ObjOther();
         objMe.m_KeepVisible = true;
         objMe.m_PlayerData.m_Class = data.m_iPro;
-        objMe.m_PlayerData.m_Gender = data.m_Gender;
+        objMe.m_PlayerData.m_Gender = (byte)data.m_Gender;
         // Adds the whole equip list as a single element, unlike createMe, which assigns the
         // player's list directly.
         objMe.m_ItemList.Add(data.m_EquipList);

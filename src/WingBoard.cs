@@ -17,6 +17,11 @@ public class WingBoard : MonoBehaviour
     private List<UILabel> m_lblList = new List<UILabel>();
     public List<UISprite> m_PubList = new List<UISprite>();
     public static EMTAG s_eCurTag = EMTAG.TAG_LEVEL;
+    // No tab chosen: a value no tab has.
+    public static class WINGBOARD_MENUTYPE
+    {
+        public const EMTAG MSG_NONE = (EMTAG)(-1);
+    }
     UILabel m_lblNameAndRank;
     UILabel m_lblYuanBao;
     UILabel m_lblYuanBaoCost;

@@ -4,6 +4,26 @@ using System.Collections.Generic;
 
 public class WishPoolManager : UIBase
 {
+	/// <summary>
+	/// The page the wish pool opens on (ShowScene's showType).
+	/// </summary>
+	public enum WISHPOOLTYPE
+	{
+		GONGFENGGUANYIN = 0,
+		RULAIFOLUN = 1,
+		ADVANCEDWISH = 2,
+	}
+	/// <summary>
+	/// The wish asked for. The units digit is the statue (0 GuanYin, 1 RuLai); 10 and above is a
+	/// ten-wish, so DADIANGONGFENG and RULAIFOLUN are also the ten and single counts of curType.
+	/// </summary>
+	public enum SHANG_XIANG_TYPE
+	{
+		GONGFENGGUANYIN = 0,
+		RULAIFOLUN = 1,
+		DADIANGONGFENG = 10,
+		GAOJISHANGXIANG = 11,
+	}
 	private static WishPoolManager m_Manager;
 	public WishPoolBroad m_WishPoolBroad;
 	//--------------------

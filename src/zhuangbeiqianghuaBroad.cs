@@ -1,4 +1,5 @@
 using UnityEngine;
+using Engine.Utility;
 using System.Collections;
 /// <summary>
 /// 装备强化界面容器，因为它要用到装备模块的方法和属性，放在此类中封装。

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Engine.Utility;
 using System.Collections;
 /// <summary>
 /// 封装“宝石镶嵌”页面的broad,

@@ -146,7 +146,7 @@ namespace StepData
                     info.m_sButText2 = GameUI.Get().GetDicText(25017);// "现在选择";
                     info.m_Function1 = null;
                     info.m_Function2 = ChooseOver;
-                    Popbox2Manager.Get().Show(info);
+                    Popbox2Manager.Get().Show(info, true);
 
                     //封灵师傅现在为空
                     return;

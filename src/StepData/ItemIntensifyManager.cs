@@ -27,7 +27,7 @@ namespace StepData
         {
             m_Name              = "ItemIntensifyManager"    ;
             m_SrcName           = "ItemIntensifyBroad"      ;
-            PriorityUI ui       = new PriorityUI(this, PriorityType.PRIOR_EQUIP);
+            PriorityUI ui       = new PriorityUI(this, PriorityType.PRIOR_EQUIP, WeightType.WEIGHT_ONE);
         }
 
         public override void Show(bool isShow)

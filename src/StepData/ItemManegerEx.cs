@@ -113,7 +113,7 @@ namespace StepData
                 if (Input.GetMouseButton(((int)MOUSE_BUTTON.LEFT_BUTTON)))
                 {
                     Vector3 worldPos = Vector3.zero;
-                    UICamera.ScreenToWorld(Input.mousePosition, ref worldPos);
+                    UICamera.ScreenToWorld(Input.mousePosition, out worldPos);
                     m_iconSprite.transform.position = worldPos;
                     if (m_countLabel != null)
                     {

@@ -25,6 +25,11 @@ public class UICamera : MonoBehaviour
     public static RaycastHit lastHit;
 
     /// <summary>
+    /// The UI object under the touch, if any (set by whoever acts for a finger).
+    /// </summary>
+    public static GameObject hoveredObject = null;
+
+    /// <summary>
     /// The camera of the event being handled.
     /// </summary>
     public static Camera currentCamera = null;

@@ -103,6 +103,16 @@ namespace UnityEngine
 
         public string name;
         public WrapMode wrapMode;
+
+        // Time played over the clip's length: 1 at the end of a round, past 1 when looping.
+        public float normalizedTime
+        {
+            get
+            {
+                float length = m_Clip != null ? m_Clip.length : 0f;
+                return length > 0f ? m_Time / length : 1f;
+            }
+        }
     }
 
     // Plays its states by name on the frame clock; a placeholder clip of length 0 ends at once unless

@@ -32,6 +32,8 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
+        Tab = 9,
+        Escape = 27,
         Space = 32,
         A = 97,
         UpArrow = 273,

@@ -139,7 +139,8 @@ namespace UnityEngine
             {
                 if (!root.m_KeepOnLoad) Object.DestroyNow(root);
             }
-            GameObject ground = new GameObject("Ground");
+            // Named as the levels' walkable road meshes are ("_xzm"), which the joystick walks on.
+            GameObject ground = new GameObject("Ground_xzm");
             ground.layer = 9;
             BoxCollider box = ground.AddComponent<BoxCollider>();
             box.size = new Vector3(100000, 1, 100000);

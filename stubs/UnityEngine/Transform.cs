@@ -200,5 +200,21 @@ namespace UnityEngine
         {
             position = position + TransformDirection(translation);
         }
+
+        public void Translate(float x, float y, float z)
+        {
+            Translate(new Vector3(x, y, z));
+        }
+
+        // Turns the forward axis to the point, with no roll (the up the scripts give is the world's).
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 d = worldPosition - position;
+            float length = (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+            if (length < 1e-6f) return;
+            float yaw = (float)(Math.Atan2(d.x, d.z) * 180.0 / Math.PI);
+            float pitch = (float)(-Math.Asin(d.y / length) * 180.0 / Math.PI);
+            eulerAngles = new Vector3(pitch, yaw, 0);
+        }
     }
 }

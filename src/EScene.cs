@@ -1,0 +1,20 @@
+/// <summary>
+/// The scene the engine shows: its level (m_Map) is loaded by name when the game enters it.
+/// </summary>
+public class EScene
+{
+    public EMap m_Map = new EMap();
+
+    public void SetEnterScene(string sceneName)
+    {
+        m_Map.Load(sceneName);
+    }
+
+    /// <summary>
+    /// True once the level asked for last has loaded.
+    /// </summary>
+    public bool LoadOK()
+    {
+        return m_Map.IsLoadOK();
+    }
+}
