@@ -15,7 +15,7 @@ public class CreateRoleManager : UIBase
 	public CreateRoleData createRoleData;
     public CreateRoleNewBoard createRoleBroad;
     public char[] invalidchar;
-    public ArrayList abuselist;
+    public ArrayList abuselist = new ArrayList();
     /// <summary>
     /// Indexes of the last random name; -1 until the server returns one.
     /// </summary>

@@ -122,14 +122,24 @@ public partial class GameUI
     }
 
     /// <summary>
-    /// After the tables: every manager's Init, the dictionary and globalconf.
+    /// Once the tables are in: every manager's Init, the dictionary and globalconf, then InitOK.
     /// </summary>
     public void Init()
     {
+        new LoadCommond(TickInit);
+    }
+
+    bool TickInit()
+    {
+        if (!TableManager.Get().InitOK())
+        {
+            return false;
+        }
         m_Dictionary = TableManager.Get().GetTableFrom("dictionary");
         m_GlobalConf = TableManager.Get().GetTableFrom("globalconf");
         InitManagers();
         InitOK = true;
+        return true;
     }
 
     partial void PreInitManagers();

@@ -56,6 +56,11 @@ public class NetMsg
                 continue;
             }
             NetMsg proto = (NetMsg)Activator.CreateInstance(type);
+            if (proto._msg_id == null && proto.m_ID == 0)
+            {
+                // Sets no id: nothing can address it.
+                continue;
+            }
             if (proto._msg_id != null)
             {
                 m_JsonMsgs[proto._msg_id] = proto;

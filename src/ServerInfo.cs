@@ -1,7 +1,8 @@
 /// <summary>
 /// One game server of the billing server's list (FuwuqiXuanzeBroad fills it from the list's JSON).
+/// A value: the selection (LoginData.m_sSelect) reads as server 0 before one is chosen.
 /// </summary>
-public class ServerInfo
+public struct ServerInfo
 {
     public int serverid;
     public string name;

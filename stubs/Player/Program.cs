@@ -1,9 +1,12 @@
 // Stand-in for the host program (the Unity player): builds the game's start scene, runs the frames
 // at 30 a second, and takes lines from standard input or a script file that act for a finger and
 // eyes. Usage:
-//   dotnet run --project stubs/Player -- [--config 127.0.0.1:9100] [--root DIR] [SCRIPT]
+//   dotnet run --project stubs/Player -- [--config 127.0.0.1:9100] [--root DIR] [--channel LOGIN_TYPE] [SCRIPT]
+// --channel sets the build's login channel (LoginData.m_LoginType), e.g. PC___BP for the game's own
+// account login; without it the code's own default stays.
 // Lines:
 //   touch PATH          press and release the object at PATH (UIRoot/Camera/Anchor/...), as NGUI does
+//                       (a path or text with spaces goes in double quotes)
 //   type PATH TEXT      put TEXT into the input at PATH
 //   wait N | Ns | PATH  wait N frames, N seconds, or until the object at PATH is active (30 s at most)
 //   show PATH           print the active labels and sprites under PATH
@@ -31,6 +34,7 @@ static class Program
         {
             if (args[i] == "--config") config = args[++i];
             else if (args[i] == "--root") PlayerLoop.DataRoot = args[++i];
+            else if (args[i] == "--channel") LoginData.m_LoginType = (Login_Type)Enum.Parse(typeof(Login_Type), args[++i]);
             else script = args[i];
         }
         // The address of the config server, in place of the code's placeholder host.
@@ -118,7 +122,7 @@ static class Program
 
     static void Act(string line)
     {
-        string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        string[] parts = Words(line);
         switch (parts[0])
         {
             case "wait":
@@ -151,6 +155,26 @@ static class Program
             default:
                 throw new Exception("unknown command " + parts[0]);
         }
+    }
+
+    // Words separated by spaces; "..." keeps a path or text with spaces together.
+    static string[] Words(string line)
+    {
+        System.Collections.Generic.List<string> words = new System.Collections.Generic.List<string>();
+        System.Text.StringBuilder word = new System.Text.StringBuilder();
+        bool quoted = false, any = false;
+        foreach (char c in line + " ")
+        {
+            if (c == '"') { quoted = !quoted; any = true; }
+            else if (c == ' ' && !quoted)
+            {
+                if (any) words.Add(word.ToString());
+                word.Length = 0;
+                any = false;
+            }
+            else { word.Append(c); any = true; }
+        }
+        return words.ToArray();
     }
 
     static void Show(Transform t, string path)

@@ -22,6 +22,7 @@ namespace UnityEngine
 
         // Scripts' exceptions, logged and counted as Unity's console would show them.
         public static int ExceptionCount { get; private set; }
+        public static Exception LastException { get; private set; }
 
         // The folder that holds Assets/ (dataPath is DataRoot/Assets). By default the nearest folder
         // upward from the working directory that has an Assets folder.
@@ -76,6 +77,7 @@ namespace UnityEngine
         internal static void ReportException(Exception e)
         {
             ExceptionCount++;
+            LastException = e;
             Debug.LogError(e.ToString());
         }
 
@@ -123,7 +125,9 @@ namespace UnityEngine
         }
 
         // Level loading: the level is a blank scene with a flat ground at height 0 and a camera named
-        // "Main Camera", as a level of the game has. Objects kept by
+        // "Main Camera", as a level of the game has, plus the blank placeholders of the level's
+        // objects that the scripts find by name, when GameData/levels/<level>.txt under the
+        // streaming assets lists them (in the prefab description form). Objects kept by
         // DontDestroyOnLoad stay; the rest go when the load completes on the next frame.
         internal static AsyncOperation LoadLevel(string name)
         {
@@ -146,6 +150,12 @@ namespace UnityEngine
             box.size = new Vector3(100000, 1, 100000);
             box.center = new Vector3(0, -0.5f, 0);
             new GameObject("Main Camera").AddComponent<Camera>();
+            string placeholders = Application.streamingAssetsPath + "/GameData/levels/" + op.m_Level + ".txt";
+            if (File.Exists(placeholders))
+            {
+                GameObject level = (GameObject)Cloner.Clone(Prefab.Build(File.ReadAllText(placeholders)));
+                level.name = op.m_Level;
+            }
             Application.s_LoadedLevelName = op.m_Level;
             op.Complete();
         }

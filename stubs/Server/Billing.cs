@@ -1,0 +1,161 @@
+// Stand-in for the game's billing server: JSON messages, each frame one string (a ushort byte count
+// and the UTF-8 text) with "_msg_id" inside, answered on the same connection: device check 241
+// (SeReNM_CHACK_DEVICE_BILLING), connect 1 (SeReNM_CONNECT_BILLING), server list 19
+// (SeReNM_SERVER_LIST), login 2 (SeReNM_LOGINBilling), register 6 (SeReNM_REGISTER) and last server
+// 245 (SeReNM_BL_SERVER_ID). Accounts live in State.
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using LitJson;
+
+public class Billing : TcpService
+{
+    Settings m_Settings;
+
+    public Billing(Settings settings)
+        : base("billing", settings.m_BillingPort)
+    {
+        m_Settings = settings;
+    }
+
+    protected override byte[] ReadFrame(Stream stream)
+    {
+        return ReadBillingFrame(stream);
+    }
+
+    protected override void Handle(Connection conn, byte[] frame)
+    {
+        NetMsg.BeginUnFormat(frame, 0, frame.Length);
+        string json = NetMsg.UnFormatString();
+        NetMsg.EndUnFormat();
+        string id = JsonForIOS.GetValue(json, "_msg_id");
+
+        JsonData reply = new JsonData();
+        reply["_msg_id"] = id;
+        string request, answer;
+        switch (id)
+        {
+            case "241":
+                request = "device check, device_uid=" + JsonForIOS.GetValue(json, "device_uid");
+                reply["code"] = "0";
+                answer = "code=0";
+                break;
+            case "1":
+                request = "connect, client_type=" + JsonForIOS.GetValue(json, "client_type") + " version=" + JsonForIOS.GetValue(json, "version");
+                // The client takes the fourth piece of the version object's text split on quotes.
+                JsonData version = new JsonData();
+                version["v"] = m_Settings.Get("server", "version");
+                reply["login_code"] = "0";
+                reply["version"] = version;
+                answer = "version=" + version.ToJson();
+                break;
+            case "19":
+                request = "server list";
+                answer = ServerList(reply);
+                break;
+            case "2":
+                request = "login, account=" + JsonForIOS.GetValue(json, "account");
+                answer = Login(reply, JsonForIOS.GetValue(json, "account"), JsonForIOS.GetValue(json, "pwd"));
+                break;
+            case "6":
+                request = "register, account=" + JsonForIOS.GetValue(json, "account");
+                answer = Register(reply, JsonForIOS.GetValue(json, "account"), JsonForIOS.GetValue(json, "pwd"), JsonForIOS.GetValue(json, "mail"));
+                break;
+            case "245":
+                request = "last server, account=" + JsonForIOS.GetValue(json, "account");
+                Account account = State.FindAccount(JsonForIOS.GetValue(json, "account"));
+                reply["cur_sid"] = account != null ? account.m_LastServerId : "0";
+                answer = "cur_sid=" + (string)reply["cur_sid"];
+                break;
+            default:
+                Log.Line(conn.m_Name + " <- " + id + " not served: " + json);
+                return;
+        }
+        Log.Line(conn.m_Name + " <- " + id + " " + request);
+        NetMsg.BeginFormat();
+        NetMsg.FormatString(reply.ToJson());
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " " + answer);
+    }
+
+    // The one game server, at this server's login port (FuwuqiXuanzeBroad reads the fields).
+    string ServerList(JsonData reply)
+    {
+        JsonData server = new JsonData();
+        server["server_id"] = m_Settings.GetInt("gameserver", "server_id", 1);
+        server["server_name"] = m_Settings.Get("gameserver", "server_name");
+        server["server_ip"] = "127.0.0.1";
+        server["server_port"] = m_Settings.m_LoginPort;
+        foreach (string key in new string[] { "open", "state", "max_user", "test", "is_new", "reconnect" })
+        {
+            server[key] = m_Settings.GetInt("gameserver", key, 0);
+        }
+        // Read by the QY channels only: name "0" keeps server_name, state 1 keeps the state.
+        server["gw_server_name"] = "0";
+        server["gw_server_number"] = (int)server["server_id"];
+        server["gw_server_state"] = 1;
+        JsonData list = new JsonData();
+        list.SetJsonType(JsonType.Array);
+        list.Add(server);
+        reply["count"] = "1";
+        reply["s_ls"] = list;
+        return "count=1: " + (int)server["server_id"] + " " + (string)server["server_name"] + " at 127.0.0.1:" + m_Settings.m_LoginPort;
+    }
+
+    // login_code 0 logs in (with gid and call_back_url); 1 is an unknown account, 3 a wrong
+    // password (SeReNM_LOGINBilling shows a refusal for 1, 3, 10, 11 and 13).
+    string Login(JsonData reply, string name, string pwd)
+    {
+        Account account = State.FindAccount(name);
+        if (account == null)
+        {
+            reply["login_code"] = "1";
+            return "login_code=1 (no such account)";
+        }
+        if (account.m_Password != pwd)
+        {
+            reply["login_code"] = "3";
+            return "login_code=3 (wrong password)";
+        }
+        reply["login_code"] = "0";
+        reply["gid"] = account.m_Gid;
+        reply["call_back_url"] = string.Empty;
+        return "login_code=0 gid=" + account.m_Gid;
+    }
+
+    // login_code 8 registers (with md5_str and gid); 4 is a taken account, 10 an empty account,
+    // 11 an empty password (SeReNM_REGISTER shows a refusal for 4, 10 and 11).
+    string Register(JsonData reply, string name, string pwd, string mail)
+    {
+        if (string.IsNullOrEmpty(name))
+        {
+            reply["login_code"] = "10";
+            return "login_code=10 (no account)";
+        }
+        if (string.IsNullOrEmpty(pwd))
+        {
+            reply["login_code"] = "11";
+            return "login_code=11 (no password)";
+        }
+        if (State.FindAccount(name) != null)
+        {
+            reply["login_code"] = "4";
+            return "login_code=4 (account taken)";
+        }
+        Account account = State.AddAccount(name, pwd, mail);
+        reply["login_code"] = "8";
+        reply["md5_str"] = Md5(name + ":" + pwd);
+        reply["gid"] = account.m_Gid;
+        return "login_code=8 gid=" + account.m_Gid;
+    }
+
+    static string Md5(string text)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (byte b in MD5.HashData(Encoding.UTF8.GetBytes(text)))
+        {
+            sb.Append(b.ToString("x2"));
+        }
+        return sb.ToString();
+    }
+}

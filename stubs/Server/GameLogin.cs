@@ -1,0 +1,145 @@
+// Stand-in for the game's login server (binary frames): LoginMsg is answered with RecvLoginOKMsg
+// (the account's role on the server, or none, and the gateway's address) or RecvLoginFailMsg;
+// CreateRoleMsg, on the same connection, with RecvCreateRoleMsg. Accounts are the billing server's
+// (State), so a registered account logs in with its password.
+using System;
+using System.IO;
+
+public class GameLogin : TcpService
+{
+    Settings m_Settings;
+
+    public GameLogin(Settings settings)
+        : base("login", settings.m_LoginPort)
+    {
+        m_Settings = settings;
+    }
+
+    protected override byte[] ReadFrame(Stream stream)
+    {
+        return ReadGameFrame(stream);
+    }
+
+    protected override void Handle(Connection conn, byte[] frame)
+    {
+        NetMsg head = new NetMsg();
+        NetMsg.BeginUnFormat(frame, 0, frame.Length);
+        head.UnFormatHead();
+        if (head.m_ID == Ids.Login)
+        {
+            // LoginMsg.FomatMsg: account, pwd, ostype, deviceGeneration, serverid
+            string account = NetMsg.UnFormatString();
+            string pwd = NetMsg.UnFormatString();
+            byte ostype = NetMsg.UnFormatByte();
+            string device = NetMsg.UnFormatString();
+            int serverId = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " LoginMsg account=" + account + " ostype=" + ostype + " serverid=" + serverId);
+            Login(conn, account, pwd, serverId);
+        }
+        else if (head.m_ID == Ids.CreateRole)
+        {
+            // CreateRoleMsg.FomatMsg: rolename, sex, prof, model
+            string name = NetMsg.UnFormatString();
+            short sex = NetMsg.UnFormatShort();
+            short prof = NetMsg.UnFormatShort();
+            short model = NetMsg.UnFormatShort();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " CreateRoleMsg name=" + name + " sex=" + sex + " prof=" + prof + " model=" + model);
+            CreateRole(conn, name, sex, prof, model);
+        }
+        else
+        {
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + ", " + frame.Length + " bytes, not served");
+        }
+    }
+
+    // RecvLoginFailMsg errcode (LoginManager.DealLoginFailMsg): 0 the account or password is wrong,
+    // 1 the server is not this one.
+    void Login(Connection conn, string name, string pwd, int serverId)
+    {
+        Account account = State.FindAccount(name);
+        short errcode = -1;
+        if (account == null || account.m_Password != pwd)
+        {
+            errcode = 0;
+        }
+        else if (serverId != m_Settings.GetInt("gameserver", "server_id", 1))
+        {
+            errcode = 1;
+        }
+        if (errcode >= 0)
+        {
+            // RecvLoginFailMsg.UnFomatMsg: account, errcode
+            Ids.Head(Ids.RecvLoginFail);
+            NetMsg.FormatString(name);
+            NetMsg.FormatShort(errcode);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvLoginFail + " RecvLoginFailMsg errcode=" + errcode + (errcode == 0 ? " (account or password)" : " (server id)"));
+            return;
+        }
+        conn.m_Account = account;
+        account.m_LastServerId = serverId.ToString();
+        Role role = State.FindRole(name, serverId);
+        // RecvLoginOKMsg.UnFomatMsg: account, roleid, rolename, prof, model, level, gwsip, gwsport,
+        // lastlogin, head/body/hand/foot/weapon ids, mapId, isonline, serverId. No role: an empty
+        // name, which sends the client to role creation.
+        Ids.Head(Ids.RecvLoginOK);
+        NetMsg.FormatString(name);
+        NetMsg.FormatInt64(role != null ? role.m_Id : 0);
+        NetMsg.FormatString(role != null ? role.m_Name : string.Empty);
+        NetMsg.FormatShort(role != null ? role.m_Prof : (short)0);
+        NetMsg.FormatShort(role != null ? role.m_Model : (short)0);
+        NetMsg.FormatInt(role != null ? role.m_Level : 0);
+        NetMsg.FormatString("127.0.0.1");
+        NetMsg.FormatShort((short)m_Settings.m_GatewayPort);
+        NetMsg.FormatString(role != null ? role.m_LastLogin : string.Empty);
+        for (int i = 0; i < 5; i++)
+        {
+            NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatInt(role != null ? role.m_MapId : 0);
+        NetMsg.FormatByte((byte)(role != null && role.m_Gateway != null ? 1 : 0));
+        NetMsg.FormatInt(serverId);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvLoginOK + " RecvLoginOKMsg " + (role != null ? "role " + role.m_Id + " " + role.m_Name + " map " + role.m_MapId + (role.m_Gateway != null ? " online" : string.Empty) : "no role") + ", gateway 127.0.0.1:" + m_Settings.m_GatewayPort);
+    }
+
+    // RecvCreateRoleMsg errorcode (CreateRoleManager.CreateRoleResult): 0 created, 1 the name is
+    // taken, 2 the account has a role on this server, 3 an empty name, 4 not logged in here.
+    void CreateRole(Connection conn, string name, short sex, short prof, short model)
+    {
+        int serverId = m_Settings.GetInt("gameserver", "server_id", 1);
+        short errcode = 0;
+        Role role = null;
+        if (conn.m_Account == null)
+        {
+            errcode = 4;
+        }
+        else if (name.Trim() == string.Empty)
+        {
+            errcode = 3;
+        }
+        else if (State.FindRole(conn.m_Account.m_Name, serverId) != null)
+        {
+            errcode = 2;
+        }
+        else if (State.NameTaken(name, serverId))
+        {
+            errcode = 1;
+        }
+        else
+        {
+            role = State.AddRole(conn.m_Account.m_Name, serverId, name, sex, prof, model, m_Settings.GetInt("server", "firstmap", 1001));
+        }
+        // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
+        Ids.Head(Ids.RecvCreateRole);
+        NetMsg.FormatShort(errcode);
+        NetMsg.FormatInt64(role != null ? role.m_Id : 0);
+        NetMsg.FormatInt(role != null ? role.m_MapId : 0);
+        NetMsg.FormatString(name);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvCreateRole + " RecvCreateRoleMsg errorcode=" + errcode + (role != null ? " role " + role.m_Id + " map " + role.m_MapId : string.Empty));
+    }
+}

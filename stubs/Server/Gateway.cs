@@ -1,0 +1,168 @@
+// Stand-in for the game's gateway (binary frames), the connection of the whole game session:
+// ApplyForEnterMap is answered with RecvEnterMapMsg for the role's map, SendChangeSceneMsg with
+// RecvEnterMapMsg for the new map, and SendLoadOkSceneMsg is noted. A role that enters from a
+// second connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map
+// comes from the settings ([map] and [mapN]).
+using System;
+using System.IO;
+
+public class Gateway : TcpService
+{
+    Settings m_Settings;
+
+    public Gateway(Settings settings)
+        : base("gateway", settings.m_GatewayPort)
+    {
+        m_Settings = settings;
+    }
+
+    protected override byte[] ReadFrame(Stream stream)
+    {
+        return ReadGameFrame(stream);
+    }
+
+    protected override void Handle(Connection conn, byte[] frame)
+    {
+        NetMsg head = new NetMsg();
+        NetMsg.BeginUnFormat(frame, 0, frame.Length);
+        head.UnFormatHead();
+        if (head.m_ID == Ids.ApplyForEnterMap)
+        {
+            // ApplyForEnterMap.FomatMsg: roleid, account, rolename, mapId, loadSceneState, osType, gid
+            long roleId = NetMsg.UnFormatInt64();
+            string account = NetMsg.UnFormatString();
+            string name = NetMsg.UnFormatString();
+            int mapId = NetMsg.UnFormatInt();
+            byte loadState = NetMsg.UnFormatByte();
+            byte osType = NetMsg.UnFormatByte();
+            int gid = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " ApplyForEnterMap role " + roleId + " " + name + " account=" + account + " map " + mapId + " gid=" + gid);
+            Enter(conn, roleId, account, gid);
+        }
+        else if (head.m_ID == Ids.LoadOkScene)
+        {
+            // SendLoadOkSceneMsg.FomatMsg: roleid
+            long roleId = NetMsg.UnFormatInt64();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+        }
+        else if (head.m_ID == Ids.ChangeScene)
+        {
+            // SendChangeSceneMsg.FomatMsg: sceneId, instanceId, mode
+            int sceneId = NetMsg.UnFormatInt();
+            int instanceId = NetMsg.UnFormatInt();
+            byte mode = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendChangeSceneMsg scene " + sceneId + " instance " + instanceId + " mode " + mode);
+            if (conn.m_Role == null)
+            {
+                Log.Line(conn.m_Name + " no role entered here, not served");
+                return;
+            }
+            // GameMain.SendChangeSenceMsg: a map below 8100 goes as an instance of scene 8100, map
+            // 8100 as scene 0, the others as the scene.
+            int target = sceneId == 8100 ? instanceId : sceneId == 0 ? 8100 : sceneId;
+            conn.m_Role.m_MapId = target;
+            EnterMap(conn, conn.m_Role, mode);
+        }
+        else
+        {
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + ", " + frame.Length + " bytes, not served");
+        }
+    }
+
+    void Enter(Connection conn, long roleId, string accountName, int gid)
+    {
+        Role role = State.FindRole(roleId);
+        Account account = State.FindAccount(accountName);
+        if (role == null || account == null || role.m_Account != accountName || account.m_Gid != gid)
+        {
+            Log.Line(conn.m_Name + " no such role of the account with that gid, connection closed");
+            conn.Close();
+            return;
+        }
+        if (role.m_Gateway != null && role.m_Gateway != conn)
+        {
+            // RecvGameLogoutMsg.UnFomatMsg: roleid, loginip
+            Connection old = role.m_Gateway;
+            Ids.Head(Ids.RecvGameLogout);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatString("127.0.0.1");
+            old.Send(NetMsg.EndFormat());
+            old.m_Role = null;
+            old.Close();
+            Log.Line(old.m_Name + " -> " + Ids.RecvGameLogout + " RecvGameLogoutMsg role " + role.m_Id + ", connection closed");
+        }
+        role.m_Gateway = conn;
+        conn.m_Role = role;
+        EnterMap(conn, role, 0);
+        role.m_Dispatched = true;
+        role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+    }
+
+    // RecvEnterMapMsg.UnFomatMsg: cnName, mapName, mapId, instanceId, x*1024, z*1024, y, angle,
+    // mapType, pvpType, reliveTime, lineId, width*1024, height*1024, areaType, isFirstDispatch,
+    // mode. Map 8100 is entered as its instance id.
+    void EnterMap(Connection conn, Role role, byte mode)
+    {
+        int id = role.m_MapId;
+        string scene = Map(id, "scene");
+        if (scene == string.Empty)
+        {
+            scene = "map" + id;
+        }
+        Ids.Head(Ids.RecvEnterMap);
+        NetMsg.FormatString(Map(id, "name"));
+        NetMsg.FormatString(scene);
+        NetMsg.FormatInt(id);
+        NetMsg.FormatInt64(id == 8100 ? 8100 : 0);
+        NetMsg.FormatInt(Fixed(Map(id, "x")));
+        NetMsg.FormatInt(Fixed(Map(id, "z")));
+        NetMsg.FormatInt(MapInt(id, "y"));
+        NetMsg.FormatInt(BitConverter.SingleToInt32Bits(float.Parse(Or(Map(id, "angle"), "0"), System.Globalization.CultureInfo.InvariantCulture)));
+        NetMsg.FormatInt(MapInt(id, "maptype"));
+        NetMsg.FormatInt(MapInt(id, "pvptype"));
+        NetMsg.FormatInt(MapInt(id, "relivetime"));
+        NetMsg.FormatInt(MapInt(id, "line"));
+        NetMsg.FormatInt(Fixed(Map(id, "width")));
+        NetMsg.FormatInt(Fixed(Map(id, "height")));
+        NetMsg.FormatInt(MapInt(id, "areatype"));
+        NetMsg.FormatByte((byte)(role.m_Dispatched ? 0 : 1));
+        NetMsg.FormatByte(mode);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvEnterMap + " RecvEnterMapMsg map " + id + " scene " + scene + " at " + Map(id, "x") + "," + Map(id, "z") + " size " + Map(id, "width") + "x" + Map(id, "height"));
+    }
+
+    protected override void Closed(Connection conn)
+    {
+        if (conn.m_Role != null && conn.m_Role.m_Gateway == conn)
+        {
+            conn.m_Role.m_Gateway = null;
+        }
+    }
+
+    // A map's setting: [mapN], else [map].
+    string Map(int id, string key)
+    {
+        string value = m_Settings.Get("map" + id, key);
+        return value != string.Empty ? value : m_Settings.Get("map", key);
+    }
+
+    int MapInt(int id, string key)
+    {
+        return int.Parse(Or(Map(id, key), "0"));
+    }
+
+    // World units as the client's fixed point: 1024 to a unit.
+    static int Fixed(string units)
+    {
+        return (int)Math.Round(double.Parse(Or(units, "0"), System.Globalization.CultureInfo.InvariantCulture) * 1024);
+    }
+
+    static string Or(string value, string missing)
+    {
+        return value != string.Empty ? value : missing;
+    }
+}

@@ -1,0 +1,188 @@
+// Stand-in for the game's config and update web server: over HTTP it serves the clientcfg
+// (GameClient.LoadClientCfg), the universal cfg (GameClient.LoadUniversalCfg) and the files the
+// update urls name, such as the table bundle (SimpleNetUpdateManager), from the data root's
+// Assets/StreamingAssets/GameData. The two cfg files are made from the settings, so they point the
+// client at this server's ports.
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+public class HttpFiles
+{
+    Settings m_Settings;
+    HttpListener m_Listener;
+
+    // GameData/<segpath>/clientcfg_<version without dots>.txt
+    static Regex s_ClientCfg = new Regex("^/GameData/([^/]+)/clientcfg_([^/]+)\\.txt$");
+    // GameData/<segpath>/<version without dots>/<file>: the update urls after XXXXX is replaced
+    static Regex s_Update = new Regex("^/GameData/([^/]+)/([^/]+)/(.+)$");
+    const string UniversalCfgPath = "/GameData/universalcfg.txt";
+
+    public HttpFiles(Settings settings)
+    {
+        m_Settings = settings;
+    }
+
+    public void Start()
+    {
+        m_Listener = new HttpListener();
+        m_Listener.Prefixes.Add("http://127.0.0.1:" + m_Settings.m_HttpPort + "/");
+        m_Listener.Start();
+        Thread thread = new Thread(Accept);
+        thread.IsBackground = true;
+        thread.Start();
+    }
+
+    void Accept()
+    {
+        while (true)
+        {
+            HttpListenerContext context = m_Listener.GetContext();
+            ThreadPool.QueueUserWorkItem(_ => Serve(context));
+        }
+    }
+
+    void Serve(HttpListenerContext context)
+    {
+        string path = context.Request.Url.AbsolutePath;
+        string what;
+        byte[] body = Answer(context.Request.HttpMethod, path, out what);
+        HttpListenerResponse response = context.Response;
+        try
+        {
+            if (body == null)
+            {
+                response.StatusCode = 404;
+                body = Encoding.UTF8.GetBytes("not served: " + path + "\n");
+            }
+            response.ContentType = "text/plain; charset=utf-8";
+            response.ContentLength64 = body.Length;
+            response.OutputStream.Write(body, 0, body.Length);
+            response.OutputStream.Close();
+        }
+        catch (HttpListenerException)
+        {
+        }
+        catch (IOException)
+        {
+        }
+        Log.Line("http <- " + context.Request.HttpMethod + " " + path + " -> " + response.StatusCode + " " + what + ", " + body.Length + " bytes");
+    }
+
+    // The body for a path, or null (404); what names it for the log.
+    byte[] Answer(string method, string path, out string what)
+    {
+        what = "not served";
+        if (method != "GET")
+        {
+            return null;
+        }
+        if (path == "/")
+        {
+            what = "index";
+            return Encoding.UTF8.GetBytes("server stand-in: " + UniversalCfgPath + ", /GameData/<segpath>/clientcfg_<version>.txt, /GameData/<segpath>/<version>/<file>\n");
+        }
+        if (path == UniversalCfgPath)
+        {
+            what = "universal cfg";
+            return Encoding.UTF8.GetBytes(UniversalCfg());
+        }
+        Match m = s_ClientCfg.Match(path);
+        if (m.Success)
+        {
+            what = "clientcfg";
+            return Encoding.UTF8.GetBytes(ClientCfg());
+        }
+        m = s_Update.Match(path);
+        if (m.Success)
+        {
+            string dir = Path.GetFullPath(m_Settings.GameDataDir());
+            string file = Path.GetFullPath(Path.Combine(dir, m.Groups[3].Value));
+            if (file.StartsWith(dir + Path.DirectorySeparatorChar) && File.Exists(file))
+            {
+                what = "file " + m.Groups[3].Value;
+                return File.ReadAllBytes(file);
+            }
+        }
+        return null;
+    }
+
+    string Root()
+    {
+        return "http://127.0.0.1:" + m_Settings.m_HttpPort + "/";
+    }
+
+    /// <summary>
+    /// The sections that GameClient reads from the clientcfg, each with its key "string" unless
+    /// named otherwise. The update urls keep XXXXX, which the client replaces by segpath/version.
+    /// </summary>
+    public string ClientCfg()
+    {
+        StringBuilder sb = new StringBuilder();
+        sb.Append("; clientcfg, made by the server stand-in from ").Append(m_Settings.m_File).Append('\n');
+        Section(sb, "billingip", "127.0.0.1");
+        Section(sb, "billingport", m_Settings.m_BillingPort.ToString());
+        Section(sb, "tableupdateurl", Root() + "GameData/XXXXX/table/table.unity3d");
+        Section(sb, "resupdateurl", Root() + "GameData/XXXXX/level/level.pack");
+        Section(sb, "largeresupdateurl", Root() + "GameData/XXXXX/res/res.pack");
+        Section(sb, "modelupdateurl", Root() + "GameData/XXXXX/model/");
+        Section(sb, "universalcfgurl", Root() + UniversalCfgPath.Substring(1));
+        Section(sb, "resversion", m_Settings.Get("server", "resversion"));
+        sb.Append("[uiswitch]\n");
+        foreach (string key in new string[] { "vipandleichong", "haolisongbuting", "newcomeropenvip", "jihuomaduihuan", "zipmsg", "checkversion", "enterable" })
+        {
+            sb.Append(key).Append('=').Append(m_Settings.Get("uiswitch", key)).Append('\n');
+        }
+        Section(sb, "accountwithoutlogintype", m_Settings.Get("server", "accountwithoutlogintype"));
+        foreach (string key in new string[] { "androidapikey", "androidpushhost", "androidpushport" })
+        {
+            Section(sb, key, m_Settings.Get("push", key));
+        }
+        return sb.ToString();
+    }
+
+    static void Section(StringBuilder sb, string name, string value)
+    {
+        sb.Append('[').Append(name).Append("]\nstring=").Append(value).Append('\n');
+    }
+
+    /// <summary>
+    /// A section per channel with the store link (url) that a forced update opens.
+    /// </summary>
+    public string UniversalCfg()
+    {
+        string url = m_Settings.Get("server", "updateurl");
+        if (url == string.Empty)
+        {
+            url = Root();
+        }
+        StringBuilder sb = new StringBuilder();
+        sb.Append("; universal cfg, made by the server stand-in\n");
+        foreach (string channel in Channels())
+        {
+            sb.Append('[').Append(channel).Append("]\nurl=").Append(url).Append('\n');
+        }
+        return sb.ToString();
+    }
+
+    string[] Channels()
+    {
+        string channels = m_Settings.Get("server", "channels");
+        if (channels == string.Empty)
+        {
+            string localcfg = Path.Combine(m_Settings.GameDataDir(), "localcfg.txt");
+            if (File.Exists(localcfg))
+            {
+                System.Collections.Generic.Dictionary<string, string> section;
+                if (Settings.ParseIni(File.ReadAllText(localcfg)).TryGetValue("current_channel", out section))
+                {
+                    section.TryGetValue("channeltype", out channels);
+                }
+            }
+        }
+        return (channels ?? string.Empty).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+}

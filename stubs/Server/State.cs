@@ -1,0 +1,115 @@
+// Stand-in for the game's servers: what they remember, in memory only. Accounts are the billing
+// server's (registered, then logged in); roles are the game server's (one per account and server,
+// with the map it is on). Everything is touched under m_Lock only.
+using System;
+using System.Collections.Generic;
+
+public class Account
+{
+    public string m_Name;
+    public string m_Password;
+    public string m_Mail;
+    // The billing id handed out at login; the gateway's enter-map request carries it back.
+    public int m_Gid;
+    // The server of the last game login, "0" before the first.
+    public string m_LastServerId = "0";
+}
+
+public class Role
+{
+    public long m_Id;
+    public string m_Account;
+    public int m_ServerId;
+    public string m_Name;
+    public short m_Sex;
+    public short m_Prof;
+    public short m_Model;
+    public int m_Level = 1;
+    public int m_MapId;
+    // When the role last entered the game (the login reply's lastlogin).
+    public string m_LastLogin = string.Empty;
+    // Entered a map at least once (the enter-map reply's isFirstDispatch is 1 until then).
+    public bool m_Dispatched;
+    // The gateway connection the role is in the game on, or null: the login reply's isonline.
+    public Connection m_Gateway;
+}
+
+public static class State
+{
+    public static object m_Lock = new object();
+
+    public static Dictionary<string, Account> m_Accounts = new Dictionary<string, Account>();
+    public static List<Role> m_Roles = new List<Role>();
+    static long m_NextRoleId = 100001;
+
+    public static Account FindAccount(string name)
+    {
+        Account account;
+        return name != null && m_Accounts.TryGetValue(name, out account) ? account : null;
+    }
+
+    public static Account AddAccount(string name, string password, string mail)
+    {
+        Account account = new Account();
+        account.m_Name = name;
+        account.m_Password = password;
+        account.m_Mail = mail;
+        account.m_Gid = m_Accounts.Count + 1;
+        m_Accounts[name] = account;
+        return account;
+    }
+
+    /// <summary>
+    /// The account's role on a server, or null.
+    /// </summary>
+    public static Role FindRole(string account, int serverId)
+    {
+        foreach (Role role in m_Roles)
+        {
+            if (role.m_Account == account && role.m_ServerId == serverId)
+            {
+                return role;
+            }
+        }
+        return null;
+    }
+
+    public static Role FindRole(long id)
+    {
+        foreach (Role role in m_Roles)
+        {
+            if (role.m_Id == id)
+            {
+                return role;
+            }
+        }
+        return null;
+    }
+
+    public static bool NameTaken(string name, int serverId)
+    {
+        foreach (Role role in m_Roles)
+        {
+            if (role.m_ServerId == serverId && string.Equals(role.m_Name, name, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public static Role AddRole(string account, int serverId, string name, short sex, short prof, short model, int mapId)
+    {
+        Role role = new Role();
+        role.m_Id = m_NextRoleId++;
+        role.m_Account = account;
+        role.m_ServerId = serverId;
+        role.m_Name = name;
+        role.m_Sex = sex;
+        role.m_Prof = prof;
+        role.m_Model = model;
+        role.m_MapId = mapId;
+        m_Roles.Add(role);
+        return role;
+    }
+}

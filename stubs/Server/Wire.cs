@@ -1,0 +1,249 @@
+// Stand-in for the game's servers: the TCP side that billing, game login and the gateway share.
+// Each port has a listener on 127.0.0.1; each connection is read on its own thread, a frame at a
+// time, and every frame is handled under State.m_Lock, because the client's NetMsg helpers, which
+// read the requests and write the replies, keep one static buffer and cursor.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+/// <summary>
+/// One client connection and what the server knows of it.
+/// </summary>
+public class Connection
+{
+    public string m_Name;
+    public TcpClient m_Client;
+    public NetworkStream m_Stream;
+    public bool m_Closed;
+    // Game login: the account that logged in here. Gateway: the role that entered a map here.
+    public Account m_Account;
+    public Role m_Role;
+
+    public Connection(string name, TcpClient client)
+    {
+        m_Name = name;
+        m_Client = client;
+        m_Stream = client.GetStream();
+    }
+
+    public void Send(byte[] data)
+    {
+        if (m_Closed)
+        {
+            return;
+        }
+        try
+        {
+            m_Stream.Write(data, 0, data.Length);
+        }
+        catch (IOException)
+        {
+            Close();
+        }
+    }
+
+    public void Close()
+    {
+        m_Closed = true;
+        m_Client.Close();
+    }
+}
+
+public abstract class TcpService
+{
+    protected string m_Name;
+    int m_Port;
+    TcpListener m_Listener;
+    int m_Count;
+
+    protected TcpService(string name, int port)
+    {
+        m_Name = name;
+        m_Port = port;
+    }
+
+    public void Start()
+    {
+        m_Listener = new TcpListener(IPAddress.Loopback, m_Port);
+        m_Listener.Start();
+        Thread thread = new Thread(Accept);
+        thread.IsBackground = true;
+        thread.Start();
+    }
+
+    void Accept()
+    {
+        while (true)
+        {
+            TcpClient client = m_Listener.AcceptTcpClient();
+            client.NoDelay = true;
+            Connection conn = new Connection(m_Name + "#" + Interlocked.Increment(ref m_Count), client);
+            Thread thread = new Thread(() => Serve(conn));
+            thread.IsBackground = true;
+            thread.Start();
+        }
+    }
+
+    void Serve(Connection conn)
+    {
+        Log.Line(conn.m_Name + " connected");
+        try
+        {
+            byte[] frame;
+            while (!conn.m_Closed && (frame = ReadFrame(conn.m_Stream)) != null)
+            {
+                lock (State.m_Lock)
+                {
+                    try
+                    {
+                        Handle(conn, frame);
+                    }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        Log.Line(conn.m_Name + " <- bad request of " + frame.Length + " bytes: " + e.Message);
+                    }
+                }
+            }
+        }
+        catch (IOException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
+        lock (State.m_Lock)
+        {
+            Closed(conn);
+        }
+        conn.Close();
+        Log.Line(conn.m_Name + " closed");
+    }
+
+    /// <summary>
+    /// The next whole frame, or null when the client closed the connection between frames.
+    /// </summary>
+    protected abstract byte[] ReadFrame(Stream stream);
+
+    protected abstract void Handle(Connection conn, byte[] frame);
+
+    protected virtual void Closed(Connection conn)
+    {
+    }
+
+    /// <summary>
+    /// A billing frame: a ushort byte count and that many bytes of JSON text.
+    /// </summary>
+    protected static byte[] ReadBillingFrame(Stream stream)
+    {
+        byte[] head = ReadHead(stream);
+        if (head == null)
+        {
+            return null;
+        }
+        byte[] frame = new byte[2 + (head[0] | (head[1] << 8))];
+        Array.Copy(head, frame, 2);
+        stream.ReadExactly(frame, 2, frame.Length - 2);
+        return frame;
+    }
+
+    /// <summary>
+    /// A game-server frame: a ushort length of the whole frame, then the ushort id and the fields.
+    /// </summary>
+    protected static byte[] ReadGameFrame(Stream stream)
+    {
+        byte[] head = ReadHead(stream);
+        if (head == null)
+        {
+            return null;
+        }
+        int len = head[0] | (head[1] << 8);
+        if (len < 4)
+        {
+            throw new IOException("bad frame length " + len);
+        }
+        byte[] frame = new byte[len];
+        Array.Copy(head, frame, 2);
+        stream.ReadExactly(frame, 2, len - 2);
+        return frame;
+    }
+
+    static byte[] ReadHead(Stream stream)
+    {
+        byte[] head = new byte[2];
+        int n = stream.Read(head, 0, 2);
+        if (n == 0)
+        {
+            return null;
+        }
+        if (n == 1)
+        {
+            stream.ReadExactly(head, 1, 1);
+        }
+        return head;
+    }
+}
+
+/// <summary>
+/// The message ids of both sides: the requests' from the client's own classes; the replies' as
+/// the client's receiving classes set them (several of those are not compiled yet).
+/// </summary>
+public static class Ids
+{
+    public static readonly ushort Login = new LoginMsg().m_ID;
+    public static readonly ushort CreateRole = new CreateRoleMsg().m_ID;
+    public static readonly ushort ApplyForEnterMap = new ApplyForEnterMap().m_ID;
+    public static readonly ushort LoadOkScene = new SendLoadOkSceneMsg().m_ID;
+    public static readonly ushort ChangeScene = new SendChangeSceneMsg().m_ID;
+
+    public const ushort RecvLoginOK = 3;       // RecvLoginOKMsg
+    public const ushort RecvLoginFail = 4;     // RecvLoginFailMsg
+    public const ushort RecvCreateRole = 8;    // RecvCreateRoleMsg
+    public const ushort RecvEnterMap = 71;     // RecvEnterMapMsg
+    public const ushort RecvGameLogout = 258;  // RecvGameLogoutMsg
+
+    static System.Collections.Generic.Dictionary<ushort, string> s_Names;
+
+    /// <summary>
+    /// Starts a reply frame: the head that EndFormat completes with the length.
+    /// </summary>
+    public static void Head(ushort id)
+    {
+        NetMsg.BeginFormat();
+        new NetMsg { m_ID = id }.FormatHead();
+    }
+
+    /// <summary>
+    /// The client's classes that use a game-server id, for the log of a request not served.
+    /// </summary>
+    public static string NameOf(ushort id)
+    {
+        if (s_Names == null)
+        {
+            s_Names = new System.Collections.Generic.Dictionary<ushort, string>();
+            foreach (Type type in typeof(NetMsg).Assembly.GetTypes())
+            {
+                if (!type.IsSubclassOf(typeof(NetMsg)) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
+                {
+                    continue;
+                }
+                try
+                {
+                    NetMsg msg = (NetMsg)Activator.CreateInstance(type);
+                    if (msg._msg_id == null)
+                    {
+                        string names;
+                        s_Names.TryGetValue(msg.m_ID, out names);
+                        s_Names[msg.m_ID] = names == null ? type.Name : names + "/" + type.Name;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+        string name;
+        return s_Names.TryGetValue(id, out name) ? name : "unknown";
+    }
+}

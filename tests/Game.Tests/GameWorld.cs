@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using GCGame.Table;
+using UnityEngine;
+
+/// <summary>
+/// The game as GameClient starts it, with the tables read from the project's own bundle: UI root,
+/// GameMain, GameUI and every manager initialised, the player object made. Once per test run.
+/// </summary>
+public static class GameWorld
+{
+    static bool s_Started;
+
+    public static string Root
+    {
+        get
+        {
+            for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
+            {
+                if (Directory.Exists(Path.Combine(d, "Assets", "StreamingAssets"))) return d;
+            }
+            throw new DirectoryNotFoundException("no Assets/StreamingAssets above the tests");
+        }
+    }
+
+    public static void Start()
+    {
+        if (s_Started) return;
+        s_Started = true;
+        PlayerLoop.DataRoot = Root;
+        GameObject root = new GameObject("UIRoot");
+        GameObject camera = new GameObject("Camera");
+        camera.transform.parent = root.transform;
+        camera.AddComponent<Camera>();
+        new GameObject("Anchor").transform.parent = camera.transform;
+        GameUI.Get().SetUIRoot(root);
+
+        GameMain game = new GameMain();
+        game.PreInit();
+        GameUI.Get().VersionInit();
+        Table.m_TableBundlePath = Path.Combine(Root, "Assets/StreamingAssets/GameData/table/table.unity3d");
+        TableManager.Get().Init();
+        Frames(() => TableManager.Get().InitOK());
+        GameUI.Get().Init();
+        Frames(() => GameUI.Get().InitOK);
+        game.Init();
+    }
+
+    /// <summary>
+    /// Runs frames (with the game's tick) until done, at most 300.
+    /// </summary>
+    public static bool Frames(Func<bool> done)
+    {
+        for (int i = 0; i < 300; i++)
+        {
+            if (done()) return true;
+            PlayerLoop.Frame(1f / 30f);
+            CommondManager.Get().Tick();
+            GameUI.Get().Update();
+            System.Threading.Thread.Sleep(1);
+        }
+        return done();
+    }
+}
