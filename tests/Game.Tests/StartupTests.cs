@@ -1,0 +1,203 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// The start-up jobs as a user runs them: the server stand-in and the player, each its own process,
+/// the player driven by a script of touches and typing.
+/// </summary>
+public class StartupTests : IDisposable
+{
+    const string A = "UIRoot/Camera/Anchor/";
+    const string Login = A + "LoginBroad(Clone)/Denglu/";
+    const string Zhuce = A + "ZhuceBroad(Clone)/";
+    const string Create = A + "CreateRoleNewBoard(Clone)/";
+
+    string m_Root;
+    Process m_Server;
+    StringBuilder m_ServerLog = new StringBuilder();
+    int m_Http;
+
+    public StartupTests()
+    {
+        m_Root = Path.Combine(Path.GetTempPath(), "startup-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(m_Root);
+        Directory.CreateSymbolicLink(Path.Combine(m_Root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        m_Http = FreePort();
+        m_Server = Start("Server", "--root " + m_Root + " --http " + m_Http + " --billing " + FreePort() + " --login " + FreePort() + " --gateway " + FreePort(), m_ServerLog);
+        for (int i = 0; i < 200 && !ServerLog.Contains("server ready"); i++) System.Threading.Thread.Sleep(50);
+        Assert.Contains("server ready", ServerLog);
+    }
+
+    public void Dispose()
+    {
+        if (!m_Server.HasExited) m_Server.Kill();
+        m_Server.WaitForExit();
+        Directory.Delete(m_Root, true);
+    }
+
+    string ServerLog { get { lock (m_ServerLog) return m_ServerLog.ToString(); } }
+
+    static Random s_Random = new Random();
+
+    // A free port below 32768: the client reads the gateway's port as a short.
+    static int FreePort()
+    {
+        while (true)
+        {
+            int port = s_Random.Next(20000, 32000);
+            try
+            {
+                TcpListener l = new TcpListener(IPAddress.Loopback, port);
+                l.Start();
+                l.Stop();
+                return port;
+            }
+            catch (SocketException)
+            {
+            }
+        }
+    }
+
+    static Process Start(string program, string args, StringBuilder output)
+    {
+        string dll = Path.Combine(GameWorld.Root, "stubs", program, "bin", "Debug", "net10.0", program + ".dll");
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args);
+        info.RedirectStandardOutput = true;
+        info.RedirectStandardError = true;
+        info.UseShellExecute = false;
+        Process p = Process.Start(info);
+        DataReceivedEventHandler keep = (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
+        p.OutputDataReceived += keep;
+        p.ErrorDataReceived += keep;
+        p.BeginOutputReadLine();
+        p.BeginErrorReadLine();
+        return p;
+    }
+
+    // Runs the player with these script lines; its output.
+    string Play(params string[] lines)
+    {
+        string script = Path.Combine(m_Root, "script.txt");
+        File.WriteAllLines(script, lines);
+        StringBuilder output = new StringBuilder();
+        Process player = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + m_Root + " --channel PC___BP \"" + script + "\"", output);
+        Assert.True(player.WaitForExit(120000), "the player did not finish");
+        player.WaitForExit();
+        return output.ToString();
+    }
+
+    static string[] Register(string name, string password)
+    {
+        return new[]
+        {
+            "wait " + Login + "NameInput",
+            "touch \"" + Login + "Register Button\"",
+            "wait " + Zhuce + "NameInput",
+            "type " + Zhuce + "NameInput " + name,
+            "type " + Zhuce + "PasswordInput " + password,
+            "type " + Zhuce + "RePasswordInput " + password,
+            "type " + Zhuce + "MailInput a@b.c",
+            "touch " + Zhuce + "JieshouButton",
+            "touch \"" + Zhuce + "Image Button\"",
+        };
+    }
+
+    static string[] LogIn(string name, string password)
+    {
+        return new[]
+        {
+            "wait " + Login + "NameInput",
+            "wait 2s",
+            "type " + Login + "NameInput " + name,
+            "type " + Login + "PasswordInput " + password,
+            "touch \"" + Login + "Start Button\"",
+        };
+    }
+
+    static string[] Then(string[] first, params string[] more)
+    {
+        string[] all = new string[first.Length + more.Length];
+        first.CopyTo(all, 0);
+        more.CopyTo(all, first.Length);
+        return all;
+    }
+
+    [Fact]
+    public void ConfigAndTablesLoadAndTheLoginBoardOpens()
+    {
+        string output = Play("wait " + Login + "NameInput", "quit");
+
+        Assert.Contains("clientcfg", ServerLog);
+        Assert.Contains("table.unity3d -> 200", ServerLog);
+        Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void ANewAccountRegistersAndIsLoggedIn()
+    {
+        Play(Then(Register("player1", "secret1"), "wait " + Create + "Cards", "quit"));
+
+        Assert.Contains("-> 6 login_code=8", ServerLog);
+        Assert.Contains("-> 3 RecvLoginOKMsg", ServerLog);
+    }
+
+    [Fact]
+    public void ARegisteredAccountLogsInAndAWrongPasswordIsRefused()
+    {
+        Play(Then(Register("player2", "secret2"), "wait " + Create + "Cards", "quit"));
+
+        string refused = Play(Then(LogIn("player2", "wrong"), "wait " + A + "ScreenFlowWord", "quit"));
+        Assert.Contains("login_code=3", ServerLog);
+        Assert.DoesNotContain("! no active object", refused);
+
+        Play(Then(LogIn("player2", "secret2"), "wait " + Create + "Cards", "quit"));
+        Assert.Contains("-> 2 login_code=0", ServerLog);
+    }
+
+    [Fact]
+    public void TheServerListShowsTheServer()
+    {
+        string output = Play("wait " + Login + "NameInput", "wait 2s", "touch \"" + Login + "Server Button\"",
+            "wait 10", "show " + A + "LoginBroad(Clone)/FuwuqiXuanze_PP", "quit");
+
+        Assert.Contains("-> 19 count=1", ServerLog);
+        Assert.Contains("label: Stand-in", output);
+    }
+
+    [Fact]
+    public void ARoleIsCreatedAndAnEmptyNameIsRefused()
+    {
+        Play(Then(Register("player3", "secret3"), "wait " + Create + "Cards",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait 30",
+            "touch " + Create + "Cards/Card1",
+            "type " + Create + "bottom/InputPanel/NameInput Hero",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
+            "wait " + A + "MainBroad(Clone)", "quit"));
+
+        Assert.Equal(1, Count(ServerLog, "<- 2001"));
+        Assert.Contains("-> 8 ", ServerLog);
+    }
+
+    [Fact]
+    public void TheRoleEntersTheFirstMap()
+    {
+        string output = Play(Then(Register("player4", "secret4"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero4",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
+            "wait " + A + "MainBroad(Clone)", "wait 30", "quit"));
+
+        Assert.Contains("-> 71 ", ServerLog);
+        Assert.Contains("<- 3041 SendLoadOkSceneMsg", ServerLog);
+        Assert.DoesNotContain("! no active object", output);
+    }
+
+    static int Count(string text, string part)
+    {
+        return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
+    }
+}
