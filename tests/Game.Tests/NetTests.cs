@@ -105,6 +105,34 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void ABillingReplyReachesItsMessageWithTheJsonAloneAndMayCloseTheConnection()
+    {
+        LoginData.lastserverid = "";
+        Net.Get().ConnectServer("127.0.0.1", Port, CONNECT_TYPE.BILLING);
+        Socket server = m_Listener.AcceptSocket();
+        TickUntil(() => Net.Get().m_Socket != null);
+
+        NetMsg.BeginFormat();
+        NetMsg.FormatString("{\"_msg_id\":\"245\",\"cur_sid\":\"8\"}");
+        byte[] second = NetMsg.EndFormat();
+        NetMsg.BeginFormat();
+        NetMsg.FormatString("{\"_msg_id\":\"245\",\"cur_sid\":\"7\"}");
+        byte[] first = NetMsg.EndFormat();
+        byte[] both = new byte[first.Length + second.Length];
+        first.CopyTo(both, 0);
+        second.CopyTo(both, first.Length);
+        server.Send(both);
+
+        // SeReNM_BL_SERVER_ID disconnects in its Execute: the second reply of the old connection
+        // is not handled.
+        TickUntil(() => LoginData.lastserverid != "");
+        Net.Get().Tick();
+        Assert.Equal("7", LoginData.lastserverid);
+        Assert.Null(Net.Get().m_Socket);
+        server.Close();
+    }
+
+    [Fact]
     public void ALostConnectionIsClosedAndNotedForTheDeviceCheck()
     {
         PlayerPrefs.SetString("disconnectError", "");
