@@ -42,15 +42,29 @@ public class CommondManager
     }
 
     /// <summary>
-    /// Commands added during this tick wait for the next one.
+    /// Commands added during this tick wait for the next one. A command that throws is dropped, so
+    /// its error is not repeated every tick.
     /// </summary>
     public void Tick()
     {
         foreach (Commond cmd in m_List.ToArray())
         {
-            if (m_List.Contains(cmd) && cmd.Excute() == COMMOND_EXC_TYPE.EXC_TYPE_OK)
+            if (!m_List.Contains(cmd))
             {
-                m_List.Remove(cmd);
+                continue;
+            }
+            bool done = false, threw = true;
+            try
+            {
+                done = cmd.Excute() == COMMOND_EXC_TYPE.EXC_TYPE_OK;
+                threw = false;
+            }
+            finally
+            {
+                if (done || threw)
+                {
+                    m_List.Remove(cmd);
+                }
             }
         }
     }

@@ -17,17 +17,14 @@ public partial class GameUI
     {
         UIBase[] managers =
         {
-            ActivityYYNewManager.Get(), AfficheManager.Get(), AnouncementBoardManager.Get(), AthleticsHonourManager.Get(),
-            BloodBarBoardManager.Get(), ChatManager.Get(), CreateRoleManager.Get(), DownLoadObbManager.Get(),
-            EquipManager.Get(), EverydayQianDaoManager.Get(), FaBaoSelectManager.Get(), FriendManager.Get(),
-            GameInitManager.Get(), GeneralManager.Get(), HellHonourManager.Get(), HellHuoDongManager.Get(),
-            HellJiShaManager.Get(), JingJiPartner_EnemyManager.Get(), LiXiangJinJiDiRenManager.Get(), LoadManager.Get(),
-            LoopTaskManager.Get(), MainManager.Get(), MapManager.Get(), MapTipsManager.Get(), MiniMapManager.Get(),
-            MusterManager.Get(), NPCDialogManager.Get(), NewComerGuideManager.Get(), NewComerHelperManager.Get(),
-            NewTrainManager.Get(), ObbTishiManager.Get(), ObjectManager.Get(), OnLineAwardManager.Get(),
-            OtherDetailManager.Get(), Popbox2Manager.Get(), RewardManager.Get(), RideManager.Get(),
-            SkyActivityCoverManager.Get(), SkyShopManager.Get(), StepData.HelpfulPartnerManager.Get(),
-            StepData.HonourManager.Get(), StepData.ItemIntensifyManager.Get(), StickManager.Get(), WishPoolManager.Get(),
+            AfficheManager.Get(), BloodBarBoardManager.Get(), ChatManager.Get(), CreateRoleManager.Get(),
+            DownLoadObbManager.Get(), EquipManager.Get(), EverydayQianDaoManager.Get(), FaBaoSelectManager.Get(),
+            FriendManager.Get(), GameInitManager.Get(), GeneralManager.Get(), JingJiPartner_EnemyManager.Get(),
+            LiXiangJinJiDiRenManager.Get(), LoadManager.Get(), LoopTaskManager.Get(), MainManager.Get(), MapManager.Get(),
+            MapTipsManager.Get(), MiniMapManager.Get(), MusterManager.Get(), NPCDialogManager.Get(),
+            NewComerGuideManager.Get(), NewComerHelperManager.Get(), NewTrainManager.Get(), ObbTishiManager.Get(),
+            ObjectManager.Get(), OnLineAwardManager.Get(), OtherDetailManager.Get(), Popbox2Manager.Get(),
+            RewardManager.Get(), RideManager.Get(), StepData.ItemIntensifyManager.Get(), StickManager.Get(), WishPoolManager.Get(),
             ZhuceManager.Get(),
         };
         foreach (UIBase ui in managers)

@@ -200,39 +200,35 @@ namespace UnityEngine
             return found;
         }
 
-        // A path with '/' is looked up from a root object; a bare name anywhere. Only active objects.
+        // A bare name anywhere; a path "a/b/c" from an object named a anywhere, or from a root
+        // object when it starts with '/'. Only active objects.
         public static GameObject Find(string name)
         {
+            bool fromRoot = name.StartsWith("/");
             string path = name.TrimStart('/');
             int slash = path.IndexOf('/');
             string first = slash < 0 ? path : path.Substring(0, slash);
             foreach (GameObject root in PlayerLoop.Roots())
             {
-                if (!root.activeInHierarchy) continue;
-                if (slash < 0)
+                foreach (GameObject start in fromRoot ? new List<GameObject> { root } : root.FindAllByName(first))
                 {
-                    GameObject found = root.FindByName(first);
-                    if (found != null) return found;
-                }
-                else if (root.name == first)
-                {
-                    Transform t = root.transform.Find(path.Substring(slash + 1));
+                    if (!start.activeInHierarchy || start.name != first) continue;
+                    if (slash < 0) return start;
+                    Transform t = start.transform.Find(path.Substring(slash + 1));
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
             }
             return null;
         }
 
-        GameObject FindByName(string n)
+        List<GameObject> FindAllByName(string n)
         {
-            if (!activeInHierarchy) return null;
-            if (name == n) return this;
+            List<GameObject> found = new List<GameObject>();
+            if (!activeInHierarchy) return found;
+            if (name == n) found.Add(this);
             foreach (Transform child in m_Transform.Children())
-            {
-                GameObject found = child.gameObject.FindByName(n);
-                if (found != null) return found;
-            }
-            return null;
+                found.AddRange(child.gameObject.FindAllByName(n));
+            return found;
         }
 
         internal void DestroyTree()

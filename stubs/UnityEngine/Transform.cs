@@ -29,6 +29,15 @@ namespace UnityEngine
             set
             {
                 if (m_Parent == value) return;
+                for (Transform t = value; t != null; t = t.m_Parent)
+                {
+                    if (t == this)
+                    {
+                        // As Unity: a transform cannot go under itself or its own children.
+                        Debug.LogError("Cannot make " + name + " a child of itself");
+                        return;
+                    }
+                }
                 Lifecycle.Change(gameObject, delegate { SetParent(value); });
             }
         }
@@ -92,22 +101,23 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        // A path "a/b/c" of child names below this transform.
+        // A path "a/b/c" of child names below this transform; where several children share a
+        // name, the first one under which the rest of the path is found.
         public Transform Find(string name)
         {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
+            return Find(name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries), 0);
+        }
+
+        Transform Find(string[] parts, int index)
+        {
+            if (index == parts.Length) return this;
+            foreach (Transform c in m_Children)
             {
-                if (part.Length == 0) continue;
-                Transform next = null;
-                foreach (Transform c in t.m_Children)
-                {
-                    if (c.name == part) { next = c; break; }
-                }
-                if (next == null) return null;
-                t = next;
+                if (c.name != parts[index]) continue;
+                Transform found = c.Find(parts, index + 1);
+                if (found != null) return found;
             }
-            return t;
+            return null;
         }
 
         public Transform FindChild(string name)

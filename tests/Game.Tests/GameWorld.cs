@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game as GameClient starts it, with the tables read from the project's own bundle: UI root,
-/// GameMain, GameUI and every manager initialised, the player object made. Once per test run.
+/// GameMain, GameUI and every manager initialised, the player object made, the game scene entered.
+/// Once per test run.
 /// </summary>
 public static class GameWorld
 {
@@ -25,9 +26,17 @@ public static class GameWorld
 
     public static void Start()
     {
+        // Other tests point the data root and the table bundle elsewhere: take them back.
+        PlayerLoop.DataRoot = Root;
+        string bundle = Path.Combine(Root, "Assets/StreamingAssets/GameData/table/table.unity3d");
+        if (s_Started && Table.m_TableBundlePath != bundle)
+        {
+            Table.m_TableBundlePath = bundle;
+            TableManager.Get().Init();
+            Frames(() => TableManager.Get().InitOK());
+        }
         if (s_Started) return;
         s_Started = true;
-        PlayerLoop.DataRoot = Root;
         GameObject root = new GameObject("UIRoot");
         GameObject camera = new GameObject("Camera");
         camera.transform.parent = root.transform;
@@ -38,12 +47,15 @@ public static class GameWorld
         GameMain game = new GameMain();
         game.PreInit();
         GameUI.Get().VersionInit();
-        Table.m_TableBundlePath = Path.Combine(Root, "Assets/StreamingAssets/GameData/table/table.unity3d");
+        Table.m_TableBundlePath = bundle;
         TableManager.Get().Init();
         Frames(() => TableManager.Get().InitOK());
         GameUI.Get().Init();
         Frames(() => GameUI.Get().InitOK);
         game.Init();
+        // In the game scene, with the boards that entering it opens.
+        GameUI.Get().OnEnterGameScene();
+        Frames(() => MusterManager.Get().mbd != null);
     }
 
     /// <summary>
