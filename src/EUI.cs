@@ -88,13 +88,13 @@ public class EUI
 
         bool AfterStart()
         {
-            if (m_ApplyShow && m_Board != null)
-            {
-                m_Board.SetActiveRecursively(m_IsShow);
-            }
             if (m_Func != null)
             {
                 m_Func(m_IsShow);
+            }
+            if (m_ApplyShow && m_Board != null)
+            {
+                m_Board.SetActiveRecursively(m_IsShow);
             }
             return true;
         }

@@ -96,7 +96,7 @@ static class Program
     }
 
     // The start scene as the game's had it: GameClient, whose m_UIRoot is UIRoot with the UI camera
-    // and its anchor.
+    // and its anchor, and the drag icon under the anchor.
     static void BuildStartScene()
     {
         GameObject root = new GameObject("UIRoot");
@@ -109,6 +109,10 @@ static class Program
         GameObject anchor = new GameObject("Anchor");
         anchor.transform.parent = camera.transform;
         anchor.AddComponent<UIAnchor>().uiCamera = cam;
+        // The drag icon of items and skills, which registers itself as ItemManegerEx.Get().
+        GameObject drag = new GameObject("ItemManegerEx");
+        drag.transform.parent = anchor.transform;
+        drag.AddComponent<StepData.ItemManegerEx>();
         GameObject client = new GameObject("GameClient");
         client.AddComponent<GameClient>().m_UIRoot = root;
     }
