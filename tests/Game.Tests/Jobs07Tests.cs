@@ -1,0 +1,212 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 7 (world, character, items, tasks): what a message handler stores is what the boards show.
+/// </summary>
+public class Jobs07Tests
+{
+    static ObjMe Me { get { return GameMain.m_sGameMain.m_Me; } }
+
+    // A message as the server writes it: the head, then the fields in the order its UnFomatMsg reads.
+    static byte[] Msg(ushort id, Action fields)
+    {
+        NetMsg.BeginFormat();
+        new NetMsg { m_ID = id }.FormatHead();
+        fields();
+        return NetMsg.EndFormat();
+    }
+
+    static void Run(NetMsg msg, byte[] data)
+    {
+        msg.Execute(data, 0, data.Length);
+    }
+
+    static BagBroad OpenBag()
+    {
+        GameWorld.Start();
+        BagManager.Get().Show(true);
+        Assert.True(GameWorld.Frames(() => BagManager.Get().mbd != null && BagManager.Get().mbd.bagItemList.Count > 6));
+        return BagManager.Get().mbd;
+    }
+
+    static BagItemBroad Slot(BagBroad bag, int index)
+    {
+        return ((GameObject)bag.bagItemList[index]).GetComponent<BagItemBroad>();
+    }
+
+    static bool Shows(BagItemBroad slot, string sprite)
+    {
+        return slot.m_iconSprite != null && slot.m_iconSprite.enabled && slot.m_iconSprite.spriteName == sprite;
+    }
+
+    static Item BagItem(int index, string sprite)
+    {
+        Item item = new Item();
+        item.index = index;
+        item.attribute_normal.atlas = "Item";
+        item.attribute_normal.spriteName = sprite;
+        item.attribute_normal.count = 1;
+        return item;
+    }
+
+    static int Words()
+    {
+        int n = 0;
+        foreach (Transform t in GameUI.Get().GetAnchor().transform)
+        {
+            if (t.name == "ScreenFlowWord") n++;
+        }
+        return n;
+    }
+
+    [Fact]
+    public void AddingBagGridsOpensTheSlotsOnTheBoardAndAStoreAddLeavesTheBag()
+    {
+        BagBroad bag = OpenBag();
+        ArrayList items = Me.m_ItemList[(int)eBroadType.WHERE_CARRY - 1];
+        items.Clear();
+        items.Add(BagItem(5, "grid5"));
+        Run(new RecvNM_RECV_USER_ADD_BAG(), Msg(47, () => { NetMsg.FormatByte(2); NetMsg.FormatByte(4); }));
+        Assert.False(Shows(Slot(bag, 5), "grid5"));
+
+        Run(new RecvNM_RECV_USER_ADD_BAG(), Msg(47, () => { NetMsg.FormatByte(2); NetMsg.FormatByte(6); }));
+
+        Assert.Equal(6, Me.m_PlayerData.m_BagItemCount);
+        Assert.Equal(6, bag.bagItemNumber);
+        Assert.True(Shows(Slot(bag, 5), "grid5"));
+
+        Run(new RecvNM_RECV_USER_ADD_BAG(), Msg(47, () => { NetMsg.FormatByte(1); NetMsg.FormatByte(9); }));
+
+        Assert.Equal(9, Me.m_PlayerData.m_CangkuItemCount);
+        Assert.Equal(6, bag.bagItemNumber);
+        items.Clear();
+    }
+
+    [Fact]
+    public void ASuccessfulSortEmptiesTheBagListAndItsSlotsAFailedOneKeepsThem()
+    {
+        BagBroad bag = OpenBag();
+        Run(new RecvNM_RECV_USER_ADD_BAG(), Msg(47, () => { NetMsg.FormatByte(2); NetMsg.FormatByte(8); }));
+        ArrayList items = Me.m_ItemList[(int)eBroadType.WHERE_CARRY - 1];
+        items.Clear();
+        items.Add(BagItem(0, "sorted0"));
+        bag.Refresh();
+        Assert.True(Shows(Slot(bag, 0), "sorted0"));
+
+        Run(new RecvNM_RECV_USER_SORT_BAG(), Msg(45, () => NetMsg.FormatByte(1)));
+        Assert.Single(items);
+
+        Run(new RecvNM_RECV_USER_SORT_BAG(), Msg(45, () => { NetMsg.FormatByte(0); NetMsg.FormatShort((short)eBroadType.WHERE_CARRY); }));
+
+        Assert.Empty(items);
+        Assert.False(Shows(Slot(bag, 0), "sorted0"));
+    }
+
+    static byte[] Money(int gold, int yuanbao, byte showTip)
+    {
+        return Msg(99, () =>
+        {
+            NetMsg.FormatInt(gold);
+            NetMsg.FormatInt(yuanbao);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(Me.m_PlayerData.m_iYuanQi);
+            NetMsg.FormatByte(showTip);
+            NetMsg.FormatInt(Me.m_PlayerData.m_iFame);
+        });
+    }
+
+    [Fact]
+    public void AMoneyChangeShowsOnTheBagAndTheStatusPanelWithAFloatingWordOnlyWhenAsked()
+    {
+        BagBroad bag = OpenBag();
+        Run(new RecvChangeMoneyMsg(), Money(500, 20, 0));
+        GameWorld.Frames(() => Words() == 0);
+        Assert.Equal(0, Words());
+
+        // A gain of gold and a loss of yuanbao: a word for each.
+        Run(new RecvChangeMoneyMsg(), Money(650, 10, 1));
+
+        Assert.Equal(2, Words());
+        Assert.Equal("650", bag.m_GoldLabel.text);
+        Assert.Equal("10", bag.m_YuanBaoLabel.text);
+        UILabel muster = MusterManager.Get().mbd.transform.FindChild("feizhandou/Jinqian/Label").GetComponent<UILabel>();
+        Assert.Equal("650", muster.text);
+
+        // 123456 gold shows in units of ten thousand on the status panel; no word without the tip flag.
+        Run(new RecvChangeMoneyMsg(), Money(123456, 10, 0));
+
+        Assert.Equal(2, Words());
+        Assert.Equal("12", muster.text);
+        Assert.Equal("123456", bag.m_GoldLabel.text);
+    }
+
+    [Fact]
+    public void ANewMainTaskIsListedOnceAndTrackedUnderItsName()
+    {
+        GameWorld.Start();
+        ZhuizongManager.Get().Show(true);
+        Assert.True(GameWorld.Frames(() => ZhuizongManager.Get().m_zzBroad != null));
+        GameWorld.Frames(() => false);
+        // The project's task_main has no rows: one is written for the test, as the table reads.
+        Dictionary<string, Dictionary<string, string>> table = TableManager.Get().GetTableFrom("task_main").m_File;
+        table["0701"] = new Dictionary<string, string> { { "Name", "Task701" }, { "Type", "1" } };
+        Me.m_Data.m_yijieTaskList.RemoveAll(t => t.taskID == 701);
+        byte[] msg = Msg(416, () => { NetMsg.FormatInt(701); NetMsg.FormatByte(1); NetMsg.FormatByte(0); });
+
+        Run(new RecvTaskNewMsg(), msg);
+        Run(new RecvTaskNewMsg(), msg);
+
+        Assert.Single(Me.m_Data.m_yijieTaskList.FindAll(t => t.taskID == 701));
+        Assert.Equal(3, WindowTaskManager.Get().FindYijieTaskByID(701).taskState);
+        ZhuizongGoal goal = ZhuizongManager.Get().m_zzBroad.m_zhuxianObj.GetComponent<ZhuizongGoal>();
+        Assert.Equal("Task701", goal.m_TitleLabel.text);
+        Assert.True(goal.gameObject.activeSelf);
+        table.Remove("0701");
+    }
+
+    static byte[] SkillDone(long user, long target, int skill)
+    {
+        return Msg(755, () => { NetMsg.FormatInt64(user); NetMsg.FormatInt64(target); NetMsg.FormatInt(skill); });
+    }
+
+    [Fact]
+    public void AConfirmedSkillPlaysAndFreesItsAutoBattleSlotUnlessThePlayerChangedTarget()
+    {
+        GameWorld.Start();
+        ObjMonster first = new ObjMonster();
+        first.m_MonsterData.m_GUID = 7701;
+        ObjMonster second = new ObjMonster();
+        second.m_MonsterData.m_GUID = 7702;
+        GuajiManager guaji = GuajiManager.Get();
+        guaji.m_bGuaji = true;
+        guaji.WarriorSkills[0] = 31;
+        guaji.m_bUseSKill1 = true;
+        Me.m_Target = first;
+        Me.m_CurSkillID = 0;
+        long guid = Me.m_PlayerData.m_GUID;
+        Me.m_PlayerData.m_GUID = 7700;
+
+        // Cast at the first monster, confirmed for the second: dropped.
+        Run(new RecvUseSkillSuccessMsg(), SkillDone(Me.GetGUID(), 7702, 3101));
+
+        Assert.True(guaji.m_bUseSKill1);
+        Assert.Same(first, Me.m_Target);
+        Assert.Equal(0, Me.m_CurSkillID);
+
+        Run(new RecvUseSkillSuccessMsg(), SkillDone(Me.GetGUID(), 7701, 3101));
+
+        Assert.False(guaji.m_bUseSKill1);
+        Assert.Equal(3101, Me.m_CurSkillID);
+        guaji.m_bGuaji = false;
+        Me.m_Target = null;
+        Me.m_PlayerData.m_GUID = guid;
+        ObjManager.Get().Clear();
+    }
+}
