@@ -69,12 +69,12 @@ public class TableManager
     }
 
     /// <summary>
-    /// Starts loading the table bundle; InitOK tells when it is in.
+    /// Starts loading the table bundle; InitOK tells when it is in. Tables handed out before keep
+    /// their identity and get the new bundle's rows.
     /// </summary>
     public void Init()
     {
         m_Bundle = null;
-        m_Tables.Clear();
         m_Loader = new WWW("file://" + Table.m_TableBundlePath);
     }
 
@@ -89,6 +89,13 @@ public class TableManager
             m_Bundle = m_Loader.assetBundle;
             m_Loader.Dispose();
             m_Loader = null;
+            if (m_Bundle != null)
+            {
+                foreach (KeyValuePair<string, Table> table in m_Tables)
+                {
+                    table.Value.m_File = Read(table.Key);
+                }
+            }
         }
         return m_Bundle != null;
     }
@@ -108,12 +115,14 @@ public class TableManager
         {
             return table;
         }
-        TextAsset text = m_Bundle.Load(name) as TextAsset;
-        if (text != null)
-        {
-            table.m_File = ReadFile(text.text);
-        }
+        table.m_File = Read(name);
         m_Tables[name] = table;
         return table;
+    }
+
+    Dictionary<string, Dictionary<string, string>> Read(string name)
+    {
+        TextAsset text = m_Bundle.Load(name) as TextAsset;
+        return text != null ? ReadFile(text.text) : new Dictionary<string, Dictionary<string, string>>();
     }
 }

@@ -55,6 +55,5 @@ public class TableTests
         Thread.Sleep(50);
 
         Assert.False(TableManager.Get().InitOK());
-        Assert.Equal("", TableManager.Get().GetTableFrom("globalconf").GetIniData("yuanBaoBiLi", "Value"));
     }
 }
