@@ -3,10 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// What the UI shares: the UI root and camera, fonts, atlases and colours, the dictionary and
-/// globalconf texts, and the list of managers updated each frame. The managers it starts and
-/// updates itself are in GameUIManagers.cs.
+/// globalconf texts, the list of managers updated each frame, and the managers it starts and
+/// updates itself (those no board adds to m_GameList, and those whose Get() does not call Init).
 /// </summary>
-public partial class GameUI
+public class GameUI
 {
     static GameUI m_Instance;
 
@@ -142,12 +142,6 @@ public partial class GameUI
         return true;
     }
 
-    partial void PreInitManagers();
-    partial void InitManagers();
-    partial void UpdateManagers();
-    partial void EnterSceneManagers();
-    partial void LeaveSceneManagers();
-    partial void ClearManagers();
 
     /// <summary>
     /// Starts the table download, once the billing server has accepted the client.
@@ -233,5 +227,57 @@ public partial class GameUI
             s.atlas = m_PubBGAtlas;
             s.color = (s.name.Contains("1") || s.name.Contains("2") || s.name.Contains("3")) ? m_BGColor2 : m_BGColor1;
         }
+    }
+
+    void PreInitManagers()
+    {
+        // Its Get() is null until an instance is initialised; Lanch shows the board.
+        new ResourceUpdateBoardManager().Init();
+        ResourceUpdateBoardManager.Get().Lanch();
+    }
+
+    void InitManagers()
+    {
+        UIBase[] managers =
+        {
+            AfficheManager.Get(), BloodBarBoardManager.Get(), ChatManager.Get(), CreateRoleManager.Get(),
+            DownLoadObbManager.Get(), EquipManager.Get(), EverydayQianDaoManager.Get(), FaBaoSelectManager.Get(),
+            FriendManager.Get(), GameInitManager.Get(), GeneralManager.Get(), JingJiPartner_EnemyManager.Get(),
+            LiXiangJinJiDiRenManager.Get(), LoadManager.Get(), LoopTaskManager.Get(), MainManager.Get(), MapManager.Get(),
+            MapTipsManager.Get(), MiniMapManager.Get(), MusterManager.Get(), NPCDialogManager.Get(),
+            NewComerGuideManager.Get(), NewComerHelperManager.Get(), NewTrainManager.Get(), ObbTishiManager.Get(),
+            ObjectManager.Get(), OnLineAwardManager.Get(), OtherDetailManager.Get(), Popbox2Manager.Get(),
+            RewardManager.Get(), RideManager.Get(), StepData.ItemIntensifyManager.Get(), StickManager.Get(), WishPoolManager.Get(),
+            ZhuceManager.Get(),
+        };
+        foreach (UIBase ui in managers)
+        {
+            ui.Init();
+        }
+    }
+
+    void UpdateManagers()
+    {
+        DiedReliveManager.Get().Update();
+        FirstOpenManager.Get().Update();
+        MainManager.Get().Update();
+        MiniMapManager.Get().Update();
+        if (ResourceUpdateBoardManager.Get() != null) ResourceUpdateBoardManager.Get().Update();
+    }
+
+    void EnterSceneManagers()
+    {
+        CreateRoleManager.Get().EnterScene();
+        MiniMapManager.Get().OnEnterScene();
+    }
+
+    void LeaveSceneManagers()
+    {
+        MiniMapManager.Get().ClearMiniMap();
+    }
+
+    void ClearManagers()
+    {
+        ReconnectResetUI.Get().Reset();
     }
 }

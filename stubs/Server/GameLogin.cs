@@ -15,11 +15,6 @@ public class GameLogin : TcpService
         m_Settings = settings;
     }
 
-    protected override byte[] ReadFrame(Stream stream)
-    {
-        return ReadGameFrame(stream);
-    }
-
     protected override void Handle(Connection conn, byte[] frame)
     {
         NetMsg head = new NetMsg();

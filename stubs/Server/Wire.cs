@@ -124,7 +124,11 @@ public abstract class TcpService
     /// <summary>
     /// The next whole frame, or null when the client closed the connection between frames.
     /// </summary>
-    protected abstract byte[] ReadFrame(Stream stream);
+    // A game-server frame by default; billing reads its own.
+    protected virtual byte[] ReadFrame(Stream stream)
+    {
+        return ReadGameFrame(stream);
+    }
 
     protected abstract void Handle(Connection conn, byte[] frame);
 
@@ -186,8 +190,7 @@ public abstract class TcpService
 }
 
 /// <summary>
-/// The message ids of both sides: the requests' from the client's own classes; the replies' as
-/// the client's receiving classes set them (several of those are not compiled yet).
+/// The message ids of both sides, from the client's own classes.
 /// </summary>
 public static class Ids
 {
@@ -197,11 +200,11 @@ public static class Ids
     public static readonly ushort LoadOkScene = new SendLoadOkSceneMsg().m_ID;
     public static readonly ushort ChangeScene = new SendChangeSceneMsg().m_ID;
 
-    public const ushort RecvLoginOK = 3;       // RecvLoginOKMsg
-    public const ushort RecvLoginFail = 4;     // RecvLoginFailMsg
-    public const ushort RecvCreateRole = 8;    // RecvCreateRoleMsg
-    public const ushort RecvEnterMap = 71;     // RecvEnterMapMsg
-    public const ushort RecvGameLogout = 258;  // RecvGameLogoutMsg
+    public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
+    public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
+    public static readonly ushort RecvCreateRole = new RecvCreateRoleMsg().m_ID;
+    public static readonly ushort RecvEnterMap = new RecvEnterMapMsg().m_ID;
+    public static readonly ushort RecvGameLogout = new RecvGameLogoutMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 
