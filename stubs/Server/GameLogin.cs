@@ -127,6 +127,14 @@ public class GameLogin : TcpService
         else
         {
             role = State.AddRole(conn.m_Account.m_Name, serverId, name, sex, prof, model, m_Settings.GetInt("server", "firstmap", 1001));
+            role.m_Gold = m_Settings.GetInt("role", "gold", 0);
+            role.m_YuanBao = m_Settings.GetInt("role", "yuanbao", 0);
+            // items: id:count, ;-list
+            foreach (string entry in m_Settings.Get("role", "items").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] idCount = entry.Split(':');
+                State.AddItem(role, int.Parse(idCount[0]), int.Parse(idCount[1]));
+            }
         }
         // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
         Ids.Head(Ids.RecvCreateRole);

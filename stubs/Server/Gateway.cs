@@ -1,8 +1,9 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
-// ApplyForEnterMap is answered with RecvEnterMapMsg for the role's map, SendChangeSceneMsg with
-// RecvEnterMapMsg for the new map, and SendLoadOkSceneMsg is noted. A role that enters from a
-// second connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map
-// comes from the settings ([map] and [mapN]).
+// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), its bag (RecvItemChangeMsg
+// each) and RecvEnterMapMsg for the role's map, SendChangeSceneMsg with RecvEnterMapMsg for the new
+// map, SendNM_USE_ITEM with the item's count less the number used, and SendLoadOkSceneMsg is
+// noted. A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
+// and closed. What it says of a map comes from the settings ([map] and [mapN]).
 using System;
 using System.IO;
 
@@ -61,6 +62,25 @@ public class Gateway : TcpService
             conn.m_Role.m_MapId = target;
             EnterMap(conn, conn.m_Role, mode);
         }
+        else if (head.m_ID == Ids.UseItem && conn.m_Role != null)
+        {
+            // SendNM_USE_ITEM.FomatMsg: playerGuid, itemGuid, num
+            NetMsg.UnFormatInt64();
+            long guid = NetMsg.UnFormatInt64();
+            int num = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            RoleItem item = conn.m_Role.m_Bag.Find(i => i.m_Guid == guid);
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendNM_USE_ITEM item " + guid + " x" + num + (item != null ? string.Empty : ", not in the bag"));
+            if (item != null)
+            {
+                item.m_Count = Math.Max(0, item.m_Count - num);
+                if (item.m_Count == 0)
+                {
+                    conn.m_Role.m_Bag.Remove(item);
+                }
+                SendItem(conn, item);
+            }
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -92,9 +112,53 @@ public class Gateway : TcpService
         }
         role.m_Gateway = conn;
         conn.m_Role = role;
+        SendInfo(conn, role);
+        foreach (RoleItem item in role.m_Bag)
+        {
+            SendItem(conn, item);
+        }
         EnterMap(conn, role, 0);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+    }
+
+    // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
+    // maxAnger, exp, needExp, gold, yuanbao, bag grids, storehouse grids. Full life, no rage yet.
+    void SendInfo(Connection conn, Role role)
+    {
+        Ids.Head(Ids.RecvSpcInfo);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatString(role.m_Name);
+        NetMsg.FormatInt(role.m_Prof);
+        NetMsg.FormatByte((byte)role.m_Sex);
+        NetMsg.FormatShort((short)role.m_Level);
+        NetMsg.FormatInt(role.m_Model);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "anger", 100));
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
+        NetMsg.FormatInt(role.m_Gold);
+        NetMsg.FormatInt(role.m_YuanBao);
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "bag", 36));
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "cangku", 36));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+    }
+
+    // RecvItemChangeMsg.UnFomatMsg: where (the bag), grid, guid, item id, count
+    static void SendItem(Connection conn, RoleItem item)
+    {
+        Ids.Head(Ids.RecvItemChange);
+        NetMsg.FormatShort((short)eBroadType.WHERE_CARRY);
+        NetMsg.FormatShort(item.m_Grid);
+        NetMsg.FormatInt64(item.m_Guid);
+        NetMsg.FormatInt(item.m_Id);
+        NetMsg.FormatInt(item.m_Count);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg bag grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
     }
 
     // RecvEnterMapMsg.UnFomatMsg: cnName, mapName, mapId, instanceId, x*1024, z*1024, y, angle,

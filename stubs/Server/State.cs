@@ -32,6 +32,18 @@ public class Role
     public bool m_Dispatched;
     // The gateway connection the role is in the game on, or null: the login reply's isonline.
     public Connection m_Gateway;
+    // Money and the items of the bag, as a new role starts with them ([role] of the settings).
+    public int m_Gold;
+    public int m_YuanBao;
+    public List<RoleItem> m_Bag = new List<RoleItem>();
+}
+
+public class RoleItem
+{
+    public long m_Guid;
+    public short m_Grid;
+    public int m_Id;
+    public int m_Count;
 }
 
 public static class State
@@ -41,6 +53,7 @@ public static class State
     public static Dictionary<string, Account> m_Accounts = new Dictionary<string, Account>();
     public static List<Role> m_Roles = new List<Role>();
     static long m_NextRoleId = 100001;
+    static long m_NextItemGuid = 1;
 
     public static Account FindAccount(string name)
     {
@@ -111,5 +124,20 @@ public static class State
         role.m_MapId = mapId;
         m_Roles.Add(role);
         return role;
+    }
+
+    public static RoleItem AddItem(Role role, int id, int count)
+    {
+        RoleItem item = new RoleItem();
+        item.m_Guid = m_NextItemGuid++;
+        // the first free grid
+        while (role.m_Bag.Exists(i => i.m_Grid == item.m_Grid))
+        {
+            item.m_Grid++;
+        }
+        item.m_Id = id;
+        item.m_Count = count;
+        role.m_Bag.Add(item);
+        return item;
     }
 }

@@ -199,12 +199,15 @@ public static class Ids
     public static readonly ushort ApplyForEnterMap = new ApplyForEnterMap().m_ID;
     public static readonly ushort LoadOkScene = new SendLoadOkSceneMsg().m_ID;
     public static readonly ushort ChangeScene = new SendChangeSceneMsg().m_ID;
+    public static readonly ushort UseItem = new SendNM_USE_ITEM().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
     public static readonly ushort RecvCreateRole = new RecvCreateRoleMsg().m_ID;
     public static readonly ushort RecvEnterMap = new RecvEnterMapMsg().m_ID;
     public static readonly ushort RecvGameLogout = new RecvGameLogoutMsg().m_ID;
+    public static readonly ushort RecvSpcInfo = new RecvSpcInfoMsg().m_ID;
+    public static readonly ushort RecvItemChange = new RecvItemChangeMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -86,6 +86,79 @@ public class Jobs07Tests
         items.Clear();
     }
 
+    static byte[] ItemChange(short grid, long guid, int id, int count)
+    {
+        return Msg(3101, () =>
+        {
+            NetMsg.FormatShort((short)eBroadType.WHERE_CARRY);
+            NetMsg.FormatShort(grid);
+            NetMsg.FormatInt64(guid);
+            NetMsg.FormatInt(id);
+            NetMsg.FormatInt(count);
+        });
+    }
+
+    [Fact]
+    public void AnItemFromTheServerFillsItsGridTakesANewCountAndLeavesAtZero()
+    {
+        BagBroad bag = OpenBag();
+        ArrayList items = Me.m_ItemList[(int)eBroadType.WHERE_CARRY - 1];
+        items.Clear();
+        Run(new RecvNM_RECV_USER_ADD_BAG(), Msg(47, () => { NetMsg.FormatByte(2); NetMsg.FormatByte(8); }));
+
+        Run(new RecvItemChangeMsg(), ItemChange(3, 901, 2300001, 2));
+
+        BagItemBroad slot = Slot(bag, 3);
+        Assert.Equal(2300001, ((Item)Assert.Single(items)).attribute_normal.itemNumber);
+        Assert.True(slot.m_iconSprite.enabled);
+        Assert.Equal("2", slot.m_countLabel.text);
+
+        Run(new RecvItemChangeMsg(), ItemChange(3, 901, 2300001, 7));
+
+        Assert.Single(items);
+        Assert.Equal("7", slot.m_countLabel.text);
+
+        Run(new RecvItemChangeMsg(), ItemChange(3, 901, 2300001, 0));
+
+        Assert.Empty(items);
+        Assert.False(slot.m_iconSprite.enabled);
+    }
+
+    [Fact]
+    public void ThePlayersDataFromTheServerShowsOnTheStatusPanelAndOpensTheBagGrids()
+    {
+        GameWorld.Start();
+        Assert.True(GameWorld.Frames(() => MusterManager.Get().mbd != null));
+        long guid = Me.m_PlayerData.m_GUID;
+        byte[] msg = Msg(3100, () =>
+        {
+            NetMsg.FormatInt64(7705);
+            NetMsg.FormatString("Hero7");
+            NetMsg.FormatInt(1);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatShort(12);
+            NetMsg.FormatInt(-2);
+            NetMsg.FormatInt(0);
+            foreach (int value in new[] { 30, 120, 0, 100, 5, 50, 900, 3 })
+            {
+                NetMsg.FormatInt(value);
+            }
+            NetMsg.FormatByte(24);
+            NetMsg.FormatByte(12);
+        });
+
+        Run(new RecvSpcInfoMsg(), msg);
+
+        Transform muster = MusterManager.Get().mbd.transform;
+        Assert.Equal(7705, Me.GetGUID());
+        Assert.Equal("Hero7", muster.FindChild("Mustername").GetComponent<UILabel>().text);
+        Assert.Equal("12", muster.FindChild("Level/Label").GetComponent<UILabel>().text);
+        Assert.Equal("30/120", muster.FindChild("zhandou/Label(HP)").GetComponent<UILabel>().text);
+        Assert.Equal("nanfashi", MusterManager.Get().mbd.m_HeadImg.spriteName);
+        Assert.Equal(24, Me.GetBagItemCount());
+        Me.m_PlayerData.m_GUID = guid;
+    }
+
     [Fact]
     public void ASuccessfulSortEmptiesTheBagListAndItsSlotsAFailedOneKeepsThem()
     {

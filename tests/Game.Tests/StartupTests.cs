@@ -189,11 +189,32 @@ public class StartupTests : IDisposable
         string output = Play(Then(Register("player4", "secret4"), "wait " + Create + "Cards",
             "type " + Create + "bottom/InputPanel/NameInput Hero4",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
-            "wait " + A + "MainBroad(Clone)", "wait 30", "quit"));
+            "wait " + A + "MainBroad(Clone)", "wait 30", "show " + A + "MusterBroad(Clone)/Mustername", "quit"));
 
         Assert.Contains("-> 71 ", ServerLog);
-        Assert.Contains("<- 3041 SendLoadOkSceneMsg", ServerLog);
+        Assert.Matches("<- 3041 SendLoadOkSceneMsg role [1-9]", ServerLog);
+        Assert.Contains("label: Hero4", output);
         Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void AnItemUsedFromTheBagIsCountedDownAndLeavesItsGridAtZero()
+    {
+        const string Bag = A + "BagBroad(Clone)/Grid/Item01";
+        const string Use = "touch \"" + A + "TooltipBroad(Clone)/TipPanel/Image Button(use)\"";
+        string output = Play(Then(Register("player5", "secret5"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero5",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
+            "wait " + A + "MainBroad(Clone)", "wait 30",
+            "touch " + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(2bag)",
+            "wait " + Bag, "wait 10", "touch " + Bag, "wait 10", Use, "wait 30", "show " + Bag,
+            "touch " + Bag, "wait 10", Use, "wait 30", "show " + Bag, "quit"));
+
+        Assert.Contains("RecvItemChangeMsg bag grid 1 item 2 id 2300001 count 1", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 1 item 2 id 2300001 count 0", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Count label: 1", shown[1]);
+        Assert.DoesNotContain("Icon sprite", shown[2]);
     }
 
     static int Count(string text, string part)

@@ -1,0 +1,73 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// 道具变化
+/// One of the player's items as the server now holds it, in one of the item lists (eBroadType) and
+/// in one grid of it (Item.index): a new guid is added to the list, a known one takes the new grid
+/// and count, and a count of 0 takes it out. The open board of that list redraws.
+/// </summary>
+public class RecvItemChangeMsg : NetMsg
+{
+    short m_Where;
+    short m_Grid;
+    long m_ItemGuid;
+    int m_ItemId;
+    int m_Count;
+
+    public RecvItemChangeMsg()
+    {
+        m_ID = 3101;
+        m_MsgLen = 0;
+        m_Secret = 123;
+    }
+
+    public override NetMsg Clone()
+    {
+        return new RecvItemChangeMsg();
+    }
+
+    public override void Execute(byte[] Data, int Index, int Cnt)
+    {
+        UnFomatMsg(Data, Index, Cnt);
+        ArrayList items = GameMain.m_sGameMain.m_Me.m_ItemList[m_Where - 1];
+        Item item = null;
+        foreach (Item it in items)
+        {
+            if (it.attribute_normal.guid == m_ItemGuid)
+            {
+                item = it;
+                break;
+            }
+        }
+
+        if (m_Count == 0)
+        {
+            items.Remove(item);
+        }
+        else
+        {
+            if (item == null)
+            {
+                item = Item.GetItem(m_ItemId);
+                item.attribute_normal.guid = m_ItemGuid;
+                items.Add(item);
+            }
+            item.index = m_Grid;
+            item.attribute_normal.count = m_Count;
+        }
+        GameMain.m_sGameMain.m_Me.SendBroadChangeMSG((eBroadType)m_Where);
+    }
+
+    public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
+    {
+        NetMsg.BeginUnFormat(Data, Index, Cnt);
+        UnFormatHead();
+        m_Where = NetMsg.UnFormatShort();
+        m_Grid = NetMsg.UnFormatShort();
+        m_ItemGuid = NetMsg.UnFormatInt64();
+        m_ItemId = NetMsg.UnFormatInt();
+        m_Count = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+    }
+}
