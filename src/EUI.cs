@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Loads a board: the bundle ui/&lt;name&gt; through a FileLoader, its prefab instantiated under
-/// UIRoot/Camera/Anchor. The board's Awake and Start link it to its manager; after that the
-/// callback runs and, when asked, the board is shown or hidden.
+/// UIRoot/Camera/Anchor. The board's Awake links it to its manager; then the callback runs and,
+/// when asked, the board is shown or hidden, before its Start (which some boards end by showing
+/// themselves through their manager).
 /// </summary>
 public class EUI
 {
@@ -79,23 +80,16 @@ public class EUI
                 m_Board.transform.localPosition = prefab.transform.localPosition;
                 m_Board.transform.localRotation = prefab.transform.localRotation;
                 m_Board.transform.localScale = prefab.transform.localScale;
-                // The board's Start runs in the next frame; the callback waits for it.
-                new LoadCommond(AfterStart);
+                if (m_Func != null)
+                {
+                    m_Func(m_IsShow);
+                }
+                if (m_ApplyShow)
+                {
+                    m_Board.SetActiveRecursively(m_IsShow);
+                }
             }
             m_File.ClearImmediately(false);
-            return true;
-        }
-
-        bool AfterStart()
-        {
-            if (m_Func != null)
-            {
-                m_Func(m_IsShow);
-            }
-            if (m_ApplyShow && m_Board != null)
-            {
-                m_Board.SetActiveRecursively(m_IsShow);
-            }
             return true;
         }
     }

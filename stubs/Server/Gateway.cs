@@ -1,8 +1,9 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), its bag (RecvItemChangeMsg
 // each) and RecvEnterMapMsg for the role's map, SendChangeSceneMsg with RecvEnterMapMsg for the new
-// map, SendNM_USE_ITEM with the item's count less the number used, and SendLoadOkSceneMsg is
-// noted. A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
+// map (the old map's monsters and NPCs leave, RecvNPCLeaveMsg, and the new map's come,
+// RecvNPCEnterMsg), SendNM_USE_ITEM with the item's count less the number used, and
+// SendLoadOkSceneMsg is noted. A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
 // and closed. What it says of a map comes from the settings ([map] and [mapN]).
 using System;
 using System.IO;
@@ -192,6 +193,45 @@ public class Gateway : TcpService
         NetMsg.FormatByte(mode);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvEnterMap + " RecvEnterMapMsg map " + id + " scene " + scene + " at " + Map(id, "x") + "," + Map(id, "z") + " size " + Map(id, "width") + "x" + Map(id, "height"));
+
+        // RecvNPCLeaveMsg.UnFomatMsg: guid
+        string[] old = Npcs(conn.m_InViewMap);
+        for (int i = 0; i < old.Length; i++)
+        {
+            Ids.Head(Ids.RecvNPCLeave);
+            NetMsg.FormatInt64(NpcGuid(conn.m_InViewMap, i));
+            conn.Send(NetMsg.EndFormat());
+        }
+        // RecvNPCEnterMsg.UnFomatMsg: guid, npcId, type, level, hp, maxHp, x*1024, z*1024, dir
+        string[] npcs = Npcs(id);
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            string[] f = npcs[i].Split(',');
+            Ids.Head(Ids.RecvNPCEnter);
+            NetMsg.FormatInt64(NpcGuid(id, i));
+            NetMsg.FormatInt(int.Parse(f[0]));
+            NetMsg.FormatByte(byte.Parse(f[1]));
+            NetMsg.FormatShort(short.Parse(f[2]));
+            NetMsg.FormatInt(int.Parse(f[3]));
+            NetMsg.FormatInt(int.Parse(f[3]));
+            NetMsg.FormatInt(Fixed(f[4]));
+            NetMsg.FormatInt(Fixed(f[5]));
+            NetMsg.FormatInt(0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(id, i) + " at " + f[4] + "," + f[5]);
+        }
+        conn.m_InViewMap = id;
+    }
+
+    // A map's monsters and NPCs, [mapN] npcs: id,type,level,hp,x,z ;-list.
+    string[] Npcs(int map)
+    {
+        return m_Settings.Get("map" + map, "npcs").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    static long NpcGuid(int map, int index)
+    {
+        return map * 1000L + index + 1;
     }
 
     protected override void Closed(Connection conn)

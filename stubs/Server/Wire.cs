@@ -20,6 +20,8 @@ public class Connection
     // Game login: the account that logged in here. Gateway: the role that entered a map here.
     public Account m_Account;
     public Role m_Role;
+    // Gateway: the map whose monsters and NPCs the client was last told of.
+    public int m_InViewMap;
 
     public Connection(string name, TcpClient client)
     {
@@ -208,6 +210,8 @@ public static class Ids
     public static readonly ushort RecvGameLogout = new RecvGameLogoutMsg().m_ID;
     public static readonly ushort RecvSpcInfo = new RecvSpcInfoMsg().m_ID;
     public static readonly ushort RecvItemChange = new RecvItemChangeMsg().m_ID;
+    public static readonly ushort RecvNPCEnter = new RecvNPCEnterMsg().m_ID;
+    public static readonly ushort RecvNPCLeave = new RecvNPCLeaveMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

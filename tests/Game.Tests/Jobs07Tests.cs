@@ -244,6 +244,45 @@ public class Jobs07Tests
         table.Remove("0701");
     }
 
+    static byte[] NpcEnter(long guid, int npcId, byte type)
+    {
+        return Msg(3102, () =>
+        {
+            NetMsg.FormatInt64(guid);
+            NetMsg.FormatInt(npcId);
+            NetMsg.FormatByte(type);
+            NetMsg.FormatShort(1);
+            NetMsg.FormatInt(100);
+            NetMsg.FormatInt(100);
+            NetMsg.FormatInt(36 * 1024);
+            NetMsg.FormatInt(32 * 1024);
+            NetMsg.FormatInt(0);
+        });
+    }
+
+    [Fact]
+    public void ANpcFromTheServerStandsInTheSceneTalksThroughItsScriptAndLeaves()
+    {
+        GameWorld.Start();
+        GameMain.m_sGameMain.m_SceneSize = new Vector3(64, 0, 64);
+
+        Run(new RecvNPCEnterMsg(), NpcEnter(7711, 11, 2));
+        GameWorld.Frames(() => NPCDialogManager.Get().GetNpcScript(11) != null);
+
+        ObjMonster npc = ObjManager.Get().GetNpcByNpcID(11);
+        Assert.Equal(7711, npc.GetGUID());
+        Assert.Equal(new Vector3(4, 0, 0), npc.GetPosition());
+        Assert.IsType<T11GuanYinHuaShen>(NPCDialogManager.Get().GetNpcScript(11));
+
+        NPCDialogManager.Get().MoveStopNpcTalkWinPointTo(11);
+        Assert.True(GameWorld.Frames(() => NPCDialogManager.Get().m_npcDialogBroad != null));
+
+        Run(new RecvNPCLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7711)));
+
+        Assert.Null(ObjManager.Get().GetObjByGUID(7711));
+        NPCDialogManager.Get().Show(false);
+    }
+
     static byte[] SkillDone(long user, long target, int skill)
     {
         return Msg(755, () => { NetMsg.FormatInt64(user); NetMsg.FormatInt64(target); NetMsg.FormatInt(skill); });

@@ -31,17 +31,17 @@ public class UiCoreTests
     }
 
     [Fact]
-    public void TheLoadCallbackComesAfterTheBoardLinkedItselfAndTheVisibilityIsApplied()
+    public void TheLoadCallbackComesAfterTheBoardsAwakeLinkedItAndTheVisibilityIsApplied()
     {
         GameWorld.Start();
-        Popbox2Manager.Get().m_broad = null;
+        AnouncementBoardManager.Get().m_Board = null;
         bool linkedFirst = false, called = false;
 
-        EUI.Get().Load("Popbox2Broad", isShow => { called = true; linkedFirst = Popbox2Manager.Get().m_broad != null; }, false);
+        EUI.Get().Load("AnouncementBoard", isShow => { called = true; linkedFirst = AnouncementBoardManager.Get().m_Board != null; }, false);
 
         Assert.True(GameWorld.Frames(() => called));
         Assert.True(linkedFirst);
-        Assert.False(Popbox2Manager.Get().m_broad.gameObject.activeSelf);
+        Assert.False(AnouncementBoardManager.Get().m_Board.gameObject.activeSelf);
     }
 
     [Fact]
