@@ -2,8 +2,8 @@
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), its bag (RecvItemChangeMsg
 // each) and RecvEnterMapMsg for the role's map, SendChangeSceneMsg with RecvEnterMapMsg for the new
 // map (the old map's monsters and NPCs leave, RecvNPCLeaveMsg, and the new map's come,
-// RecvNPCEnterMsg), SendNM_USE_ITEM with the item's count less the number used, and
-// SendLoadOkSceneMsg is noted. A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
+// RecvNPCEnterMsg), SendNM_USE_ITEM with the item's count less the number used, SkillLearnMsg with
+// the skill a level up (RecvSkillMsg), and SendLoadOkSceneMsg is noted. A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
 // and closed. What it says of a map comes from the settings ([map] and [mapN]).
 using System;
 using System.IO;
@@ -82,6 +82,17 @@ public class Gateway : TcpService
                 SendItem(conn, item);
             }
         }
+        else if (head.m_ID == Ids.SkillLearn && conn.m_Role != null)
+        {
+            // SkillLearnMsg.FomatMsg: spellid
+            int spell = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            int level;
+            conn.m_Role.m_Skills.TryGetValue(spell, out level);
+            conn.m_Role.m_Skills[spell] = level + 1;
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SkillLearnMsg spell " + spell);
+            SendSkill(conn, spell, level + 1);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -117,6 +128,10 @@ public class Gateway : TcpService
         foreach (RoleItem item in role.m_Bag)
         {
             SendItem(conn, item);
+        }
+        foreach (int spell in role.m_Skills.Keys)
+        {
+            SendSkill(conn, spell, role.m_Skills[spell]);
         }
         EnterMap(conn, role, 0);
         role.m_Dispatched = true;
@@ -160,6 +175,16 @@ public class Gateway : TcpService
         NetMsg.FormatInt(item.m_Count);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg bag grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
+    }
+
+    // RecvSkillMsg.UnFomatMsg: skill_main row (spell * 100 + level), combo slot (none chosen)
+    static void SendSkill(Connection conn, int spell, int level)
+    {
+        Ids.Head(Ids.RecvSkill);
+        NetMsg.FormatInt(spell * 100 + level);
+        NetMsg.FormatInt(-1);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSkill + " RecvSkillMsg skill " + (spell * 100 + level));
     }
 
     // RecvEnterMapMsg.UnFomatMsg: cnName, mapName, mapId, instanceId, x*1024, z*1024, y, angle,

@@ -36,6 +36,8 @@ public class Role
     public int m_Gold;
     public int m_YuanBao;
     public List<RoleItem> m_Bag = new List<RoleItem>();
+    // The learned skills: spell (SkillLearnMsg.spellid) to level.
+    public Dictionary<int, int> m_Skills = new Dictionary<int, int>();
 }
 
 public class RoleItem

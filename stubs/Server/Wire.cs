@@ -202,6 +202,7 @@ public static class Ids
     public static readonly ushort LoadOkScene = new SendLoadOkSceneMsg().m_ID;
     public static readonly ushort ChangeScene = new SendChangeSceneMsg().m_ID;
     public static readonly ushort UseItem = new SendNM_USE_ITEM().m_ID;
+    public static readonly ushort SkillLearn = new SkillLearnMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -212,6 +213,7 @@ public static class Ids
     public static readonly ushort RecvItemChange = new RecvItemChangeMsg().m_ID;
     public static readonly ushort RecvNPCEnter = new RecvNPCEnterMsg().m_ID;
     public static readonly ushort RecvNPCLeave = new RecvNPCLeaveMsg().m_ID;
+    public static readonly ushort RecvSkill = new RecvSkillMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -283,6 +283,27 @@ public class Jobs07Tests
         NPCDialogManager.Get().Show(false);
     }
 
+    [Fact]
+    public void ALearnedSkillFromTheServerTakesItsSpellsPlaceInTheListAndOnTheBoard()
+    {
+        GameWorld.Start();
+        SkillManager.Get().Show(true);
+        Assert.True(GameWorld.Frames(() => SkillManager.Get().m_skillBroad != null && SkillManager.Get().m_skillBroad.m_allSkills.Count > 0));
+        Me.m_Data.m_skillList.RemoveAll(s => s.m_skillSpell == 211);
+        SkillInfo board = SkillManager.Get().m_skillBroad.m_allSkills.Find(s => s.m_skillAttr.m_skillSpell == 211);
+        Assert.Equal(0, board.m_skillAttr.m_skillLevel);
+
+        Run(new RecvSkillMsg(), Msg(3104, () => { NetMsg.FormatInt(21101); NetMsg.FormatInt(-1); }));
+        Run(new RecvSkillMsg(), Msg(3104, () => { NetMsg.FormatInt(21101); NetMsg.FormatInt(-1); }));
+
+        SkillAttr learned = Assert.Single(Me.m_Data.m_skillList.FindAll(s => s.m_skillSpell == 211));
+        Assert.Equal(1, learned.m_skillLevel);
+        Assert.Same(learned, board.m_skillAttr);
+        Assert.Same(learned, SkillManager.Get().GetSkillByID(21101));
+        Me.m_Data.m_skillList.Remove(learned);
+        SkillManager.Get().Show(false);
+    }
+
     static byte[] SkillDone(long user, long target, int skill)
     {
         return Msg(755, () => { NetMsg.FormatInt64(user); NetMsg.FormatInt64(target); NetMsg.FormatInt(skill); });
