@@ -135,6 +135,12 @@ public class GameLogin : TcpService
                 string[] idCount = entry.Split(':');
                 State.AddItem(role, int.Parse(idCount[0]), int.Parse(idCount[1]));
             }
+            // tasks: id:type, ;-list
+            foreach (string entry in m_Settings.Get("role", "tasks").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] idType = entry.Split(':');
+                role.m_Tasks[int.Parse(idType[0])] = byte.Parse(idType[1]);
+            }
         }
         // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
         Ids.Head(Ids.RecvCreateRole);

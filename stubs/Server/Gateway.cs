@@ -3,7 +3,9 @@
 // each) and RecvEnterMapMsg for the role's map, SendChangeSceneMsg with RecvEnterMapMsg for the new
 // map (the old map's monsters and NPCs leave, RecvNPCLeaveMsg, and the new map's come,
 // RecvNPCEnterMsg), SendNM_USE_ITEM with the item's count less the number used, SkillLearnMsg with
-// the skill a level up (RecvSkillMsg), and SendLoadOkSceneMsg is noted. A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
+// the skill a level up (RecvSkillMsg), TaskGetPriseMsg for a task of the role with the task handed
+// in (RecvTaskOverMsg), and SendLoadOkSceneMsg is noted. Entering also tells the role's tasks
+// (RecvTaskNewMsg). A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
 // and closed. What it says of a map comes from the settings ([map] and [mapN]).
 using System;
 using System.IO;
@@ -93,6 +95,24 @@ public class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SkillLearnMsg spell " + spell);
             SendSkill(conn, spell, level + 1);
         }
+        else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
+        {
+            // TaskGetPriseMsg.FomatMsg: taskID
+            int task = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            bool held = conn.m_Role.m_Tasks.Remove(task);
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " TaskGetPriseMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
+            if (!held)
+            {
+                return;
+            }
+            // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in), taskID
+            Ids.Head(Ids.RecvTaskOver);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt(task);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -132,6 +152,16 @@ public class Gateway : TcpService
         foreach (int spell in role.m_Skills.Keys)
         {
             SendSkill(conn, spell, role.m_Skills[spell]);
+        }
+        foreach (int task in role.m_Tasks.Keys)
+        {
+            // RecvTaskNewMsg.UnFomatMsg: taskID, taskType, taskQuality
+            Ids.Head(Ids.RecvTaskNew);
+            NetMsg.FormatInt(task);
+            NetMsg.FormatByte(role.m_Tasks[task]);
+            NetMsg.FormatByte(0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
         }
         EnterMap(conn, role, 0);
         role.m_Dispatched = true;

@@ -38,6 +38,8 @@ public class Role
     public List<RoleItem> m_Bag = new List<RoleItem>();
     // The learned skills: spell (SkillLearnMsg.spellid) to level.
     public Dictionary<int, int> m_Skills = new Dictionary<int, int>();
+    // The accepted tasks: id to type.
+    public Dictionary<int, byte> m_Tasks = new Dictionary<int, byte>();
 }
 
 public class RoleItem

@@ -203,6 +203,7 @@ public static class Ids
     public static readonly ushort ChangeScene = new SendChangeSceneMsg().m_ID;
     public static readonly ushort UseItem = new SendNM_USE_ITEM().m_ID;
     public static readonly ushort SkillLearn = new SkillLearnMsg().m_ID;
+    public static readonly ushort TaskGetPrise = new TaskGetPriseMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -214,6 +215,8 @@ public static class Ids
     public static readonly ushort RecvNPCEnter = new RecvNPCEnterMsg().m_ID;
     public static readonly ushort RecvNPCLeave = new RecvNPCLeaveMsg().m_ID;
     public static readonly ushort RecvSkill = new RecvSkillMsg().m_ID;
+    public static readonly ushort RecvTaskNew = new RecvTaskNewMsg().m_ID;
+    public static readonly ushort RecvTaskOver = new RecvTaskOverMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using GCGame.Table;
 using UnityEngine;
 
@@ -72,5 +75,25 @@ public static class GameWorld
             System.Threading.Thread.Sleep(1);
         }
         return done();
+    }
+
+    // The bytes of what the action sends to a game server: held in Net's queue while it connects.
+    public static byte[] Sent(Action action)
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        try
+        {
+            Net.Get().ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), CONNECT_TYPE.GAMESERVER);
+            action();
+            var queue = (System.Collections.Generic.List<byte[]>)typeof(Net)
+                .GetField("m_SendQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Net.Get());
+            return queue.SelectMany(b => b).ToArray();
+        }
+        finally
+        {
+            Net.Get().DisConect();
+            listener.Stop();
+        }
     }
 }

@@ -261,29 +261,6 @@ public class Jobs07Tests
     }
 
     [Fact]
-    public void ANpcFromTheServerStandsInTheSceneTalksThroughItsScriptAndLeaves()
-    {
-        GameWorld.Start();
-        GameMain.m_sGameMain.m_SceneSize = new Vector3(64, 0, 64);
-
-        Run(new RecvNPCEnterMsg(), NpcEnter(7711, 11, 2));
-        GameWorld.Frames(() => NPCDialogManager.Get().GetNpcScript(11) != null);
-
-        ObjMonster npc = ObjManager.Get().GetNpcByNpcID(11);
-        Assert.Equal(7711, npc.GetGUID());
-        Assert.Equal(new Vector3(4, 0, 0), npc.GetPosition());
-        Assert.IsType<T11GuanYinHuaShen>(NPCDialogManager.Get().GetNpcScript(11));
-
-        NPCDialogManager.Get().MoveStopNpcTalkWinPointTo(11);
-        Assert.True(GameWorld.Frames(() => NPCDialogManager.Get().m_npcDialogBroad != null));
-
-        Run(new RecvNPCLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7711)));
-
-        Assert.Null(ObjManager.Get().GetObjByGUID(7711));
-        NPCDialogManager.Get().Show(false);
-    }
-
-    [Fact]
     public void ALearnedSkillFromTheServerTakesItsSpellsPlaceInTheListAndOnTheBoard()
     {
         GameWorld.Start();
@@ -302,6 +279,43 @@ public class Jobs07Tests
         Assert.Same(learned, SkillManager.Get().GetSkillByID(21101));
         Me.m_Data.m_skillList.Remove(learned);
         SkillManager.Get().Show(false);
+    }
+
+    [Fact]
+    public void ATasksNpcFromTheServerTalksToTheEndHandsTheTaskInAndLeavesTheScene()
+    {
+        GameWorld.Start();
+        GameMain.m_sGameMain.m_SceneSize = new Vector3(64, 0, 64);
+        ZhuizongManager.Get().Show(true);
+        Assert.True(GameWorld.Frames(() => ZhuizongManager.Get().m_zzBroad != null));
+        // Task 17 of the table bundle: talk to NPC 11, whose script lists it.
+        Me.m_Data.m_yijieTaskList.RemoveAll(t => t.taskID == 17);
+        Run(new RecvTaskNewMsg(), Msg(416, () => { NetMsg.FormatInt(17); NetMsg.FormatByte(1); NetMsg.FormatByte(0); }));
+        Run(new RecvNPCEnterMsg(), NpcEnter(7712, 11, 2));
+        GameWorld.Frames(() => NPCDialogManager.Get().GetNpcScript(11) != null);
+        ObjMonster npc = ObjManager.Get().GetNpcByNpcID(11);
+        Assert.Equal(7712, npc.GetGUID());
+        Assert.Equal(new Vector3(4, 0, 0), npc.GetPosition());
+        Assert.IsType<T11GuanYinHuaShen>(NPCDialogManager.Get().GetNpcScript(11));
+
+        NPCDialogManager.Get().MoveStopNpcTalkWinPointTo(11);
+        Assert.True(GameWorld.Frames(() => NPCDialogManager.Get().m_npcDialogBroad != null && NPCDialogManager.Get().m_npcDialogBroad.gameObject.active));
+        GameObject next = NPCDialogManager.Get().m_npcDialogBroad.transform.FindChild("buttomLabel/ButtomLabel").gameObject;
+
+        byte[] sent = GameWorld.Sent(() => next.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver));
+
+        Assert.Equal(new TaskGetPriseMsg { taskID = 17 }.FomatMsg(), sent);
+        UILabel title = ZhuizongManager.Get().m_zzBroad.m_zhuxianObj.GetComponent<ZhuizongGoal>().m_TitleLabel;
+        Assert.Equal("Task 17", title.text);
+
+        Run(new RecvTaskOverMsg(), Msg(422, () => { NetMsg.FormatByte(0); NetMsg.FormatInt(17); }));
+
+        Assert.Null(WindowTaskManager.Get().FindYijieTaskByID(17));
+        Assert.NotEqual("Task 17", title.text);
+
+        Run(new RecvNPCLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7712)));
+
+        Assert.Null(ObjManager.Get().GetObjByGUID(7712));
     }
 
     static byte[] SkillDone(long user, long target, int skill)

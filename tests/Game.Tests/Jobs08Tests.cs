@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -42,26 +40,6 @@ public class Jobs08Tests : IDisposable
     static string Dic(int id)
     {
         return GameUI.Get().GetDicText(id);
-    }
-
-    // The bytes of what the action sends to a game server: held in Net's queue while it connects.
-    static byte[] Sent(Action action)
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        try
-        {
-            Net.Get().ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port.ToString(), CONNECT_TYPE.GAMESERVER);
-            action();
-            var queue = (System.Collections.Generic.List<byte[]>)typeof(Net)
-                .GetField("m_SendQueue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Net.Get());
-            return queue.SelectMany(b => b).ToArray();
-        }
-        finally
-        {
-            Net.Get().DisConect();
-            listener.Stop();
-        }
     }
 
     static byte[] FriendMsg(short type, long guid, string name, string lastlogout)
@@ -183,17 +161,17 @@ public class Jobs08Tests : IDisposable
         Me.m_PlayerData.m_MallMoney = 1000;
         string vipWord = string.Format(Dic(12550), 3);
         int vipWords = Words(vipWord);
-        Assert.Empty(Sent(() => goods.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver)));
+        Assert.Empty(GameWorld.Sent(() => goods.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver)));
         Assert.Equal(vipWords + 1, Words(vipWord));
 
         Me.SetVipLv(3);
         Me.m_PlayerData.m_MallMoney = 99;
         int poorWords = Words(Dic(10067));
-        Assert.Empty(Sent(() => goods.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver)));
+        Assert.Empty(GameWorld.Sent(() => goods.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver)));
         Assert.Equal(poorWords + 1, Words(Dic(10067)));
 
         Me.m_PlayerData.m_MallMoney = 100;
-        byte[] sent = Sent(() => goods.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver));
+        byte[] sent = GameWorld.Sent(() => goods.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver));
         byte[] expected = new SendBuyShopGoodsMsg { m_Index = goods.m_Index, m_iGoodsId = goods.m_iGoodsId, m_iNum = 1 }.FomatMsg();
         Assert.Equal(expected, sent);
         ShopManager.Get().Show(false);

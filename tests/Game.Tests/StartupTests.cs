@@ -189,11 +189,13 @@ public class StartupTests : IDisposable
         string output = Play(Then(Register("player4", "secret4"), "wait " + Create + "Cards",
             "type " + Create + "bottom/InputPanel/NameInput Hero4",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
-            "wait " + A + "MainBroad(Clone)", "wait 30", "show " + A + "MusterBroad(Clone)/Mustername", "quit"));
+            "wait " + A + "MainBroad(Clone)", "wait 30", "show " + A + "MusterBroad(Clone)/Mustername",
+            "show " + A + "ZhuizongNewBroad(Clone)/Left", "quit"));
 
         Assert.Contains("-> 71 ", ServerLog);
         Assert.Matches("<- 3041 SendLoadOkSceneMsg role [1-9]", ServerLog);
         Assert.Contains("label: Hero4", output);
+        Assert.Contains("Title Label label: Task 17", output);
         Assert.DoesNotContain("! no active object", output);
     }
 
