@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// 主角数据
 /// The player's own character as the server sends it on entering the game, before the map: who
-/// it is, its level, life and rage, experience, money and the sizes of the bag and storehouse.
+/// it is, its level, life and rage, experience, fighting values, vim, money and the sizes of the
+/// bag and storehouse.
 /// The status panel and the experience bar redraw when they are open.
 /// </summary>
 public class RecvSpcInfoMsg : NetMsg
@@ -39,6 +40,11 @@ public class RecvSpcInfoMsg : NetMsg
         me.m_MaxAnger = m_Data.m_MaxAnger;
         me.m_CurExp = m_Data.m_CurExp;
         me.m_NeedExp = m_Data.m_NeedExp;
+        me.m_PhyAttack = m_Data.m_PhyAttack;
+        me.m_PhyDefense = m_Data.m_PhyDefense;
+        me.m_Roar = m_Data.m_Roar;
+        me.m_AttackPower = m_Data.m_AttackPower;
+        me.m_iCurVim = m_Data.m_iCurVim;
         me.m_Gold = m_Data.m_Gold;
         me.m_MallMoney = m_Data.m_MallMoney;
         me.m_BagItemCount = m_Data.m_BagItemCount;
@@ -71,6 +77,11 @@ public class RecvSpcInfoMsg : NetMsg
         m_Data.m_MaxAnger = NetMsg.UnFormatInt();
         m_Data.m_CurExp = NetMsg.UnFormatInt();
         m_Data.m_NeedExp = NetMsg.UnFormatInt();
+        m_Data.m_PhyAttack = NetMsg.UnFormatInt();
+        m_Data.m_PhyDefense = NetMsg.UnFormatInt();
+        m_Data.m_Roar = NetMsg.UnFormatInt();
+        m_Data.m_AttackPower = NetMsg.UnFormatInt();
+        m_Data.m_iCurVim = NetMsg.UnFormatInt();
         m_Data.m_Gold = NetMsg.UnFormatInt();
         m_Data.m_MallMoney = NetMsg.UnFormatInt();
         m_Data.m_BagItemCount = NetMsg.UnFormatByte();

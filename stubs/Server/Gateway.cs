@@ -169,7 +169,8 @@ public class Gateway : TcpService
     }
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
-    // maxAnger, exp, needExp, gold, yuanbao, bag grids, storehouse grids. Full life, no rage yet.
+    // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
+    // storehouse grids. Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -186,6 +187,10 @@ public class Gateway : TcpService
         NetMsg.FormatInt(m_Settings.GetInt("role", "anger", 100));
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
+        foreach (string key in new string[] { "attack", "defense", "roar", "power", "vim" })
+        {
+            NetMsg.FormatInt(m_Settings.GetInt("role", key, 0));
+        }
         NetMsg.FormatInt(role.m_Gold);
         NetMsg.FormatInt(role.m_YuanBao);
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "bag", 36));

@@ -139,7 +139,7 @@ public class Jobs07Tests
             NetMsg.FormatShort(12);
             NetMsg.FormatInt(-2);
             NetMsg.FormatInt(0);
-            foreach (int value in new[] { 30, 120, 0, 100, 5, 50, 900, 3 })
+            foreach (int value in new[] { 30, 120, 0, 100, 5, 50, 11, 12, 13, 140, 60, 900, 3 })
             {
                 NetMsg.FormatInt(value);
             }
@@ -156,6 +156,8 @@ public class Jobs07Tests
         Assert.Equal("30/120", muster.FindChild("zhandou/Label(HP)").GetComponent<UILabel>().text);
         Assert.Equal("nanfashi", MusterManager.Get().mbd.m_HeadImg.spriteName);
         Assert.Equal(24, Me.GetBagItemCount());
+        Assert.Equal(140, Me.m_PlayerData.m_AttackPower);
+        Assert.Equal(60, Me.m_PlayerData.m_iCurVim);
         Me.m_PlayerData.m_GUID = guid;
     }
 
