@@ -1,12 +1,13 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
-// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), its bag (RecvItemChangeMsg
-// each) and RecvEnterMapMsg for the role's map, SendChangeSceneMsg with RecvEnterMapMsg for the new
-// map (the old map's monsters and NPCs leave, RecvNPCLeaveMsg, and the new map's come,
-// RecvNPCEnterMsg), SendNM_USE_ITEM with the item's count less the number used, SkillLearnMsg with
-// the skill a level up (RecvSkillMsg), TaskGetPriseMsg for a task of the role with the task handed
-// in (RecvTaskOverMsg), and SendLoadOkSceneMsg is noted. Entering also tells the role's tasks
-// (RecvTaskNewMsg). A role that enters from a second connection has the first one told (RecvGameLogoutMsg)
-// and closed. What it says of a map comes from the settings ([map] and [mapN]).
+// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag (RecvItemChangeMsg each),
+// skills (RecvSkillMsg) and tasks (RecvTaskNewMsg), then RecvEnterMapMsg for the role's map;
+// SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the client is told of its
+// monsters and NPCs (RecvNPCEnterMsg) and of the players there (RecvPlayerEnterMsg), who are told of
+// this one; on leaving it, all of them leave (RecvObjLeaveMsg). SendNM_USE_ITEM is answered with
+// the item's count less the number used, SkillLearnMsg with the skill a level up, TaskGetPriseMsg
+// for a task of the role with the task handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted.
+// A role that enters from a second connection has the first one told (RecvGameLogoutMsg) and
+// closed. What it says of a map comes from the settings ([map] and [mapN]).
 using System;
 using System.IO;
 
@@ -254,13 +255,17 @@ public class Gateway : TcpService
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvEnterMap + " RecvEnterMapMsg map " + id + " scene " + scene + " at " + Map(id, "x") + "," + Map(id, "z") + " size " + Map(id, "width") + "x" + Map(id, "height"));
 
-        // RecvNPCLeaveMsg.UnFomatMsg: guid
+        // What was in view on the old map leaves: its monsters and NPCs, and the players there see
+        // this one leave.
         string[] old = Npcs(conn.m_InViewMap);
         for (int i = 0; i < old.Length; i++)
         {
-            Ids.Head(Ids.RecvNPCLeave);
-            NetMsg.FormatInt64(NpcGuid(conn.m_InViewMap, i));
-            conn.Send(NetMsg.EndFormat());
+            SendLeave(conn, NpcGuid(conn.m_InViewMap, i));
+        }
+        foreach (Role other in Others(conn.m_InViewMap, role))
+        {
+            SendLeave(conn, other.m_Id);
+            SendLeave(other.m_Gateway, role.m_Id);
         }
         // RecvNPCEnterMsg.UnFomatMsg: guid, npcId, type, level, hp, maxHp, x*1024, z*1024, dir
         string[] npcs = Npcs(id);
@@ -280,7 +285,49 @@ public class Gateway : TcpService
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(id, i) + " at " + f[4] + "," + f[5]);
         }
+        // The players on the new map and this one see each other.
+        foreach (Role other in Others(id, role))
+        {
+            SendPlayer(conn, other);
+            SendPlayer(other.m_Gateway, role);
+        }
         conn.m_InViewMap = id;
+    }
+
+    // The other roles in the game whose client was last told of this map.
+    static System.Collections.Generic.List<Role> Others(int map, Role role)
+    {
+        return State.m_Roles.FindAll(r => r != role && r.m_Gateway != null && r.m_Gateway.m_InViewMap == map && map != 0);
+    }
+
+    // RecvObjLeaveMsg.UnFomatMsg: guid
+    static void SendLeave(Connection conn, long guid)
+    {
+        Ids.Head(Ids.RecvObjLeave);
+        NetMsg.FormatInt64(guid);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvObjLeave + " RecvObjLeaveMsg " + guid);
+    }
+
+    // RecvPlayerEnterMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp,
+    // x*1024, z*1024, dir. The role stands at the map's spawn point.
+    void SendPlayer(Connection conn, Role role)
+    {
+        Ids.Head(Ids.RecvPlayerEnter);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatString(role.m_Name);
+        NetMsg.FormatInt(role.m_Prof);
+        NetMsg.FormatByte((byte)role.m_Sex);
+        NetMsg.FormatShort((short)role.m_Level);
+        NetMsg.FormatInt(role.m_Model);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")));
+        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "z")));
+        NetMsg.FormatInt(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvPlayerEnter + " RecvPlayerEnterMsg role " + role.m_Id + " " + role.m_Name);
     }
 
     // A map's monsters and NPCs, [mapN] npcs: id,type,level,hp,x,z ;-list.
@@ -298,6 +345,10 @@ public class Gateway : TcpService
     {
         if (conn.m_Role != null && conn.m_Role.m_Gateway == conn)
         {
+            foreach (Role other in Others(conn.m_InViewMap, conn.m_Role))
+            {
+                SendLeave(other.m_Gateway, conn.m_Role.m_Id);
+            }
             conn.m_Role.m_Gateway = null;
         }
     }

@@ -213,7 +213,8 @@ public static class Ids
     public static readonly ushort RecvSpcInfo = new RecvSpcInfoMsg().m_ID;
     public static readonly ushort RecvItemChange = new RecvItemChangeMsg().m_ID;
     public static readonly ushort RecvNPCEnter = new RecvNPCEnterMsg().m_ID;
-    public static readonly ushort RecvNPCLeave = new RecvNPCLeaveMsg().m_ID;
+    public static readonly ushort RecvObjLeave = new RecvObjLeaveMsg().m_ID;
+    public static readonly ushort RecvPlayerEnter = new RecvPlayerEnterMsg().m_ID;
     public static readonly ushort RecvSkill = new RecvSkillMsg().m_ID;
     public static readonly ushort RecvTaskNew = new RecvTaskNewMsg().m_ID;
     public static readonly ushort RecvTaskOver = new RecvTaskOverMsg().m_ID;

@@ -315,9 +315,48 @@ public class Jobs07Tests
         Assert.Null(WindowTaskManager.Get().FindYijieTaskByID(17));
         Assert.NotEqual("Task 17", title.text);
 
-        Run(new RecvNPCLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7712)));
+        Run(new RecvObjLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7712)));
 
         Assert.Null(ObjManager.Get().GetObjByGUID(7712));
+    }
+
+    [Fact]
+    public void AnotherPlayerFromTheServerShowsOnTheTargetPanelAndLeaves()
+    {
+        GameWorld.Start();
+        GameMain.m_sGameMain.m_SceneSize = new Vector3(64, 0, 64);
+        byte[] enter = Msg(3105, () =>
+        {
+            NetMsg.FormatInt64(7720);
+            NetMsg.FormatString("Other1");
+            NetMsg.FormatInt(0);
+            NetMsg.FormatByte(1);
+            NetMsg.FormatShort(5);
+            NetMsg.FormatInt(-3);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(80);
+            NetMsg.FormatInt(100);
+            NetMsg.FormatInt(40 * 1024);
+            NetMsg.FormatInt(32 * 1024);
+            NetMsg.FormatInt(0);
+        });
+
+        Run(new RecvPlayerEnterMsg(), enter);
+
+        ObjOther other = Assert.IsType<ObjOther>(ObjManager.Get().GetObjByGUID(7720));
+        Assert.Equal(new Vector3(8, 0, 0), other.GetPosition());
+        ObjectManager.Get().Show(other, OBJ_TYPE.OBJ_TYPE_OTHER, true);
+        Assert.True(GameWorld.Frames(() => ObjectManager.Get().objectBroad != null));
+        ObjectManager.Get().Show(other, OBJ_TYPE.OBJ_TYPE_OTHER, true);
+        Transform panel = ObjectManager.Get().objectBroad.transform;
+        Assert.Equal("Other1", panel.FindChild("Objectname").GetComponent<UILabel>().text);
+        Assert.Equal("5", panel.FindChild("Level Label").GetComponent<UILabel>().text);
+        Assert.Equal("80/100", panel.FindChild("FloatLabel (Blood)").GetComponent<UILabel>().text);
+
+        Run(new RecvObjLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7720)));
+
+        Assert.Null(ObjManager.Get().GetObjByGUID(7720));
+        ObjectManager.Get().Show(false);
     }
 
     static byte[] SkillDone(long user, long target, int skill)

@@ -1,13 +1,13 @@
 /// <summary>
-/// 怪物/NPC离开视野
-/// A monster or NPC leaves the player's view: it is taken out of the scene with its model and off
-/// the mini map.
+/// 对象离开视野
+/// A monster, NPC or other player leaves the player's view: it is taken out of the scene with its
+/// model and off the mini map.
 /// </summary>
-public class RecvNPCLeaveMsg : NetMsg
+public class RecvObjLeaveMsg : NetMsg
 {
-    long m_NPCGUID;
+    long m_GUID;
 
-    public RecvNPCLeaveMsg()
+    public RecvObjLeaveMsg()
     {
         m_ID = 3103;
         m_MsgLen = 0;
@@ -16,25 +16,25 @@ public class RecvNPCLeaveMsg : NetMsg
 
     public override NetMsg Clone()
     {
-        return new RecvNPCLeaveMsg();
+        return new RecvObjLeaveMsg();
     }
 
     public override void Execute(byte[] Data, int Index, int Cnt)
     {
         UnFomatMsg(Data, Index, Cnt);
-        MyObj obj = ObjManager.Get().GetObjByGUID(m_NPCGUID);
+        MyObj obj = ObjManager.Get().GetObjByGUID(m_GUID);
         if (obj != null)
         {
             obj.Destroy();
         }
-        MiniMapManager.Get().DeletePlayerData(m_NPCGUID);
+        MiniMapManager.Get().DeletePlayerData(m_GUID);
     }
 
     public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
     {
         NetMsg.BeginUnFormat(Data, Index, Cnt);
         UnFormatHead();
-        m_NPCGUID = NetMsg.UnFormatInt64();
+        m_GUID = NetMsg.UnFormatInt64();
         NetMsg.EndUnFormat();
     }
 }
