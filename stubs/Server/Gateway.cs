@@ -1,13 +1,14 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag (RecvItemChangeMsg each),
-// skills (RecvSkillMsg) and tasks (RecvTaskNewMsg), then RecvEnterMapMsg for the role's map;
-// SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the client is told of its
-// monsters and NPCs (RecvNPCEnterMsg) and of the players there (RecvPlayerEnterMsg), who are told of
-// this one; on leaving it, all of them leave (RecvObjLeaveMsg). SendNM_USE_ITEM is answered with
-// the item's count less the number used, SkillLearnMsg with the skill a level up, TaskGetPriseMsg
-// for a task of the role with the task handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted.
-// A role that enters from a second connection has the first one told (RecvGameLogoutMsg) and
-// closed. What it says of a map comes from the settings ([map] and [mapN]).
+// skills (RecvSkillMsg) and tasks (RecvTaskNewMsg), RecvEnterMapMsg for the role's map and the open
+// maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
+// client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
+// (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
+// (RecvObjLeaveMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
+// SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
+// handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
+// connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
+// from the settings ([map] and [mapN]).
 using System;
 using System.IO;
 
@@ -165,6 +166,7 @@ public class Gateway : TcpService
             Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
         }
         EnterMap(conn, role, 0);
+        SendValidMaps(conn);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }
@@ -292,6 +294,42 @@ public class Gateway : TcpService
             SendPlayer(other.m_Gateway, role);
         }
         conn.m_InViewMap = id;
+    }
+
+    // RecvValidMapListMsg.UnFomatMsg: the three modes' yuanbao costs of an entry beyond the free
+    // ones, the count, then per map: scene id, per mode a score byte (0, not cleared) and the entries
+    // left, and the area type. Every map of the settings with a scene is open ([mapN] or [map]
+    // entertimes).
+    void SendValidMaps(Connection conn)
+    {
+        System.Collections.Generic.List<int> maps = new System.Collections.Generic.List<int>();
+        foreach (string name in m_Settings.SectionNames())
+        {
+            int id;
+            if (name.StartsWith("map") && int.TryParse(name.Substring(3), out id) && m_Settings.Get(name, "scene") != string.Empty)
+            {
+                maps.Add(id);
+            }
+        }
+        Ids.Head(Ids.RecvValidMapList);
+        string[] cost = Or(Map(0, "entercost"), "0,0,0").Split(',');
+        for (int i = 0; i < 3; i++)
+        {
+            NetMsg.FormatInt(int.Parse(cost[i]));
+        }
+        NetMsg.FormatInt(maps.Count);
+        foreach (int id in maps)
+        {
+            NetMsg.FormatInt(id);
+            for (int mode = 0; mode < 3; mode++)
+            {
+                NetMsg.FormatByte(0);
+                NetMsg.FormatInt(MapInt(id, "entertimes"));
+            }
+            NetMsg.FormatByte((byte)MapInt(id, "areatype"));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvValidMapList + " RecvValidMapListMsg " + maps.Count + " maps");
     }
 
     // The other roles in the game whose client was last told of this map.

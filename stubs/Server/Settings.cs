@@ -112,6 +112,11 @@ public class Settings
         return section;
     }
 
+    public IEnumerable<string> SectionNames()
+    {
+        return m_Sections.Keys;
+    }
+
     public bool HasSection(string name)
     {
         return m_Sections.ContainsKey(name);

@@ -215,6 +215,7 @@ public static class Ids
     public static readonly ushort RecvNPCEnter = new RecvNPCEnterMsg().m_ID;
     public static readonly ushort RecvObjLeave = new RecvObjLeaveMsg().m_ID;
     public static readonly ushort RecvPlayerEnter = new RecvPlayerEnterMsg().m_ID;
+    public static readonly ushort RecvValidMapList = new RecvValidMapListMsg().m_ID;
     public static readonly ushort RecvSkill = new RecvSkillMsg().m_ID;
     public static readonly ushort RecvTaskNew = new RecvTaskNewMsg().m_ID;
     public static readonly ushort RecvTaskOver = new RecvTaskOverMsg().m_ID;

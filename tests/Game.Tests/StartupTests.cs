@@ -219,6 +219,23 @@ public class StartupTests : IDisposable
         Assert.DoesNotContain("Icon sprite", shown[2]);
     }
 
+    [Fact]
+    public void TheWorldMapOpensAnOpenDungeonsTipsAndEntersIt()
+    {
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        string output = Play(Then(Register("player6", "secret6"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero6",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
+            "wait " + A + "MainBroad(Clone)", "wait 30",
+            "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "show " + Tips,
+            "touch \"" + Tips + "/Enter Button\"", "wait 60", "quit"));
+
+        Assert.Contains("LeftCountLabel label: 3", output);
+        Assert.Contains("SendChangeSceneMsg scene 9101", ServerLog);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 9101", ServerLog);
+    }
+
     static int Count(string text, string part)
     {
         return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
