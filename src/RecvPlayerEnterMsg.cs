@@ -46,19 +46,27 @@ public class RecvPlayerEnterMsg : NetMsg
         MiniMapManager.Get().ChangeOtherPlayerData(obj);
     }
 
+    /// <summary>
+    /// Who a player is, as the server writes it here and at the head of RecvSpcInfoMsg.
+    /// </summary>
+    public static void UnFormatRole(DataRole data)
+    {
+        data.m_GUID = NetMsg.UnFormatInt64();
+        data.m_Name = NetMsg.UnFormatString();
+        data.m_Class = NetMsg.UnFormatInt();
+        data.m_Gender = NetMsg.UnFormatByte();
+        data.m_Level = NetMsg.UnFormatShort();
+        data.m_HeadImgID = NetMsg.UnFormatInt();
+        data.m_VipLevel = NetMsg.UnFormatInt();
+        data.m_CurHp = NetMsg.UnFormatInt();
+        data.m_MaxHp = NetMsg.UnFormatInt();
+    }
+
     public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
     {
         NetMsg.BeginUnFormat(Data, Index, Cnt);
         UnFormatHead();
-        m_Data.m_GUID = NetMsg.UnFormatInt64();
-        m_Data.m_Name = NetMsg.UnFormatString();
-        m_Data.m_Class = NetMsg.UnFormatInt();
-        m_Data.m_Gender = NetMsg.UnFormatByte();
-        m_Data.m_Level = NetMsg.UnFormatShort();
-        m_Data.m_HeadImgID = NetMsg.UnFormatInt();
-        m_Data.m_VipLevel = NetMsg.UnFormatInt();
-        m_Data.m_CurHp = NetMsg.UnFormatInt();
-        m_Data.m_MaxHp = NetMsg.UnFormatInt();
+        UnFormatRole(m_Data);
         // As RecvNPCStandMsg: 1/1024 units from the scene's corner.
         m_Pos.x = NetMsg.UnFormatInt() * 0.0009765625f - 0.5f * GameMain.m_sGameMain.m_SceneSize.x;
         m_Pos.z = NetMsg.UnFormatInt() * 0.0009765625f - 0.5f * GameMain.m_sGameMain.m_SceneSize.z;

@@ -64,15 +64,7 @@ public class RecvSpcInfoMsg : NetMsg
     {
         NetMsg.BeginUnFormat(Data, Index, Cnt);
         UnFormatHead();
-        m_Data.m_GUID = NetMsg.UnFormatInt64();
-        m_Data.m_Name = NetMsg.UnFormatString();
-        m_Data.m_Class = NetMsg.UnFormatInt();
-        m_Data.m_Gender = NetMsg.UnFormatByte();
-        m_Data.m_Level = NetMsg.UnFormatShort();
-        m_Data.m_HeadImgID = NetMsg.UnFormatInt();
-        m_Data.m_VipLevel = NetMsg.UnFormatInt();
-        m_Data.m_CurHp = NetMsg.UnFormatInt();
-        m_Data.m_MaxHp = NetMsg.UnFormatInt();
+        RecvPlayerEnterMsg.UnFormatRole(m_Data);
         m_Data.m_CurAnger = NetMsg.UnFormatInt();
         m_Data.m_MaxAnger = NetMsg.UnFormatInt();
         m_Data.m_CurExp = NetMsg.UnFormatInt();

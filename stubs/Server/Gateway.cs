@@ -171,12 +171,10 @@ public class Gateway : TcpService
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }
 
-    // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
-    // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids. Full life, no rage yet.
-    void SendInfo(Connection conn, Role role)
+    // Who a role is, as RecvPlayerEnterMsg.UnFormatRole reads it: guid, name, class, gender, level,
+    // head, vip, hp, maxHp (full life).
+    void FormatRole(Role role)
     {
-        Ids.Head(Ids.RecvSpcInfo);
         NetMsg.FormatInt64(role.m_Id);
         NetMsg.FormatString(role.m_Name);
         NetMsg.FormatInt(role.m_Prof);
@@ -186,6 +184,15 @@ public class Gateway : TcpService
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
         NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+    }
+
+    // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
+    // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
+    // storehouse grids. Full life, no rage yet.
+    void SendInfo(Connection conn, Role role)
+    {
+        Ids.Head(Ids.RecvSpcInfo);
+        FormatRole(role);
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(m_Settings.GetInt("role", "anger", 100));
         NetMsg.FormatInt(0);
@@ -352,15 +359,7 @@ public class Gateway : TcpService
     void SendPlayer(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvPlayerEnter);
-        NetMsg.FormatInt64(role.m_Id);
-        NetMsg.FormatString(role.m_Name);
-        NetMsg.FormatInt(role.m_Prof);
-        NetMsg.FormatByte((byte)role.m_Sex);
-        NetMsg.FormatShort((short)role.m_Level);
-        NetMsg.FormatInt(role.m_Model);
-        NetMsg.FormatInt(0);
-        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
-        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        FormatRole(role);
         NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")));
         NetMsg.FormatInt(Fixed(Map(role.m_MapId, "z")));
         NetMsg.FormatInt(0);
