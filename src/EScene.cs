@@ -11,10 +11,16 @@ public class EScene
     }
 
     /// <summary>
-    /// True once the level asked for last has loaded.
+    /// True once the level asked for last has loaded; its navigation mesh is then in, and the
+    /// path finder can search it.
     /// </summary>
     public bool LoadOK()
     {
-        return m_Map.IsLoadOK();
+        if (!m_Map.IsLoadOK())
+        {
+            return false;
+        }
+        PathFind.Get().SetCanUse();
+        return true;
     }
 }

@@ -135,6 +135,17 @@ public class GameLogin : TcpService
                 string[] idCount = entry.Split(':');
                 State.AddItem(role, int.Parse(idCount[0]), int.Parse(idCount[1]));
             }
+            // skills: skill_main row (spell * 100 + level):combo slot (-1 none), ;-list
+            foreach (string entry in m_Settings.Get("role", "skills").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] rowSlot = entry.Split(':');
+                int row = int.Parse(rowSlot[0]);
+                role.m_Skills[row / 100] = row % 100;
+                if (rowSlot[1] != "-1")
+                {
+                    role.m_ComboSlots[row / 100] = int.Parse(rowSlot[1]);
+                }
+            }
             // tasks: id:type, ;-list
             foreach (string entry in m_Settings.Get("role", "tasks").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {

@@ -4,7 +4,8 @@
 // maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
-// (RecvObjLeaveMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
+// (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
+// (RecvObjHPMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
@@ -95,7 +96,17 @@ public class Gateway : TcpService
             conn.m_Role.m_Skills.TryGetValue(spell, out level);
             conn.m_Role.m_Skills[spell] = level + 1;
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SkillLearnMsg spell " + spell);
-            SendSkill(conn, spell, level + 1);
+            SendSkill(conn, conn.m_Role, spell);
+        }
+        else if (head.m_ID == Ids.UseSkill && conn.m_Role != null)
+        {
+            // UseSkillMsg.FomatMsg: guid, targetGuid, skillId
+            long user = NetMsg.UnFormatInt64();
+            long target = NetMsg.UnFormatInt64();
+            int skill = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " UseSkillMsg skill " + skill + " at " + target);
+            UseSkill(conn, user, target, skill);
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
@@ -153,7 +164,7 @@ public class Gateway : TcpService
         }
         foreach (int spell in role.m_Skills.Keys)
         {
-            SendSkill(conn, spell, role.m_Skills[spell]);
+            SendSkill(conn, role, spell);
         }
         foreach (int task in role.m_Tasks.Keys)
         {
@@ -222,14 +233,20 @@ public class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg bag grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
     }
 
-    // RecvSkillMsg.UnFomatMsg: skill_main row (spell * 100 + level), combo slot (none chosen)
-    static void SendSkill(Connection conn, int spell, int level)
+    // RecvSkillMsg.UnFomatMsg: skill_main row (spell * 100 + level), combo slot (-1 for none)
+    static void SendSkill(Connection conn, Role role, int spell)
     {
+        int slot;
+        if (!role.m_ComboSlots.TryGetValue(spell, out slot))
+        {
+            slot = -1;
+        }
+        int row = spell * 100 + role.m_Skills[spell];
         Ids.Head(Ids.RecvSkill);
-        NetMsg.FormatInt(spell * 100 + level);
-        NetMsg.FormatInt(-1);
+        NetMsg.FormatInt(row);
+        NetMsg.FormatInt(slot);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvSkill + " RecvSkillMsg skill " + (spell * 100 + level));
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSkill + " RecvSkillMsg skill " + row + " slot " + slot);
     }
 
     // RecvEnterMapMsg.UnFomatMsg: cnName, mapName, mapId, instanceId, x*1024, z*1024, y, angle,
@@ -283,6 +300,7 @@ public class Gateway : TcpService
             string[] f = npcs[i].Split(',');
             Ids.Head(Ids.RecvNPCEnter);
             NetMsg.FormatInt64(NpcGuid(id, i));
+            State.m_NpcHp[NpcGuid(id, i)] = int.Parse(f[3]);
             NetMsg.FormatInt(int.Parse(f[0]));
             NetMsg.FormatByte(byte.Parse(f[1]));
             NetMsg.FormatShort(short.Parse(f[2]));
@@ -337,6 +355,40 @@ public class Gateway : TcpService
         }
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvValidMapList + " RecvValidMapListMsg " + maps.Count + " maps");
+    }
+
+    // The skill goes off for everyone on the map (RecvUseSkillSuccessMsg: guid, targetGuid,
+    // skillId); a living monster or NPC it hits loses the role's attack in life, which everyone
+    // is told (RecvObjHPMsg: guid, hp).
+    void UseSkill(Connection conn, long user, long target, int skill)
+    {
+        System.Collections.Generic.List<Connection> all = Others(conn.m_InViewMap, conn.m_Role).ConvertAll(r => r.m_Gateway);
+        all.Add(conn);
+        foreach (Connection to in all)
+        {
+            Ids.Head(Ids.RecvUseSkillSuccess);
+            NetMsg.FormatInt64(user);
+            NetMsg.FormatInt64(target);
+            NetMsg.FormatInt(skill);
+            to.Send(NetMsg.EndFormat());
+        }
+        Log.Line(conn.m_Name + " -> " + Ids.RecvUseSkillSuccess + " RecvUseSkillSuccessMsg skill " + skill);
+
+        int hp;
+        if (!State.m_NpcHp.TryGetValue(target, out hp) || hp == 0)
+        {
+            return;
+        }
+        hp = Math.Max(0, hp - Math.Max(1, m_Settings.GetInt("role", "attack", 0)));
+        State.m_NpcHp[target] = hp;
+        foreach (Connection to in all)
+        {
+            Ids.Head(Ids.RecvObjHP);
+            NetMsg.FormatInt64(target);
+            NetMsg.FormatInt(hp);
+            to.Send(NetMsg.EndFormat());
+        }
+        Log.Line(conn.m_Name + " -> " + Ids.RecvObjHP + " RecvObjHPMsg " + target + " hp " + hp);
     }
 
     // The other roles in the game whose client was last told of this map.

@@ -36,8 +36,10 @@ public class Role
     public int m_Gold;
     public int m_YuanBao;
     public List<RoleItem> m_Bag = new List<RoleItem>();
-    // The learned skills: spell (SkillLearnMsg.spellid) to level.
+    // The learned skills: spell (SkillLearnMsg.spellid) to level, and the combo slot of a combo
+    // skill that has one.
     public Dictionary<int, int> m_Skills = new Dictionary<int, int>();
+    public Dictionary<int, int> m_ComboSlots = new Dictionary<int, int>();
     // The accepted tasks: id to type.
     public Dictionary<int, byte> m_Tasks = new Dictionary<int, byte>();
 }
@@ -54,6 +56,9 @@ public static class State
 {
     public static object m_Lock = new object();
 
+    // The life of each monster and NPC in a map (by guid), full again whenever a client is told of
+    // it.
+    public static Dictionary<long, int> m_NpcHp = new Dictionary<long, int>();
     public static Dictionary<string, Account> m_Accounts = new Dictionary<string, Account>();
     public static List<Role> m_Roles = new List<Role>();
     static long m_NextRoleId = 100001;

@@ -204,6 +204,7 @@ public static class Ids
     public static readonly ushort UseItem = new SendNM_USE_ITEM().m_ID;
     public static readonly ushort SkillLearn = new SkillLearnMsg().m_ID;
     public static readonly ushort TaskGetPrise = new TaskGetPriseMsg().m_ID;
+    public static readonly ushort UseSkill = new UseSkillMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -216,6 +217,8 @@ public static class Ids
     public static readonly ushort RecvObjLeave = new RecvObjLeaveMsg().m_ID;
     public static readonly ushort RecvPlayerEnter = new RecvPlayerEnterMsg().m_ID;
     public static readonly ushort RecvValidMapList = new RecvValidMapListMsg().m_ID;
+    public static readonly ushort RecvUseSkillSuccess = new RecvUseSkillSuccessMsg().m_ID;
+    public static readonly ushort RecvObjHP = new RecvObjHPMsg().m_ID;
     public static readonly ushort RecvSkill = new RecvSkillMsg().m_ID;
     public static readonly ushort RecvTaskNew = new RecvTaskNewMsg().m_ID;
     public static readonly ushort RecvTaskOver = new RecvTaskOverMsg().m_ID;

@@ -359,6 +359,29 @@ public class Jobs07Tests
         ObjectManager.Get().Show(false);
     }
 
+    [Fact]
+    public void AHitFromTheServerTakesAMonstersLifeAndAtZeroItDiesAndIsNoLongerATarget()
+    {
+        GameWorld.Start();
+        GameMain.m_sGameMain.m_SceneSize = new Vector3(64, 0, 64);
+        Run(new RecvNPCEnterMsg(), NpcEnter(7730, 1, 1));
+        ObjMonster monster = (ObjMonster)ObjManager.Get().GetObjByGUID(7730);
+
+        Run(new RecvObjHPMsg(), Msg(3106, () => { NetMsg.FormatInt64(7730); NetMsg.FormatInt(40); }));
+
+        Assert.Equal(40, monster.GetHp());
+        Assert.False(monster.IsDead());
+        GameInput.Get().sortdislist();
+        Assert.True(GameInput.Get().m_dislist.ContainsKey(monster));
+
+        Run(new RecvObjHPMsg(), Msg(3106, () => { NetMsg.FormatInt64(7730); NetMsg.FormatInt(0); }));
+
+        Assert.True(monster.IsDead());
+        GameInput.Get().sortdislist();
+        Assert.False(GameInput.Get().m_dislist.ContainsKey(monster));
+        Run(new RecvObjLeaveMsg(), Msg(3103, () => NetMsg.FormatInt64(7730)));
+    }
+
     static byte[] SkillDone(long user, long target, int skill)
     {
         return Msg(755, () => { NetMsg.FormatInt64(user); NetMsg.FormatInt64(target); NetMsg.FormatInt(skill); });

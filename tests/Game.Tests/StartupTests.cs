@@ -220,7 +220,7 @@ public class StartupTests : IDisposable
     }
 
     [Fact]
-    public void TheWorldMapOpensAnOpenDungeonsTipsAndEntersIt()
+    public void TheWorldMapEntersAnOpenDungeonWhereAutoBattleWalksToItsMonsterAndKillsIt()
     {
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
         string output = Play(Then(Register("player6", "secret6"), "wait " + Create + "Cards",
@@ -229,11 +229,13 @@ public class StartupTests : IDisposable
             "wait " + A + "MainBroad(Clone)", "wait 30",
             "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "show " + Tips,
-            "touch \"" + Tips + "/Enter Button\"", "wait 60", "quit"));
+            "touch \"" + Tips + "/Enter Button\"", "wait 5s",
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s", "quit"));
 
         Assert.Contains("LeftCountLabel label: 3", output);
-        Assert.Contains("SendChangeSceneMsg scene 9101", ServerLog);
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 9101", ServerLog);
+        Assert.Contains("SPCRunMsg", ServerLog);
+        Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
     }
 
     static int Count(string text, string part)
