@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ObjEffect_Timed : ObjEffect
 {
-	string m_EffectName;
+	protected string m_EffectName;
 	float m_LifeTime;
 	EFFECT_POS_TYPE m_PosType;
 

@@ -337,7 +337,7 @@ public class Gateway : TcpService
             }
         }
         Ids.Head(Ids.RecvValidMapList);
-        string[] cost = Or(Map(0, "entercost"), "0,0,0").Split(',');
+        string[] cost = Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',');
         for (int i = 0; i < 3; i++)
         {
             NetMsg.FormatInt(int.Parse(cost[i]));
