@@ -170,10 +170,20 @@ public class GameUI
     }
 
     /// <summary>
-    /// Each game state shows its own boards when it is entered; nothing is redrawn here.
+    /// The UI of the state just entered. Each state shows its own boards; once the game state is
+    /// in, the loading board (shown on a scene change) and the login's waiting popup are closed.
     /// </summary>
     public void DrawUI()
     {
+        if (GameMain.m_sGameMain.m_State != GAME_STATE.GAME_STATE_GAME)
+        {
+            return;
+        }
+        GameInitManager.Get().Show(false);
+        if (Popbox1Manager.Get().m_broad != null && Popbox1Manager.Get().m_broad.gameObject.active)
+        {
+            Popbox1Manager.Get().Show(false);
+        }
     }
 
     public void OnEnterGameScene()

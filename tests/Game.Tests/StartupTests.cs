@@ -238,6 +238,20 @@ public class StartupTests : IDisposable
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
     }
 
+    [Fact]
+    public void TheLoadingBoardAndTheLoginsWaitingPopupAreGoneOnceTheMainScreenIsUp()
+    {
+        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero7",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "quit"));
+
+        string output = Play(Then(LogIn("player7", "secret7"), "wait " + A + "MainBroad(Clone)", "wait 1s",
+            "show UIRoot/Camera/Anchor", "quit"));
+        Assert.Contains("MainBroad(Clone)/", output);
+        Assert.DoesNotContain("GameInitBroad(Clone)/", output);
+        Assert.DoesNotContain("Popbox1Broad(Clone)/", output);
+    }
+
     static int Count(string text, string part)
     {
         return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
