@@ -6,7 +6,8 @@ using UnityEngine;
 /// skeleton, "rendererobject" for a skinned part (which also brings the names of the bones it
 /// binds to), the model's own name for a simple model. Models are art: the asset asked for comes
 /// back as a blank one of that kind: a skeleton with an Animation and no clips, a part with a
-/// skinned renderer and no bones, a simple model with both.
+/// skinned renderer and no bones, a simple model with both; a bundle that ships (a prefab
+/// description) gives its objects to the blank one.
 /// </summary>
 public class ECharModelElement
 {
@@ -91,7 +92,10 @@ public class ECharModelElement
             Object.DontDestroyOnLoad(ms_AssetRoot);
             ms_AssetRoot.SetActive(false);
         }
-        GameObject asset = new GameObject(m_ModelType);
+        // A model whose children the scripts find ships as a description of them, in its bundle
+        // under model/; any other comes back blank.
+        AssetBundle bundle = AssetBundle.CreateFromFile(Util.GetModelDataPath() + "model/" + m_Name.ToLower() + ".unity3d");
+        GameObject asset = bundle == null ? new GameObject(m_ModelType) : bundle.mainAsset as GameObject;
         asset.transform.parent = ms_AssetRoot.transform;
         // A skeleton and a simple model move by their animations; a body part and a simple
         // model are drawn by a skinned renderer.

@@ -642,7 +642,7 @@ public class ZhaoMuEffect
     bool TickLoad()
     {
         // Returning false keeps LoadCommond polling until the burner scene object exists.
-        mGoZhaoMu = GameObject.Find("/zhaomu_danlu_01_01_low(Clone)");
+        mGoZhaoMu = GameObject.Find("zhaomu_danlu_01_01_low(Clone)");
         if (mGoZhaoMu == null)
             return false;
         mAnimation = mGoZhaoMu.transform.FindChild("zhaomu/luzi").GetComponent<Animation>();

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -18,6 +19,12 @@ namespace UnityEngine
         public Object Load(string name)
         {
             return m_Assets.Find(a => a.name == name);
+        }
+
+        // Loads a bundle from a file at once; null where the file is not there.
+        public static AssetBundle CreateFromFile(string path)
+        {
+            return File.Exists(path) ? FromText(File.ReadAllText(path)) : null;
         }
 
         public void Unload(bool unloadAllLoadedObjects)
