@@ -151,9 +151,9 @@ public class StartupTests : IDisposable
     {
         Play(Then(Register("player2", "secret2"), "wait " + Create + "Cards", "quit"));
 
-        string refused = Play(Then(LogIn("player2", "wrong"), "wait " + A + "ScreenFlowWord", "quit"));
+        string refused = Play(Then(LogIn("player2", "wrong"), "wait " + A + "ScreenFlowWord", "show " + A + "ScreenFlowWord", "quit"));
         Assert.Contains("login_code=3", ServerLog);
-        Assert.DoesNotContain("! no active object", refused);
+        Assert.Contains("label: Wrong password", refused);
 
         Play(Then(LogIn("player2", "secret2"), "wait " + Create + "Cards", "quit"));
         Assert.Contains("-> 2 login_code=0", ServerLog);
