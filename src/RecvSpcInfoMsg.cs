@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// 主角数据
 /// The player's own character as the server sends it on entering the game, before the map: who
-/// it is, its level, life and rage, experience, fighting values, vim, money and the sizes of the
-/// bag and storehouse.
+/// it is, its level, life and rage, experience, fighting values, vim, money, the sizes of the
+/// bag and storehouse, fame and stamina.
 /// The status panel and the experience bar redraw when they are open.
 /// </summary>
 public class RecvSpcInfoMsg : NetMsg
@@ -49,6 +49,8 @@ public class RecvSpcInfoMsg : NetMsg
         me.m_MallMoney = m_Data.m_MallMoney;
         me.m_BagItemCount = m_Data.m_BagItemCount;
         me.m_CangkuItemCount = m_Data.m_CangkuItemCount;
+        me.m_iFame = m_Data.m_iFame;
+        me.m_iStrength = m_Data.m_iStrength;
 
         if (MusterManager.Get().mbd != null)
         {
@@ -78,6 +80,8 @@ public class RecvSpcInfoMsg : NetMsg
         m_Data.m_MallMoney = NetMsg.UnFormatInt();
         m_Data.m_BagItemCount = NetMsg.UnFormatByte();
         m_Data.m_CangkuItemCount = NetMsg.UnFormatByte();
+        m_Data.m_iFame = NetMsg.UnFormatInt();
+        m_Data.m_iStrength = NetMsg.UnFormatInt();
         NetMsg.EndUnFormat();
     }
 }

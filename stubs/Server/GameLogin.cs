@@ -133,7 +133,28 @@ public class GameLogin : TcpService
             foreach (string entry in m_Settings.Get("role", "items").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] idCount = entry.Split(':');
-                State.AddItem(role, int.Parse(idCount[0]), int.Parse(idCount[1]));
+                State.AddItem(role.m_Bag, int.Parse(idCount[0]), int.Parse(idCount[1]));
+            }
+            role.m_Level = m_Settings.GetInt("role", "level", 1);
+            role.m_Exp = m_Settings.GetInt("role", "exp", 0);
+            role.m_Vip = m_Settings.GetInt("role", "vip", 0);
+            role.m_Fame = m_Settings.GetInt("role", "fame", 0);
+            role.m_Stamina = m_Settings.GetInt("role", "stamina", 0);
+            role.m_Guide = (byte)m_Settings.GetInt("role", "guide", 0);
+            // equip: equipbase ids, slot by slot; partners: general_main ids; wing: id:level
+            foreach (string id in m_Settings.Get("role", "equip").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                State.AddItem(role.m_Equip, int.Parse(id), 1);
+            }
+            foreach (string id in m_Settings.Get("role", "partners").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                role.m_Partners.Add(int.Parse(id));
+            }
+            string[] wing = m_Settings.Get("role", "wing").Split(':');
+            if (wing.Length == 2)
+            {
+                role.m_WingId = int.Parse(wing[0]);
+                role.m_WingLevel = int.Parse(wing[1]);
             }
             // skills: skill_main row (spell * 100 + level):combo slot (-1 none), ;-list
             foreach (string entry in m_Settings.Get("role", "skills").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))

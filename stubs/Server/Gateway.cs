@@ -1,7 +1,8 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
-// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag (RecvItemChangeMsg each),
-// skills (RecvSkillMsg) and tasks (RecvTaskNewMsg), RecvEnterMapMsg for the role's map and the open
-// maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
+// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
+// (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each), skills (RecvSkillMsg), tasks
+// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
+// RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
 // (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
@@ -84,7 +85,7 @@ public class Gateway : TcpService
                 {
                     conn.m_Role.m_Bag.Remove(item);
                 }
-                SendItem(conn, item);
+                SendItem(conn, eBroadType.WHERE_CARRY, item);
             }
         }
         else if (head.m_ID == Ids.SkillLearn && conn.m_Role != null)
@@ -160,8 +161,13 @@ public class Gateway : TcpService
         SendInfo(conn, role);
         foreach (RoleItem item in role.m_Bag)
         {
-            SendItem(conn, item);
+            SendItem(conn, eBroadType.WHERE_CARRY, item);
         }
+        foreach (RoleItem item in role.m_Equip)
+        {
+            SendItem(conn, eBroadType.WHERE_EQUIP, item);
+        }
+        SendPartners(conn, role);
         foreach (int spell in role.m_Skills.Keys)
         {
             SendSkill(conn, role, spell);
@@ -176,6 +182,13 @@ public class Gateway : TcpService
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
         }
+        SendWing(conn, role);
+        // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
+        Ids.Head(Ids.RecvNewComerGuid);
+        NetMsg.FormatByte(role.m_Guide);
+        NetMsg.FormatInt(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         role.m_Dispatched = true;
@@ -192,21 +205,21 @@ public class Gateway : TcpService
         NetMsg.FormatByte((byte)role.m_Sex);
         NetMsg.FormatShort((short)role.m_Level);
         NetMsg.FormatInt(role.m_Model);
-        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(role.m_Vip);
         NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
         NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
     }
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids. Full life, no rage yet.
+    // storehouse grids, fame, stamina. Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
         FormatRole(role);
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(m_Settings.GetInt("role", "anger", 100));
-        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(role.m_Exp);
         NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
         foreach (string key in new string[] { "attack", "defense", "roar", "power", "vim" })
         {
@@ -216,21 +229,67 @@ public class Gateway : TcpService
         NetMsg.FormatInt(role.m_YuanBao);
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "bag", 36));
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "cangku", 36));
+        NetMsg.FormatInt(role.m_Fame);
+        NetMsg.FormatInt(role.m_Stamina);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
     }
 
-    // RecvItemChangeMsg.UnFomatMsg: where (the bag), grid, guid, item id, count
-    static void SendItem(Connection conn, RoleItem item)
+    // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner), guid, master guid, general id,
+    // arranged, recruited, souls, attack power, break-through level, guard (0 none), level. A
+    // partner is recruited, at the role's level.
+    static void SendPartners(Connection conn, Role role)
+    {
+        foreach (int id in role.m_Partners)
+        {
+            Ids.Head(Ids.RecvPartnerOpenCnt);
+            NetMsg.FormatByte(1);
+            NetMsg.FormatInt64(role.m_Id * 1000 + role.m_Partners.IndexOf(id) + 1);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatInt(id);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatByte(1);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt(role.m_Level);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg partner " + id);
+        }
+    }
+
+    // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
+    // total time, time left, an int, low count, four YuHua partner ids, a string, a byte. No
+    // blessing or timer yet.
+    static void SendWing(Connection conn, Role role)
+    {
+        Ids.Head(Ids.RecvWingLoginPush);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatInt(role.m_WingId);
+        NetMsg.FormatInt(role.m_WingLevel);
+        for (int i = 0; i < 10; i++)
+        {
+            NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatString(string.Empty);
+        NetMsg.FormatByte(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvWingLoginPush + " RecvWingLoginPushMsg wing " + role.m_WingId + " level " + role.m_WingLevel);
+    }
+
+    // RecvItemChangeMsg.UnFomatMsg: where (the bag, the worn equipment), grid, guid, item id,
+    // count
+    static void SendItem(Connection conn, eBroadType where, RoleItem item)
     {
         Ids.Head(Ids.RecvItemChange);
-        NetMsg.FormatShort((short)eBroadType.WHERE_CARRY);
+        NetMsg.FormatShort((short)where);
         NetMsg.FormatShort(item.m_Grid);
         NetMsg.FormatInt64(item.m_Guid);
         NetMsg.FormatInt(item.m_Id);
         NetMsg.FormatInt(item.m_Count);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg bag grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg " + (where == eBroadType.WHERE_CARRY ? "bag" : "equip") + " grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
     }
 
     // RecvSkillMsg.UnFomatMsg: skill_main row (spell * 100 + level), combo slot (-1 for none)

@@ -89,8 +89,13 @@ public class Settings
             string line = raw.Trim();
             if (line.StartsWith("[") && line.EndsWith("]"))
             {
-                section = new Dictionary<string, string>();
-                sections[line.Substring(1, line.Length - 2)] = section;
+                // A section given again adds its keys to the first.
+                string name = line.Substring(1, line.Length - 2);
+                if (!sections.TryGetValue(name, out section))
+                {
+                    section = new Dictionary<string, string>();
+                    sections[name] = section;
+                }
             }
             else if (section != null && !line.StartsWith(";") && line.IndexOf('=') > 0)
             {

@@ -42,6 +42,18 @@ public class Role
     public Dictionary<int, int> m_ComboSlots = new Dictionary<int, int>();
     // The accepted tasks: id to type.
     public Dictionary<int, byte> m_Tasks = new Dictionary<int, byte>();
+    // What else a new role starts with ([role] of the settings): experience, VIP level, fame,
+    // stamina, the worn equipment (grid = slot), the partners (general_main ids), the wing and
+    // its level, and the newcomer-guide step.
+    public int m_Exp;
+    public int m_Vip;
+    public int m_Fame;
+    public int m_Stamina;
+    public List<RoleItem> m_Equip = new List<RoleItem>();
+    public List<int> m_Partners = new List<int>();
+    public int m_WingId;
+    public int m_WingLevel;
+    public byte m_Guide;
 }
 
 public class RoleItem
@@ -135,18 +147,21 @@ public static class State
         return role;
     }
 
-    public static RoleItem AddItem(Role role, int id, int count)
+    /// <summary>
+    /// A new item in the first free grid of a list of the role's (the bag, the worn equipment).
+    /// </summary>
+    public static RoleItem AddItem(List<RoleItem> list, int id, int count)
     {
         RoleItem item = new RoleItem();
         item.m_Guid = m_NextItemGuid++;
         // the first free grid
-        while (role.m_Bag.Exists(i => i.m_Grid == item.m_Grid))
+        while (list.Exists(i => i.m_Grid == item.m_Grid))
         {
             item.m_Grid++;
         }
         item.m_Id = id;
         item.m_Count = count;
-        role.m_Bag.Add(item);
+        list.Add(item);
         return item;
     }
 }

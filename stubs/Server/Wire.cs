@@ -222,6 +222,9 @@ public static class Ids
     public static readonly ushort RecvSkill = new RecvSkillMsg().m_ID;
     public static readonly ushort RecvTaskNew = new RecvTaskNewMsg().m_ID;
     public static readonly ushort RecvTaskOver = new RecvTaskOverMsg().m_ID;
+    public static readonly ushort RecvPartnerOpenCnt = new RecvPartnerOpenCntMsg().m_ID;
+    public static readonly ushort RecvWingLoginPush = new RecvWingLoginPushMsg().m_ID;
+    public static readonly ushort RecvNewComerGuid = new RecvNewComerGuidMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -145,6 +145,8 @@ public class Jobs07Tests
             }
             NetMsg.FormatByte(24);
             NetMsg.FormatByte(12);
+            NetMsg.FormatInt(7);
+            NetMsg.FormatInt(80);
         });
 
         Run(new RecvSpcInfoMsg(), msg);
