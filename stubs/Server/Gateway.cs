@@ -310,7 +310,7 @@ public class Gateway : TcpService
 
     // RecvEnterMapMsg.UnFomatMsg: cnName, mapName, mapId, instanceId, x*1024, z*1024, y, angle,
     // mapType, pvpType, reliveTime, lineId, width*1024, height*1024, areaType, isFirstDispatch,
-    // mode. Map 8100 is entered as its instance id.
+    // mode. The client stands in map 8100 as the scene of its instance ([map8100] instance).
     void EnterMap(Connection conn, Role role, byte mode)
     {
         int id = role.m_MapId;
@@ -323,7 +323,7 @@ public class Gateway : TcpService
         NetMsg.FormatString(Map(id, "name"));
         NetMsg.FormatString(scene);
         NetMsg.FormatInt(id);
-        NetMsg.FormatInt64(id == 8100 ? 8100 : 0);
+        NetMsg.FormatInt64(MapInt(id, "instance"));
         NetMsg.FormatInt(Fixed(Map(id, "x")));
         NetMsg.FormatInt(Fixed(Map(id, "z")));
         NetMsg.FormatInt(MapInt(id, "y"));

@@ -27,8 +27,20 @@ public class StartupTests : IDisposable
         m_Root = Path.Combine(Path.GetTempPath(), "startup-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(m_Root);
         Directory.CreateSymbolicLink(Path.Combine(m_Root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        StartServer(string.Empty);
+    }
+
+    // (Re)starts the server stand-in with these options besides its ports.
+    void StartServer(string options)
+    {
+        if (m_Server != null)
+        {
+            m_Server.Kill();
+            m_Server.WaitForExit();
+            lock (m_ServerLog) m_ServerLog.Clear();
+        }
         m_Http = FreePort();
-        m_Server = Start("Server", "--root " + m_Root + " --http " + m_Http + " --billing " + FreePort() + " --login " + FreePort() + " --gateway " + FreePort(), m_ServerLog);
+        m_Server = Start("Server", "--root " + m_Root + " --http " + m_Http + " --billing " + FreePort() + " --login " + FreePort() + " --gateway " + FreePort() + options, m_ServerLog);
         for (int i = 0; i < 200 && !ServerLog.Contains("server ready"); i++) System.Threading.Thread.Sleep(50);
         Assert.Contains("server ready", ServerLog);
     }
@@ -236,6 +248,26 @@ public class StartupTests : IDisposable
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 9101", ServerLog);
         Assert.Contains("SPCRunMsg", ServerLog);
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
+    }
+
+    [Fact]
+    public void ARoleStartedAtLevel40LeavesTheDungeonForTheTownWhereTheLevelGatedEntrancesShow()
+    {
+        string settings = Path.Combine(m_Root, "server.ini");
+        File.WriteAllText(settings, File.ReadAllText(Path.Combine(GameWorld.Root, "stubs", "Server", "server.ini")) + "\n[role]\nlevel=40\nguide=5\n");
+        StartServer(" --settings " + settings + " --firstmap 9101");
+        const string Main = A + "MainBroad(Clone)/", Popbox = A + "Popbox2Broad(Clone)";
+        string output = Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero7",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
+            "wait " + Main, "wait 30", "touch " + Main + "M_top/Top/Button(4chubing)",
+            "wait " + Popbox, "wait 10", "touch " + Popbox + "/Button(cancel)",
+            "wait " + Main + "M_Left/But(3dazuo)", "wait 10", "show " + Main + "M_top/Map", "quit"));
+
+        Assert.Contains("RecvNewComerGuidMsg step 5", ServerLog);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 8100", ServerLog);
+        Assert.Contains("label: Map 8100", output);
+        Assert.DoesNotContain("! no active object", output);
     }
 
     static int Count(string text, string part)
