@@ -2,7 +2,9 @@
 // (GameClient.LoadClientCfg), the universal cfg (GameClient.LoadUniversalCfg) and the files the
 // update urls name, such as the table bundle (SimpleNetUpdateManager), from the data root's
 // Assets/StreamingAssets/GameData. The two cfg files are made from the settings, so they point the
-// client at this server's ports.
+// client at this server's ports. The level pack and the full-resource pack (NetUpdateManager) are
+// made from the data root's files: the level files of GameData/levels, and every bundle of GameData.
+// A request with a range (a resumed download) gets the body from that offset.
 using System;
 using System.IO;
 using System.Net;
@@ -19,6 +21,8 @@ public class HttpFiles
     static Regex s_ClientCfg = new Regex("^/GameData/([^/]+)/clientcfg_([^/]+)\\.txt$");
     // GameData/<segpath>/<version without dots>/<file>: the update urls after XXXXX is replaced
     static Regex s_Update = new Regex("^/GameData/([^/]+)/([^/]+)/(.+)$");
+    // a resumed download's Range header: bytes=<offset>-
+    static Regex s_Range = new Regex("^bytes=(\\d+)-$");
     const string UniversalCfgPath = "/GameData/universalcfg.txt";
 
     public HttpFiles(Settings settings)
@@ -57,6 +61,14 @@ public class HttpFiles
             {
                 response.StatusCode = 404;
                 body = Encoding.UTF8.GetBytes("not served: " + path + "\n");
+            }
+            Match range = s_Range.Match(context.Request.Headers["Range"] ?? string.Empty);
+            int from = range.Success ? int.Parse(range.Groups[1].Value) : 0;
+            if (response.StatusCode == 200 && range.Success && from < body.Length)
+            {
+                response.StatusCode = 206;
+                response.AddHeader("Content-Range", "bytes " + from + "-" + (body.Length - 1) + "/" + body.Length);
+                body = body[from..];
             }
             response.ContentType = "text/plain; charset=utf-8";
             response.ContentLength64 = body.Length;
@@ -100,6 +112,14 @@ public class HttpFiles
         if (m.Success)
         {
             string dir = Path.GetFullPath(m_Settings.GameDataDir());
+            if (m.Groups[3].Value == "level/level.pack")
+            {
+                return Pack(Path.Combine(dir, "levels"), "*", out what);
+            }
+            if (m.Groups[3].Value == "res/res.pack")
+            {
+                return Pack(dir, "*.unity3d", out what);
+            }
             string file = Path.GetFullPath(Path.Combine(dir, m.Groups[3].Value));
             if (file.StartsWith(dir + Path.DirectorySeparatorChar) && File.Exists(file))
             {
@@ -108,6 +128,30 @@ public class HttpFiles
             }
         }
         return null;
+    }
+
+    /// <summary>
+    /// The files under dir that match pattern, one after another as NetUpdateManager reads them:
+    /// the marker, the size of what follows (int), the file name relative to dir, a 0, the bytes.
+    /// The client writes each file under its download folder by that name.
+    /// </summary>
+    static byte[] Pack(string dir, string pattern, out string what)
+    {
+        MemoryStream pack = new MemoryStream();
+        string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, pattern, SearchOption.AllDirectories) : new string[0];
+        Array.Sort(files, StringComparer.Ordinal);
+        foreach (string file in files)
+        {
+            byte[] name = Encoding.ASCII.GetBytes(Path.GetRelativePath(dir, file).Replace('\\', '/'));
+            byte[] bytes = File.ReadAllBytes(file);
+            pack.Write(Encoding.ASCII.GetBytes(NetConstant.PACK_COMPART));
+            pack.Write(BitConverter.GetBytes(name.Length + 1 + bytes.Length));
+            pack.Write(name);
+            pack.WriteByte(0);
+            pack.Write(bytes);
+        }
+        what = "pack of " + files.Length + " files";
+        return pack.ToArray();
     }
 
     string Root()
