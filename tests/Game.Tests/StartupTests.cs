@@ -284,6 +284,26 @@ public class StartupTests : IDisposable
         Assert.DoesNotContain("! no active object", output);
     }
 
+    [Fact]
+    public void AnUnpackedMapAsksForTheLevelPackAndAHigherResversionDownloadsItAtTheStart()
+    {
+        const string Board = A + "DownloadGameLevelDataBoard(Clone)";
+        StartServer(" --firstmap 1002");
+        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero8",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + Board, "wait 10",
+            "touch " + Board + "/DownloadButton", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "show " + A + "MainBroad(Clone)/M_top/Map", "quit"));
+        Assert.Contains("level/level.pack -> 206 pack of", ServerLog);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 1002", ServerLog);
+        Assert.Contains("label: Map 1002", output);
+
+        StartServer(" --resversion 1.0.1");
+        output = Play("wait " + Login + "NameInput", "quit");
+        Assert.Contains("level/level.pack -> 206 pack of", ServerLog);
+        Assert.DoesNotContain("! no active object", output);
+    }
+
     static int Count(string text, string part)
     {
         return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
