@@ -1,6 +1,6 @@
 // Stand-in for the MuZhiWan channel SDK's Unity bridge MuZhiWanSdk (Android): init, login and payment.
 // The SDK answers the object "MyMsgObj" (1 is success): init with initResult("code=1"); login with
-// loginResult("code=1&token=<code>"), the code being the settings' account (the billing server exchanges
+// loginResult("code=1&token=<code>"), the code being the settings' session (the billing server exchanges
 // it for the account); a payment with rechargeResult("code=0"), unpaid.
 using UnityEngine;
 
@@ -15,7 +15,7 @@ public static class MuZhiWanSdk
 
     public static void login()
     {
-        SdkStandIn.Answer(CallbackObj, "loginResult", "code=1&token=" + SdkStandIn.Account);
+        SdkStandIn.Answer(CallbackObj, "loginResult", "code=1&token=" + SdkStandIn.Session);
     }
 
     public static void recharge(string productName, string productId, int money, string serverId)

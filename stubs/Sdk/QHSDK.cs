@@ -1,6 +1,6 @@
 // Stand-in for the 360 (Qihoo) channel SDK's Unity bridge QHSDK (Android): login, account switch, exit
 // and payment. It answers the object named in initSDK: a login or a switch with revCode / revSwitchCode
-// and the authorization code, which here is the settings' account (the billing server exchanges the
+// and the authorization code, which here is the settings' session (the billing server exchanges the
 // code for the account); a payment with BuyResult, unpaid.
 using UnityEngine;
 
@@ -20,12 +20,12 @@ public static class QHSDK
 
     public static void login(bool isLandscape, bool isBgTransparent)
     {
-        SdkStandIn.Answer(s_CallbackObj, "revCode", SdkStandIn.Account);
+        SdkStandIn.Answer(s_CallbackObj, "revCode", SdkStandIn.Session);
     }
 
     public static void switchAccount(bool isLandscape, bool isBgTransparent)
     {
-        SdkStandIn.Answer(s_CallbackObj, "revSwitchCode", SdkStandIn.Account);
+        SdkStandIn.Answer(s_CallbackObj, "revSwitchCode", SdkStandIn.Session);
     }
 
     // The SDK's exit view; nobody answers it here.

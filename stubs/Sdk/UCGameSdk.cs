@@ -1,7 +1,7 @@
 // Stand-in for the UC (9game) channel SDK's Unity bridge UCGameSdk (Android): login, the sid, the float
 // button, role data, logout, exit and payment. The SDK answers the object "UCCallbackMessage" with JSON
 // ({"code":0} is success): login with OnLoginResult, after which getSid gives the sid, which here is the
-// settings' account (the billing server verifies the sid and answers with the account); logout with
+// settings' session (the billing server verifies the sid and answers with the account); logout with
 // OnUserLogout; exitSDK with OnExitSDK; a payment with OnPayCallback {"code":-500} (the player left the
 // payment view), unpaid.
 using UnityEngine;
@@ -14,7 +14,7 @@ public static class UCGameSdk
 
     public static void login(bool enableGameAccount, string gameAccountTitle)
     {
-        s_Sid = SdkStandIn.Account;
+        s_Sid = SdkStandIn.Session;
         SdkStandIn.Answer(CallbackObj, "OnLoginResult", "{\"code\":0}");
     }
 

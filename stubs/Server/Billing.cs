@@ -1,8 +1,11 @@
 // Stand-in for the game's billing server: JSON messages, each frame one string (a ushort byte count
 // and the UTF-8 text) with "_msg_id" inside, answered on the same connection: device check 241
 // (SeReNM_CHACK_DEVICE_BILLING), connect 1 (SeReNM_CONNECT_BILLING), server list 19
-// (SeReNM_SERVER_LIST), login 2 (SeReNM_LOGINBilling), register 6 (SeReNM_REGISTER) and last server
-// 245 (SeReNM_BL_SERVER_ID). Accounts live in State.
+// (SeReNM_SERVER_LIST), login 2 (SeReNM_LOGINBilling), register 6 (SeReNM_REGISTER), last server
+// 245 (SeReNM_BL_SERVER_ID) and the channel login 300 (SeReNM_BL_LOGIN_WITHOUT_ACCOUNT). Accounts live
+// in State. A channel account is known by its channel's login: the session that the SDK stand-in
+// issues (stubs/Sdk/sdk.ini), which a real billing server would check with the channel's server.
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -11,6 +14,9 @@ using LitJson;
 public class Billing : TcpService
 {
     Settings m_Settings;
+
+    // The channel accounts that a login 300 checked, as "<login_type> <account>".
+    HashSet<string> m_ChannelLogins = new HashSet<string>();
 
     public Billing(Settings settings)
         : base("billing", settings.m_BillingPort)
@@ -55,7 +61,11 @@ public class Billing : TcpService
                 break;
             case "2":
                 request = "login, account=" + JsonForIOS.GetValue(json, "account");
-                answer = Login(reply, JsonForIOS.GetValue(json, "account"), JsonForIOS.GetValue(json, "pwd"));
+                answer = Login(reply, json, JsonForIOS.GetValue(json, "account"), JsonForIOS.GetValue(json, "pwd"));
+                break;
+            case "300":
+                request = "channel login, login_type=" + JsonForIOS.GetValue(json, "login_type");
+                answer = ChannelLogin(reply, JsonForIOS.GetValue(json, "login_type"), JsonForIOS.GetValue(json, "code"));
                 break;
             case "6":
                 request = "register, account=" + JsonForIOS.GetValue(json, "account");
@@ -103,10 +113,24 @@ public class Billing : TcpService
     }
 
     // login_code 0 logs in (with gid and call_back_url); 1 is an unknown account, 3 a wrong
-    // password (SeReNM_LOGINBilling shows a refusal for 1, 3, 10, 11 and 13).
-    string Login(JsonData reply, string name, string pwd)
+    // password (SeReNM_LOGINBilling shows a refusal for 1, 3, 10, 11 and 13). A channel's login
+    // (any login_type but PC___BP's) is known by its session, not registered: the session handed
+    // with it (condition) for the SDK's account (pwd), or an account that a login 300 checked.
+    string Login(JsonData reply, string json, string name, string pwd)
     {
         Account account = State.FindAccount(name);
+        string type = JsonForIOS.GetValue(json, "login_type");
+        if (type != ((int)Login_Type.PC___BP).ToString())
+        {
+            string condition = JsonForIOS.GetValue(json, "condition");
+            bool session = !string.IsNullOrEmpty(condition) && condition == SdkStandIn.Session && pwd == SdkStandIn.Account;
+            if (!session && !m_ChannelLogins.Contains(type + " " + pwd))
+            {
+                reply["login_code"] = "1";
+                return "login_code=1 (channel session not known)";
+            }
+            account = account ?? State.AddAccount(name, pwd, string.Empty);
+        }
         if (account == null)
         {
             reply["login_code"] = "1";
@@ -121,6 +145,24 @@ public class Billing : TcpService
         reply["gid"] = account.m_Gid;
         reply["call_back_url"] = string.Empty;
         return "login_code=0 gid=" + account.m_Gid;
+    }
+
+    // code "0" with the channel's account (account_original), its access token (360) and nick name
+    // (UC) for the code or sid that the SDK issued, here its session; any other code makes the client
+    // log in to the SDK again.
+    string ChannelLogin(JsonData reply, string type, string code)
+    {
+        if (string.IsNullOrEmpty(code) || code != SdkStandIn.Session)
+        {
+            reply["code"] = "1";
+            return "code=1 (not the channel's session)";
+        }
+        m_ChannelLogins.Add(type + " " + SdkStandIn.Account);
+        reply["code"] = "0";
+        reply["account_original"] = SdkStandIn.Account;
+        reply["access_token"] = code;
+        reply["nick_name"] = SdkStandIn.Account;
+        return "code=0 account_original=" + SdkStandIn.Account;
     }
 
     // login_code 8 registers (with md5_str and gid); 4 is a taken account, 10 an empty account,
