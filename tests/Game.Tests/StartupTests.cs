@@ -21,6 +21,7 @@ public class StartupTests : IDisposable
     Process m_Server;
     StringBuilder m_ServerLog = new StringBuilder();
     int m_Http;
+    string m_Channel = "PC___BP";
 
     public StartupTests()
     {
@@ -97,7 +98,7 @@ public class StartupTests : IDisposable
         string script = Path.Combine(m_Root, "script.txt");
         File.WriteAllLines(script, lines);
         StringBuilder output = new StringBuilder();
-        Process player = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + m_Root + " --channel PC___BP \"" + script + "\"", output);
+        Process player = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + m_Root + " --channel " + m_Channel + " \"" + script + "\"", output);
         Assert.True(player.WaitForExit(120000), "the player did not finish");
         player.WaitForExit();
         return output.ToString();
@@ -282,6 +283,22 @@ public class StartupTests : IDisposable
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 8100", ServerLog);
         Assert.Contains("label: Map 8100", output);
         Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void AnIosAndAnAndroidChannelLogInThroughTheirSdkAndEnterTheFirstMap()
+    {
+        foreach (string channel in new[] { "IOS__91", "a_s360_" })
+        {
+            m_Channel = channel;
+            Play("wait " + Create + "Cards", "type " + Create + "bottom/InputPanel/NameInput Hero" + channel,
+                "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "quit");
+        }
+
+        Assert.Contains("-> 300 code=0 account_original=sdkplayer1", ServerLog);
+        Assert.Contains("HeroIOS__91 account=IOS__91sdkplayer1 map 1001", ServerLog);
+        Assert.Contains("Heroa_s360_ account=a_s360_sdkplayer1 map 1001", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "SendLoadOkSceneMsg role"));
     }
 
     static int Count(string text, string part)
