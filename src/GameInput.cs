@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The player's input on the world. In the game scene, and while no window forbids it
 /// (m_bIsForbidOther), a tap selects the object it hits (a second tap on a selected foe attacks
-/// it, a tap on another NPC walks there and talks) or walks to the ground it hits; Tab selects
-/// foes in turn from the nearest. The back key asks whether to quit.
+/// it, a tap on another NPC walks there and talks) or walks to the ground it hits; a finger that
+/// moves on the world works the joystick; Tab selects foes in turn from the nearest. The back key
+/// asks whether to quit.
 /// </summary>
 public class GameInput
 {
@@ -77,8 +78,16 @@ public class GameInput
         }
         if (Input.touchCount > 0)
         {
+            // A finger put on the world takes the joystick, which shows once the finger moves; lifted
+            // before that, it was a tap.
             Touch touch = Input.GetTouch(0);
-            if (touch.phase == TouchPhase.Ended)
+            StickBroad stick = StickManager.Get().m_stickBroad;
+            if (touch.phase == TouchPhase.Began && stick != null)
+            {
+                stick.touchid = 0;
+                StickManager.Get().Show(true);
+            }
+            else if (touch.phase == TouchPhase.Ended && (stick == null || stick.transform.localScale == Vector3.zero))
             {
                 OnTouchWorld(new Vector3(touch.position.x, touch.position.y, 0));
             }
@@ -106,13 +115,17 @@ public class GameInput
         {
             return;
         }
+        // The objects' colliders stay off but for this ray, so that the ground rays pass them.
+        ObjMe me = GameMain.m_sGameMain.m_Me;
+        EnableColliders(me, true);
         RaycastHit hit;
-        if (!Physics.Raycast(cam.ScreenPointToRay(screenPos), out hit))
+        bool hitAny = Physics.Raycast(cam.ScreenPointToRay(screenPos), out hit);
+        EnableColliders(me, false);
+        if (!hitAny)
         {
             return;
         }
 
-        ObjMe me = GameMain.m_sGameMain.m_Me;
         ObjMonster obj = FindObj(hit.collider);
         if (obj == null)
         {
@@ -140,6 +153,26 @@ public class GameInput
         {
             GameMain.m_sGameMain.CreateSelectedCircle(obj);
             me.MoveTo(obj.GetPosition(), OnArriveTalk, obj.GetNPCID());
+        }
+    }
+
+    void EnableColliders(ObjMe me, bool enable)
+    {
+        foreach (MyObj obj in ObjManager.Get().m_ObjArray)
+        {
+            ObjMonster monster = obj as ObjMonster;
+            if (monster == null || monster == me)
+            {
+                continue;
+            }
+            if (enable)
+            {
+                monster.EnableCollider();
+            }
+            else
+            {
+                monster.DisableCollider();
+            }
         }
     }
 

@@ -190,6 +190,7 @@ public class GameState_Game : GameState
     {
         m_Game.m_State = GAME_STATE.GAME_STATE_GAME;
         GameUI.Get().DrawUI();
+        GameInitManager.Get().Show(false);
         GameUI.Get().OnEnterGameScene();
 
         if(!welcomeShowed)

@@ -7,6 +7,12 @@
 // Lines:
 //   touch PATH          press and release the object at PATH (UIRoot/Camera/Anchor/...), as NGUI does
 //                       (a path or text with spaces goes in double quotes)
+//   drag PATH DX DY [N] a finger put on the object at PATH as touch does, moved DX DY pixels, held N
+//                       frames (1), lifted: Input's touch, and NGUI's OnPress, OnDrag to what it hit
+//   drag X Y DX DY [N]  the same with the finger put on the screen at pixel X Y (the joystick)
+//   tap PATH | tap X Z  the mouse pressed and released on the screen point, seen by Camera.main, of the
+//                       world object at PATH or of the ground point X 0 Z
+//   key NAME            a key (KeyCode name, e.g. Tab) pressed and released
 //   type PATH TEXT      put TEXT into the input at PATH
 //   wait N | Ns | PATH  wait N frames, N seconds, or until the object at PATH is active (30 s at most)
 //   show PATH           print the active labels and sprites under PATH
@@ -26,6 +32,8 @@ static class Program
     static int s_WaitFrames;
     static float s_WaitUntil = -1f;
     static string s_WaitPath;
+    // What a finger, the mouse or a key does in the next frames, one step a frame.
+    static System.Collections.Generic.Queue<Action> s_Steps = new System.Collections.Generic.Queue<Action>();
 
     static int Main(string[] args)
     {
@@ -84,6 +92,11 @@ static class Program
 
     static bool Waiting()
     {
+        if (s_Steps.Count > 0)
+        {
+            s_Steps.Dequeue()();
+            return true;
+        }
         if (s_WaitFrames > 0) return s_WaitFrames-- > 0;
         if (s_WaitUntil >= 0 && Time.time < s_WaitUntil)
         {
@@ -109,6 +122,9 @@ static class Program
         GameObject anchor = new GameObject("Anchor");
         anchor.transform.parent = camera.transform;
         anchor.AddComponent<UIAnchor>().uiCamera = cam;
+        // As NGUI's UIRoot scales it: a unit of the UI is a pixel of the screen, under a camera whose
+        // view is 2 units high.
+        root.transform.localScale = Vector3.one * (2f / Screen.height);
         // The drag icon of items and skills, which registers itself as ItemManegerEx.Get().
         GameObject drag = new GameObject("ItemManegerEx");
         drag.transform.parent = anchor.transform;
@@ -141,11 +157,33 @@ static class Program
                 }
                 break;
             case "touch":
-                GameObject go = Find(parts[1]);
-                UICamera.Notify(go, "OnPress", true);
-                UICamera.selectedObject = go;
-                UICamera.Notify(go, "OnPress", false);
-                UICamera.Notify(go, "OnClick", null);
+                GameObject go = Press(Find(parts[1]));
+                if (go != null)
+                {
+                    UICamera.Notify(go, "OnPress", false);
+                    UICamera.Notify(go, "OnClick", null);
+                    UICamera.hoveredObject = null;
+                }
+                break;
+            case "drag":
+                float x;
+                if (parts.Length > 4 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x))
+                    Drag(null, new Vector2(x, Number(parts[2])), new Vector2(Number(parts[3]), Number(parts[4])), parts.Length > 5 ? (int)Number(parts[5]) : 1);
+                else
+                    Drag(Find(parts[1]), new Vector2(0, 0), new Vector2(Number(parts[2]), Number(parts[3])), parts.Length > 4 ? (int)Number(parts[4]) : 1);
+                break;
+            case "tap":
+                Camera main = Camera.main;
+                if (main == null) throw new Exception("no main camera");
+                Vector3 at = main.WorldToScreenPoint(parts.Length > 2 ? new Vector3(Number(parts[1]), 0, Number(parts[2])) : Find(parts[1]).transform.position);
+                at.z = 0;
+                Input.SetMouse(0, true, at);
+                s_Steps.Enqueue(() => Input.SetMouse(0, false, at));
+                break;
+            case "key":
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), parts[1]);
+                Input.SetKey(key, true);
+                s_Steps.Enqueue(() => Input.SetKey(key, false));
                 break;
             case "type":
                 UIInput field = Find(parts[1]).GetComponent<UIInput>();
@@ -159,6 +197,53 @@ static class Program
             default:
                 throw new Exception("unknown command " + parts[0]);
         }
+    }
+
+    static float Number(string s)
+    {
+        return float.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
+    }
+
+    // A finger put down on the object aimed at, with UICamera's state set as NGUI sets it.
+    static GameObject Press(GameObject go)
+    {
+        RaycastHit hit = new RaycastHit();
+        hit.collider = go.GetComponent<Collider>();
+        hit.point = go.transform.position;
+        UICamera.currentCamera = UICamera.mainCamera;
+        UICamera.lastHit = hit;
+        Vector3 screen = UICamera.currentCamera.WorldToScreenPoint(hit.point);
+        UICamera.lastTouchPosition = new Vector2(screen.x, screen.y);
+        UICamera.hoveredObject = go;
+        UICamera.Notify(go, "OnPress", true);
+        UICamera.selectedObject = go;
+        return go;
+    }
+
+    // A finger put down (on the UI object aimed at, or at a screen point), moved by delta in the next
+    // frame, held, then lifted: Input reports it as a touch, and what NGUI's ray met gets OnPress and
+    // OnDrag (no OnClick after a drag).
+    static void Drag(GameObject aimed, Vector2 at, Vector2 delta, int frames)
+    {
+        GameObject ui = aimed != null ? Press(aimed) : null;
+        if (aimed != null) at = UICamera.lastTouchPosition;
+        Input.SetTouch(0, TouchPhase.Began, at);
+        Vector2 to = new Vector2(at.x + delta.x, at.y + delta.y);
+        s_Steps.Enqueue(() =>
+        {
+            Input.SetTouch(0, TouchPhase.Moved, to);
+            if (ui == null) return;
+            UICamera.lastTouchPosition = to;
+            UICamera.Notify(ui, "OnDrag", delta);
+        });
+        for (int i = 0; i < frames; i++) s_Steps.Enqueue(() => { });
+        s_Steps.Enqueue(() =>
+        {
+            Input.SetTouch(0, TouchPhase.Ended, to);
+            if (ui == null) return;
+            UICamera.Notify(ui, "OnPress", false);
+            UICamera.hoveredObject = null;
+        });
     }
 
     // Words separated by spaces; "..." keeps a path or text with spaces together.

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the host's side of it. The scene's root objects, the frame loop that
-// runs the scripts (Start, Update, coroutines, LateUpdate, OnGUI, then the destroys that are due),
-// level loading and the data root. stubs/Player and the tests drive it.
+// runs the scripts (Start, Update, coroutines, LateUpdate, OnGUI, then the destroys that are due, then
+// moves Input on), level loading and the data root. stubs/Player and the tests drive it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -122,6 +122,7 @@ namespace UnityEngine
             List<KeyValuePair<Object, float>> due = s_Destroys.FindAll(d => d.Value <= Time.time);
             s_Destroys.RemoveAll(d => d.Value <= Time.time);
             foreach (KeyValuePair<Object, float> d in due) Object.DestroyNow(d.Key);
+            Input.NextFrame();
         }
 
         // Level loading: the level is a blank scene with a flat ground at height 0 and a camera named

@@ -238,6 +238,26 @@ public class StartupTests : IDisposable
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
     }
 
+    [Fact]
+    public void TheJoystickWalksATapOnAnNpcOpensItsDialogAndTabAttacksTheDungeonsMonster()
+    {
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero7",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
+            "wait " + A + "MainBroad(Clone)", "wait 30", "drag 200 200 100 0 10", "wait 10", "quit"));
+        Assert.Contains("SPCRunMsg", ServerLog);
+
+        string output = Play(Then(LogIn("player7", "secret7"), "wait " + A + "MainBroad(Clone)", "wait 30",
+            "tap ObjMonster", "wait 3s", "show " + A + "NPCDialogBroad(Clone)",
+            "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10",
+            "touch \"" + Tips + "/Enter Button\"", "wait 5s", "key Tab", "wait 3s", "quit"));
+
+        Assert.Contains("Label(Title) label: Npc 11", output);
+        Assert.Contains("RecvObjHPMsg 9101001 hp 40", ServerLog);
+    }
+
     static int Count(string text, string part)
     {
         return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
