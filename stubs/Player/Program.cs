@@ -118,6 +118,9 @@ static class Program
         Camera cam = camera.AddComponent<Camera>();
         cam.orthographic = true;
         cam.orthographicSize = 1f;
+        // As NGUI makes its UI camera: it sees the boards before and behind its own plane.
+        cam.nearClipPlane = -10f;
+        cam.farClipPlane = 10f;
         camera.AddComponent<UICamera>();
         GameObject anchor = new GameObject("Anchor");
         anchor.transform.parent = camera.transform;
