@@ -5,9 +5,10 @@ using UnityEngine;
 /// <summary>
 /// In NGUI this component turns touches into messages on the touched object: OnPress(true),
 /// OnSelect(true), OnPress(false), then OnClick, OnDrag(Vector2) while moving, OnInput(string) to
-/// the selected object. Here there is no touch screen: whoever acts for a finger sets lastHit,
-/// lastTouchPosition and currentCamera, sends those messages (Notify) and sets selectedObject,
-/// which tells the old and the new object OnSelect(false) and OnSelect(true) as NGUI does.
+/// the selected object. Here there is no touch screen: whoever acts for a finger finds the collider
+/// that takes it (Raycast), sets lastHit, lastTouchPosition, currentCamera and hoveredObject, sends
+/// those messages (Notify) and sets selectedObject, which tells the old and the new object
+/// OnSelect(false) and OnSelect(true) as NGUI does.
 /// </summary>
 public class UICamera : MonoBehaviour
 {
@@ -61,6 +62,48 @@ public class UICamera : MonoBehaviour
     {
         Camera cam = mainCamera;
         worldPos = (cam != null) ? cam.ScreenToWorldPoint(screenPos) : Vector3.zero;
+    }
+
+    /// <summary>
+    /// The ray from the UI camera through the spot of an object, as NGUI casts it: the nearest enabled
+    /// collider of an active object under the UI camera takes the touch (the camera looks along +z);
+    /// at the same distance the one drawn over the other (later in the tree) does. The boards have no
+    /// layout here, so objects may share a spot: a collider takes a touch aimed at another object
+    /// only when its box covers that object's box and more (a blocker stretched over the screen, a
+    /// button round its label), and a blocker under a board not one aimed inside that board. So an
+    /// object whose own collider is off or absent takes nothing.
+    /// </summary>
+    public static bool Raycast(GameObject aimed, out RaycastHit hit)
+    {
+        hit = new RaycastHit();
+        Camera cam = mainCamera;
+        if (cam == null) return false;
+        Collider own = aimed.GetComponent<Collider>();
+        Bounds aim = own != null ? own.bounds : new Bounds(aimed.transform.position, Vector3.zero);
+        float best = float.MaxValue;
+        foreach (Collider c in cam.GetComponentsInChildren<Collider>(false))
+        {
+            Bounds b = c.bounds;
+            bool covers = b.min.x <= aim.min.x && b.min.y <= aim.min.y && b.max.x >= aim.max.x && b.max.y >= aim.max.y
+                && (b.size.x > aim.size.x || b.size.y > aim.size.y);
+            // A blocker put under a board (ForbidOperate's) blocks all but that board.
+            bool blocks = covers && (Under(aimed.transform, c.transform) || !Under(aimed.transform, c.transform.parent));
+            if (!c.enabled || (c != own && !blocks) || b.min.z > best + 1e-5f) continue;
+            best = b.min.z;
+            hit.collider = c;
+            hit.point = new Vector3(aim.center.x, aim.center.y, best);
+            hit.distance = best - cam.transform.position.z;
+        }
+        return hit.collider != null;
+    }
+
+    static bool Under(Transform t, Transform ancestor)
+    {
+        for (; t != null; t = t.parent)
+        {
+            if (t == ancestor) return true;
+        }
+        return false;
     }
 
     public static void Notify(GameObject go, string funcName, object obj)

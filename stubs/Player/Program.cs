@@ -5,7 +5,8 @@
 // --channel sets the build's login channel (LoginData.m_LoginType), e.g. PC___BP for the game's own
 // account login; without it the code's own default stays.
 // Lines:
-//   touch PATH          press and release the object at PATH (UIRoot/Camera/Anchor/...), as NGUI does
+//   touch PATH          press and release at the spot of the object at PATH (UIRoot/Camera/Anchor/...),
+//                       as NGUI does: the nearest enabled collider there takes it (UICamera.Raycast)
 //                       (a path or text with spaces goes in double quotes)
 //   drag PATH DX DY [N] a finger put on the object at PATH as touch does, moved DX DY pixels, held N
 //                       frames (1), lifted: Input's touch, and NGUI's OnPress, OnDrag to what it hit
@@ -207,12 +208,18 @@ static class Program
         return float.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
     }
 
-    // A finger put down on the object aimed at, with UICamera's state set as NGUI sets it.
-    static GameObject Press(GameObject go)
+    // A finger put down as NGUI's UICamera takes it: on the collider that its ray from the UI camera
+    // meets at the spot of the object aimed at, with the camera's state set; null when none does.
+    static GameObject Press(GameObject aimed)
     {
-        RaycastHit hit = new RaycastHit();
-        hit.collider = go.GetComponent<Collider>();
-        hit.point = go.transform.position;
+        RaycastHit hit;
+        if (!UICamera.Raycast(aimed, out hit))
+        {
+            Console.WriteLine("  no collider takes the touch");
+            return null;
+        }
+        GameObject go = hit.collider.gameObject;
+        if (go != aimed) Console.WriteLine("  the touch goes to " + go.name);
         UICamera.currentCamera = UICamera.mainCamera;
         UICamera.lastHit = hit;
         Vector3 screen = UICamera.currentCamera.WorldToScreenPoint(hit.point);

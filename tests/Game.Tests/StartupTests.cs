@@ -46,6 +46,14 @@ public class StartupTests : IDisposable
         Assert.Contains("server ready", ServerLog);
     }
 
+    // Restarts the server stand-in with these [role] keys (what a new role starts with) over its settings.
+    void StartServerWithRole(string role, string options)
+    {
+        string settings = Path.Combine(m_Root, "server.ini");
+        File.WriteAllText(settings, File.ReadAllText(Path.Combine(GameWorld.Root, "stubs", "Server", "server.ini")) + "\n[role]\n" + role + "\n");
+        StartServer(" --settings " + settings + options);
+    }
+
     public void Dispose()
     {
         if (!m_Server.HasExited) m_Server.Kill();
@@ -115,7 +123,6 @@ public class StartupTests : IDisposable
             "type " + Zhuce + "PasswordInput " + password,
             "type " + Zhuce + "RePasswordInput " + password,
             "type " + Zhuce + "MailInput a@b.c",
-            "touch " + Zhuce + "JieshouButton",
             "touch \"" + Zhuce + "Image Button\"",
         };
     }
@@ -217,6 +224,8 @@ public class StartupTests : IDisposable
     {
         const string Bag = A + "BagBroad(Clone)/Grid/Item01";
         const string Use = "touch \"" + A + "TooltipBroad(Clone)/TipPanel/Image Button(use)\"";
+        // The bag opens from the newcomer guide's third step.
+        StartServerWithRole("guide=3", string.Empty);
         string output = Play(Then(Register("player5", "secret5"), "wait " + Create + "Cards",
             "type " + Create + "bottom/InputPanel/NameInput Hero5",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
@@ -268,9 +277,7 @@ public class StartupTests : IDisposable
     [Fact]
     public void ARoleStartedAtLevel40LeavesTheDungeonForTheTownWhereTheLevelGatedEntrancesShow()
     {
-        string settings = Path.Combine(m_Root, "server.ini");
-        File.WriteAllText(settings, File.ReadAllText(Path.Combine(GameWorld.Root, "stubs", "Server", "server.ini")) + "\n[role]\nlevel=40\nguide=5\n");
-        StartServer(" --settings " + settings + " --firstmap 9101");
+        StartServerWithRole("level=40\nguide=5", " --firstmap 9101");
         const string Main = A + "MainBroad(Clone)/", Popbox = A + "Popbox2Broad(Clone)";
         string output = Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
             "type " + Create + "bottom/InputPanel/NameInput Hero7",
@@ -333,6 +340,7 @@ public class StartupTests : IDisposable
 
         string output = Play(Then(LogIn("player7", "secret7"), "wait " + A + "MainBroad(Clone)", "wait 30",
             "tap ObjMonster", "wait 3s", "show " + A + "NPCDialogBroad(Clone)",
+            "touch " + A + "NPCDialogBroad(Clone)/buttomLabel/ButtomLabel", "wait 10",
             "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10",
             "touch \"" + Tips + "/Enter Button\"", "wait 5s", "key Tab", "wait 3s", "quit"));
