@@ -1,9 +1,11 @@
 // Stand-in for the game's login server (binary frames): LoginMsg is answered with RecvLoginOKMsg
 // (the account's role on the server, or none, and the gateway's address) or RecvLoginFailMsg;
-// CreateRoleMsg, on the same connection, with RecvCreateRoleMsg. Accounts are the billing server's
-// (State), so a registered account logs in with its password.
+// CreateRoleMsg, on the same connection, with RecvCreateRoleMsg; RandomNameMsg with RecvRandomNameMsg, a
+// name from the name tables of the table bundle. Accounts are the billing server's (State), so a
+// registered account logs in with its password.
 using System;
 using System.IO;
+using GCGame.Table;
 
 public class GameLogin : TcpService
 {
@@ -42,6 +44,16 @@ public class GameLogin : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " CreateRoleMsg name=" + name + " sex=" + sex + " prof=" + prof + " model=" + model);
             CreateRole(conn, name, sex, prof, model);
+        }
+        else if (head.m_ID == Ids.RandomName)
+        {
+            // RandomNameMsg.FomatMsg: sex, firstnameIndex, lastnameIndex (the last name given, -1 before)
+            short sex = NetMsg.UnFormatShort();
+            short first = NetMsg.UnFormatShort();
+            short last = NetMsg.UnFormatShort();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " RandomNameMsg sex=" + sex + " first=" + first + " last=" + last);
+            RandomName(conn, sex, first, last);
         }
         else
         {
@@ -182,5 +194,46 @@ public class GameLogin : TcpService
         NetMsg.FormatString(name);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvCreateRole + " RecvCreateRoleMsg errorcode=" + errcode + (role != null ? " role " + role.m_Id + " map " + role.m_MapId : string.Empty));
+    }
+
+    static Random s_Random = new Random();
+
+    // RecvRandomNameMsg errcode (CreateRoleManager.SetRandomName): 0 a name, 1 none. The indexes
+    // count the names of the table firstname and of nanname (sex 0) or nvname, as
+    // CreateRoleNewBoard splits them; the name differs from the one asked with.
+    void RandomName(Connection conn, short sex, short lastFirst, short lastLast)
+    {
+        UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.CreateFromFile(Path.Combine(m_Settings.GameDataDir(), "table", "table.unity3d"));
+        int firsts = NameCount(bundle, "firstname");
+        int lasts = NameCount(bundle, sex == 0 ? "nanname" : "nvname");
+        int errcode = firsts * lasts > 1 ? 0 : 1;
+        short first = -1;
+        short last = -1;
+        while (errcode == 0 && (first < 0 || (first == lastFirst && last == lastLast)))
+        {
+            first = (short)s_Random.Next(firsts);
+            last = (short)s_Random.Next(lasts);
+        }
+        // RecvRandomNameMsg.UnFomatMsg: errcode, sex, firstnameIndex, lastnameIndex
+        Ids.Head(Ids.RecvRandomName);
+        NetMsg.FormatInt(errcode);
+        NetMsg.FormatShort(sex);
+        NetMsg.FormatShort(first);
+        NetMsg.FormatShort(last);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvRandomName + " RecvRandomNameMsg errcode=" + errcode + " first=" + first + " last=" + last);
+    }
+
+    // The names of a name table: its row named as the table, column string, '&'-separated.
+    static int NameCount(UnityEngine.AssetBundle bundle, string name)
+    {
+        UnityEngine.TextAsset text = bundle != null ? bundle.Load(name) as UnityEngine.TextAsset : null;
+        if (text == null)
+        {
+            return 0;
+        }
+        Table table = new Table();
+        table.m_File = TableManager.ReadFile(text.text);
+        return table.GetIniData(name, "string").Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Length;
     }
 }

@@ -205,10 +205,12 @@ public static class Ids
     public static readonly ushort SkillLearn = new SkillLearnMsg().m_ID;
     public static readonly ushort TaskGetPrise = new TaskGetPriseMsg().m_ID;
     public static readonly ushort UseSkill = new UseSkillMsg().m_ID;
+    public static readonly ushort RandomName = new RandomNameMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
     public static readonly ushort RecvCreateRole = new RecvCreateRoleMsg().m_ID;
+    public static readonly ushort RecvRandomName = new RecvRandomNameMsg().m_ID;
     public static readonly ushort RecvEnterMap = new RecvEnterMapMsg().m_ID;
     public static readonly ushort RecvGameLogout = new RecvGameLogoutMsg().m_ID;
     public static readonly ushort RecvSpcInfo = new RecvSpcInfoMsg().m_ID;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -282,6 +283,20 @@ public class StartupTests : IDisposable
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 8100", ServerLog);
         Assert.Contains("label: Map 8100", output);
         Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void TheRandomNameButtonFillsTheNameTwiceWithTwoNames()
+    {
+        const string Input = "bottom/InputPanel/";
+        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s",
+            "touch \"" + Create + Input + "Random Name Button\"", "wait 30", "show " + Create + Input + "NameInput",
+            "touch \"" + Create + Input + "Random Name Button\"", "wait 30", "show " + Create + Input + "NameInput", "quit"));
+
+        Assert.Contains("RecvRandomNameMsg errcode=0", ServerLog);
+        MatchCollection names = Regex.Matches(output, "(?m)^\\s*Label label: (\\w+)");
+        Assert.Equal(2, names.Count);
+        Assert.NotEqual(names[0].Groups[1].Value, names[1].Groups[1].Value);
     }
 
     static int Count(string text, string part)
