@@ -1,8 +1,8 @@
 // Stand-in for the game's servers, in one program: the config and update web server (HttpFiles),
 // the billing server (Billing), the game login server (GameLogin) and the gateway (Gateway), each
-// on a 127.0.0.1 port from the settings (Settings, server.ini), with their state in memory (State).
-// They read each request and write each reply with the client's own NetMsg helpers and message
-// ids, so the wire format is the client's.
+// on a 127.0.0.1 port from the settings (Settings, server.ini), with what they remember in State
+// (kept in run/server.json). They read each request and write each reply with the client's own
+// NetMsg helpers and message ids, so the wire format is the client's.
 //
 //   dotnet run --project stubs/Server -- [--settings FILE] [--root DIR] [--http N] [--billing N]
 //                                        [--login N] [--gateway N] [--KEY VALUE ...]
@@ -25,6 +25,7 @@ public static class Program
             Console.Error.WriteLine("server: " + e.Message);
             return 2;
         }
+        State.Load(System.IO.Path.Combine(settings.m_Root, "run", "server.json"));
         try
         {
             new HttpFiles(settings).Start();

@@ -1,8 +1,14 @@
-// Stand-in for the game's servers: what they remember, in memory only. Accounts are the billing
-// server's (registered, then logged in); roles are the game server's (one per account and server,
-// with the map it is on). Everything is touched under m_Lock only.
+// Stand-in for the game's servers: what they remember. Accounts are the billing server's
+// (registered, then logged in); roles are the game server's (one per account and server, with the
+// map it is on). Everything is touched under m_Lock only. As a real server keeps accounts and roles
+// in its database, the stand-in keeps them in a file (run/server.json of the data root), so a
+// restarted server knows them; who is online and the monsters' life are not kept.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 
 public class Account
 {
@@ -31,6 +37,7 @@ public class Role
     // Entered a map at least once (the enter-map reply's isFirstDispatch is 1 until then).
     public bool m_Dispatched;
     // The gateway connection the role is in the game on, or null: the login reply's isonline.
+    [JsonIgnore]
     public Connection m_Gateway;
     // Money and the items of the bag, as a new role starts with them ([role] of the settings).
     public int m_Gold;
@@ -75,6 +82,37 @@ public static class State
     public static List<Role> m_Roles = new List<Role>();
     static long m_NextRoleId = 100001;
     static long m_NextItemGuid = 1;
+    static string m_File;
+    static JsonSerializerOptions m_Json = new JsonSerializerOptions { IncludeFields = true };
+
+    /// <summary>
+    /// Reads the accounts and roles that a run before kept in this file, if any; Save writes there.
+    /// </summary>
+    public static void Load(string file)
+    {
+        m_File = file;
+        if (File.Exists(file))
+        {
+            JsonNode saved = JsonNode.Parse(File.ReadAllText(file));
+            m_Accounts = saved["accounts"].Deserialize<Dictionary<string, Account>>(m_Json);
+            m_Roles = saved["roles"].Deserialize<List<Role>>(m_Json);
+            m_NextRoleId = (long)saved["nextrole"];
+            m_NextItemGuid = (long)saved["nextitem"];
+        }
+    }
+
+    public static void Save()
+    {
+        JsonObject saved = new JsonObject();
+        saved["accounts"] = JsonSerializer.SerializeToNode(m_Accounts, m_Json);
+        saved["roles"] = JsonSerializer.SerializeToNode(m_Roles, m_Json);
+        saved["nextrole"] = m_NextRoleId;
+        saved["nextitem"] = m_NextItemGuid;
+        Directory.CreateDirectory(Path.GetDirectoryName(m_File));
+        // written aside and then moved, so a server stopped while writing leaves the last whole file
+        File.WriteAllText(m_File + ".new", saved.ToJsonString());
+        File.Move(m_File + ".new", m_File, true);
+    }
 
     public static Account FindAccount(string name)
     {

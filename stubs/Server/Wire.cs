@@ -101,6 +101,7 @@ public abstract class TcpService
                     try
                     {
                         Handle(conn, frame);
+                        State.Save();
                     }
                     catch (Exception e) when (!(e is IOException))
                     {
