@@ -102,12 +102,34 @@ public class Net
         }
     }
 
-    // The connection dropped: noted for the next device check, then closed.
+    // The connection dropped: noted for the next device check, then closed. Lost in the game (the
+    // main screen up, in a map or entering one), the player is told, and the popup's button goes
+    // back to the login (GameMain.ChangeAccount).
     void Lost(string reason)
     {
         Debug.Log("Net: connection to " + m_Address + " lost: " + reason);
         PlayerPrefs.SetString("disconnectError", m_Address + " " + reason);
         DisConect();
+        if (m_Type == CONNECT_TYPE.GAMESERVER && MainManager.Get().m_isOpen && GameMain.m_sGameMain.m_State >= GAME_STATE.GAME_STATE_CSCENE)
+        {
+            Deploy deploy = new Deploy();
+            deploy.m_bIsFoibidOtherOperate = true;
+            deploy.m_sCenterNotice = GameUI.Get().GetDicText(10201);
+            deploy.m_eButtonDir = EMPOPBOXBUTTONDIR.DIR_HORIZONTAL;
+            deploy.m_needXBtn = false;
+            deploy.m_sButText1 = GameUI.Get().GetDicText(25017);
+            deploy.m_Function1 = Reconnect;
+            Popbox1Manager.Get().Show(deploy, true);
+        }
+    }
+
+    // Where the server list allows it (reconnect 1) and the role was not logged out by another
+    // login, the login board logs in again with the remembered account and enters the map.
+    void Reconnect(bool b = false)
+    {
+        LoginData.m_reconnect = LoginManager.Get().loginData.m_sSelect.reconnect == 1 && !GameMain.m_sGameMain.m_Me.m_bkicked;
+        GameInitManager.b_reconnect = LoginData.m_reconnect;
+        GameMain.m_sGameMain.ChangeAccount();
     }
 
     public void Tick()

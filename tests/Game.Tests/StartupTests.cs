@@ -21,6 +21,7 @@ public class StartupTests : IDisposable
     Process m_Server;
     StringBuilder m_ServerLog = new StringBuilder();
     int m_Http;
+    string m_Ports;
 
     public StartupTests()
     {
@@ -30,7 +31,7 @@ public class StartupTests : IDisposable
         StartServer(string.Empty);
     }
 
-    // (Re)starts the server stand-in with these options besides its ports.
+    // (Re)starts the server stand-in, on the same ports, with these options besides them.
     void StartServer(string options)
     {
         if (m_Server != null)
@@ -39,8 +40,8 @@ public class StartupTests : IDisposable
             m_Server.WaitForExit();
             lock (m_ServerLog) m_ServerLog.Clear();
         }
-        m_Http = FreePort();
-        m_Server = Start("Server", "--root " + m_Root + " --http " + m_Http + " --billing " + FreePort() + " --login " + FreePort() + " --gateway " + FreePort() + options, m_ServerLog);
+        m_Ports = m_Ports ?? " --http " + (m_Http = FreePort()) + " --billing " + FreePort() + " --login " + FreePort() + " --gateway " + FreePort();
+        m_Server = Start("Server", "--root " + m_Root + m_Ports + options, m_ServerLog);
         for (int i = 0; i < 200 && !ServerLog.Contains("server ready"); i++) System.Threading.Thread.Sleep(50);
         Assert.Contains("server ready", ServerLog);
     }
@@ -94,13 +95,22 @@ public class StartupTests : IDisposable
     // Runs the player with these script lines; its output.
     string Play(params string[] lines)
     {
+        StringBuilder output = new StringBuilder();
+        Finish(StartPlayer(output, lines));
+        return output.ToString();
+    }
+
+    Process StartPlayer(StringBuilder output, string[] lines)
+    {
         string script = Path.Combine(m_Root, "script.txt");
         File.WriteAllLines(script, lines);
-        StringBuilder output = new StringBuilder();
-        Process player = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + m_Root + " --channel PC___BP \"" + script + "\"", output);
+        return Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + m_Root + " --channel PC___BP \"" + script + "\"", output);
+    }
+
+    static void Finish(Process player)
+    {
         Assert.True(player.WaitForExit(120000), "the player did not finish");
         player.WaitForExit();
-        return output.ToString();
     }
 
     static string[] Register(string name, string password)
@@ -282,6 +292,26 @@ public class StartupTests : IDisposable
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 8100", ServerLog);
         Assert.Contains("label: Map 8100", output);
         Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void APlayerWhoseServerRestartsIsToldAndIsBackInTheGame()
+    {
+        const string Popbox = A + "Popbox1Broad(Clone)";
+        StringBuilder output = new StringBuilder();
+        Process player = StartPlayer(output, Then(Register("player8", "secret8"), "wait " + Create + "Cards",
+            "type " + Create + "bottom/InputPanel/NameInput Hero8",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + Popbox, "wait 10",
+            "show " + Popbox, "wait 5s", "touch " + Popbox + "/Button(center)", "wait 5s", "show " + A, "quit"));
+        for (int i = 0; i < 600 && !ServerLog.Contains("SendLoadOkSceneMsg"); i++) System.Threading.Thread.Sleep(100);
+        StartServer(string.Empty);
+        Finish(player);
+
+        string[] shown = output.ToString().Split("> show ");
+        Assert.Contains("label: The connection to the server was lost", shown[1]);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 1001", ServerLog);
+        Assert.Contains("MainBroad(Clone)/M_top/Map/Label label: Map 1001", shown[2]);
+        Assert.DoesNotContain("LoginBroad(Clone)", shown[2]);
     }
 
     static int Count(string text, string part)
