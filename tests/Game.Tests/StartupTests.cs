@@ -171,7 +171,7 @@ public class StartupTests : IDisposable
     [Fact]
     public void ANewAccountRegistersAndIsLoggedIn()
     {
-        Play(Then(Register("player1", "secret1"), "wait " + Create + "Cards", "quit"));
+        Play(Then(Register("player1", "secret1"), "wait " + Create + "Cards", "wait 1s", "quit"));
 
         Assert.Contains("-> 6 login_code=8", ServerLog);
         Assert.Contains("-> 3 RecvLoginOKMsg", ServerLog);
@@ -180,13 +180,13 @@ public class StartupTests : IDisposable
     [Fact]
     public void ARegisteredAccountLogsInAndAWrongPasswordIsRefused()
     {
-        Play(Then(Register("player2", "secret2"), "wait " + Create + "Cards", "quit"));
+        Play(Then(Register("player2", "secret2"), "wait " + Create + "Cards", "wait 1s", "quit"));
 
         string refused = Play(Then(LogIn("player2", "wrong"), "wait " + A + "ScreenFlowWord", "show " + A + "ScreenFlowWord", "quit"));
         Assert.Contains("login_code=3", ServerLog);
         Assert.Contains("label: Wrong password", refused);
 
-        Play(Then(LogIn("player2", "secret2"), "wait " + Create + "Cards", "quit"));
+        Play(Then(LogIn("player2", "secret2"), "wait " + Create + "Cards", "wait 1s", "quit"));
         Assert.Contains("-> 2 login_code=0", ServerLog);
     }
 
@@ -203,9 +203,9 @@ public class StartupTests : IDisposable
     [Fact]
     public void ARoleIsCreatedAndAnEmptyNameIsRefused()
     {
-        Play(Then(Register("player3", "secret3"), "wait " + Create + "Cards",
+        Play(Then(Register("player3", "secret3"), "wait " + Create + "Cards", "wait 1s",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait 30",
-            "touch " + Create + "Cards/Card1",
+            "touch " + Create + "Cards/Card1", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
             "wait " + A + "MainBroad(Clone)", "quit"));
@@ -217,7 +217,7 @@ public class StartupTests : IDisposable
     [Fact]
     public void TheRoleEntersTheFirstMap()
     {
-        string output = Play(Then(Register("player4", "secret4"), "wait " + Create + "Cards",
+        string output = Play(Then(Register("player4", "secret4"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero4",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
             "wait " + A + "MainBroad(Clone)", "wait 30", "show " + A + "MusterBroad(Clone)/Mustername",
@@ -237,7 +237,7 @@ public class StartupTests : IDisposable
         const string Use = "touch \"" + A + "TooltipBroad(Clone)/TipPanel/Image Button(use)\"";
         // The bag opens from the newcomer guide's third step.
         StartServerWithRole("guide=3", string.Empty);
-        string output = Play(Then(Register("player5", "secret5"), "wait " + Create + "Cards",
+        string output = Play(Then(Register("player5", "secret5"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero5",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
             "wait " + A + "MainBroad(Clone)", "wait 30",
@@ -256,7 +256,7 @@ public class StartupTests : IDisposable
     public void TheWorldMapEntersAnOpenDungeonWhereAutoBattleWalksToItsMonsterAndKillsIt()
     {
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
-        string output = Play(Then(Register("player6", "secret6"), "wait " + Create + "Cards",
+        string output = Play(Then(Register("player6", "secret6"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero6",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
             "wait " + A + "MainBroad(Clone)", "wait 30",
@@ -274,7 +274,7 @@ public class StartupTests : IDisposable
     [Fact]
     public void TheLoadingBoardAndTheLoginsWaitingPopupAreGoneOnceTheMainScreenIsUp()
     {
-        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
+        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero7",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "quit"));
 
@@ -290,7 +290,7 @@ public class StartupTests : IDisposable
     {
         StartServerWithRole("level=40\nguide=5", " --firstmap 9101");
         const string Main = A + "MainBroad(Clone)/", Popbox = A + "Popbox2Broad(Clone)";
-        string output = Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
+        string output = Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero7",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
             "wait " + Main, "wait 30", "touch " + Main + "M_top/Top/Button(4chubing)",
@@ -308,7 +308,7 @@ public class StartupTests : IDisposable
     {
         const string Board = A + "DownloadGameLevelDataBoard(Clone)";
         StartServer(" --firstmap 1002");
-        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards",
+        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero8",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + Board, "wait 10",
             "touch " + Board + "/DownloadButton", "wait " + A + "MainBroad(Clone)", "wait 30",
@@ -329,7 +329,7 @@ public class StartupTests : IDisposable
         foreach (string channel in new[] { "IOS__91", "a_s360_" })
         {
             m_Channel = channel;
-            Play("wait " + Create + "Cards", "type " + Create + "bottom/InputPanel/NameInput Hero" + channel,
+            Play("wait " + Create + "Cards", "wait 1s", "type " + Create + "bottom/InputPanel/NameInput Hero" + channel,
                 "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "quit");
         }
 
@@ -343,7 +343,7 @@ public class StartupTests : IDisposable
     public void TheJoystickWalksATapOnAnNpcOpensItsDialogAndTabAttacksTheDungeonsMonster()
     {
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
-        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards",
+        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero7",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
             "wait " + A + "MainBroad(Clone)", "wait 30", "drag 200 200 100 0 10", "wait 10", "quit"));
@@ -364,7 +364,7 @@ public class StartupTests : IDisposable
     public void TheRandomNameButtonFillsTheNameTwiceWithTwoNames()
     {
         const string Input = "bottom/InputPanel/";
-        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s",
+        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s", "wait 1s",
             "touch \"" + Create + Input + "Random Name Button\"", "wait 30", "show " + Create + Input + "NameInput",
             "touch \"" + Create + Input + "Random Name Button\"", "wait 30", "show " + Create + Input + "NameInput", "quit"));
 
@@ -379,7 +379,7 @@ public class StartupTests : IDisposable
     {
         const string Popbox = A + "Popbox1Broad(Clone)";
         StringBuilder output = new StringBuilder();
-        Process player = StartPlayer(output, Then(Register("player8", "secret8"), "wait " + Create + "Cards",
+        Process player = StartPlayer(output, Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s",
             "type " + Create + "bottom/InputPanel/NameInput Hero8",
             "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + Popbox, "wait 10",
             "show " + Popbox, "wait 5s", "touch " + Popbox + "/Button(center)", "wait 5s", "show " + A, "quit"));
