@@ -1,9 +1,10 @@
 // Stand-in for the host program (the Unity player): builds the game's start scene, runs the frames
 // at 30 a second, and takes lines from standard input or a script file that act for a finger and
 // eyes. Usage:
-//   dotnet run --project stubs/Player -- [--config 127.0.0.1:9100] [--root DIR] [--channel LOGIN_TYPE] [SCRIPT]
+//   dotnet run --project stubs/Player -- [--config 127.0.0.1:9100] [--root DIR] [--channel LOGIN_TYPE] [--offline] [SCRIPT]
 // --channel sets the build's login channel (LoginData.m_LoginType), e.g. PC___BP for the game's own
-// account login; without it the code's own default stays.
+// account login; without it the code's own default stays. --offline: the device has no network
+// (Application.internetReachability).
 // Lines:
 //   touch PATH          press and release at the spot of the object at PATH (UIRoot/Camera/Anchor/...),
 //                       as NGUI does: the nearest enabled collider there takes it (UICamera.Raycast)
@@ -44,10 +45,13 @@ static class Program
             if (args[i] == "--config") config = args[++i];
             else if (args[i] == "--root") PlayerLoop.DataRoot = args[++i];
             else if (args[i] == "--channel") LoginData.m_LoginType = (Login_Type)Enum.Parse(typeof(Login_Type), args[++i]);
+            else if (args[i] == "--offline") PlayerLoop.Reachability = NetworkReachability.NotReachable;
             else script = args[i];
         }
-        // The address of the config server, in place of the code's placeholder host.
+        // The address of the config server, in place of the code's placeholder host; the expansion
+        // file's (OBB) download address keeps its path on that server.
         LoginData.clientcfgip = config;
+        CheckObb.m_ObbdownLoadURL = "http://" + config + new Uri(CheckObb.m_ObbdownLoadURL).AbsolutePath;
         BuildStartScene();
 
         TextReader input = script != null ? new StreamReader(script) : Console.In;
@@ -109,8 +113,9 @@ static class Program
         return false;
     }
 
-    // The start scene as the game's had it: GameClient, whose m_UIRoot is UIRoot with the UI camera
-    // and its anchor, and the drag icon under the anchor.
+    // The start scene as the game's had it: the inactive GameClient, whose m_UIRoot is UIRoot with the
+    // UI camera and its anchor, and the drag icon under the anchor; the launcher CheckObb, whose
+    // m_GameClient is GameClient, with the boards of the expansion file's download and its notice.
     static void BuildStartScene()
     {
         GameObject root = new GameObject("UIRoot");
@@ -134,7 +139,18 @@ static class Program
         drag.transform.parent = anchor.transform;
         drag.AddComponent<StepData.ItemManegerEx>();
         GameObject client = new GameObject("GameClient");
+        client.SetActive(false);
         client.AddComponent<GameClient>().m_UIRoot = root;
+        GameObject launcher = new GameObject("CheckObb");
+        launcher.transform.parent = anchor.transform;
+        foreach (string board in new string[] { "DownLoadObbBoard", "ObbTishiBoard" })
+        {
+            AssetBundle bundle = AssetBundle.CreateFromFile(Application.streamingAssetsPath + "/GameData/ui/" + board.ToLower() + ".unity3d");
+            GameObject go = (GameObject)UnityEngine.Object.Instantiate(bundle.mainAsset);
+            go.name = board;
+            go.transform.parent = launcher.transform;
+        }
+        launcher.AddComponent<CheckObb>().m_GameClient = client;
     }
 
     static GameObject Find(string path)

@@ -4,9 +4,13 @@
 // Assets/StreamingAssets/GameData. The two cfg files are made from the settings, so they point the
 // client at this server's ports. The level pack and the full-resource pack (NetUpdateManager) are
 // made from the data root's files: the level files of GameData/levels, and every bundle of GameData.
+// The expansion file (OBB) that CheckObb downloads is a zip of GameData under assets/, as an Android
+// OBB holds the streaming assets; md5.txt next to it holds its MD5, which the client compares with
+// the one it downloaded by.
 // A request with a range (a resumed download) gets the body from that offset.
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -120,6 +124,16 @@ public class HttpFiles
             {
                 return Pack(dir, "*.unity3d", out what);
             }
+            if (m.Groups[3].Value == "md5.txt")
+            {
+                what = "md5 of the obb";
+                return Encoding.ASCII.GetBytes(Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Obb(dir))).ToLowerInvariant() + "\n");
+            }
+            if (m.Groups[3].Value.EndsWith(".obb"))
+            {
+                what = "obb";
+                return Obb(dir);
+            }
             string file = Path.GetFullPath(Path.Combine(dir, m.Groups[3].Value));
             if (file.StartsWith(dir + Path.DirectorySeparatorChar) && File.Exists(file))
             {
@@ -152,6 +166,24 @@ public class HttpFiles
         }
         what = "pack of " + files.Length + " files";
         return pack.ToArray();
+    }
+
+    /// <summary>
+    /// The files of dir, stored (not compressed) in a zip by their names under assets/GameData/.
+    /// </summary>
+    static byte[] Obb(string dir)
+    {
+        MemoryStream obb = new MemoryStream();
+        string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+        Array.Sort(files, StringComparer.Ordinal);
+        using (ZipArchive zip = new ZipArchive(obb, ZipArchiveMode.Create, true))
+        {
+            foreach (string file in files)
+            {
+                zip.CreateEntryFromFile(file, "assets/GameData/" + Path.GetRelativePath(dir, file).Replace('\\', '/'), CompressionLevel.NoCompression);
+            }
+        }
+        return obb.ToArray();
     }
 
     string Root()

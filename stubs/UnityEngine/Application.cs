@@ -13,12 +13,13 @@ namespace UnityEngine
         public static string dataPath { get { return PlayerLoop.DataRoot + "/Assets"; } }
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 
-        // Where the game keeps what it writes (git ignores run/).
+        // Where the game keeps what it writes (git ignores run/), laid out as on Android
+        // (<storage>/Android/data/<package>/files), whose third parent holds the expansion files (obb/).
         public static string persistentDataPath
         {
             get
             {
-                string path = PlayerLoop.DataRoot + "/run";
+                string path = PlayerLoop.DataRoot + "/run/Android/data/game/files";
                 Directory.CreateDirectory(path);
                 return path;
             }
@@ -26,7 +27,7 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability
         {
-            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+            get { return PlayerLoop.Reachability; }
         }
 
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;

@@ -20,6 +20,9 @@ namespace UnityEngine
         // Set by Application.Quit: the host stops running frames.
         public static bool QuitRequested { get; internal set; }
 
+        // What Application.internetReachability reports; the host sets NotReachable for a device offline.
+        public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+
         // Scripts' exceptions, logged and counted as Unity's console would show them.
         public static int ExceptionCount { get; private set; }
         public static Exception LastException { get; private set; }
