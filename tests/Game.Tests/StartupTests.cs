@@ -394,6 +394,20 @@ public class StartupTests : IDisposable
         Assert.DoesNotContain("LoginBroad(Clone)", shown[2]);
     }
 
+    [Fact]
+    public void AnObbChannelDownloadsTheObbAndASecondStartFindsItCompleteAndStartsTheGame()
+    {
+        m_Channel = "agsqytw";
+        string output = Play("wait 3s", "touch " + A + "CheckObb/ObbTishiBoard/OkButton", "wait 10");
+        Assert.Contains("ttsml_cm.obb -> 206 obb", ServerLog);
+        Assert.Contains("Application.Quit", output);
+
+        output = Play("wait " + Login + "NameInput", "quit");
+        Assert.Equal(2, Count(ServerLog, "md5.txt -> 200"));
+        Assert.Equal(1, Count(ServerLog, "-> 206 obb"));
+        Assert.DoesNotContain("! no active object", output);
+    }
+
     static int Count(string text, string part)
     {
         return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
