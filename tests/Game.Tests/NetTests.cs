@@ -11,10 +11,14 @@ public class NetTests : IDisposable
     TcpListener m_Listener;
     StringWriter m_Log = new StringWriter();
     TextWriter m_Out = Console.Out;
+    bool m_InGame;
 
     public NetTests()
     {
         PlayerLoop.DataRoot = Path.Combine(Path.GetTempPath(), "net-tests-" + Guid.NewGuid().ToString("N"));
+        // Net alone, out of the game that other tests entered: a lost connection tells no player.
+        m_InGame = MainManager.Get().m_isOpen;
+        MainManager.Get().m_isOpen = false;
         NetMsg.Get().RegMsg();
         m_Listener = new TcpListener(IPAddress.Loopback, 0);
         m_Listener.Start();
@@ -25,6 +29,7 @@ public class NetTests : IDisposable
     {
         Console.SetOut(m_Out);
         Net.Get().DisConect();
+        MainManager.Get().m_isOpen = m_InGame;
         m_Listener.Stop();
     }
 
