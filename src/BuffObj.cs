@@ -54,6 +54,7 @@ public class BuffObj
         {
             if (ObjectManager.Get().objectBroad != null && ObjectManager.Get().objectBroad.gameObject.active)
             {
+                objbroad = ObjectManager.Get().objectBroad;
                 // 只记录自身以及其他玩家的稀有buff
                 if (m_iType == 1 || m_iType == 2)
                 {

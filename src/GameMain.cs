@@ -512,6 +512,8 @@ public class GameMain
             if ((obj as ObjMonster).m_BillBorad != null)
                 (obj as ObjMonster).m_BillBorad.target = true;
         }
+        // The target panel shows the new target; closing it (for a monster) drops the old target.
+        ObjectManager.Get().Show(obj as ObjMonster, obj.GetObjType(), true);
         m_sGameMain.m_Me.m_Target = obj;
         
 		// The newcomer hint fires at most once per GameMain instance, for this NPC in scene 9101

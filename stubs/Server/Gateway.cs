@@ -8,7 +8,7 @@
 // (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
-// handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
+// handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
 using System;
@@ -126,6 +126,14 @@ public class Gateway : TcpService
             NetMsg.FormatInt(task);
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+        }
+        else if (head.m_ID == new SendSeeOtherBuffListMsg().m_ID && conn.m_Role != null)
+        {
+            // SendSeeOtherBuffListMsg.FomatMsg: the target's guid
+            long guid = NetMsg.UnFormatInt64();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendSeeOtherBuffListMsg " + guid);
+            SendBuffs(conn, guid);
         }
         else
         {
@@ -448,6 +456,24 @@ public class Gateway : TcpService
             to.Send(NetMsg.EndFormat());
         }
         Log.Line(conn.m_Name + " -> " + Ids.RecvObjHP + " RecvObjHPMsg " + target + " hp " + hp);
+    }
+
+    // RecvBuffListMsg.UnFomatMsg: guid, count, then buff id and seconds left each. A role has the
+    // buffs of [role] buffs (id:seconds ;-list); a monster has none.
+    void SendBuffs(Connection conn, long guid)
+    {
+        string[] buffs = State.FindRole(guid) != null ? m_Settings.Get("role", "buffs").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+        ushort id = new RecvBuffListMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatInt64(guid);
+        NetMsg.FormatShort((short)buffs.Length);
+        foreach (string buff in buffs)
+        {
+            NetMsg.FormatInt(int.Parse(buff.Split(':')[0]));
+            NetMsg.FormatInt(int.Parse(buff.Split(':')[1]));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvBuffListMsg " + guid + " buffs " + string.Join(";", buffs));
     }
 
     // The other roles in the game whose client was last told of this map.

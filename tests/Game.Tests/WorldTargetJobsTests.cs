@@ -1,3 +1,6 @@
+using System.Diagnostics;
+using System.IO;
+using System.Text;
 using Xunit;
 
 /// <summary>
@@ -6,6 +9,35 @@ using Xunit;
 /// </summary>
 public class WorldTargetJobsTests : PlayerSession
 {
+    // A tap on another player opens the target panel with its name, level and life, and the
+    // server answers the panel's buff request with the buffs of [role] buffs: the two rare ones
+    // (buff motivation 1, 2) show, the common one (0) does not. A tap on the monster closes the
+    // panel, which never shows monsters.
+    [Fact]
+    public void TheTargetPanelShowsAnotherPlayerWithItsBuffs()
+    {
+        StartServerWithRole("buffs=1:600;2:300;3:60", " --firstmap 9101");
+        string root = Path.Combine(m_Root, "other"), script = Path.Combine(root, "script.txt");
+        Directory.CreateDirectory(root);
+        Directory.CreateSymbolicLink(Path.Combine(root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        File.WriteAllLines(script, EnterGame("panela", "wait 25s", "quit"));
+        Process other = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", new StringBuilder());
+        const string Panel = A + "ObjectBroad(Clone)";
+        string output = Play(EnterGame("panelb", "wait ObjOther", "tap ObjOther", "wait 30", "show " + Panel,
+            "tap ObjMonster", "wait 30", "show " + Panel, "quit"));
+        Finish(other);
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Objectname label: Heropanela", shown[1]);
+        Assert.Contains("FloatLabel (Blood) label: 100/100", shown[1]);
+        Assert.Contains("Buff/Sprite(buf0) sprite: buff1", shown[1]);
+        Assert.Contains("Buff/Sprite(buf1) sprite: buff2", shown[1]);
+        Assert.DoesNotContain("buf2", shown[1]);
+        Assert.Contains("! no active object " + Panel, shown[2]);
+        Assert.Contains("RecvBuffListMsg", ServerLog);
+        Assert.Contains("buffs 1:600;2:300;3:60", ServerLog);
+    }
+
     // The mage's combo skill names its effect (skill_main effect 233): Tab attacks the dungeon's
     // monster and each confirmed hit plays the effect at the role and its hit at the monster. Once
     // the monster is dead Tab finds no foe and sends nothing.
