@@ -29,6 +29,11 @@ public class RecvObjHPMsg : NetMsg
             return;
         }
         obj.SetHp(m_Hp);
+        // The player's own life shows on its status panel.
+        if (obj.GetObjType() == OBJ_TYPE.OBJ_TYPE_ME && MusterManager.Get().mbd != null)
+        {
+            MusterManager.Get().mbd.UpdateData();
+        }
         if (m_Hp == 0 && !obj.IsDead())
         {
             new ObjActionCommond_SiWang(obj);

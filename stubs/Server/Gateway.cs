@@ -6,7 +6,7 @@
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
 // (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
-// (RecvObjHPMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
+// (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
@@ -378,6 +378,7 @@ public class Gateway : TcpService
             SendPlayer(other.m_Gateway, role);
         }
         conn.m_InViewMap = id;
+        role.m_Hp = m_Settings.GetInt("role", "hp", 100);
     }
 
     // RecvValidMapListMsg.UnFomatMsg: the three modes' yuanbao costs of an entry beyond the free
@@ -448,6 +449,104 @@ public class Gateway : TcpService
             to.Send(NetMsg.EndFormat());
         }
         Log.Line(conn.m_Name + " -> " + Ids.RecvObjHP + " RecvObjHPMsg " + target + " hp " + hp);
+        Fight(conn, all, target, hp);
+    }
+
+    // The monster hit fights back ([mapN] npcs attack, exp): it turns where it stands
+    // (RecvNPCTurnMsg: guid, name, x, z, dest x, z, speed, x1024), uses its skill on the role
+    // (RecvUseSkillSuccessMsg, [map] npcskill) and takes its attack from the role's life
+    // (RecvObjHPMsg); once the role is dead it stands (RecvNPCStandMsg: guid, name, x, z, dir).
+    // Killed, it is dead (RecvNPCStateMsg: guid, state 1) and stops attacking (RecvNPCStopAttackMsg:
+    // guid), and the role gains its experience (RecvSPCExpMsg: exp, type 0) and a level for each
+    // [role] needexp of it (RecvSpcLevelUpMsg: guid, level, exp, needExp).
+    void Fight(Connection conn, System.Collections.Generic.List<Connection> all, long npc, int hp)
+    {
+        Role role = conn.m_Role;
+        string[] npcs = Npcs((int)(npc / 1000));
+        string[] f = npcs[(int)(npc % 1000) - 1].Split(',');
+        int attack = f.Length > 6 ? int.Parse(f[6]) : 0;
+        if (hp == 0)
+        {
+            foreach (Connection to in all)
+            {
+                Ids.Head(Ids.RecvNPCState);
+                NetMsg.FormatInt64(npc);
+                NetMsg.FormatInt(1);
+                to.Send(NetMsg.EndFormat());
+                Ids.Head(Ids.RecvNPCStopAttack);
+                NetMsg.FormatInt64(npc);
+                to.Send(NetMsg.EndFormat());
+            }
+            Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
+            int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
+            if (exp == 0)
+            {
+                return;
+            }
+            Ids.Head(Ids.RecvSPCExp);
+            NetMsg.FormatInt(exp);
+            NetMsg.FormatByte(0);
+            conn.Send(NetMsg.EndFormat());
+            role.m_Exp += exp;
+            Log.Line(conn.m_Name + " -> " + Ids.RecvSPCExp + " RecvSPCExpMsg exp " + exp + ", " + role.m_Exp + " in all");
+            int need = m_Settings.GetInt("role", "needexp", 100);
+            if (role.m_Exp < need)
+            {
+                return;
+            }
+            role.m_Level += role.m_Exp / need;
+            role.m_Exp %= need;
+            foreach (Connection to in all)
+            {
+                Ids.Head(Ids.RecvSpcLevelUp);
+                NetMsg.FormatInt64(role.m_Id);
+                NetMsg.FormatInt(role.m_Level);
+                NetMsg.FormatInt(role.m_Exp);
+                NetMsg.FormatInt(need);
+                to.Send(NetMsg.EndFormat());
+            }
+            Log.Line(conn.m_Name + " -> " + Ids.RecvSpcLevelUp + " RecvSpcLevelUpMsg role " + role.m_Id + " level " + role.m_Level + " exp " + role.m_Exp);
+            return;
+        }
+        if (attack == 0 || role.m_Hp == 0)
+        {
+            return;
+        }
+        role.m_Hp = Math.Max(0, role.m_Hp - attack);
+        int skill = int.Parse(Or(m_Settings.Get("map", "npcskill"), "0"));
+        foreach (Connection to in all)
+        {
+            Ids.Head(Ids.RecvNPCTurn);
+            NetMsg.FormatInt64(npc);
+            NetMsg.FormatString(string.Empty);
+            for (int i = 0; i < 2; i++)
+            {
+                NetMsg.FormatInt(Fixed(f[4]));
+                NetMsg.FormatInt(Fixed(f[5]));
+            }
+            NetMsg.FormatInt(0);
+            to.Send(NetMsg.EndFormat());
+            Ids.Head(Ids.RecvUseSkillSuccess);
+            NetMsg.FormatInt64(npc);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatInt(skill);
+            to.Send(NetMsg.EndFormat());
+            Ids.Head(Ids.RecvObjHP);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatInt(role.m_Hp);
+            to.Send(NetMsg.EndFormat());
+            if (role.m_Hp == 0)
+            {
+                Ids.Head(Ids.RecvNPCStand);
+                NetMsg.FormatInt64(npc);
+                NetMsg.FormatString(string.Empty);
+                NetMsg.FormatInt(Fixed(f[4]));
+                NetMsg.FormatInt(Fixed(f[5]));
+                NetMsg.FormatInt(0);
+                to.Send(NetMsg.EndFormat());
+            }
+        }
+        Log.Line(conn.m_Name + " -> " + Ids.RecvNPCTurn + " RecvNPCTurnMsg " + npc + ", " + Ids.RecvUseSkillSuccess + " RecvUseSkillSuccessMsg skill " + skill + " at " + role.m_Id + ", " + Ids.RecvObjHP + " RecvObjHPMsg " + role.m_Id + " hp " + role.m_Hp + (role.m_Hp == 0 ? ", " + Ids.RecvNPCStand + " RecvNPCStandMsg " + npc : string.Empty));
     }
 
     // The other roles in the game whose client was last told of this map.
@@ -478,7 +577,7 @@ public class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvPlayerEnter + " RecvPlayerEnterMsg role " + role.m_Id + " " + role.m_Name);
     }
 
-    // A map's monsters and NPCs, [mapN] npcs: id,type,level,hp,x,z ;-list.
+    // A map's monsters and NPCs, [mapN] npcs: id,type,level,hp,x,z[,attack,exp] ;-list.
     string[] Npcs(int map)
     {
         return m_Settings.Get("map" + map, "npcs").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);

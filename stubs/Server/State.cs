@@ -61,6 +61,9 @@ public class Role
     public int m_WingId;
     public int m_WingLevel;
     public byte m_Guide;
+    // The role's life on its map, full on entering one.
+    [JsonIgnore]
+    public int m_Hp;
 }
 
 public class RoleItem

@@ -228,6 +228,12 @@ public static class Ids
     public static readonly ushort RecvPartnerOpenCnt = new RecvPartnerOpenCntMsg().m_ID;
     public static readonly ushort RecvWingLoginPush = new RecvWingLoginPushMsg().m_ID;
     public static readonly ushort RecvNewComerGuid = new RecvNewComerGuidMsg().m_ID;
+    public static readonly ushort RecvNPCTurn = new RecvNPCTurnMsg().m_ID;
+    public static readonly ushort RecvNPCStand = new RecvNPCStandMsg().m_ID;
+    public static readonly ushort RecvNPCState = new RecvNPCStateMsg().m_ID;
+    public static readonly ushort RecvNPCStopAttack = new RecvNPCStopAttackMsg().m_ID;
+    public static readonly ushort RecvSPCExp = new RecvSPCExpMsg().m_ID;
+    public static readonly ushort RecvSpcLevelUp = new RecvSpcLevelUpMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 
