@@ -1,7 +1,7 @@
 /// <summary>
 /// 对象血量
 /// A monster's or player's life as the server now holds it, after a hit: the object takes it,
-/// and at 0 it dies.
+/// and at 0 it dies (the player is offered the revive board).
 /// </summary>
 public class RecvObjHPMsg : NetMsg
 {
@@ -37,6 +37,11 @@ public class RecvObjHPMsg : NetMsg
         if (m_Hp == 0 && !obj.IsDead())
         {
             new ObjActionCommond_SiWang(obj);
+            // The player's death offers the revive board.
+            if (obj.GetObjType() == OBJ_TYPE.OBJ_TYPE_ME)
+            {
+                DiedReliveManager.Get().Show(true);
+            }
         }
     }
 

@@ -8,7 +8,8 @@
 // (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
-// handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
+// handed in (RecvTaskOverMsg), SendMeReliveMsg with the role alive again (RecvMeReliveMsg);
+// SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
 using System;
@@ -108,6 +109,15 @@ public class Gateway : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " UseSkillMsg skill " + skill + " at " + target);
             UseSkill(conn, user, target, skill);
+        }
+        else if (head.m_ID == Ids.MeRelive && conn.m_Role != null)
+        {
+            // SendMeReliveMsg.FomatMsg: type (0 in place, 1 back to the main town), cost
+            byte type = NetMsg.UnFormatByte();
+            byte cost = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendMeReliveMsg type " + type + " cost " + cost);
+            Relive(conn, conn.m_Role, type);
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
@@ -547,6 +557,26 @@ public class Gateway : TcpService
             }
         }
         Log.Line(conn.m_Name + " -> " + Ids.RecvNPCTurn + " RecvNPCTurnMsg " + npc + ", " + Ids.RecvUseSkillSuccess + " RecvUseSkillSuccessMsg skill " + skill + " at " + role.m_Id + ", " + Ids.RecvObjHP + " RecvObjHPMsg " + role.m_Id + " hp " + role.m_Hp + (role.m_Hp == 0 ? ", " + Ids.RecvNPCStand + " RecvNPCStandMsg " + npc : string.Empty));
+    }
+
+    // The role lives again with full life (RecvMeReliveMsg: guid, hp, x*1024, z*1024) at its map's
+    // spawn point, or, for type 1, on the main town's, where it then enters.
+    void Relive(Connection conn, Role role, byte type)
+    {
+        role.m_Hp = m_Settings.GetInt("role", "hp", 100);
+        int map = type == 1 ? 8100 : role.m_MapId;
+        Ids.Head(Ids.RecvMeRelive);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatInt(role.m_Hp);
+        NetMsg.FormatInt(Fixed(Map(map, "x")));
+        NetMsg.FormatInt(Fixed(Map(map, "z")));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvMeRelive + " RecvMeReliveMsg role " + role.m_Id + " hp " + role.m_Hp + " map " + map + " at " + Map(map, "x") + "," + Map(map, "z"));
+        if (map != role.m_MapId)
+        {
+            role.m_MapId = map;
+            EnterMap(conn, role, 0);
+        }
     }
 
     // The other roles in the game whose client was last told of this map.

@@ -3,10 +3,10 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 // The world's fight jobs through the player and the server stand-in: the dungeon's monster fights
-// back.
+// back, the role dies and revives.
 public class WorldFightJobsTests : PlayerSession
 {
-    const string Main = A + "MainBroad(Clone)/", Muster = A + "MusterBroad(Clone)";
+    const string Main = A + "MainBroad(Clone)/", Muster = A + "MusterBroad(Clone)", Died = A + "DiedBoard(Clone)";
 
     [Fact]
     public void AutoBattleHitsOnceASecondAndTheMonsterHitsBackDiesAndGivesExperienceAndALevel()
@@ -28,5 +28,25 @@ public class WorldFightJobsTests : PlayerSession
         Assert.Contains("Level/Label label: 1", shown[1]);
         Assert.Contains("Label(HP) label: 60/100", shown[2]);
         Assert.Contains("Level/Label label: 2", shown[2]);
+    }
+
+    [Fact]
+    public void ARoleOfLowLifeDiesShowsTheDeathBoardAndRevivesInPlaceThenInTown()
+    {
+        StartServerWithRole("hp=20", " --firstmap 9101");
+        string output = Play(EnterGame("fight2", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Died, "wait 10",
+            "show " + Muster + "/zhandou", "touch " + Died + "/Button(fuhuo)", "wait 10", "show " + Muster + "/zhandou",
+            "wait " + Died, "wait 10", "touch " + Died + "/Button(huicheng)", "wait 2s", "show " + Main + "M_top/Map",
+            "quit"));
+
+        Assert.Contains("RecvObjHPMsg 100001 hp 0, 57 RecvNPCStandMsg 9101001", ServerLog);
+        Assert.Contains("SendMeReliveMsg type 0 cost 1", ServerLog);
+        Assert.Contains("RecvMeReliveMsg role 100001 hp 20 map 9101 at 32,32", ServerLog);
+        Assert.Contains("SendMeReliveMsg type 1", ServerLog);
+        Assert.Contains("RecvMeReliveMsg role 100001 hp 20 map 8100", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(HP) label: 0/20", shown[1]);
+        Assert.Contains("Label(HP) label: 20/20", shown[2]);
+        Assert.Contains("label: Map 8100", shown[3]);
     }
 }
