@@ -1,0 +1,52 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The world's fight jobs through the player and the server stand-in: the dungeon's monster fights
+// back, the role dies and revives.
+public class WorldFightJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/", Muster = A + "MusterBroad(Clone)", Died = A + "DiedBoard(Clone)";
+
+    [Fact]
+    public void AutoBattleHitsOnceASecondAndTheMonsterHitsBackDiesAndGivesExperienceAndALevel()
+    {
+        StartServer(" --firstmap 9101");
+        string output = Play(EnterGame("fight1", "show " + Muster, "touch " + Main + "M_top/Top/Button(1guaji)", "wait 10s",
+            "show " + Muster, "quit"));
+
+        Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
+        Assert.Contains("RecvUseSkillSuccessMsg skill 90101 at 100001, 3106 RecvObjHPMsg 100001 hp 60", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 100", ServerLog);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 2", ServerLog);
+        // the combo skill's cooldown (skill_main cdTime 1): five hits take four seconds or more
+        MatchCollection hits = Regex.Matches(ServerLog, @"(?m)^(\S+) gateway#1 <- 3700 UseSkillMsg");
+        Assert.Equal(5, hits.Count);
+        Assert.True(TimeSpan.Parse(hits[4].Groups[1].Value) - TimeSpan.Parse(hits[0].Groups[1].Value) >= TimeSpan.FromSeconds(4));
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(HP) label: 100/100", shown[1]);
+        Assert.Contains("Level/Label label: 1", shown[1]);
+        Assert.Contains("Label(HP) label: 60/100", shown[2]);
+        Assert.Contains("Level/Label label: 2", shown[2]);
+    }
+
+    [Fact]
+    public void ARoleOfLowLifeDiesShowsTheDeathBoardAndRevivesInPlaceThenInTown()
+    {
+        StartServerWithRole("hp=20", " --firstmap 9101");
+        string output = Play(EnterGame("fight2", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Died, "wait 10",
+            "show " + Muster + "/zhandou", "touch " + Died + "/Button(fuhuo)", "wait 10", "show " + Muster + "/zhandou",
+            "wait " + Died, "wait 10", "touch " + Died + "/Button(huicheng)", "wait 2s", "show " + Main + "M_top/Map",
+            "quit"));
+
+        Assert.Contains("RecvObjHPMsg 100001 hp 0, 57 RecvNPCStandMsg 9101001", ServerLog);
+        Assert.Contains("SendMeReliveMsg type 0 cost 1", ServerLog);
+        Assert.Contains("RecvMeReliveMsg role 100001 hp 20 map 9101 at 32,32", ServerLog);
+        Assert.Contains("SendMeReliveMsg type 1", ServerLog);
+        Assert.Contains("RecvMeReliveMsg role 100001 hp 20 map 8100", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(HP) label: 0/20", shown[1]);
+        Assert.Contains("Label(HP) label: 20/20", shown[2]);
+        Assert.Contains("label: Map 8100", shown[3]);
+    }
+}
