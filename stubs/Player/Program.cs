@@ -212,7 +212,9 @@ static class Program
                 field.text = parts.Length > 2 ? parts[2] : "";
                 break;
             case "show":
-                Show(Find(parts[1]).transform, "");
+                Transform shown = Find(parts[1]).transform;
+                if (shown.root.name != "UIRoot") Console.WriteLine("  position: " + shown.position);
+                Show(shown, "");
                 break;
             default:
                 throw new Exception("unknown command " + parts[0]);

@@ -5,7 +5,8 @@
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
-// (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
+// (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
+// told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
@@ -126,6 +127,18 @@ public class Gateway : TcpService
             NetMsg.FormatInt(task);
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+        }
+        else if ((head.m_ID == Ids.SPCRun || head.m_ID == Ids.SPCPos || head.m_ID == Ids.SPCStop) && conn.m_Role != null)
+        {
+            // SPCRunMsg / SPCPosMsg / SPCStopMsg.FomatMsg: guid, x, z, y (1024 to a unit, from the
+            // scene's centre), then the reach distance or the heading
+            NetMsg.UnFormatInt64();
+            int x = NetMsg.UnFormatInt();
+            int z = NetMsg.UnFormatInt();
+            NetMsg.UnFormatInt();
+            int last = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Move(conn, head.m_ID, x, z, last);
         }
         else
         {
@@ -314,6 +327,8 @@ public class Gateway : TcpService
     void EnterMap(Connection conn, Role role, byte mode)
     {
         int id = role.m_MapId;
+        role.m_PosX = Fixed(Map(id, "x"));
+        role.m_PosZ = Fixed(Map(id, "z"));
         string scene = Map(id, "scene");
         if (scene == string.Empty)
         {
@@ -378,6 +393,44 @@ public class Gateway : TcpService
             SendPlayer(other.m_Gateway, role);
         }
         conn.m_InViewMap = id;
+    }
+
+    // The role runs to a point, reaches a point of its path or stops there: the stand-in keeps the
+    // point and tells the players on the map, who move their copy of the role as they move another
+    // object (RecvNPCTurnMsg: guid, name, x, z, dest x, dest z, speed, which the client does not apply;
+    // RecvNPCStandMsg: guid, name, x, z, dir).
+    void Move(Connection conn, ushort id, int x, int z, int last)
+    {
+        Role role = conn.m_Role;
+        int fromX = role.m_PosX, fromZ = role.m_PosZ;
+        role.m_PosX = x + Fixed(Map(role.m_MapId, "width")) / 2;
+        role.m_PosZ = z + Fixed(Map(role.m_MapId, "height")) / 2;
+        string what = id == Ids.SPCRun ? "SPCRunMsg to" : id == Ids.SPCPos ? "SPCPosMsg at" : "SPCStopMsg at";
+        Log.Line(conn.m_Name + " <- " + id + " " + what + " " + (x / 1024.0).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture) + "," + (z / 1024.0).ToString("0.0", System.Globalization.CultureInfo.InvariantCulture));
+        if (id == Ids.SPCPos)
+        {
+            return;
+        }
+        foreach (Role other in Others(conn.m_InViewMap, role))
+        {
+            Ids.Head(id == Ids.SPCRun ? Ids.RecvNPCTurn : Ids.RecvNPCStand);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatString(role.m_Name);
+            NetMsg.FormatInt(id == Ids.SPCRun ? fromX : role.m_PosX);
+            NetMsg.FormatInt(id == Ids.SPCRun ? fromZ : role.m_PosZ);
+            if (id == Ids.SPCRun)
+            {
+                NetMsg.FormatInt(role.m_PosX);
+                NetMsg.FormatInt(role.m_PosZ);
+                NetMsg.FormatInt(0);
+            }
+            else
+            {
+                NetMsg.FormatInt(last / 1024);
+            }
+            other.m_Gateway.Send(NetMsg.EndFormat());
+            Log.Line(other.m_Gateway.m_Name + " -> " + (id == Ids.SPCRun ? Ids.RecvNPCTurn + " RecvNPCTurnMsg role " : Ids.RecvNPCStand + " RecvNPCStandMsg role ") + role.m_Id);
+        }
     }
 
     // RecvValidMapListMsg.UnFomatMsg: the three modes' yuanbao costs of an entry beyond the free
@@ -466,13 +519,13 @@ public class Gateway : TcpService
     }
 
     // RecvPlayerEnterMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp,
-    // x*1024, z*1024, dir. The role stands at the map's spawn point.
+    // x*1024, z*1024, dir. The role stands where it was last kept (see Move).
     void SendPlayer(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvPlayerEnter);
         FormatRole(role);
-        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")));
-        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "z")));
+        NetMsg.FormatInt(role.m_PosX);
+        NetMsg.FormatInt(role.m_PosZ);
         NetMsg.FormatInt(0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvPlayerEnter + " RecvPlayerEnterMsg role " + role.m_Id + " " + role.m_Name);

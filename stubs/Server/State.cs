@@ -39,6 +39,12 @@ public class Role
     // The gateway connection the role is in the game on, or null: the login reply's isonline.
     [JsonIgnore]
     public Connection m_Gateway;
+    // Where the role stands on its map, as the gateway's replies give it (1024 to a unit, from the
+    // scene's corner): the map's spawn point on entering, then where it runs to and stops.
+    [JsonIgnore]
+    public int m_PosX;
+    [JsonIgnore]
+    public int m_PosZ;
     // Money and the items of the bag, as a new role starts with them ([role] of the settings).
     public int m_Gold;
     public int m_YuanBao;

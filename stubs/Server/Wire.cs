@@ -207,6 +207,9 @@ public static class Ids
     public static readonly ushort TaskGetPrise = new TaskGetPriseMsg().m_ID;
     public static readonly ushort UseSkill = new UseSkillMsg().m_ID;
     public static readonly ushort RandomName = new RandomNameMsg().m_ID;
+    public static readonly ushort SPCRun = new SPCRunMsg().m_ID;
+    public static readonly ushort SPCPos = new SPCPosMsg().m_ID;
+    public static readonly ushort SPCStop = new SPCStopMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -228,6 +231,8 @@ public static class Ids
     public static readonly ushort RecvPartnerOpenCnt = new RecvPartnerOpenCntMsg().m_ID;
     public static readonly ushort RecvWingLoginPush = new RecvWingLoginPushMsg().m_ID;
     public static readonly ushort RecvNewComerGuid = new RecvNewComerGuidMsg().m_ID;
+    public static readonly ushort RecvNPCTurn = new RecvNPCTurnMsg().m_ID;
+    public static readonly ushort RecvNPCStand = new RecvNPCStandMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 
