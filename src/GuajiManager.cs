@@ -44,7 +44,7 @@ public class GuajiManager
     }
 
     /// <summary>
-    /// Turns auto-battle on or off.
+    /// Turns auto-battle on or off; the main screen's button shows which.
     /// </summary>
     public void ChangeGuajiStata()
     {
@@ -57,6 +57,7 @@ public class GuajiManager
             m_CurGuaJiType = EGuaJiType.NORMAL;
             m_bGuaji = true;
             ClearSkills();
+            MainManager.Get().ChangeGuaJiState(true);
         }
     }
 
@@ -79,6 +80,7 @@ public class GuajiManager
         m_btaskguajifinish = false;
         m_CurGuaJiType = EGuaJiType.NORMAL;
         ClearSkills();
+        MainManager.Get().ChangeGuaJiState(false);
     }
 
     void ClearSkills()

@@ -6,7 +6,8 @@
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
 // (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
-// told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
+// told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). The battle tactic is kept
+// (SendChangeBattleTacticMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
@@ -139,6 +140,13 @@ public class Gateway : TcpService
             int last = NetMsg.UnFormatInt();
             NetMsg.EndUnFormat();
             Move(conn, head.m_ID, x, z, last);
+        }
+        else if (head.m_ID == Ids.ChangeBattleTactic && conn.m_Role != null)
+        {
+            // SendChangeBattleTacticMsg.FomatMsg: tactic; no reply is read
+            conn.m_Role.m_Tactic = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendChangeBattleTacticMsg tactic " + conn.m_Role.m_Tactic);
         }
         else
         {

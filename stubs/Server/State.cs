@@ -45,6 +45,8 @@ public class Role
     public int m_PosX;
     [JsonIgnore]
     public int m_PosZ;
+    // How the role's partners fight (SendChangeBattleTacticMsg: 1 follow, 2 auto, 3 group attack).
+    public byte m_Tactic;
     // Money and the items of the bag, as a new role starts with them ([role] of the settings).
     public int m_Gold;
     public int m_YuanBao;

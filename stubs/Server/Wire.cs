@@ -210,6 +210,7 @@ public static class Ids
     public static readonly ushort SPCRun = new SPCRunMsg().m_ID;
     public static readonly ushort SPCPos = new SPCPosMsg().m_ID;
     public static readonly ushort SPCStop = new SPCStopMsg().m_ID;
+    public static readonly ushort ChangeBattleTactic = new SendChangeBattleTacticMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;

@@ -37,4 +37,26 @@ public class WorldMoveJobsTests : PlayerSession
         // Its copy stops where the role stopped, within the reach of the tapped point.
         Assert.Matches(@"position: \(-2\.\d, 0\.0, -[23]\.\d\)", seen.ToString());
     }
+
+    [Fact]
+    public void AutoBattleShowsOnAndOffInTheDungeonAndTheTacticsAreKept()
+    {
+        const string Main = A + "MainBroad(Clone)/", GuaJi = "\"" + Main + "M_top/Top/Button(1guaji)\"";
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        // In town the button is not shown; in the dungeon it goes on, two tactics, then off.
+        string output = Play(EnterGame("fighter", "touch " + GuaJi,
+            "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s",
+            "touch " + GuaJi, "wait 10", "show " + GuaJi,
+            "touch \"" + Main + "M_Right/right/battleOrder/Button(autoBattle)\"",
+            "touch \"" + Main + "M_Right/right/battleOrder/Button(qunou)\"", "wait 3s",
+            "touch " + GuaJi, "wait 10", "show " + GuaJi, "quit"));
+
+        Assert.Contains("! no active object " + Main + "M_top/Top/Button(1guaji)", output);
+        Assert.Contains("Background sprite: guajiSelect", output);
+        Assert.True(output.LastIndexOf("Background sprite: guaji\n") > output.IndexOf("Background sprite: guajiSelect"));
+        Assert.Contains("SendChangeBattleTacticMsg tactic 2", ServerLog);
+        Assert.Contains("SendChangeBattleTacticMsg tactic 3", ServerLog);
+        Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
+    }
 }
