@@ -208,6 +208,10 @@ public static class Ids
     public static readonly ushort UseSkill = new UseSkillMsg().m_ID;
     public static readonly ushort RandomName = new RandomNameMsg().m_ID;
     public static readonly ushort MeRelive = new SendMeReliveMsg().m_ID;
+    public static readonly ushort SPCRun = new SPCRunMsg().m_ID;
+    public static readonly ushort SPCPos = new SPCPosMsg().m_ID;
+    public static readonly ushort SPCStop = new SPCStopMsg().m_ID;
+    public static readonly ushort ChangeBattleTactic = new SendChangeBattleTacticMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
