@@ -264,6 +264,8 @@ public class GameUI
         {
             ui.Init();
         }
+        // The arrow's manager loads its own board from its Update, so it is listed from the start.
+        m_GameList.Add(MonsterDirGuideManger.Get());
     }
 
     void UpdateManagers()

@@ -17,7 +17,7 @@
 //   key NAME            a key (KeyCode name, e.g. Tab) pressed and released
 //   type PATH TEXT      put TEXT into the input at PATH
 //   wait N | Ns | PATH  wait N frames, N seconds, or until the object at PATH is active (30 s at most)
-//   show PATH           print the active labels and sprites under PATH
+//   show PATH           print the active labels and sprites under PATH (a turned sprite with its angle)
 //   quit
 using System;
 using System.Globalization;
@@ -298,7 +298,7 @@ static class Program
         UILabel label = t.GetComponent<UILabel>();
         if (label != null && label.enabled && label.text.Length > 0) Console.WriteLine("  " + path + " label: " + label.text);
         UISprite sprite = t.GetComponent<UISprite>();
-        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) Console.WriteLine("  " + path + " sprite: " + sprite.spriteName);
+        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) Console.WriteLine("  " + path + " sprite: " + sprite.spriteName + (t.eulerAngles.z != 0 ? " turned " + t.eulerAngles.z : string.Empty));
         for (int i = 0; i < t.childCount; i++)
         {
             Transform c = t.GetChild(i);
