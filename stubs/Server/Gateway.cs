@@ -11,6 +11,9 @@
 // handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
+// Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
+// role's, the map on that line; players see only those on their line, and each entry into the
+// game starts on the map's line ([map] line).
 using System;
 using System.IO;
 
@@ -68,6 +71,31 @@ public class Gateway : TcpService
             int target = sceneId == 8100 ? instanceId : sceneId == 0 ? 8100 : sceneId;
             conn.m_Role.m_MapId = target;
             EnterMap(conn, conn.m_Role, mode);
+        }
+        else if (head.m_ID == Ids.EnterLine && conn.m_Role != null)
+        {
+            // SendEnterLine.FomatMsg: lineId. RecvEnterLineMsg: err (0 switched; 1 a line other than
+            // 1..7 of the line list, or the line the role is on), then the map on the new line.
+            int line = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            byte err = (byte)(line < 1 || line > 7 || line == conn.m_Role.m_Line ? 1 : 0);
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendEnterLine line " + line + " from line " + conn.m_Role.m_Line);
+            Ids.Head(Ids.RecvEnterLine);
+            NetMsg.FormatByte(err);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvEnterLine + " RecvEnterLineMsg err " + err);
+            if (err == 0)
+            {
+                // The players of the old line leave; the client clears the old line's objects.
+                foreach (Role other in Others(conn.m_InViewMap, conn.m_Role))
+                {
+                    SendLeave(conn, other.m_Id);
+                    SendLeave(other.m_Gateway, conn.m_Role.m_Id);
+                }
+                conn.m_Role.m_Line = line;
+                conn.m_InViewMap = 0;
+                EnterMap(conn, conn.m_Role, 0);
+            }
         }
         else if (head.m_ID == Ids.UseItem && conn.m_Role != null)
         {
@@ -158,6 +186,7 @@ public class Gateway : TcpService
         }
         role.m_Gateway = conn;
         conn.m_Role = role;
+        role.m_Line = MapInt(role.m_MapId, "line");
         SendInfo(conn, role);
         foreach (RoleItem item in role.m_Bag)
         {
@@ -331,14 +360,14 @@ public class Gateway : TcpService
         NetMsg.FormatInt(MapInt(id, "maptype"));
         NetMsg.FormatInt(MapInt(id, "pvptype"));
         NetMsg.FormatInt(MapInt(id, "relivetime"));
-        NetMsg.FormatInt(MapInt(id, "line"));
+        NetMsg.FormatInt(role.m_Line);
         NetMsg.FormatInt(Fixed(Map(id, "width")));
         NetMsg.FormatInt(Fixed(Map(id, "height")));
         NetMsg.FormatInt(MapInt(id, "areatype"));
         NetMsg.FormatByte((byte)(role.m_Dispatched ? 0 : 1));
         NetMsg.FormatByte(mode);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvEnterMap + " RecvEnterMapMsg map " + id + " scene " + scene + " at " + Map(id, "x") + "," + Map(id, "z") + " size " + Map(id, "width") + "x" + Map(id, "height"));
+        Log.Line(conn.m_Name + " -> " + Ids.RecvEnterMap + " RecvEnterMapMsg map " + id + " scene " + scene + " at " + Map(id, "x") + "," + Map(id, "z") + " size " + Map(id, "width") + "x" + Map(id, "height") + " line " + role.m_Line);
 
         // What was in view on the old map leaves: its monsters and NPCs, and the players there see
         // this one leave.
@@ -450,10 +479,10 @@ public class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvObjHP + " RecvObjHPMsg " + target + " hp " + hp);
     }
 
-    // The other roles in the game whose client was last told of this map.
+    // The other roles in the game whose client was last told of this map, on the role's line.
     static System.Collections.Generic.List<Role> Others(int map, Role role)
     {
-        return State.m_Roles.FindAll(r => r != role && r.m_Gateway != null && r.m_Gateway.m_InViewMap == map && map != 0);
+        return State.m_Roles.FindAll(r => r != role && r.m_Gateway != null && r.m_Gateway.m_InViewMap == map && map != 0 && r.m_Line == role.m_Line);
     }
 
     // RecvObjLeaveMsg.UnFomatMsg: guid

@@ -36,6 +36,10 @@ public class Role
     public string m_LastLogin = string.Empty;
     // Entered a map at least once (the enter-map reply's isFirstDispatch is 1 until then).
     public bool m_Dispatched;
+    // The line the role is on: the map's line ([map] line) at each entry into the game, then the
+    // one it switched to (SendEnterLine).
+    [JsonIgnore]
+    public int m_Line;
     // The gateway connection the role is in the game on, or null: the login reply's isonline.
     [JsonIgnore]
     public Connection m_Gateway;

@@ -207,6 +207,7 @@ public static class Ids
     public static readonly ushort TaskGetPrise = new TaskGetPriseMsg().m_ID;
     public static readonly ushort UseSkill = new UseSkillMsg().m_ID;
     public static readonly ushort RandomName = new RandomNameMsg().m_ID;
+    public static readonly ushort EnterLine = new SendEnterLine().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -228,6 +229,7 @@ public static class Ids
     public static readonly ushort RecvPartnerOpenCnt = new RecvPartnerOpenCntMsg().m_ID;
     public static readonly ushort RecvWingLoginPush = new RecvWingLoginPushMsg().m_ID;
     public static readonly ushort RecvNewComerGuid = new RecvNewComerGuidMsg().m_ID;
+    public static readonly ushort RecvEnterLine = new RecvEnterLineMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

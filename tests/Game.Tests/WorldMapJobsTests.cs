@@ -7,6 +7,29 @@ using Xunit;
 public class WorldMapJobsTests : PlayerSession
 {
     const string Arrow = A + "MonsterDirGuideBoard(Clone)";
+    const string Map = A + "MainBroad(Clone)/M_top/Map/";
+
+    // W1: lines 2 and 5 picked from the main screen's line list are each answered with the map on
+    // that line; picking line 5 again, the line the role is on, is refused.
+    [Fact]
+    public void TwoLinesAreSwitched()
+    {
+        string output = Play(EnterGame("line01",
+            "touch \"" + Map + "Popup List\"", "touch \"" + Map + "Drop-down List/xian2\"", "wait 1s",
+            "touch \"" + Map + "Popup List\"", "touch \"" + Map + "Drop-down List/xian5\"", "wait 1s",
+            "touch \"" + Map + "Popup List\"", "touch \"" + Map + "Drop-down List/xian5\"", "wait 1s",
+            "show \"" + Map + "\"", "quit"));
+        Assert.Contains("SendEnterLine line 2 from line 1", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 1001 scene map1001 at 32,32 size 64x64 line 2", ServerLog);
+        Assert.Contains("SendEnterLine line 5 from line 2", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 1001 scene map1001 at 32,32 size 64x64 line 5", ServerLog);
+        Assert.Contains("SendEnterLine line 5 from line 5", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "RecvEnterLineMsg err 0"));
+        Assert.Equal(1, Count(ServerLog, "RecvEnterLineMsg err 1"));
+        // The client loaded the map again on each new line, not on the refusal.
+        Assert.Equal(3, Count(ServerLog, "SendLoadOkSceneMsg role"));
+        Assert.Contains("Popup List/Label label: xian5", output);
+    }
 
     // W13: in the dungeon the arrow turns toward the one monster out of view, to the right or to
     // the left; a monster in view leaves no arrow.
