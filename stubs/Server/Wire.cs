@@ -212,6 +212,7 @@ public static class Ids
     public static readonly ushort SPCPos = new SPCPosMsg().m_ID;
     public static readonly ushort SPCStop = new SPCStopMsg().m_ID;
     public static readonly ushort ChangeBattleTactic = new SendChangeBattleTacticMsg().m_ID;
+    public static readonly ushort EnterLine = new SendEnterLine().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -240,6 +241,7 @@ public static class Ids
     public static readonly ushort RecvSPCExp = new RecvSPCExpMsg().m_ID;
     public static readonly ushort RecvSpcLevelUp = new RecvSpcLevelUpMsg().m_ID;
     public static readonly ushort RecvMeRelive = new RecvMeReliveMsg().m_ID;
+    public static readonly ushort RecvEnterLine = new RecvEnterLineMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 
