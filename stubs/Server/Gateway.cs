@@ -1,6 +1,7 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
-// (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each), skills (RecvSkillMsg), tasks
+// (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
+// (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
@@ -8,7 +9,8 @@
 // (RecvObjLeaveMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
-// handed in (RecvTaskOverMsg), SendMeReliveMsg with the role alive again (RecvMeReliveMsg);
+// handed in (RecvTaskOverMsg), SendMeReliveMsg with the role alive again (RecvMeReliveMsg),
+// SendChallengeUnfreezeMsg with the summoned partner on the map (RecvSoldierEnterMsg);
 // SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
@@ -119,6 +121,14 @@ public class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendMeReliveMsg type " + type + " cost " + cost);
             Relive(conn, conn.m_Role, type);
         }
+        else if (head.m_ID == Ids.ChallengeUnfreeze && conn.m_Role != null)
+        {
+            // SendChallengeUnfreezeMsg.FomatMsg: the partner's guid
+            long guid = NetMsg.UnFormatInt64();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendChallengeUnfreezeMsg partner " + guid);
+            Summon(conn, conn.m_Role, guid);
+        }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
             // TaskGetPriseMsg.FomatMsg: taskID
@@ -178,6 +188,7 @@ public class Gateway : TcpService
             SendItem(conn, eBroadType.WHERE_EQUIP, item);
         }
         SendPartners(conn, role);
+        SendArrange(conn, role);
         foreach (int spell in role.m_Skills.Keys)
         {
             SendSkill(conn, role, spell);
@@ -247,7 +258,7 @@ public class Gateway : TcpService
 
     // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner), guid, master guid, general id,
     // arranged, recruited, souls, attack power, break-through level, guard (0 none), level. A
-    // partner is recruited, at the role's level.
+    // partner is recruited, at the role's level; the first four are in the lineup.
     static void SendPartners(Connection conn, Role role)
     {
         foreach (int id in role.m_Partners)
@@ -257,7 +268,7 @@ public class Gateway : TcpService
             NetMsg.FormatInt64(role.m_Id * 1000 + role.m_Partners.IndexOf(id) + 1);
             NetMsg.FormatInt64(role.m_Id);
             NetMsg.FormatInt(id);
-            NetMsg.FormatByte(0);
+            NetMsg.FormatByte((byte)(role.m_Partners.IndexOf(id) < 4 ? 1 : 0));
             NetMsg.FormatByte(1);
             NetMsg.FormatInt(0);
             NetMsg.FormatInt(0);
@@ -267,6 +278,43 @@ public class Gateway : TcpService
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg partner " + id);
         }
+    }
+
+    // RecvDispatchSoldiersMsg.UnFomatMsg: the count of lineup slots (4), each slot's partner (0
+    // empty): the role's first four partners.
+    static void SendArrange(Connection conn, Role role)
+    {
+        Ids.Head(Ids.RecvDispatchSoldiers);
+        NetMsg.FormatInt(4);
+        for (int i = 0; i < 4; i++)
+        {
+            NetMsg.FormatInt(i < role.m_Partners.Count ? role.m_Partners[i] : 0);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", role.m_Partners.GetRange(0, Math.Min(4, role.m_Partners.Count))));
+    }
+
+    // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) comes onto the map
+    // beside the spawn point with full life (RecvSoldierEnterMsg: guid, general id, hp, maxHp,
+    // x*1024, z*1024).
+    void Summon(Connection conn, Role role, long guid)
+    {
+        int index = (int)(guid - role.m_Id * 1000) - 1;
+        if (index < 0 || index >= Math.Min(4, role.m_Partners.Count))
+        {
+            Log.Line(conn.m_Name + " no partner of the lineup with guid " + guid + ", not served");
+            return;
+        }
+        int hp = m_Settings.GetInt("role", "hp", 100);
+        Ids.Head(Ids.RecvSoldierEnter);
+        NetMsg.FormatInt64(guid);
+        NetMsg.FormatInt(role.m_Partners[index]);
+        NetMsg.FormatInt(hp);
+        NetMsg.FormatInt(hp);
+        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")) + 1024);
+        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "z")));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSoldierEnter + " RecvSoldierEnterMsg partner " + role.m_Partners[index] + " guid " + guid);
     }
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,

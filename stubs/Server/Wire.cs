@@ -208,6 +208,7 @@ public static class Ids
     public static readonly ushort UseSkill = new UseSkillMsg().m_ID;
     public static readonly ushort RandomName = new RandomNameMsg().m_ID;
     public static readonly ushort MeRelive = new SendMeReliveMsg().m_ID;
+    public static readonly ushort ChallengeUnfreeze = new SendChallengeUnfreezeMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -236,6 +237,8 @@ public static class Ids
     public static readonly ushort RecvSPCExp = new RecvSPCExpMsg().m_ID;
     public static readonly ushort RecvSpcLevelUp = new RecvSpcLevelUpMsg().m_ID;
     public static readonly ushort RecvMeRelive = new RecvMeReliveMsg().m_ID;
+    public static readonly ushort RecvDispatchSoldiers = new RecvDispatchSoldiersMsg().m_ID;
+    public static readonly ushort RecvSoldierEnter = new RecvSoldierEnterMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 // The world's fight jobs through the player and the server stand-in: the dungeon's monster fights
-// back, the role dies and revives.
+// back, the role dies and revives, the partner bar summons.
 public class WorldFightJobsTests : PlayerSession
 {
     const string Main = A + "MainBroad(Clone)/", Muster = A + "MusterBroad(Clone)", Died = A + "DiedBoard(Clone)";
@@ -48,5 +48,23 @@ public class WorldFightJobsTests : PlayerSession
         Assert.Contains("Label(HP) label: 0/20", shown[1]);
         Assert.Contains("Label(HP) label: 20/20", shown[2]);
         Assert.Contains("label: Map 8100", shown[3]);
+    }
+
+    [Fact]
+    public void ThePartnerBarInTheArenaShowsTheLineupAndSummonsAPartnerOnceInItsCooldown()
+    {
+        const string Heads = A + "MusterBroad(Clone)/Item";
+        StartServerWithRole("partners=101", " --firstmap 9201");
+        Play(EnterGame("fight3", "quit"));
+        string output = Play(Then(LogIn("fight3", "secret"), "wait " + A + "MainBroad(Clone)", "wait 5s", "show " + Heads,
+            "touch " + Heads + "/item0", "wait 1s", "show " + Heads, "touch " + Heads + "/item0", "wait 1s", "quit"));
+
+        Assert.Contains("RecvDispatchSoldiersMsg lineup 101", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "SendChallengeUnfreezeMsg partner 100001001"));
+        Assert.Contains("RecvSoldierEnterMsg partner 101 guid 100001001", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("item0/Sprite(head) sprite: 0", shown[1]);
+        Assert.DoesNotContain("item0/Slider (Anger)", shown[1]);
+        Assert.Contains("item0/Slider (Anger)/Foreground sprite: yellow", shown[2]);
     }
 }
