@@ -1053,8 +1053,11 @@ public class MainButton : MonoBehaviour
 	void ButShowOthers()
 	{
 	}
+	// The mini-map of the scene, on and off; the role's mark is added as on a scene entry.
 	void ButChang()
 	{
+		MiniMapManager.Get().Show();
+		MiniMapManager.Get().ChangeOtherPlayerData(GameMain.m_sGameMain.m_Me);
 	}
 
 	void AutoBattle()

@@ -401,7 +401,12 @@ public class MiniMapManager : UIBase
 	
 	public string GetMinimapName(int sceneId)
 	{
+		// A scene's mini-map board is named after its level: <level>_minimapbroad.
 		string miniMapName = string.Empty;
+		if (sceneId == GameMain.m_sGameMain.m_CurSceneID)
+		{
+			miniMapName = GameMain.m_sGameMain.m_CurrentSceneName;
+		}
 		return miniMapName;
 	}
 }

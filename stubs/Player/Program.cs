@@ -298,7 +298,7 @@ static class Program
         UILabel label = t.GetComponent<UILabel>();
         if (label != null && label.enabled && label.text.Length > 0) Console.WriteLine("  " + path + " label: " + label.text);
         UISprite sprite = t.GetComponent<UISprite>();
-        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) Console.WriteLine("  " + path + " sprite: " + sprite.spriteName + (t.eulerAngles.z != 0 ? " turned " + t.eulerAngles.z : string.Empty));
+        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) Console.WriteLine("  " + path + " sprite: " + sprite.spriteName + (Math.Round(t.eulerAngles.z) % 360 != 0 ? " turned " + Math.Round(t.eulerAngles.z) : string.Empty));
         for (int i = 0; i < t.childCount; i++)
         {
             Transform c = t.GetChild(i);

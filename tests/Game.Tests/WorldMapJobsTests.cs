@@ -31,6 +31,27 @@ public class WorldMapJobsTests : PlayerSession
         Assert.Contains("Popup List/Label label: xian5", output);
     }
 
+    // W3: the main screen's Button(Chang) shows the dungeon's mini-map with the role's mark and the
+    // monster's; the monster's mark goes when it is killed, and a second tap closes the mini-map.
+    [Fact]
+    public void TheMiniMapShowsTheRoleAndAMonster()
+    {
+        const string Mini = A + "MiniMapBroad(Clone)";
+        const string Chang = "touch \"" + A + "MainBroad(Clone)/M_Right/right/Button(Chang)\"";
+        StartServerWithRole("level=1", " --firstmap 9101");
+        string output = Play(EnterGame("mmap03", Chang, "wait 1s", "show " + Mini,
+            "touch \"" + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)\"", "wait 4s", "show " + Mini,
+            Chang, "wait 10", "show " + Mini, "quit"));
+        string[] shown = output.Split("> show");
+        Assert.Contains("Map sprite: map9101", shown[1]);
+        Assert.Contains("Map/Sprite sprite: blue_full_circle", shown[1]);
+        Assert.Contains("Map/Sprite sprite: Npc 1", shown[1]);
+        Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
+        Assert.Contains("Map/Sprite sprite: blue_full_circle", shown[2]);
+        Assert.DoesNotContain("Npc 1", shown[2]);
+        Assert.Contains("no active object " + Mini, shown[3]);
+    }
+
     // W13: in the dungeon the arrow turns toward the one monster out of view, to the right or to
     // the left; a monster in view leaves no arrow.
     [Fact]
