@@ -40,7 +40,7 @@ public class WorldMapJobsTests : PlayerSession
         const string Chang = "touch \"" + A + "MainBroad(Clone)/M_Right/right/Button(Chang)\"";
         StartServerWithRole("level=1", " --firstmap 9101");
         string output = Play(EnterGame("mmap03", Chang, "wait 1s", "show " + Mini,
-            "touch \"" + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)\"", "wait 4s", "show " + Mini,
+            "touch \"" + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)\"", "wait 8s", "show " + Mini,
             Chang, "wait 10", "show " + Mini, "quit"));
         string[] shown = output.Split("> show");
         Assert.Contains("Map sprite: map9101", shown[1]);

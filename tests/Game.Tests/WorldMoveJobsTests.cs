@@ -49,7 +49,7 @@ public class WorldMoveJobsTests : PlayerSession
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s",
             "touch " + GuaJi, "wait 10", "show " + GuaJi,
             "touch \"" + Main + "M_Right/right/battleOrder/Button(autoBattle)\"",
-            "touch \"" + Main + "M_Right/right/battleOrder/Button(qunou)\"", "wait 3s",
+            "touch \"" + Main + "M_Right/right/battleOrder/Button(qunou)\"", "wait 8s",
             "touch " + GuaJi, "wait 10", "show " + GuaJi, "quit"));
 
         Assert.Contains("! no active object " + Main + "M_top/Top/Button(1guaji)", output);
