@@ -7,7 +7,8 @@
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
 // (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
 // told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). The battle tactic is kept
-// (SendChangeBattleTacticMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
+// (SendChangeBattleTacticMsg). A learned skill goes into a slot of the shortcut bar or out of it
+// (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
@@ -15,6 +16,7 @@
 // from the settings ([map] and [mapN]).
 using System;
 using System.IO;
+using GCGame.Table;
 
 public class Gateway : TcpService
 {
@@ -147,6 +149,16 @@ public class Gateway : TcpService
             conn.m_Role.m_Tactic = NetMsg.UnFormatByte();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendChangeBattleTacticMsg tactic " + conn.m_Role.m_Tactic);
+        }
+        else if ((head.m_ID == Ids.SkillAddSlot || head.m_ID == Ids.SkillDelSlot) && conn.m_Role != null)
+        {
+            // SkillAddSlotMsg / SkillDelSlotMsg.FomatMsg: slotPos, skillID, slotTypeID, shortcuttype
+            int slot = NetMsg.UnFormatInt();
+            int skill = NetMsg.UnFormatInt();
+            NetMsg.UnFormatInt();
+            int type = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
         else
         {
@@ -509,6 +521,50 @@ public class Gateway : TcpService
             to.Send(NetMsg.EndFormat());
         }
         Log.Line(conn.m_Name + " -> " + Ids.RecvObjHP + " RecvObjHPMsg " + target + " hp " + hp);
+    }
+
+    // A skill the role has learned goes into a slot of the shortcut bar (RecvSkillAddSlotMsg:
+    // slotPos, shortcutType, shortcutId, the skill_main row's cdChannel), or a slot is emptied
+    // (RecvSkillDelSlotMsg: slotPos).
+    void Slot(Connection conn, bool add, int slot, int skill, int type)
+    {
+        int level;
+        bool learned = conn.m_Role.m_Skills.TryGetValue(skill / 100, out level) && level > 0;
+        Log.Line(conn.m_Name + " <- " + (add ? Ids.SkillAddSlot + " SkillAddSlotMsg skill " : Ids.SkillDelSlot + " SkillDelSlotMsg skill ") + skill + " slot " + slot
+            + (add && !learned ? ", not a learned skill of the role, not served" : string.Empty));
+        if (add && !learned)
+        {
+            return;
+        }
+        Ids.Head(add ? Ids.RecvSkillAddSlot : Ids.RecvSkillDelSlot);
+        NetMsg.FormatInt(slot);
+        if (add)
+        {
+            conn.m_Role.m_ShortcutSlots[slot] = skill;
+            NetMsg.FormatInt(type);
+            NetMsg.FormatInt(skill);
+            NetMsg.FormatInt(int.Parse(Or(SkillColumn(skill, "cdChannel"), "0")));
+        }
+        else
+        {
+            conn.m_Role.m_ShortcutSlots.Remove(slot);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + (add ? Ids.RecvSkillAddSlot + " RecvSkillAddSlotMsg skill " + skill + " slot " : Ids.RecvSkillDelSlot + " RecvSkillDelSlotMsg slot ") + slot);
+    }
+
+    // A column of a skill_main row of the table bundle.
+    string SkillColumn(int row, string column)
+    {
+        UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.CreateFromFile(Path.Combine(m_Settings.GameDataDir(), "table", "table.unity3d"));
+        UnityEngine.TextAsset text = bundle != null ? bundle.Load("skill_main") as UnityEngine.TextAsset : null;
+        if (text == null)
+        {
+            return string.Empty;
+        }
+        Table table = new Table();
+        table.m_File = TableManager.ReadFile(text.text);
+        return table.GetIniData(row.ToString(), column);
     }
 
     // The other roles in the game whose client was last told of this map.

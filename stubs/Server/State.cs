@@ -55,6 +55,8 @@ public class Role
     // skill that has one.
     public Dictionary<int, int> m_Skills = new Dictionary<int, int>();
     public Dictionary<int, int> m_ComboSlots = new Dictionary<int, int>();
+    // The skills of the shortcut bar: slot to skill id (SkillAddSlotMsg.skillID).
+    public Dictionary<int, int> m_ShortcutSlots = new Dictionary<int, int>();
     // The accepted tasks: id to type.
     public Dictionary<int, byte> m_Tasks = new Dictionary<int, byte>();
     // What else a new role starts with ([role] of the settings): experience, VIP level, fame,

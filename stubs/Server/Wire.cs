@@ -211,6 +211,8 @@ public static class Ids
     public static readonly ushort SPCPos = new SPCPosMsg().m_ID;
     public static readonly ushort SPCStop = new SPCStopMsg().m_ID;
     public static readonly ushort ChangeBattleTactic = new SendChangeBattleTacticMsg().m_ID;
+    public static readonly ushort SkillAddSlot = new SkillAddSlotMsg().m_ID;
+    public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -234,6 +236,8 @@ public static class Ids
     public static readonly ushort RecvNewComerGuid = new RecvNewComerGuidMsg().m_ID;
     public static readonly ushort RecvNPCTurn = new RecvNPCTurnMsg().m_ID;
     public static readonly ushort RecvNPCStand = new RecvNPCStandMsg().m_ID;
+    public static readonly ushort RecvSkillAddSlot = new RecvSkillAddSlotMsg().m_ID;
+    public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -59,4 +59,33 @@ public class WorldMoveJobsTests : PlayerSession
         Assert.Contains("SendChangeBattleTacticMsg tactic 3", ServerLog);
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
     }
+
+    [Fact]
+    public void TwoLearnedSkillsGoOnTheBarAndAreUsedFromItInTheDungeon()
+    {
+        const string Fali = A + "SkillBroad(Clone)/Fali Panel/", Bar = A + "ShortcutBroad(Clone)/Shortcuts/";
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        StartServerWithRole("skills=10101:0;21101:-1;21201:-1\nguide=30", string.Empty);
+        // 211 and 212 go on the bar, the unlearned 213 does not, then 211 moves to the third slot.
+        string output = Play(EnterGame("mage", "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(3skill)\"",
+            "wait " + A + "SkillBroad(Clone)", "wait 10",
+            "touch \"" + Fali + "Pivot/1_1Skill 21121101\"", "touch \"" + Fali + "ShortCutBtn1\"",
+            "touch \"" + Fali + "Pivot/1_2Skill 21221201\"", "touch \"" + Fali + "ShortCutBtn2\"",
+            "touch \"" + Fali + "Pivot/1_3Skill 21321300\"", "touch \"" + Fali + "ShortCutBtn3\"", "wait 10",
+            "touch \"" + Fali + "Pivot/1_1Skill 21121101\"", "touch \"" + Fali + "ShortCutBtn3\"", "wait 10",
+            "show \"" + Fali + "Detail\"", "touch \"" + Fali + "Close Button\"",
+            "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s",
+            "show " + Bar, "touch " + Bar + "Shortcut1", "wait 1s", "touch " + Bar + "Shortcut3", "wait 3s",
+            "touch " + Bar + "Shortcut2", "wait 3s", "quit"));
+
+        Assert.Contains("CD label: Cool-down: 3 s", output);
+        Assert.Contains("Shortcut3/Icon sprite: 211", output);
+        Assert.Contains("Shortcut2/Icon sprite: 212", output);
+        Assert.Contains("SkillAddSlotMsg skill 21300 slot 2, not a learned skill of the role, not served", ServerLog);
+        Assert.Contains("RecvSkillDelSlotMsg slot 0", ServerLog);
+        Assert.Contains("RecvUseSkillSuccessMsg skill 21101", ServerLog);
+        Assert.Contains("RecvUseSkillSuccessMsg skill 21201", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "UseSkillMsg skill 2"));
+    }
 }
