@@ -214,6 +214,8 @@ public static class Ids
     public static readonly ushort ChangeBattleTactic = new SendChangeBattleTacticMsg().m_ID;
     public static readonly ushort EnterLine = new SendEnterLine().m_ID;
     public static readonly ushort ChallengeUnfreeze = new SendChallengeUnfreezeMsg().m_ID;
+    public static readonly ushort SkillAddSlot = new SkillAddSlotMsg().m_ID;
+    public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -245,6 +247,8 @@ public static class Ids
     public static readonly ushort RecvEnterLine = new RecvEnterLineMsg().m_ID;
     public static readonly ushort RecvDispatchSoldiers = new RecvDispatchSoldiersMsg().m_ID;
     public static readonly ushort RecvSoldierEnter = new RecvSoldierEnterMsg().m_ID;
+    public static readonly ushort RecvSkillAddSlot = new RecvSkillAddSlotMsg().m_ID;
+    public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 
