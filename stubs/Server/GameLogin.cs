@@ -168,8 +168,9 @@ public class GameLogin : TcpService
                 role.m_WingId = int.Parse(wing[0]);
                 role.m_WingLevel = int.Parse(wing[1]);
             }
-            // skills: skill_main row (spell * 100 + level):combo slot (-1 none), ;-list
-            foreach (string entry in m_Settings.Get("role", "skills").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            // skills: skill_main row (spell * 100 + level):combo slot (-1 none), ;-list; skillsN those
+            // of profession N besides
+            foreach (string entry in (m_Settings.Get("role", "skills") + ";" + m_Settings.Get("role", "skills" + prof)).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] rowSlot = entry.Split(':');
                 int row = int.Parse(rowSlot[0]);

@@ -20,4 +20,35 @@ public class WorldNpcJobsTests : PlayerSession
         Assert.Contains("Item/item0/Label(0) label: ", output);
         Assert.DoesNotContain("! no active object " + A + "ItemIntensifyBroad(Clone)", output);
     }
+
+    // A role whose guide step (44, past the last) has opened every module of the main screen, with a wing: each
+    // button opens its board (then closed by its close button where it has one) or says why not; the
+    // mage (the first card) starts with the mage's combo skill.
+    [Fact]
+    public void EveryMainScreenButtonOpensItsBoardOrSaysWhyNot()
+    {
+        const string Main = A + "MainBroad(Clone)/", Bottom = Main + "M_center/bottom/plane/", Left = Bottom + "b_but/Left/LeftPlane/", Up = Bottom + "b_but/Up/UpPlane/";
+        string[,] buttons = {
+            { Main + "M_top/Map/icon/Button(map)", "WorldMapBroad", "\"Close Button\"" }, { Bottom + "b_but/But(7shop)", "ShopBroad", "Button(close)" },
+            { Left + "But(1role)", "RoleBroad", "Button(close)" }, { Left + "But(2bag)", "BagBroad", "" },
+            { Left + "But(3skill)", "SkillBroad", "\"Fali Panel/Close Button\"" }, { Left + "But(4lead)", "GeneralBroad", "Button(close)" },
+            { Left + "But(5chibang)", "WingBoard", "CloseButton" }, { Left + "But(5zhaomu)", "WishPoolBroad", "PusaPanel/BgPanel/PublicBgPanel/CloseButton" },
+            { Left + "But(6zhuling)", "ZhulingBroad", "" }, { Up + "But(8paihangbang)", "HonourBroad", "Close" },
+            { Up + "But(7xianyu)", "GodRegionBoard", "Close" }, { Up + "But(9set)", "NewComerHelperBroad", "\"Close Button\"" } };
+        StartServerWithRole("level=40\nguide=44\nwing=1000001001:1", "");
+        var lines = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < buttons.GetLength(0); i++)
+        {
+            lines.AddRange(new[] { "touch \"" + buttons[i, 0] + "\"", "wait " + A + buttons[i, 1] + "(Clone)", "wait 10" });
+            if (buttons[i, 2] != "") lines.Add("touch " + A + buttons[i, 1] + "(Clone)/" + buttons[i, 2]);
+            lines.Add("wait 10");
+        }
+        string output = Play(EnterGame("main14", Then(lines.ToArray(), "touch \"" + Up + "But(6lixianJingji)\"", "wait 5",
+            "show " + A + "ScreenFlowWord", "touch \"" + Bottom + "But(yonghuzhogxin)\"", "wait " + A + "Popbox2Broad(Clone)", "quit")));
+
+        Assert.DoesNotContain("! no active object", output);
+        Assert.DoesNotContain("Exception", output);
+        Assert.Contains("Athletics opens only in its own town", output);
+        Assert.Contains("RecvSkillMsg skill 11101 slot 0", ServerLog);
+    }
 }
