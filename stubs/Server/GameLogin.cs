@@ -204,9 +204,8 @@ public class GameLogin : TcpService
     // CreateRoleNewBoard splits them; the name differs from the one asked with.
     void RandomName(Connection conn, short sex, short lastFirst, short lastLast)
     {
-        UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.CreateFromFile(Path.Combine(m_Settings.GameDataDir(), "table", "table.unity3d"));
-        int firsts = NameCount(bundle, "firstname");
-        int lasts = NameCount(bundle, sex == 0 ? "nanname" : "nvname");
+        int firsts = NameCount("firstname");
+        int lasts = NameCount(sex == 0 ? "nanname" : "nvname");
         int errcode = firsts * lasts > 1 ? 0 : 1;
         short first = -1;
         short last = -1;
@@ -226,15 +225,8 @@ public class GameLogin : TcpService
     }
 
     // The names of a name table: its row named as the table, column string, '&'-separated.
-    static int NameCount(UnityEngine.AssetBundle bundle, string name)
+    int NameCount(string name)
     {
-        UnityEngine.TextAsset text = bundle != null ? bundle.Load(name) as UnityEngine.TextAsset : null;
-        if (text == null)
-        {
-            return 0;
-        }
-        Table table = new Table();
-        table.m_File = TableManager.ReadFile(text.text);
-        return table.GetIniData(name, "string").Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Length;
+        return m_Settings.ReadTable(name).GetIniData(name, "string").Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries).Length;
     }
 }

@@ -776,7 +776,7 @@ public class Gateway : TcpService
             conn.m_Role.m_ShortcutSlots[slot] = skill;
             NetMsg.FormatInt(type);
             NetMsg.FormatInt(skill);
-            NetMsg.FormatInt(int.Parse(Or(SkillColumn(skill, "cdChannel"), "0")));
+            NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("skill_main").GetIniData(skill.ToString(), "cdChannel"), "0")));
         }
         else
         {
@@ -784,20 +784,6 @@ public class Gateway : TcpService
         }
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + (add ? Ids.RecvSkillAddSlot + " RecvSkillAddSlotMsg skill " + skill + " slot " : Ids.RecvSkillDelSlot + " RecvSkillDelSlotMsg slot ") + slot);
-    }
-
-    // A column of a skill_main row of the table bundle.
-    string SkillColumn(int row, string column)
-    {
-        UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.CreateFromFile(Path.Combine(m_Settings.GameDataDir(), "table", "table.unity3d"));
-        UnityEngine.TextAsset text = bundle != null ? bundle.Load("skill_main") as UnityEngine.TextAsset : null;
-        if (text == null)
-        {
-            return string.Empty;
-        }
-        Table table = new Table();
-        table.m_File = TableManager.ReadFile(text.text);
-        return table.GetIniData(row.ToString(), column);
     }
 
     // The other roles in the game whose client was last told of this map, on the role's line.

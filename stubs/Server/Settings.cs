@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using GCGame.Table;
 
 public class Settings
 {
@@ -148,5 +149,21 @@ public class Settings
     public string GameDataDir()
     {
         return Path.Combine(m_Root, "Assets", "StreamingAssets", "GameData");
+    }
+
+    /// <summary>
+    /// A table of the table bundle that the data root ships, read as the client reads it; empty
+    /// where the bundle or the table is not there.
+    /// </summary>
+    public Table ReadTable(string name)
+    {
+        Table table = new Table();
+        UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.CreateFromFile(Path.Combine(GameDataDir(), "table", "table.unity3d"));
+        UnityEngine.TextAsset text = bundle != null ? bundle.Load(name) as UnityEngine.TextAsset : null;
+        if (text != null)
+        {
+            table.m_File = TableManager.ReadFile(text.text);
+        }
+        return table;
     }
 }

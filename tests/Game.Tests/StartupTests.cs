@@ -89,10 +89,7 @@ public class StartupTests : PlayerSession
         const string Use = "touch \"" + A + "TooltipBroad(Clone)/TipPanel/Image Button(use)\"";
         // The bag opens from the newcomer guide's third step.
         StartServerWithRole("guide=3", string.Empty);
-        string output = Play(Then(Register("player5", "secret5"), "wait " + Create + "Cards", "wait 1s",
-            "type " + Create + "bottom/InputPanel/NameInput Hero5",
-            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
-            "wait " + A + "MainBroad(Clone)", "wait 30",
+        string output = Play(EnterGame("player5",
             "touch " + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(2bag)",
             "wait " + Bag, "wait 10", "touch " + Bag, "wait 10", Use, "wait 30", "show " + Bag,
             "touch " + Bag, "wait 10", Use, "wait 30", "show " + Bag, "quit"));
@@ -108,10 +105,7 @@ public class StartupTests : PlayerSession
     public void TheWorldMapEntersAnOpenDungeonWhereAutoBattleWalksToItsMonsterAndKillsIt()
     {
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
-        string output = Play(Then(Register("player6", "secret6"), "wait " + Create + "Cards", "wait 1s",
-            "type " + Create + "bottom/InputPanel/NameInput Hero6",
-            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
-            "wait " + A + "MainBroad(Clone)", "wait 30",
+        string output = Play(EnterGame("player6",
             "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "show " + Tips,
             "touch \"" + Tips + "/Enter Button\"", "wait 5s",
@@ -126,11 +120,9 @@ public class StartupTests : PlayerSession
     [Fact]
     public void TheLoadingBoardAndTheLoginsWaitingPopupAreGoneOnceTheMainScreenIsUp()
     {
-        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards", "wait 1s",
-            "type " + Create + "bottom/InputPanel/NameInput Hero7",
-            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "quit"));
+        Play(EnterGame("player7", "quit"));
 
-        string output = Play(Then(LogIn("player7", "secret7"), "wait " + A + "MainBroad(Clone)", "wait 1s",
+        string output = Play(Then(LogIn("player7", "secret"), "wait " + A + "MainBroad(Clone)", "wait 1s",
             "show UIRoot/Camera/Anchor", "quit"));
         Assert.Contains("MainBroad(Clone)/", output);
         Assert.DoesNotContain("GameInitBroad(Clone)/", output);
@@ -195,13 +187,10 @@ public class StartupTests : PlayerSession
     public void TheJoystickWalksATapOnAnNpcOpensItsDialogAndTabAttacksTheDungeonsMonster()
     {
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
-        Play(Then(Register("player7", "secret7"), "wait " + Create + "Cards", "wait 1s",
-            "type " + Create + "bottom/InputPanel/NameInput Hero7",
-            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"",
-            "wait " + A + "MainBroad(Clone)", "wait 30", "drag 200 200 100 0 10", "wait 10", "quit"));
+        Play(EnterGame("player7", "drag 200 200 100 0 10", "wait 10", "quit"));
         Assert.Contains("SPCRunMsg", ServerLog);
 
-        string output = Play(Then(LogIn("player7", "secret7"), "wait " + A + "MainBroad(Clone)", "wait 30",
+        string output = Play(Then(LogIn("player7", "secret"), "wait " + A + "MainBroad(Clone)", "wait 30",
             "tap ObjMonster", "wait 3s", "show " + A + "NPCDialogBroad(Clone)",
             "touch " + A + "NPCDialogBroad(Clone)/buttomLabel/ButtomLabel", "wait 10",
             "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
@@ -216,7 +205,7 @@ public class StartupTests : PlayerSession
     public void TheRandomNameButtonFillsTheNameTwiceWithTwoNames()
     {
         const string Input = "bottom/InputPanel/";
-        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s", "wait 1s",
+        string output = Play(Then(Register("player8", "secret8"), "wait " + Create + "Cards", "wait 1s",
             "touch \"" + Create + Input + "Random Name Button\"", "wait 30", "show " + Create + Input + "NameInput",
             "touch \"" + Create + Input + "Random Name Button\"", "wait 30", "show " + Create + Input + "NameInput", "quit"));
 
