@@ -24,7 +24,7 @@ using System;
 using System.IO;
 using GCGame.Table;
 
-public class Gateway : TcpService
+public partial class Gateway : TcpService
 {
     Settings m_Settings;
 
