@@ -17,7 +17,6 @@ public class BeiDouQiXingManager : UIBase
     private string m_refreshItemName = string.Empty;
     //刷新所需元宝数量
     private int m_refreshItemCost;
-    private int m_openlevel;
     //打开所需二级物品
     private int m_openItem;
     //打开所需二级物品在策划表里的名称
@@ -88,8 +87,7 @@ public class BeiDouQiXingManager : UIBase
             NewComerGuideManager.Get().Show(false);
         
 
-        // CheckLevel compares against m_openlevel, not against m_openLevel, which is the field
-        // loaded from the "beidouopen" text.
+        // CheckLevel compares against m_openLevel, loaded from the "beidouopen" text.
         if (!CheckLevel())
         {
             return;
@@ -115,7 +113,7 @@ public class BeiDouQiXingManager : UIBase
 
     private bool CheckLevel()
     {
-        if (GameMain.m_sGameMain.m_Me.GetLevel() < m_openlevel)
+        if (GameMain.m_sGameMain.m_Me.GetLevel() < m_openLevel)
         {
             ScreenFlowWordMgr.Get().Add(27014);
             return false;

@@ -1,9 +1,12 @@
 /// <summary>
 /// Unlocks a BeiDouQiXing star position.
+/// The server answers with the same message: the position and its exclusive partner now.
 /// </summary>
 public class SeReBeiDouQiXingUnlockMsg : NetMsg
 {
 	public int posid;
+
+	public int partnerid;
 
 	public SeReBeiDouQiXingUnlockMsg()
 	{
@@ -23,5 +26,20 @@ public class SeReBeiDouQiXingUnlockMsg : NetMsg
 	public override NetMsg Clone()
 	{
 		return new SeReBeiDouQiXingUnlockMsg();
+	}
+
+	public override void Execute(byte[] Data, int Index, int Cnt)
+	{
+		UnFomatMsg(Data, Index, Cnt);
+		BeiDouQiXingManager.Get().ExclusivePartnerRefresh(posid, partnerid);
+	}
+
+	public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
+	{
+		NetMsg.BeginUnFormat(Data, Index, Cnt);
+		UnFormatHead();
+		posid = NetMsg.UnFormatInt();
+		partnerid = NetMsg.UnFormatInt();
+		NetMsg.EndUnFormat();
 	}
 }

@@ -216,6 +216,14 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if ((head.m_ID == s_StarUnlock || head.m_ID == s_StarRefresh) && conn.m_Role != null)
+        {
+            StarExclusive(conn, head.m_ID);
+        }
+        else if (head.m_ID == s_StarChange && conn.m_Role != null)
+        {
+            StarChange(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -282,6 +290,7 @@ public partial class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
+        EnterCharacterHelper(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

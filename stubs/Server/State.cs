@@ -78,6 +78,10 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // The seven stars (BeiDouQiXing): each star's exclusive partner (0 while it is locked) and the
+    // partner put on it (0 none).
+    public int[] m_StarExclusive = new int[7];
+    public int[] m_StarPartner = new int[7];
 }
 
 public class RoleItem

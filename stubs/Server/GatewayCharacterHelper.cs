@@ -1,0 +1,91 @@
+// Stand-in for the game's gateway, the character jobs C17-C20: on entering, the seven stars
+// (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
+// refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
+// of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
+// (SeReBeiDouQiXingChangePartnerMsg), with the partner now on it.
+using System;
+
+public partial class Gateway
+{
+    static readonly ushort s_StarInfo = new RecvBeiDouQiXingInfoMsg().m_ID;
+    static readonly ushort s_StarChange = new SeReBeiDouQiXingChangePartnerMsg().m_ID;
+    static readonly ushort s_StarRefresh = new SeReBeiDouQiXingRefreshPartnerMsg().m_ID;
+    static readonly ushort s_StarUnlock = new SeReBeiDouQiXingUnlockMsg().m_ID;
+
+    // What the gateway sends of these jobs on entering.
+    void EnterCharacterHelper(Connection conn, Role role)
+    {
+        SendStars(conn, role);
+    }
+
+    // RecvBeiDouQiXingInfoMsg.UnFomatMsg: seven stars, each its exclusive partner (0 locked), the
+    // partner on it (0 none) and its attribute value (none yet).
+    static void SendStars(Connection conn, Role role)
+    {
+        Ids.Head(s_StarInfo);
+        for (int i = 0; i < 7; i++)
+        {
+            NetMsg.FormatInt(role.m_StarExclusive[i]);
+            NetMsg.FormatInt(role.m_StarPartner[i]);
+            NetMsg.FormatInt(0);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_StarInfo + " RecvBeiDouQiXingInfoMsg exclusive " + string.Join(",", role.m_StarExclusive) + " on " + string.Join(",", role.m_StarPartner));
+    }
+
+    // SeReBeiDouQiXingUnlockMsg / SeReBeiDouQiXingRefreshPartnerMsg.FomatMsg: posid. A locked star
+    // is unlocked (a star opens only after the ones before it), an unlocked one refreshed: its
+    // exclusive partner is the next of the role's partners, from the star's own place in the list.
+    // The reply: posid, the exclusive partner.
+    void StarExclusive(Connection conn, ushort id)
+    {
+        int pos = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        bool unlock = id == s_StarUnlock;
+        string name = unlock ? "SeReBeiDouQiXingUnlockMsg" : "SeReBeiDouQiXingRefreshPartnerMsg";
+        string refused = pos < 0 || pos >= 7 ? "no such star"
+            : role.m_Partners.Count == 0 ? "the role has no partners"
+            : unlock && role.m_StarExclusive[pos] != 0 ? "the star is unlocked"
+            : unlock && pos > 0 && role.m_StarExclusive[pos - 1] == 0 ? "the star before it is locked"
+            : !unlock && role.m_StarExclusive[pos] == 0 ? "the star is locked" : null;
+        Log.Line(conn.m_Name + " <- " + id + " " + name + " star " + pos + (refused != null ? ", " + refused + ", not served" : string.Empty));
+        if (refused != null)
+        {
+            return;
+        }
+        int next = unlock ? pos : role.m_Partners.IndexOf(role.m_StarExclusive[pos]) + 1;
+        role.m_StarExclusive[pos] = role.m_Partners[next % role.m_Partners.Count];
+        Ids.Head(id);
+        NetMsg.FormatInt(pos);
+        NetMsg.FormatInt(role.m_StarExclusive[pos]);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " " + name + " star " + pos + " exclusive partner " + role.m_StarExclusive[pos]);
+    }
+
+    // SeReBeiDouQiXingChangePartnerMsg.FomatMsg: posid, partnerid (0 takes the partner off). A
+    // partner of the role that is on no star goes on an unlocked star. The reply:
+    // posid, the partner on it.
+    void StarChange(Connection conn)
+    {
+        int pos = NetMsg.UnFormatInt();
+        int partner = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        string refused = pos < 0 || pos >= 7 ? "no such star"
+            : role.m_StarExclusive[pos] == 0 ? "the star is locked"
+            : partner != 0 && !role.m_Partners.Contains(partner) ? "not a partner of the role"
+            : partner != 0 && Array.IndexOf(role.m_StarPartner, partner) >= 0 ? "the partner is on a star" : null;
+        Log.Line(conn.m_Name + " <- " + s_StarChange + " SeReBeiDouQiXingChangePartnerMsg star " + pos + " partner " + partner + (refused != null ? ", " + refused + ", not served" : string.Empty));
+        if (refused != null)
+        {
+            return;
+        }
+        role.m_StarPartner[pos] = partner;
+        Ids.Head(s_StarChange);
+        NetMsg.FormatInt(pos);
+        NetMsg.FormatInt(partner);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_StarChange + " SeReBeiDouQiXingChangePartnerMsg star " + pos + " partner " + partner);
+    }
+}

@@ -1,0 +1,33 @@
+using Xunit;
+
+/// <summary>
+/// Soul training (C17), the barracks (C18), the seven stars (C19) and the helper partners (C20),
+/// as a player reaches them from the main screen.
+/// </summary>
+public class CharacterHelperJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/";
+
+    // At level 30 the roster's seven-star button opens the board: the second star is refused
+    // while the first is locked; the first is unlocked through its popup, with the role's first
+    // partner as its exclusive one, and a refresh gives it the next partner.
+    [Fact]
+    public void ASevenStarIsUnlockedAndRefreshed()
+    {
+        const string Board = A + "BeiDouQiXingBoard(Clone)/";
+        StartServerWithRole("level=30\nguide=44\nyuanbao=100\npartners=101;104;105", "");
+        string output = Play(EnterGame("star", "touch " + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(4lead)",
+            "wait " + A + "GeneralBroad(Clone)", "wait 10", "touch " + A + "GeneralBroad(Clone)/MainTag/Info/Hide/Button(beidouqixing)",
+            "wait " + Board, "wait 10", "touch " + Board + "Stars/Star1", "wait 5", "show " + A + "ScreenFlowWord",
+            "touch " + Board + "Stars/Star0", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "touch " + A + "Popbox2Broad(Clone)/Button(cancel)", "wait 1s",
+            "touch \"" + Board + "Current/YBRefresh Button\"", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "touch " + A + "Popbox2Broad(Clone)/Button(cancel)",
+            "wait 1s", "show " + Board + "Current", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: Not yet unlocked", shown[1]);
+        Assert.Contains("Label(partner) label: Partner 104", shown[2]);
+        Assert.Contains("SeReBeiDouQiXingUnlockMsg star 0 exclusive partner 101", ServerLog);
+        Assert.Contains("SeReBeiDouQiXingRefreshPartnerMsg star 0 exclusive partner 104", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
+}
