@@ -224,6 +224,14 @@ public partial class Gateway : TcpService
         {
             StarChange(conn);
         }
+        else if (head.m_ID == s_LoginReward && conn.m_Role != null)
+        {
+            LoginReward(conn);
+        }
+        else if (head.m_ID == s_SoulCount && conn.m_Role != null)
+        {
+            SoulCount(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

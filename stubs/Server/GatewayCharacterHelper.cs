@@ -1,4 +1,8 @@
-// Stand-in for the game's gateway, the character jobs C17-C20: on entering, the seven stars
+// Stand-in for the game's gateway, the character jobs C17-C20. Soul training: the login reward's
+// query (SeReNM_LOGIN_REWARD, code 0) is answered with the day's reward ([role] loginreward), which
+// opens its board; SeReNM_SOUL_COUNT with the training level and lingqi ([role] lingqi): code 1
+// raises the level for [soul] tisheng of lingqi, code 2 at level 7 gives [soul] souls
+// (RecvUpdateSoulMsg) and starts again at 0. The seven stars: on entering
 // (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
 // refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
 // of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
@@ -11,6 +15,9 @@ public partial class Gateway
     static readonly ushort s_StarChange = new SeReBeiDouQiXingChangePartnerMsg().m_ID;
     static readonly ushort s_StarRefresh = new SeReBeiDouQiXingRefreshPartnerMsg().m_ID;
     static readonly ushort s_StarUnlock = new SeReBeiDouQiXingUnlockMsg().m_ID;
+    static readonly ushort s_LoginReward = new SeReNM_LOGIN_REWARD().m_ID;
+    static readonly ushort s_SoulCount = new SeReNM_SOUL_COUNT().m_ID;
+    static readonly ushort s_UpdateSoul = new RecvUpdateSoulMsg().m_ID;
 
     // What the gateway sends of these jobs on entering.
     void EnterCharacterHelper(Connection conn, Role role)
@@ -87,5 +94,76 @@ public partial class Gateway
         NetMsg.FormatInt(partner);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + s_StarChange + " SeReBeiDouQiXingChangePartnerMsg star " + pos + " partner " + partner);
+    }
+
+    // SeReNM_LOGIN_REWARD.FomatMsg: errcode (0 asks for the day's reward). The reply: errcode 0
+    // (a reward waiting), the VIP level, then four items of [role] loginreward (id, count; 0 none).
+    void LoginReward(Connection conn)
+    {
+        byte code = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Log.Line(conn.m_Name + " <- " + s_LoginReward + " SeReNM_LOGIN_REWARD code " + code + (code != 0 ? ", not served" : string.Empty));
+        if (code != 0)
+        {
+            return;
+        }
+        string[] items = m_Settings.Get("role", "loginreward").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        Ids.Head(s_LoginReward);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatByte((byte)conn.m_Role.m_Vip);
+        for (int i = 0; i < 4; i++)
+        {
+            string[] idCount = i < items.Length ? items[i].Split(':') : new string[] { "0", "0" };
+            NetMsg.FormatInt(int.Parse(idCount[0]));
+            NetMsg.FormatInt(int.Parse(idCount[1]));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_LoginReward + " SeReNM_LOGIN_REWARD code 0 items " + string.Join(";", items));
+    }
+
+    // SeReNM_SOUL_COUNT.FomatMsg: errcode, 0 asks, 1 raises the training level, 2 takes the
+    // trained general at level 7. The reply: errcode (1 raised, 0 otherwise), the level and the
+    // lingqi left. Raising takes [soul] tisheng's lingqi of the level (refused when short); taking
+    // gives [soul] souls (RecvUpdateSoulMsg: guid, the souls now) and the level starts at 0 again.
+    void SoulCount(Connection conn)
+    {
+        byte code = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        string[] costs = m_Settings.Get("soul", "tisheng").Split(',');
+        byte reply = 0;
+        string done = "asked";
+        if (code == 1 && role.m_SoulLevel < 7 && role.m_Lingqi >= int.Parse(costs[role.m_SoulLevel]))
+        {
+            role.m_Lingqi -= int.Parse(costs[role.m_SoulLevel]);
+            role.m_SoulLevel++;
+            reply = 1;
+            done = "raised";
+        }
+        else if (code == 2 && role.m_SoulLevel == 7)
+        {
+            role.m_SoulLevel = 0;
+            role.m_Soul += m_Settings.GetInt("soul", "souls", 0);
+            done = "taken";
+        }
+        else if (code != 0)
+        {
+            done = "refused";
+        }
+        Log.Line(conn.m_Name + " <- " + s_SoulCount + " SeReNM_SOUL_COUNT code " + code + ", " + done);
+        Ids.Head(s_SoulCount);
+        NetMsg.FormatByte(reply);
+        NetMsg.FormatByte((byte)role.m_SoulLevel);
+        NetMsg.FormatByte((byte)Math.Min(255, role.m_Lingqi));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_SoulCount + " SeReNM_SOUL_COUNT code " + reply + " level " + role.m_SoulLevel + " lingqi " + role.m_Lingqi);
+        if (done == "taken")
+        {
+            Ids.Head(s_UpdateSoul);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatInt(role.m_Soul);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + s_UpdateSoul + " RecvUpdateSoulMsg souls " + role.m_Soul);
+        }
     }
 }

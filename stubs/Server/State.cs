@@ -82,6 +82,10 @@ public class Role
     // partner put on it (0 none).
     public int[] m_StarExclusive = new int[7];
     public int[] m_StarPartner = new int[7];
+    // Soul training: the level (0..7), the lingqi it is raised with and the souls.
+    public int m_SoulLevel;
+    public int m_Lingqi;
+    public int m_Soul;
 }
 
 public class RoleItem

@@ -30,4 +30,27 @@ public class CharacterHelperJobsTests : PlayerSession
         Assert.Contains("SeReBeiDouQiXingRefreshPartnerMsg star 0 exclusive partner 104", ServerLog);
         Assert.DoesNotContain("Exception", output);
     }
+
+    // The main screen's login button asks for the day's reward, whose board opens on it; its soul
+    // tab shows the lingqi of [role] lingqi. The take button is hidden below level 7; seven raises
+    // spend 43 of the 45 lingqi, and at level 7 the trained general gives its souls.
+    [Fact]
+    public void ASoulIsTrainedToLevelSevenAndTaken()
+    {
+        const string Page = A + "DengluBroad(Clone)/Shenjiang/";
+        StartServerWithRole("guide=44\nlingqi=45", "");
+        var lines = new System.Collections.Generic.List<string> { "touch " + Main + "M_top/Top/top/But(2login)", "wait " + A + "DengluBroad(Clone)",
+            "wait 10", "touch " + A + "DengluBroad(Clone)/ShenjiangTab", "wait 1s", "show " + Page, "touch \"" + Page + "Huode Button\"" };
+        for (int i = 0; i < 7; i++) lines.AddRange(new[] { "touch \"" + Page + "Tisheng Button\"", "wait 10" });
+        lines.AddRange(new[] { "show " + Page, "touch \"" + Page + "Huode Button\"", "wait 1s", "quit" });
+        string output = Play(EnterGame("soul", lines.ToArray()));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(lingqi) label: 45", shown[1]);
+        Assert.Contains("! no active object " + Page + "Huode Button", shown[1]);
+        Assert.Contains("Label(lingqi) label: 2", shown[2]);
+        Assert.Contains("SeReNM_SOUL_COUNT code 1 level 7 lingqi 2", ServerLog);
+        Assert.Contains("RecvUpdateSoulMsg souls 100", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
 }
