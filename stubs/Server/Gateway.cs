@@ -232,6 +232,10 @@ public partial class Gateway : TcpService
         {
             SoulCount(conn);
         }
+        else if (head.m_ID == s_JoinBarracks && conn.m_Role != null)
+        {
+            JoinBarracks(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

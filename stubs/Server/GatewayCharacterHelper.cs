@@ -2,7 +2,10 @@
 // query (SeReNM_LOGIN_REWARD, code 0) is answered with the day's reward ([role] loginreward), which
 // opens its board; SeReNM_SOUL_COUNT with the training level and lingqi ([role] lingqi): code 1
 // raises the level for [soul] tisheng of lingqi, code 2 at level 7 gives [soul] souls
-// (RecvUpdateSoulMsg) and starts again at 0. The seven stars: on entering
+// (RecvUpdateSoulMsg) and starts again at 0. The barracks: on entering, a role of [role]
+// barracksopen's level or more that has joined none is asked to choose (RecvOpenBarracksMsg);
+// SendJoinBarracksMsg joins the race asked for, or for 0 the race with the fewest roles
+// (RecvJoinBarracksMsg), and is refused to a role that has joined one. The seven stars: on entering
 // (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
 // refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
 // of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
@@ -18,11 +21,23 @@ public partial class Gateway
     static readonly ushort s_LoginReward = new SeReNM_LOGIN_REWARD().m_ID;
     static readonly ushort s_SoulCount = new SeReNM_SOUL_COUNT().m_ID;
     static readonly ushort s_UpdateSoul = new RecvUpdateSoulMsg().m_ID;
+    static readonly ushort s_OpenBarracks = new RecvOpenBarracksMsg().m_ID;
+    static readonly ushort s_JoinBarracks = new SendJoinBarracksMsg().m_ID;
+    static readonly ushort s_JoinedBarracks = new RecvJoinBarracksMsg().m_ID;
 
     // What the gateway sends of these jobs on entering.
     void EnterCharacterHelper(Connection conn, Role role)
     {
         SendStars(conn, role);
+        int open = m_Settings.GetInt("role", "barracksopen", 0);
+        if (role.m_Barracks == 0 && open > 0 && role.m_Level >= open)
+        {
+            // RecvOpenBarracksMsg.UnFomatMsg: the role's barracks (0 none)
+            Ids.Head(s_OpenBarracks);
+            NetMsg.FormatByte(0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + s_OpenBarracks + " RecvOpenBarracksMsg barracks 0");
+        }
     }
 
     // RecvBeiDouQiXingInfoMsg.UnFomatMsg: seven stars, each its exclusive partner (0 locked), the
@@ -165,5 +180,38 @@ public partial class Gateway
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + s_UpdateSoul + " RecvUpdateSoulMsg souls " + role.m_Soul);
         }
+    }
+
+    // SendJoinBarracksMsg.FomatMsg: the race (1..3, 0 a random one: the race with the fewest
+    // roles). RecvJoinBarracksMsg.UnFomatMsg: the barracks, the result (0 joined, 1 refused: the
+    // role has joined one, or no such race) and the role's yuanbao.
+    void JoinBarracks(Connection conn)
+    {
+        byte race = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        if (race == 0)
+        {
+            race = 1;
+            for (byte r = 2; r <= 3; r++)
+            {
+                if (State.m_Roles.FindAll(x => x.m_Barracks == r).Count < State.m_Roles.FindAll(x => x.m_Barracks == race).Count)
+                {
+                    race = r;
+                }
+            }
+        }
+        byte res = (byte)(role.m_Barracks != 0 || race > 3 ? 1 : 0);
+        Log.Line(conn.m_Name + " <- " + s_JoinBarracks + " SendJoinBarracksMsg race " + race + (res != 0 ? ", refused: the role is in barracks " + role.m_Barracks : string.Empty));
+        if (res == 0)
+        {
+            role.m_Barracks = race;
+        }
+        Ids.Head(s_JoinedBarracks);
+        NetMsg.FormatByte((byte)role.m_Barracks);
+        NetMsg.FormatByte(res);
+        NetMsg.FormatInt(role.m_YuanBao);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_JoinedBarracks + " RecvJoinBarracksMsg barracks " + role.m_Barracks + " result " + res);
     }
 }

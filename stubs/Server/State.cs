@@ -86,6 +86,8 @@ public class Role
     public int m_SoulLevel;
     public int m_Lingqi;
     public int m_Soul;
+    // The barracks (race) the role joined: 0 none, 1..3.
+    public int m_Barracks;
 }
 
 public class RoleItem

@@ -53,4 +53,27 @@ public class CharacterHelperJobsTests : PlayerSession
         Assert.Contains("RecvUpdateSoulMsg souls 100", ServerLog);
         Assert.DoesNotContain("Exception", output);
     }
+
+    // A role of the barracks' level that has joined none is asked on entering: the confirm
+    // without a race asks nothing; of two races ticked the last is asked about, the random one is
+    // asked about and cancelled, and the confirmed race is joined, which closes the panel.
+    [Fact]
+    public void ABarracksIsJoined()
+    {
+        const string Panel = A + "BarracksBroad(Clone)/";
+        StartServerWithRole("level=20\nbarracksopen=20", "");
+        string output = Play(EnterGame("camp", "wait " + Panel, "wait 10", "touch " + Panel + "Button(ok)", "wait 5", "show " + Panel,
+            "touch " + Panel + "Races/Checkbox(ren)", "touch " + Panel + "Races/Checkbox(xian)", "touch " + Panel + "Button(ok)", "wait 5", "show " + Panel,
+            "touch " + Panel + "Notice/Confirm/Button(cancel)", "touch " + Panel + "Button(random)", "wait 5", "show " + Panel,
+            "touch " + Panel + "Notice/Confirm/Button(cancel)", "touch " + Panel + "Button(ok)", "wait 5",
+            "touch " + Panel + "Notice/Confirm/Button(ok2)", "wait 1s", "show " + Panel, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.DoesNotContain("Notice/Label", shown[1]);
+        Assert.Contains("Notice/Label label: Join the barracks Immortal?", shown[2]);
+        Assert.Contains("Notice/Label label: Join a random barracks?", shown[3]);
+        Assert.Contains("! no active object " + Panel, shown[4]);
+        Assert.Contains("RecvJoinBarracksMsg barracks 2 result 0", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "SendJoinBarracksMsg"));
+    }
 }
