@@ -30,6 +30,10 @@ public class DanGuardCoverManager : UIBase
         m_Name = "DanGuardCoverManager";
         m_SrcName = "DanGuardCoverBoard";
         m_danGuardData = new DanGuardData();
+        // The board's first UpdateUI looks for the render camera "RTTCamera" (UpdateTexture)
+        // before its ShowCover0 asks UICharacterManager for the furnace model; UICharacterManager
+        // makes that camera, so it is made here, before the board is loaded.
+        UICharacterManager.Get();
     }
 
     /// <summary>

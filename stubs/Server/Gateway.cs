@@ -236,6 +236,18 @@ public partial class Gateway : TcpService
         {
             JoinBarracks(conn);
         }
+        else if (head.m_ID == s_HelperList && conn.m_Role != null)
+        {
+            HelperList(conn);
+        }
+        else if (head.m_ID == s_HelperChoose && conn.m_Role != null)
+        {
+            HelperChoose(conn);
+        }
+        else if (head.m_ID == s_HellJoin && conn.m_Role != null)
+        {
+            HellJoin(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

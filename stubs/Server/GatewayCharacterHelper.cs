@@ -5,7 +5,12 @@
 // (RecvUpdateSoulMsg) and starts again at 0. The barracks: on entering, a role of [role]
 // barracksopen's level or more that has joined none is asked to choose (RecvOpenBarracksMsg);
 // SendJoinBarracksMsg joins the race asked for, or for 0 the race with the fewest roles
-// (RecvJoinBarracksMsg), and is refused to a role that has joined one. The seven stars: on entering
+// (RecvJoinBarracksMsg), and is refused to a role that has joined one. Helper partners: the list
+// (SendApplyHelpfulPartnerListMsg) is the other roles of the server that have partners, each with
+// its lineup (RecvHelpfulPartnerListMsg); the choice (SendChooseHelpfulPartnerMsg) is kept for the
+// next dungeon (RecvHelpfulPartnerChooseResMsg), and the hell's join (SendHellJoinHuoDongMsg) is
+// answered (RecvHellJoinHuoDongMsg) and enters the hell's map, 9007 (9008 for mode 2), with the
+// helper partner (RecvHelpfulPartnerInfoMsg). The seven stars: on entering
 // (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
 // refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
 // of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
@@ -24,6 +29,9 @@ public partial class Gateway
     static readonly ushort s_OpenBarracks = new RecvOpenBarracksMsg().m_ID;
     static readonly ushort s_JoinBarracks = new SendJoinBarracksMsg().m_ID;
     static readonly ushort s_JoinedBarracks = new RecvJoinBarracksMsg().m_ID;
+    static readonly ushort s_HelperList = new SendApplyHelpfulPartnerListMsg().m_ID;
+    static readonly ushort s_HelperChoose = new SendChooseHelpfulPartnerMsg().m_ID;
+    static readonly ushort s_HellJoin = new SendHellJoinHuoDongMsg().m_ID;
 
     // What the gateway sends of these jobs on entering.
     void EnterCharacterHelper(Connection conn, Role role)
@@ -213,5 +221,95 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_YuanBao);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + s_JoinedBarracks + " RecvJoinBarracksMsg barracks " + role.m_Barracks + " result " + res);
+    }
+
+    // The roles that may lend a partner: the other roles of this role's server that have partners,
+    // seven at most (HelpfulPartnerData.m_defaultSpcCount rows).
+    static System.Collections.Generic.List<Role> Helpers(Role role)
+    {
+        System.Collections.Generic.List<Role> helpers = State.m_Roles.FindAll(r => r != role && r.m_ServerId == role.m_ServerId && r.m_Partners.Count > 0);
+        return helpers.GetRange(0, Math.Min(7, helpers.Count));
+    }
+
+    // RecvHelpfulPartnerListMsg.UnFomatMsg: the count of roles; each its guid, name, the count of
+    // its lineup's partners (its first four) and each one's general id and level (the role's).
+    void HelperList(Connection conn)
+    {
+        NetMsg.EndUnFormat();
+        System.Collections.Generic.List<Role> helpers = Helpers(conn.m_Role);
+        Log.Line(conn.m_Name + " <- " + s_HelperList + " SendApplyHelpfulPartnerListMsg");
+        Ids.Head(new RecvHelpfulPartnerListMsg().m_ID);
+        NetMsg.FormatByte((byte)helpers.Count);
+        foreach (Role helper in helpers)
+        {
+            NetMsg.FormatInt64(helper.m_Id);
+            NetMsg.FormatString(helper.m_Name);
+            int count = Math.Min(4, helper.m_Partners.Count);
+            NetMsg.FormatByte((byte)count);
+            for (int i = 0; i < count; i++)
+            {
+                NetMsg.FormatInt(helper.m_Partners[i]);
+                NetMsg.FormatInt(helper.m_Level);
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvHelpfulPartnerListMsg().m_ID + " RecvHelpfulPartnerListMsg " + string.Join(", ", helpers.ConvertAll(h => h.m_Name + " " + string.Join(";", h.m_Partners.GetRange(0, Math.Min(4, h.m_Partners.Count))))));
+    }
+
+    // SendChooseHelpfulPartnerMsg.FomatMsg: the master's guid, the partner's general id, the
+    // dungeon's map type. RecvHelpfulPartnerChooseResMsg.UnFomatMsg: 0 chosen, 3 no such partner
+    // in that role's lineup.
+    void HelperChoose(Connection conn)
+    {
+        long master = NetMsg.UnFormatInt64();
+        int partner = NetMsg.UnFormatInt();
+        int type = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Role helper = Helpers(conn.m_Role).Find(r => r.m_Id == master);
+        byte err = (byte)(helper != null && helper.m_Partners.IndexOf(partner) >= 0 && helper.m_Partners.IndexOf(partner) < 4 ? 0 : 3);
+        conn.m_Role.m_HelperMaster = err == 0 ? master : 0;
+        conn.m_Role.m_HelperPartner = err == 0 ? partner : 0;
+        Log.Line(conn.m_Name + " <- " + s_HelperChoose + " SendChooseHelpfulPartnerMsg master " + master + " partner " + partner + " map type " + type);
+        ushort id = new RecvHelpfulPartnerChooseResMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerChooseResMsg " + err);
+    }
+
+    // SendHellJoinHuoDongMsg.FomatMsg: the mode (0, 1). RecvHellJoinHuoDongMsg.UnFomatMsg: err (0
+    // joined, 49 below globalconf DiFuLv); then the hell's map is entered with the chosen helper
+    // partner (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id;
+    // -1 none).
+    void HellJoin(Connection conn)
+    {
+        byte mode = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int level = int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("DiFuLv", "Value"), "0"));
+        byte err = (byte)(role.m_Level < level ? 49 : 0);
+        Log.Line(conn.m_Name + " <- " + s_HellJoin + " SendHellJoinHuoDongMsg mode " + mode);
+        ushort id = new RecvHellJoinHuoDongMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvHellJoinHuoDongMsg err " + err);
+        if (err != 0)
+        {
+            return;
+        }
+        role.m_MapId = mode == 0 ? 9007 : 9008;
+        EnterMap(conn, role, 0);
+        Role helper = State.FindRole(role.m_HelperMaster);
+        int index = helper != null ? helper.m_Partners.IndexOf(role.m_HelperPartner) : -1;
+        id = new RecvHelpfulPartnerInfoMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatInt64(index >= 0 ? helper.m_Id : 0);
+        NetMsg.FormatInt64(index >= 0 ? helper.m_Id * 1000 + index + 1 : 0);
+        NetMsg.FormatInt(index >= 0 ? role.m_HelperPartner : -1);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerInfoMsg " + (index >= 0 ? "partner " + role.m_HelperPartner + " of " + helper.m_Name : "none"));
+        role.m_HelperMaster = 0;
+        role.m_HelperPartner = 0;
     }
 }

@@ -88,6 +88,12 @@ public class Role
     public int m_Soul;
     // The barracks (race) the role joined: 0 none, 1..3.
     public int m_Barracks;
+    // The helper partner chosen for the next dungeon (SendChooseHelpfulPartnerMsg): its master's
+    // role id and its general id, 0 none.
+    [JsonIgnore]
+    public long m_HelperMaster;
+    [JsonIgnore]
+    public int m_HelperPartner;
 }
 
 public class RoleItem

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Text;
 using Xunit;
 
 /// <summary>
@@ -75,5 +77,38 @@ public class CharacterHelperJobsTests : PlayerSession
         Assert.Contains("! no active object " + Panel, shown[4]);
         Assert.Contains("RecvJoinBarracksMsg barracks 2 result 0", ServerLog);
         Assert.Equal(1, Count(ServerLog, "SendJoinBarracksMsg"));
+    }
+
+    // A role of level 35 with partners lends them: another role of 35 opens the hub, whose DanLu
+    // tab docks its board, then the hell's join lists the lender's lineup. Starting with no helper
+    // asks first; of the two partners picked the second goes along into the hell's map, where the
+    // partner bar has the role's two partners and the borrowed one.
+    [Fact]
+    public void AHelperPartnerIsBorrowedIntoTheHell()
+    {
+        const string Hub = A + "GodRegionBoard(Clone)/", Board = A + "HelpfulPartnerBoard(Clone)/";
+        StartServerWithRole("level=35\nguide=44\npartners=101;104", "");
+        string root = Path.Combine(m_Root, "lender"), script = Path.Combine(root, "script.txt");
+        Directory.CreateDirectory(root);
+        Directory.CreateSymbolicLink(Path.Combine(root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        File.WriteAllLines(script, EnterGame("lend", "quit"));
+        Finish(Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", new StringBuilder()));
+        string output = Play(EnterGame("borrow", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub, "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "show " + Hub + "Play", "touch " + Hub + "Tag/Item/Check3", "wait 1s",
+            "touch " + Hub + "Play/HellHuoDongBoard(Clone)/Button(baoming)", "wait " + Board, "wait 10", "show " + Board,
+            "touch \"" + Board + "Start Button\"", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "show " + A + "Popbox2Broad(Clone)",
+            "touch " + A + "Popbox2Broad(Clone)/Button(leftOk)", "wait 5", "touch " + Board + "Drag/Spc0/Partner0", "touch " + Board + "Drag/Spc0/Partner1",
+            "wait 5", "touch \"" + Board + "Start Button\"", "wait 2s", "show " + A + "MusterBroad(Clone)/Item", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("DanGuardCoverBoard(Clone)/Cover0/Label(best) label: 0", shown[1]);
+        Assert.DoesNotContain("at DanGuardCoverBoard", output);
+        Assert.Contains("Drag/Spc0/Name label: Herolend", shown[2]);
+        Assert.Contains("Drag/Spc0/Partner1/Name label: Partner 104", shown[2]);
+        Assert.Contains("label: No helper is chosen. Go on without one?", shown[3]);
+        Assert.Contains("item2/Sprite(PinJie) sprite: C", shown[4]);
+        Assert.Contains("SendChooseHelpfulPartnerMsg master 100001 partner 104 map type 7", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 9007", ServerLog);
+        Assert.Contains("RecvHelpfulPartnerInfoMsg partner 104 of Herolend", ServerLog);
     }
 }
