@@ -1,8 +1,8 @@
 // Stand-in for the game's gateway, the character jobs C17-C20. Soul training: the login reward's
 // query (SeReNM_LOGIN_REWARD, code 0) is answered with the day's reward ([role] loginreward), which
 // opens its board; SeReNM_SOUL_COUNT with the training level and lingqi ([role] lingqi): code 1
-// raises the level for [soul] tisheng of lingqi, code 2 at level 7 gives [soul] souls
-// (RecvUpdateSoulMsg) and starts again at 0. The barracks: on entering, a role of [role]
+// raises the level for [soul] tisheng of lingqi, code 2 at level 7 gives [soul] gives of
+// souls (RecvUpdateSoulMsg) and starts again at 0. The barracks: on entering, a role of [role]
 // barracksopen's level or more that has joined none is asked to choose (RecvOpenBarracksMsg);
 // SendJoinBarracksMsg joins the race asked for, or for 0 the race with the fewest roles
 // (RecvJoinBarracksMsg), and is refused to a role that has joined one. Helper partners: the list
@@ -147,7 +147,8 @@ public partial class Gateway
     // SeReNM_SOUL_COUNT.FomatMsg: errcode, 0 asks, 1 raises the training level, 2 takes the
     // trained general at level 7. The reply: errcode (1 raised, 0 otherwise), the level and the
     // lingqi left. Raising takes [soul] tisheng's lingqi of the level (refused when short); taking
-    // gives [soul] souls (RecvUpdateSoulMsg: guid, the souls now) and the level starts at 0 again.
+    // gives [soul] gives of souls (RecvUpdateSoulMsg: guid, the souls now), and the level starts at
+    // 0 again.
     void SoulCount(Connection conn)
     {
         byte code = NetMsg.UnFormatByte();
@@ -166,7 +167,7 @@ public partial class Gateway
         else if (code == 2 && role.m_SoulLevel == 7)
         {
             role.m_SoulLevel = 0;
-            role.m_Soul += m_Settings.GetInt("soul", "souls", 0);
+            role.m_Soul += m_Settings.GetInt("soul", "gives", 0);
             done = "taken";
         }
         else if (code != 0)
