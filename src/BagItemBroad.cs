@@ -885,8 +885,8 @@ public class BagItemBroad : MonoBehaviour
 		BagItemBroad that = From.GetComponent<BagItemBroad>();
 		SendNM_GS_CL_DEPOSIT_ITEM _sendMsg = new SendNM_GS_CL_DEPOSIT_ITEM();
 		_sendMsg.m_totype = (short)(other.m_iTypeIndex + 1);
-		// Carry-bag positions (type index 0) go to the server one higher than the slot's m_index,
-		// while other boards send m_index unchanged.
+		// Worn-equipment positions (type index 0) go to the server one higher than the slot's m_index,
+		// while other boards (the bag, the storehouse) send m_index unchanged.
 		if (other.m_iTypeIndex == 0)
 		{
 			_sendMsg.m_toindex = (short)(other.m_index + 1);

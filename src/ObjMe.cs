@@ -111,6 +111,9 @@ public class ObjMe : ObjOther
             case eBroadType.WHERE_EQUIP:
                 board = BagItemMsg.personForMsg;
                 break;
+            case eBroadType.WHERE_STORE:
+                board = CangkuManager.Get().mbd != null ? CangkuManager.Get().mbd.gameObject : null;
+                break;
             case eBroadType.WHERE_INTENSIFY:
                 board = BagItemMsg.intensifyForMSG;
                 break;

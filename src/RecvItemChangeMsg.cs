@@ -5,7 +5,8 @@ using UnityEngine;
 /// 道具变化
 /// One of the player's items as the server now holds it, in one of the item lists (eBroadType) and
 /// in one grid of it (Item.index): a new guid is added to the list, a known one takes the new grid
-/// and count, and a count of 0 takes it out. The open board of that list redraws.
+/// and count, and a count of 0 takes it out. The open board of that list redraws; new equipment in
+/// the bag opens the auto-dress offer.
 /// </summary>
 public class RecvItemChangeMsg : NetMsg
 {
@@ -47,7 +48,8 @@ public class RecvItemChangeMsg : NetMsg
         }
         else
         {
-            if (item == null)
+            bool added = item == null;
+            if (added)
             {
                 item = Item.GetItem(m_ItemId);
                 item.attribute_normal.guid = m_ItemGuid;
@@ -55,6 +57,13 @@ public class RecvItemChangeMsg : NetMsg
             }
             item.index = m_Grid;
             item.attribute_normal.count = m_Count;
+            // A piece of equipment come into the bag in the game (the main screen is up): the
+            // auto-dress board offers it, or better equipment of the bag, when it beats what is worn.
+            if (added && m_Where == (short)eBroadType.WHERE_CARRY && item.attribute_normal.itemType == eITEMTYPE.ITEM_EQUEU
+                && MainManager.Get().m_Broad != null)
+            {
+                AutoDressManager.Get().Show(true);
+            }
         }
         GameMain.m_sGameMain.m_Me.SendBroadChangeMSG((eBroadType)m_Where);
     }

@@ -1,6 +1,6 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
-// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
-// (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
+// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag, worn equipment and
+// storehouse (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
@@ -216,6 +216,14 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == DepositId && conn.m_Role != null)
+        {
+            Deposit(conn);
+        }
+        else if (head.m_ID == SaleId && conn.m_Role != null)
+        {
+            Sale(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -256,6 +264,10 @@ public partial class Gateway : TcpService
         foreach (RoleItem item in role.m_Equip)
         {
             SendItem(conn, eBroadType.WHERE_EQUIP, item);
+        }
+        foreach (RoleItem item in role.m_Store)
+        {
+            SendItem(conn, eBroadType.WHERE_STORE, item);
         }
         SendPartners(conn, role);
         SendArrange(conn, role);
@@ -406,7 +418,7 @@ public partial class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvWingLoginPush + " RecvWingLoginPushMsg wing " + role.m_WingId + " level " + role.m_WingLevel);
     }
 
-    // RecvItemChangeMsg.UnFomatMsg: where (the bag, the worn equipment), grid, guid, item id,
+    // RecvItemChangeMsg.UnFomatMsg: where (the bag, the worn equipment, the storehouse), grid, guid, item id,
     // count
     static void SendItem(Connection conn, eBroadType where, RoleItem item)
     {
@@ -417,7 +429,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(item.m_Id);
         NetMsg.FormatInt(item.m_Count);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg " + (where == eBroadType.WHERE_CARRY ? "bag" : "equip") + " grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg " + (where == eBroadType.WHERE_CARRY ? "bag" : where == eBroadType.WHERE_STORE ? "store" : "equip") + " grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
     }
 
     // RecvSkillMsg.UnFomatMsg: skill_main row (spell * 100 + level), combo slot (-1 for none)

@@ -78,6 +78,8 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // The items of the storehouse (SendNM_GS_CL_DEPOSIT_ITEM moves them from and to the bag).
+    public List<RoleItem> m_Store = new List<RoleItem>();
 }
 
 public class RoleItem
