@@ -224,6 +224,10 @@ public partial class Gateway : TcpService
         {
             Sale(conn);
         }
+        else if (head.m_ID == ChangeNameId && conn.m_Role != null)
+        {
+            ChangeName(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

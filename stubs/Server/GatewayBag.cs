@@ -1,7 +1,9 @@
 // Stand-in for the game's gateway, the requests of the bag and its items (the partial class
 // Gateway of Gateway.cs): SendNM_GS_CL_DEPOSIT_ITEM moves an item between the bag, the storehouse
 // and the worn equipment (RecvItemChangeMsg for both containers); SendSaleGoodsMsg sells an item of
-// the bag for item_main's price (RecvItemChangeMsg and RecvChangeMoneyMsg).
+// the bag for item_main's price (RecvItemChangeMsg and RecvChangeMoneyMsg); SendChangeNameMsg
+// renames the role for one rename card of the bag (globalconf ChangeNameItemID) and answers
+// RecvChangeNameMsg.
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +11,9 @@ public partial class Gateway
 {
     static readonly ushort DepositId = new SendNM_GS_CL_DEPOSIT_ITEM().m_ID;
     static readonly ushort SaleId = new SendSaleGoodsMsg().m_ID;
+    static readonly ushort ChangeNameId = new SendChangeNameMsg().m_ID;
     static readonly ushort RecvChangeMoneyId = new RecvChangeMoneyMsg().m_ID;
+    static readonly ushort RecvChangeNameId = new RecvChangeNameMsg().m_ID;
 
     // A container of the deposit request (eBroadType): 1 the worn equipment, 2 the bag, 3 the
     // storehouse; null for another (a partner's equipment).
@@ -114,5 +118,34 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_Fame);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + RecvChangeMoneyId + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+    }
+
+    // SendChangeNameMsg.FomatMsg: the new name. RecvChangeNameMsg: result (ChangeNameRes: 0 done, 2
+    // no rename card in the bag, 3 the name is taken), the name. A rename takes one card
+    // (RecvItemChangeMsg).
+    void ChangeName(Connection conn)
+    {
+        string name = NetMsg.UnFormatString();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        string card = m_Settings.ReadTable("globalconf").GetIniData("ChangeNameItemID", "Value");
+        RoleItem item = role.m_Bag.Find(i => i.m_Id.ToString() == card);
+        byte result = (byte)(item == null ? 2 : State.NameTaken(name, role.m_ServerId) ? 3 : 0);
+        Log.Line(conn.m_Name + " <- " + ChangeNameId + " SendChangeNameMsg " + name + (item == null ? ", no rename card " + card + " in the bag" : result == 3 ? ", the name is taken" : string.Empty));
+        if (result == 0)
+        {
+            role.m_Name = name;
+            item.m_Count--;
+            if (item.m_Count == 0)
+            {
+                role.m_Bag.Remove(item);
+            }
+            SendItem(conn, eBroadType.WHERE_CARRY, item);
+        }
+        Ids.Head(RecvChangeNameId);
+        NetMsg.FormatByte(result);
+        NetMsg.FormatString(name);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + RecvChangeNameId + " RecvChangeNameMsg result " + result + " " + name);
     }
 }

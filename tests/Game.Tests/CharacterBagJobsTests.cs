@@ -31,4 +31,24 @@ public class CharacterBagJobsTests : PlayerSession
         Assert.Contains("Money/Label(gold) label: 1050", output);
         Assert.Contains("Grid/Item01/Count label: 1", output);
     }
+
+    // Two rename cards (globalconf ChangeNameItemID): an empty name is refused on the spot, then
+    // each card renames the role once, and the main screen shows the last name.
+    [Fact]
+    public void TwoRenameCardsRenameTheRoleTwice()
+    {
+        const string Rename = A + "ChangeNameBroad(Clone)/";
+        StartServerWithRole("guide=44\nitems=2210011:2", "");
+        string[] use = { "touch \"" + BagButton + "\"", "wait " + Bag + "Grid", "wait 10", "touch " + Bag + "Grid/Item00", "wait 10",
+            "touch \"" + Tip + "TipPanel/Image Button(use)\"", "wait " + Rename + "NameInput", "wait 10" };
+        string output = Play(EnterGame("ren6", Then(Then(use, "touch \"" + Rename + "OK Button\"", "wait 5", "show " + A + "ScreenFlowWord",
+            "type " + Rename + "NameInput Firstname", "touch \"" + Rename + "OK Button\"", "wait 1s"), Then(use,
+            "type " + Rename + "NameInput Secondname", "touch \"" + Rename + "OK Button\"", "wait 1s", "show " + A + "MusterBroad(Clone)", "quit"))));
+
+        Assert.Contains("label: Enter a name", output);
+        Assert.Contains("RecvChangeNameMsg result 0 Firstname", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 0 item 1 id 2210011 count 0", ServerLog);
+        Assert.Contains("Mustername label: Secondname", output);
+        Assert.Equal(2, Count(ServerLog, "SendChangeNameMsg"));
+    }
 }
