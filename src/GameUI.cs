@@ -264,8 +264,10 @@ public class GameUI
         {
             ui.Init();
         }
-        // The arrow's manager loads its own board from its Update, so it is listed from the start.
+        // The arrow's manager and the post-battle reward's load their own board from their Update, so
+        // they are listed from the start.
         m_GameList.Add(MonsterDirGuideManger.Get());
+        m_GameList.Add(RewardManager.Get());
     }
 
     void UpdateManagers()

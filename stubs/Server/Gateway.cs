@@ -10,7 +10,7 @@
 // told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). The battle tactic is kept
 // (SendChangeBattleTacticMsg). A learned skill goes into a slot of the shortcut bar or out of it
 // (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
-// (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight). SendNM_USE_ITEM is answered with the item's count less the number used,
+// (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight) and, the last of a dungeon, its grade award (GatewayActivity.cs). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
 // with the role alive again (RecvMeReliveMsg), SendChallengeUnfreezeMsg with the summoned partner on the
@@ -74,8 +74,9 @@ public partial class Gateway : TcpService
                 return;
             }
             // GameMain.SendChangeSenceMsg: a map below 8100 goes as an instance of scene 8100, map
-            // 8100 as scene 0, the others as the scene.
-            int target = sceneId == 8100 ? instanceId : sceneId == 0 ? 8100 : sceneId;
+            // 8100 as scene 0, the others as the scene; scene 8100 with no instance is the town
+            // too (RewardBroad.exit).
+            int target = sceneId == 8100 && instanceId != 0 ? instanceId : sceneId == 0 || sceneId == 8100 ? 8100 : sceneId;
             conn.m_Role.m_MapId = target;
             EnterMap(conn, conn.m_Role, mode);
         }
@@ -227,6 +228,10 @@ public partial class Gateway : TcpService
         else if (head.m_ID == ChangeNameId && conn.m_Role != null)
         {
             ChangeName(conn);
+        }
+        else if (head.m_ID == ChoseCardId && conn.m_Role != null)
+        {
+            ChoseCard(conn);
         }
         else
         {
@@ -663,6 +668,7 @@ public partial class Gateway : TcpService
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
+            GradeAward(conn, npc, exp);
             if (exp == 0)
             {
                 return;

@@ -80,6 +80,12 @@ public class Role
     public int m_Hp;
     // The items of the storehouse (SendNM_GS_CL_DEPOSIT_ITEM moves them from and to the bag).
     public List<RoleItem> m_Store = new List<RoleItem>();
+    // The reward cards of the last dungeon's grade award (RecvNM_MAPGRADEAWARD) and the slots picked
+    // of them (SendNM_CHOSECARDOK).
+    [JsonIgnore]
+    public List<RoleItem> m_Cards;
+    [JsonIgnore]
+    public List<int> m_CardsPicked;
 }
 
 public class RoleItem

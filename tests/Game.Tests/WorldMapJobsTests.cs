@@ -38,7 +38,8 @@ public class WorldMapJobsTests : PlayerSession
     {
         const string Mini = A + "MiniMapBroad(Clone)";
         const string Chang = "touch \"" + A + "MainBroad(Clone)/M_Right/right/Button(Chang)\"";
-        StartServerWithRole("level=1", " --firstmap 9101");
+        // a dungeon without reward cards: no reward board covers the screen after the kill
+        StartServerWithRole("level=1\n[map9101]\ncards=", " --firstmap 9101");
         string output = Play(EnterGame("mmap03", Chang, "wait 1s", "show " + Mini,
             "touch \"" + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)\"", "wait 8s", "show " + Mini,
             Chang, "wait 10", "show " + Mini, "quit"));
