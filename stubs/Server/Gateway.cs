@@ -1,6 +1,6 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
-// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
-// (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
+// ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag, worn equipment and
+// storehouse (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
@@ -10,7 +10,7 @@
 // told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). The battle tactic is kept
 // (SendChangeBattleTacticMsg). A learned skill goes into a slot of the shortcut bar or out of it
 // (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
-// (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight). SendNM_USE_ITEM is answered with the item's count less the number used,
+// (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight) and, the last of a dungeon, its grade award (GatewayActivity.cs). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
 // with the role alive again (RecvMeReliveMsg), SendChallengeUnfreezeMsg with the summoned partner on the
@@ -74,8 +74,9 @@ public partial class Gateway : TcpService
                 return;
             }
             // GameMain.SendChangeSenceMsg: a map below 8100 goes as an instance of scene 8100, map
-            // 8100 as scene 0, the others as the scene.
-            int target = sceneId == 8100 ? instanceId : sceneId == 0 ? 8100 : sceneId;
+            // 8100 as scene 0, the others as the scene; scene 8100 with no instance is the town
+            // too (RewardBroad.exit).
+            int target = sceneId == 8100 && instanceId != 0 ? instanceId : sceneId == 0 || sceneId == 8100 ? 8100 : sceneId;
             conn.m_Role.m_MapId = target;
             EnterMap(conn, conn.m_Role, mode);
         }
@@ -248,6 +249,22 @@ public partial class Gateway : TcpService
         {
             HellJoin(conn);
         }
+        else if (head.m_ID == DepositId && conn.m_Role != null)
+        {
+            Deposit(conn);
+        }
+        else if (head.m_ID == SaleId && conn.m_Role != null)
+        {
+            Sale(conn);
+        }
+        else if (head.m_ID == ChangeNameId && conn.m_Role != null)
+        {
+            ChangeName(conn);
+        }
+        else if (head.m_ID == ChoseCardId && conn.m_Role != null)
+        {
+            ChoseCard(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -288,6 +305,10 @@ public partial class Gateway : TcpService
         foreach (RoleItem item in role.m_Equip)
         {
             SendItem(conn, eBroadType.WHERE_EQUIP, item);
+        }
+        foreach (RoleItem item in role.m_Store)
+        {
+            SendItem(conn, eBroadType.WHERE_STORE, item);
         }
         SendPartners(conn, role);
         SendArrange(conn, role);
@@ -439,7 +460,7 @@ public partial class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvWingLoginPush + " RecvWingLoginPushMsg wing " + role.m_WingId + " level " + role.m_WingLevel);
     }
 
-    // RecvItemChangeMsg.UnFomatMsg: where (the bag, the worn equipment), grid, guid, item id,
+    // RecvItemChangeMsg.UnFomatMsg: where (the bag, the worn equipment, the storehouse), grid, guid, item id,
     // count
     static void SendItem(Connection conn, eBroadType where, RoleItem item)
     {
@@ -450,7 +471,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(item.m_Id);
         NetMsg.FormatInt(item.m_Count);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg " + (where == eBroadType.WHERE_CARRY ? "bag" : "equip") + " grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvItemChange + " RecvItemChangeMsg " + (where == eBroadType.WHERE_CARRY ? "bag" : where == eBroadType.WHERE_STORE ? "store" : "equip") + " grid " + item.m_Grid + " item " + item.m_Guid + " id " + item.m_Id + " count " + item.m_Count);
     }
 
     // RecvSkillMsg.UnFomatMsg: skill_main row (spell * 100 + level), combo slot (-1 for none)
@@ -680,6 +701,7 @@ public partial class Gateway : TcpService
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
+            GradeAward(conn, npc, exp);
             if (exp == 0)
             {
                 return;
