@@ -34,6 +34,16 @@ public class GeneralBut : DragWinProc
                     NewTrainManager.Get().Show(GeneralBroad.s_SelItem.m_iGeneralId);
                 }
                 break;
+            case "Affirm Button":
+                {
+                    NewTrainManager.Get().DealOkBtn();
+                }
+                break;
+            case "Giveup Button":
+                {
+                    NewTrainManager.Get().DealGiveupBtn();
+                }
+                break;
             case "Button(shangzhen)":
                 {
                     GeneralManager.Get().SendShangXiaZhen();

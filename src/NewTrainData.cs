@@ -26,13 +26,11 @@ public class NewTrainData
     }
 
     /// <summary>
-    /// Forgets the target and its roll; the costs and the pill stay.
+    /// Forgets the roll; the target (which SetUpNotVisible shows right after), the costs and the
+    /// pill stay.
     /// </summary>
     public void Clear()
     {
-        curDestId = 0;
-        curDestType = 0;
-        curDestPotential = 0;
         for (int i = 0; i < trainAddData.Length; i++)
         {
             trainAddData[i] = 0;

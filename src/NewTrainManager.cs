@@ -68,7 +68,7 @@ public class NewTrainManager : UIBase
                     GeneralManager.Get().m_Broad.ShowInfoPanel(true, EM_GENERALTAG.TAG_GENERAL);
                     GeneralManager.Get().m_Broad.SelectPartner(m_newtrainData.curDestId);
                 }
-                // Cleared last, because curDestId is still read just above.
+                // The roll is forgotten once the board is closed.
                 m_newtrainData.Clear();
             }
         }

@@ -216,6 +216,10 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if ((head.m_ID == Ids.NewTrainTry || head.m_ID == Ids.NewTrainSave) && conn.m_Role != null)
+        {
+            Train(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -297,8 +301,8 @@ public partial class Gateway : TcpService
         NetMsg.FormatShort((short)role.m_Level);
         NetMsg.FormatInt(role.m_Model);
         NetMsg.FormatInt(role.m_Vip);
-        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
-        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100) + role.m_Trained[0]);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100) + role.m_Trained[0]);
     }
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
@@ -312,9 +316,11 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(m_Settings.GetInt("role", "anger", 100));
         NetMsg.FormatInt(role.m_Exp);
         NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
-        foreach (string key in new string[] { "attack", "defense", "roar", "power", "vim" })
+        string[] keys = new string[] { "attack", "defense", "roar", "power", "vim" };
+        for (int i = 0; i < keys.Length; i++)
         {
-            NetMsg.FormatInt(m_Settings.GetInt("role", key, 0));
+            // attack, defense and roar with what kept trainings add
+            NetMsg.FormatInt(m_Settings.GetInt("role", keys[i], 0) + (i < 3 ? role.m_Trained[i + 1] : 0));
         }
         NetMsg.FormatInt(role.m_Gold);
         NetMsg.FormatInt(role.m_YuanBao);

@@ -78,6 +78,10 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // What kept trainings add to the role's life, attack, defence and roar, and the roll of the last
+    // training try, neither kept nor dropped yet (null: none).
+    public int[] m_Trained = new int[4];
+    public int[] m_TrainRoll;
 }
 
 public class RoleItem

@@ -216,6 +216,8 @@ public static class Ids
     public static readonly ushort ChallengeUnfreeze = new SendChallengeUnfreezeMsg().m_ID;
     public static readonly ushort SkillAddSlot = new SkillAddSlotMsg().m_ID;
     public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
+    public static readonly ushort NewTrainTry = new SendNM_SPC_NEWTRAINTRY().m_ID;
+    public static readonly ushort NewTrainSave = new SendNM_SPC_NEWTRAINSAVE().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -249,6 +251,8 @@ public static class Ids
     public static readonly ushort RecvSoldierEnter = new RecvSoldierEnterMsg().m_ID;
     public static readonly ushort RecvSkillAddSlot = new RecvSkillAddSlotMsg().m_ID;
     public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
+    public static readonly ushort RecvNewTrainTryResult = new RecvNM_SPC_NEWTRAINTRYRESULT().m_ID;
+    public static readonly ushort RecvNewTrainSaveResult = new RecvNM_SPC_NEWTRAINSAVERESULT().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -1,0 +1,34 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// Character jobs of issue 18 (C7 titles, C8 partners, C9 transmission, C10 training), through the
+/// player and the server stand-in.
+/// </summary>
+public class CharacterPartnerJobsTests : PlayerSession
+{
+    const string General = A + "GeneralBroad(Clone)/";
+    const string Lead = "touch " + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(4lead)";
+
+    // The hero, picked on the partner board, trains with the training pill (2300003): a roll given
+    // up, a roll kept (the board's values are the role's with it), and a roll with no pill left.
+    [Fact]
+    public void TheHeroRollsATrainingKeepsItAndHasNoPillForAThird()
+    {
+        const string Train = A + "NewTrainBroad(Clone)";
+        StartServerWithRole("level=40\nguide=44\nitems=2300003:2", "");
+        string output = Play(EnterGame("train1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Item/item0",
+            "wait 5", "touch " + General + "MainTag/Info/Button(train)", "wait " + Train, "wait 10",
+            "touch \"" + Train + "/Affirm Button\"", "wait 1s", "touch \"" + Train + "/Giveup Button\"", "wait 1s",
+            "touch \"" + Train + "/Affirm Button\"", "wait 1s", "touch \"" + Train + "/Affirm Button\"", "wait 1s", "show " + Train + "/Attrs",
+            "touch \"" + Train + "/Affirm Button\"", "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("SendNM_SPC_NEWTRAINSAVE dest -1 drop", ServerLog);
+        Match kept = Regex.Match(ServerLog, @"RecvNM_SPC_NEWTRAINSAVERESULT dest -1 trained (-?\d+),(-?\d+),(-?\d+),(-?\d+)");
+        Assert.True(kept.Success, ServerLog);
+        Assert.Contains("Attr0/Old label: " + (100 + int.Parse(kept.Groups[1].Value)), output);
+        Assert.Contains("Attr1/Old label: " + (10 + int.Parse(kept.Groups[2].Value)), output);
+        Assert.Equal(2, Count(ServerLog, "RecvNM_SPC_NEWTRAINTRYRESULT dest -1"));
+        Assert.Contains("label: No item", output);
+    }
+}
