@@ -1,7 +1,7 @@
 /// <summary>
 /// The partners in the role's lineup, slot by slot (general_main ids, 0 an empty slot), as the
 /// server holds it: it fills m_GeneralArrangeList, which the partner bar and the partner board
-/// read, and marks each partner in or out of the lineup.
+/// read, and marks each partner in or out of the lineup; the open partner board shows it.
 /// </summary>
 public class RecvDispatchSoldiersMsg : NetMsg
 {
@@ -28,6 +28,11 @@ public class RecvDispatchSoldiersMsg : NetMsg
         foreach (int id in data.m_GeneralDic.Keys)
         {
             data.m_GeneralDic[id].m_byIsArrange = (byte)(data.m_GeneralArrangeList.Contains(id) ? 1 : 0);
+        }
+        // The partner board shows the new lineup while it is open.
+        if (GeneralManager.Get().m_Broad != null && GeneralManager.Get().m_Broad.gameObject.active)
+        {
+            GeneralManager.Get().m_Broad.ChangeArrangeInfo();
         }
     }
 

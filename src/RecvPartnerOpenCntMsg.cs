@@ -37,6 +37,8 @@ public class RecvPartnerOpenCntMsg : NetMsg
         long generalGUID = NetMsg.UnFormatInt64();
         long masterGUID = NetMsg.UnFormatInt64();
         int generalID = NetMsg.UnFormatInt();
+        // A partner the role did not have is one just recruited.
+        bool recruited = false;
         // Type 1 writes into the partner dictionary, any other type into the soul dictionary; the
         // entry is created if missing and then overwritten field by field.
         if (type == 1)
@@ -47,6 +49,7 @@ public class RecvPartnerOpenCntMsg : NetMsg
             {
                 m_data = new DataGeneral();
                 GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.Add(generalID, m_data);
+                recruited = true;
             }
         }
         else
@@ -102,5 +105,7 @@ public class RecvPartnerOpenCntMsg : NetMsg
         // The sort refresh runs only while the general panel is visible.
         if (GeneralManager.Get().m_Broad != null && GeneralManager.Get().m_Broad.gameObject.active)
             GeneralManager.Get().m_Broad.UpdateSort(true);
+        if (recruited)
+            GeneralManager.Get().RecvZhaoMu(generalID);
     }
 }

@@ -162,6 +162,11 @@ public class GameLogin : TcpService
             {
                 role.m_Partners.Add(int.Parse(id));
             }
+            // souls: general_main id:count, ;-list
+            foreach (string entry in m_Settings.Get("role", "souls").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                role.m_Souls[int.Parse(entry.Split(':')[0])] = int.Parse(entry.Split(':')[1]);
+            }
             string[] wing = m_Settings.Get("role", "wing").Split(':');
             if (wing.Length == 2)
             {

@@ -216,6 +216,10 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if ((head.m_ID == Ids.PartnerZhaoMu || head.m_ID == Ids.DispatchSoldiers || head.m_ID == Ids.PartnerInfo) && conn.m_Role != null)
+        {
+            Recruit(conn, head.m_ID);
+        }
         else if ((head.m_ID == Ids.NewTrainTry || head.m_ID == Ids.NewTrainSave) && conn.m_Role != null)
         {
             Train(conn, head.m_ID);
@@ -262,6 +266,7 @@ public partial class Gateway : TcpService
             SendItem(conn, eBroadType.WHERE_EQUIP, item);
         }
         SendPartners(conn, role);
+        SendSouls(conn, role);
         SendArrange(conn, role);
         foreach (int spell in role.m_Skills.Keys)
         {
@@ -344,7 +349,7 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt64(role.m_Id * 1000 + role.m_Partners.IndexOf(id) + 1);
             NetMsg.FormatInt64(role.m_Id);
             NetMsg.FormatInt(id);
-            NetMsg.FormatByte((byte)(role.m_Partners.IndexOf(id) < 4 ? 1 : 0));
+            NetMsg.FormatByte((byte)(Lineup(role).Contains(id) ? 1 : 0));
             NetMsg.FormatByte(1);
             NetMsg.FormatInt(0);
             NetMsg.FormatInt(0);
@@ -357,17 +362,17 @@ public partial class Gateway : TcpService
     }
 
     // RecvDispatchSoldiersMsg.UnFomatMsg: the count of lineup slots (4), each slot's partner (0
-    // empty): the role's first four partners.
+    // empty): the role's lineup (see Lineup).
     static void SendArrange(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvDispatchSoldiers);
         NetMsg.FormatInt(4);
         for (int i = 0; i < 4; i++)
         {
-            NetMsg.FormatInt(i < role.m_Partners.Count ? role.m_Partners[i] : 0);
+            NetMsg.FormatInt(Lineup(role)[i]);
         }
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", role.m_Partners.GetRange(0, Math.Min(4, role.m_Partners.Count))));
+        Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", Lineup(role)));
     }
 
     // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) comes onto the map
@@ -376,7 +381,7 @@ public partial class Gateway : TcpService
     void Summon(Connection conn, Role role, long guid)
     {
         int index = (int)(guid - role.m_Id * 1000) - 1;
-        if (index < 0 || index >= Math.Min(4, role.m_Partners.Count))
+        if (index < 0 || index >= role.m_Partners.Count || !Lineup(role).Contains(role.m_Partners[index]))
         {
             Log.Line(conn.m_Name + " no partner of the lineup with guid " + guid + ", not served");
             return;

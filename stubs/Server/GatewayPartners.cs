@@ -1,4 +1,10 @@
-// Stand-in for the game's gateway, the partner side of the role: training. A training try
+// Stand-in for the game's gateway, the partner side of the role: partner souls, recruiting, the
+// lineup, training. On entering, the role's partner souls ([role] souls) come as
+// RecvPartnerOpenCntMsg of type 0. A recruit (SendPartnerZhaoMuMsg) with general_main lv2cost of
+// the partner's souls takes them and answers with the souls left and the new partner (type 1); a
+// partner put into the lineup or taken out (SendDispatchSoldiersMsg) is answered with the lineup
+// (RecvDispatchSoldiersMsg); SendPartnerInfoMsg with the partner's details (RecvPartnerInfoMsg,
+// the values of [role]). A training try
 // (SendNM_SPC_NEWTRAINTRY) of the role uses up one training pill of the bag (globalconf
 // PeiYangDanPrice Description; RecvItemChangeMsg) and rolls a change of life, attack, defence and
 // roar (RecvNM_SPC_NEWTRAINTRYRESULT); SendNM_SPC_NEWTRAINSAVE keeps the roll (the role's values
@@ -73,6 +79,129 @@ public partial class Gateway
             }
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvNewTrainSaveResult + " RecvNM_SPC_NEWTRAINSAVERESULT dest " + dest + " trained " + string.Join(",", role.m_Trained));
+        }
+    }
+
+    // The lineup's four slots: the first four partners until one is put in or taken out.
+    static System.Collections.Generic.List<int> Lineup(Role role)
+    {
+        if (role.m_Lineup == null)
+        {
+            role.m_Lineup = role.m_Partners.GetRange(0, Math.Min(4, role.m_Partners.Count));
+            while (role.m_Lineup.Count < 4)
+            {
+                role.m_Lineup.Add(0);
+            }
+        }
+        return role.m_Lineup;
+    }
+
+    static void SendSouls(Connection conn, Role role)
+    {
+        foreach (int id in role.m_Souls.Keys)
+        {
+            SendGeneral(conn, role, 0, id);
+        }
+    }
+
+    // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner, 0 its souls), guid, master guid, general
+    // id, arranged, recruited, souls, attack power, break-through level, guard (0 none), level. A
+    // partner is at the role's level; souls are at level 1.
+    static void SendGeneral(Connection conn, Role role, byte type, int id)
+    {
+        int souls;
+        role.m_Souls.TryGetValue(id, out souls);
+        Ids.Head(Ids.RecvPartnerOpenCnt);
+        NetMsg.FormatByte(type);
+        NetMsg.FormatInt64(type == 1 ? role.m_Id * 1000 + role.m_Partners.IndexOf(id) + 1 : 0);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatInt(id);
+        NetMsg.FormatByte((byte)(type == 1 && Lineup(role).Contains(id) ? 1 : 0));
+        NetMsg.FormatByte((byte)(role.m_Partners.Contains(id) ? 1 : 0));
+        NetMsg.FormatInt(souls);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(type == 1 ? role.m_Level : 1);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg " + (type == 1 ? "partner " : "souls of ") + id + (type == 1 ? string.Empty : ": " + souls));
+    }
+
+    void Recruit(Connection conn, ushort id)
+    {
+        Role role = conn.m_Role;
+        if (id == Ids.PartnerInfo)
+        {
+            // SendPartnerInfoMsg.FomatMsg: the partner's general_main id, type (1 a partner, 0 its
+            // souls)
+            int partner = NetMsg.UnFormatInt();
+            byte type = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            bool held = type == 1 ? role.m_Partners.Contains(partner) : role.m_Souls.ContainsKey(partner);
+            Log.Line(conn.m_Name + " <- " + id + " SendPartnerInfoMsg partner " + partner + " type " + type + (held ? string.Empty : ", not the role's, not served"));
+            if (!held)
+            {
+                return;
+            }
+            // RecvPartnerInfoMsg.UnFomatMsg: type, id, profession (general_main type), life, attack,
+            // defence, roar, experience, the next level's, potential: a partner has the role's
+            // values of [role]
+            Ids.Head(Ids.RecvPartnerInfo);
+            NetMsg.FormatByte(type);
+            NetMsg.FormatInt(partner);
+            NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("general_main").GetIniData(partner.ToString(), "type"), "0")));
+            NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+            foreach (string key in new string[] { "attack", "defense", "roar" })
+            {
+                NetMsg.FormatInt(m_Settings.GetInt("role", key, 0));
+            }
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
+            NetMsg.FormatInt(0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerInfo + " RecvPartnerInfoMsg partner " + partner + " type " + type);
+        }
+        else if (id == Ids.PartnerZhaoMu)
+        {
+            // SendPartnerZhaoMuMsg.FomatMsg: the partner's general_main id
+            int partner = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            int souls;
+            role.m_Souls.TryGetValue(partner, out souls);
+            int cost = int.Parse(Or(m_Settings.ReadTable("general_main").GetIniData(partner.ToString(), "lv2cost"), "0"));
+            bool can = cost > 0 && souls >= cost && !role.m_Partners.Contains(partner);
+            Log.Line(conn.m_Name + " <- " + id + " SendPartnerZhaoMuMsg partner " + partner + " souls " + souls + " of " + cost
+                + (can ? string.Empty : ", not enough souls or recruited, not served"));
+            if (!can)
+            {
+                return;
+            }
+            role.m_Souls[partner] = souls - cost;
+            role.m_Partners.Add(partner);
+            SendGeneral(conn, role, 0, partner);
+            SendGeneral(conn, role, 1, partner);
+        }
+        else
+        {
+            // SendDispatchSoldiersMsg.FomatMsg: the partner (0: take the slot's out), the slot (-1:
+            // the first empty one)
+            int partner = NetMsg.UnFormatInt();
+            int slot = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            System.Collections.Generic.List<int> lineup = Lineup(role);
+            if (partner != 0 && slot == -1)
+            {
+                slot = lineup.IndexOf(0);
+            }
+            bool can = slot >= 0 && slot < 4 && (partner == 0 || (role.m_Partners.Contains(partner) && !lineup.Contains(partner)));
+            Log.Line(conn.m_Name + " <- " + id + " SendDispatchSoldiersMsg partner " + partner + " slot " + slot
+                + (can ? string.Empty : ", not a partner out of the lineup or no free slot, not served"));
+            if (!can)
+            {
+                return;
+            }
+            lineup[slot] = partner;
+            SendArrange(conn, role);
         }
     }
 }

@@ -82,6 +82,10 @@ public class Role
     // training try, neither kept nor dropped yet (null: none).
     public int[] m_Trained = new int[4];
     public int[] m_TrainRoll;
+    // The partner souls (general_main id to count), and the lineup's four slots (general_main ids,
+    // 0 empty; null: the first four partners).
+    public Dictionary<int, int> m_Souls = new Dictionary<int, int>();
+    public List<int> m_Lineup;
 }
 
 public class RoleItem

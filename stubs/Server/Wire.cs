@@ -218,6 +218,9 @@ public static class Ids
     public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
     public static readonly ushort NewTrainTry = new SendNM_SPC_NEWTRAINTRY().m_ID;
     public static readonly ushort NewTrainSave = new SendNM_SPC_NEWTRAINSAVE().m_ID;
+    public static readonly ushort PartnerZhaoMu = new SendPartnerZhaoMuMsg().m_ID;
+    public static readonly ushort DispatchSoldiers = new SendDispatchSoldiersMsg().m_ID;
+    public static readonly ushort PartnerInfo = new SendPartnerInfoMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -253,6 +256,7 @@ public static class Ids
     public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
     public static readonly ushort RecvNewTrainTryResult = new RecvNM_SPC_NEWTRAINTRYRESULT().m_ID;
     public static readonly ushort RecvNewTrainSaveResult = new RecvNM_SPC_NEWTRAINSAVERESULT().m_ID;
+    public static readonly ushort RecvPartnerInfo = new RecvPartnerInfoMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

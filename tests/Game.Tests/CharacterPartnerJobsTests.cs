@@ -10,6 +10,27 @@ public class CharacterPartnerJobsTests : PlayerSession
     const string General = A + "GeneralBroad(Clone)/";
     const string Lead = "touch " + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(4lead)";
 
+    // On the souls tab, partner 103 has 5 of its 20 souls (the board says how many more it needs);
+    // 102 has 12 of 10 and is recruited, then put into the lineup beside 101.
+    [Fact]
+    public void APartnerIsRecruitedWithItsSoulsAndPutIntoTheLineup()
+    {
+        StartServerWithRole("level=40\nguide=44\npartners=101\nsouls=102:12;103:5", "");
+        string output = Play(EnterGame("gen1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(hunpo)",
+            "wait 5", "touch " + General + "Rank/Item/item1", "wait 5", "show " + General + "MainTag/Info",
+            "touch " + General + "Rank/Item/item0", "wait 5", "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s",
+            "show " + General + "MainTag/Info", "touch " + General + "MainTag/Info/Button(shangzhen)", "wait 1s",
+            "show " + General + "MainTag/Info/Hide/ChuZhan", "quit"));
+
+        Assert.Contains("Label(name) label: Partner 103", output);
+        Assert.Contains("SoulNum/Label label: 15 more souls needed", output);
+        Assert.Contains("RecvPartnerOpenCntMsg souls of 102: 2", ServerLog);
+        Assert.Contains("Label(name) label: Partner 102", output);
+        Assert.Contains("RecvDispatchSoldiersMsg lineup 101,102,0,0", ServerLog);
+        Assert.Contains("Item1/Sprite (pinjie) sprite: C", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The hero, picked on the partner board, trains with the training pill (2300003): a roll given
     // up, a roll kept (the board's values are the role's with it), and a roll with no pill left.
     [Fact]
