@@ -57,6 +57,22 @@ public class SanGongBroad : MonoBehaviour
         m_RightPanel.SetActiveRecursively(true);
     }
 
+    /// <summary>
+    /// The try button: what the transmission would make of the target, shown by ShowRightPanel.
+    /// </summary>
+    public void SendTry()
+    {
+        new SendNM_PARTNER_TRANSMISSIONTRY() { m_iSrcId = SanGongManager.Get().m_iFriendId, m_iTargetId = m_iTargetId }.Send();
+    }
+
+    /// <summary>
+    /// The confirm button: the transmission itself; its result shows the merge effect and closes.
+    /// </summary>
+    public void SendConfirm()
+    {
+        new SendNM_PARTNER_TRANSMISSION() { m_iSrcId = SanGongManager.Get().m_iFriendId, m_iTargetId = m_iTargetId }.Send();
+    }
+
     public void ShowRHEffect()
     {
         m_RHEffect.SetActiveRecursively(true);

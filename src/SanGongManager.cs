@@ -50,6 +50,16 @@ public class SanGongManager : UIBase
                 m_SanGongBroad.SetLeft(m_iFriendId);
             }
         }
+        // While the board is open, a partner tapped in the partner board's list is the target
+        // (GeneralItem.EventRongHe, tag 2); closed, the partner board shows its panel again.
+        if (GeneralManager.Get().m_Broad != null && GeneralManager.Get().m_Broad.gameObject.active)
+        {
+            GeneralManager.Get().m_Broad.ShowInfoPanel(!isShow, EM_GENERALTAG.TAG_GENERAL);
+            if (isShow)
+            {
+                GeneralBroad.s_iCurTag = 2;
+            }
+        }
     }
 
     /// <summary>

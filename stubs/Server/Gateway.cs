@@ -220,6 +220,10 @@ public partial class Gateway : TcpService
         {
             Recruit(conn, head.m_ID);
         }
+        else if ((head.m_ID == Ids.TransmissionTry || head.m_ID == Ids.Transmission) && conn.m_Role != null)
+        {
+            Transmit(conn, head.m_ID);
+        }
         else if ((head.m_ID == Ids.NewTrainTry || head.m_ID == Ids.NewTrainSave) && conn.m_Role != null)
         {
             Train(conn, head.m_ID);
@@ -355,7 +359,7 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt(0);
             NetMsg.FormatInt(0);
             NetMsg.FormatByte(0);
-            NetMsg.FormatInt(role.m_Level);
+            NetMsg.FormatInt(PartnerLevel(role, id));
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg partner " + id);
         }

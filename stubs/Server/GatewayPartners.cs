@@ -4,7 +4,9 @@
 // the partner's souls takes them and answers with the souls left and the new partner (type 1); a
 // partner put into the lineup or taken out (SendDispatchSoldiersMsg) is answered with the lineup
 // (RecvDispatchSoldiersMsg); SendPartnerInfoMsg with the partner's details (RecvPartnerInfoMsg,
-// the values of [role]). A training try
+// the values of [role] at the partner's level over the role's). A recruited partner starts at
+// level 1, the others at the role's; a transmission passes a partner's level to one of a lower
+// level (see Transmit). A training try
 // (SendNM_SPC_NEWTRAINTRY) of the role uses up one training pill of the bag (globalconf
 // PeiYangDanPrice Description; RecvItemChangeMsg) and rolls a change of life, attack, defence and
 // roar (RecvNM_SPC_NEWTRAINTRYRESULT); SendNM_SPC_NEWTRAINSAVE keeps the roll (the role's values
@@ -104,6 +106,84 @@ public partial class Gateway
         }
     }
 
+    // A partner's level: 1 recruited, then what a transmission gives it; the role's otherwise.
+    static int PartnerLevel(Role role, int id)
+    {
+        int level;
+        return role.m_PartnerLevels.TryGetValue(id, out level) ? level : role.m_Level;
+    }
+
+    // A partner's value of [role] (life, attack, ...) at a level: the role's at the role's level.
+    int PartnerValue(Role role, int level, string key, int missing)
+    {
+        return m_Settings.GetInt("role", key, missing) * level / Math.Max(1, role.m_Level);
+    }
+
+    // RecvPartnerInfoMsg.UnFomatMsg: type, id, profession (general_main type), life, attack,
+    // defence, roar, experience, the next level's, potential. Souls are at level 1.
+    void SendPartnerInfo(Connection conn, Role role, byte type, int partner)
+    {
+        int level = type == 1 ? PartnerLevel(role, partner) : 1;
+        Ids.Head(Ids.RecvPartnerInfo);
+        NetMsg.FormatByte(type);
+        NetMsg.FormatInt(partner);
+        NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("general_main").GetIniData(partner.ToString(), "type"), "0")));
+        NetMsg.FormatInt(PartnerValue(role, level, "hp", 100));
+        foreach (string key in new string[] { "attack", "defense", "roar" })
+        {
+            NetMsg.FormatInt(PartnerValue(role, level, key, 0));
+        }
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
+        NetMsg.FormatInt(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerInfo + " RecvPartnerInfoMsg partner " + partner + " type " + type + " level " + level);
+    }
+
+    // A transmission (SendNM_PARTNER_TRANSMISSIONTRY, SendNM_PARTNER_TRANSMISSION: source, target):
+    // the target, a partner of a lower level than the source, takes the source's level and the
+    // source goes back to level 1. The try tells what the target's attack, life and defence would
+    // be (RecvNM_PARTNER_TRANSMISSIONTRYRESULT: result, attack, life, physique); the transmission
+    // sends both partners again (RecvPartnerOpenCntMsg, RecvPartnerInfoMsg) and its result
+    // (RecvNM_PARTNER_TRANSMISSIONRESULT). Result 0 done, 2 no such pair.
+    void Transmit(Connection conn, ushort id)
+    {
+        Role role = conn.m_Role;
+        int src = NetMsg.UnFormatInt();
+        int target = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        bool can = role.m_Partners.Contains(src) && role.m_Partners.Contains(target) && PartnerLevel(role, target) < PartnerLevel(role, src);
+        byte result = (byte)(can ? 0 : 2);
+        int level = PartnerLevel(role, src);
+        Log.Line(conn.m_Name + " <- " + id + (id == Ids.TransmissionTry ? " SendNM_PARTNER_TRANSMISSIONTRY " : " SendNM_PARTNER_TRANSMISSION ") + src + " to " + target
+            + (can ? string.Empty : ", not two partners, the target of a lower level"));
+        if (id == Ids.TransmissionTry)
+        {
+            Ids.Head(Ids.RecvTransmissionTryResult);
+            NetMsg.FormatByte(result);
+            NetMsg.FormatInt(can ? PartnerValue(role, level, "attack", 0) : 0);
+            NetMsg.FormatInt(can ? PartnerValue(role, level, "hp", 100) : 0);
+            NetMsg.FormatInt(can ? PartnerValue(role, level, "defense", 0) : 0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvTransmissionTryResult + " RecvNM_PARTNER_TRANSMISSIONTRYRESULT result " + result + (can ? " at level " + level : string.Empty));
+            return;
+        }
+        if (can)
+        {
+            role.m_PartnerLevels[target] = level;
+            role.m_PartnerLevels[src] = 1;
+            foreach (int partner in new int[] { src, target })
+            {
+                SendGeneral(conn, role, 1, partner);
+                SendPartnerInfo(conn, role, 1, partner);
+            }
+        }
+        Ids.Head(Ids.RecvTransmissionResult);
+        NetMsg.FormatByte(result);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTransmissionResult + " RecvNM_PARTNER_TRANSMISSIONRESULT result " + result);
+    }
+
     // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner, 0 its souls), guid, master guid, general
     // id, arranged, recruited, souls, attack power, break-through level, guard (0 none), level. A
     // partner is at the role's level; souls are at level 1.
@@ -122,7 +202,7 @@ public partial class Gateway
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(0);
         NetMsg.FormatByte(0);
-        NetMsg.FormatInt(type == 1 ? role.m_Level : 1);
+        NetMsg.FormatInt(type == 1 ? PartnerLevel(role, id) : 1);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg " + (type == 1 ? "partner " : "souls of ") + id + (type == 1 ? string.Empty : ": " + souls));
     }
@@ -143,23 +223,7 @@ public partial class Gateway
             {
                 return;
             }
-            // RecvPartnerInfoMsg.UnFomatMsg: type, id, profession (general_main type), life, attack,
-            // defence, roar, experience, the next level's, potential: a partner has the role's
-            // values of [role]
-            Ids.Head(Ids.RecvPartnerInfo);
-            NetMsg.FormatByte(type);
-            NetMsg.FormatInt(partner);
-            NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("general_main").GetIniData(partner.ToString(), "type"), "0")));
-            NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
-            foreach (string key in new string[] { "attack", "defense", "roar" })
-            {
-                NetMsg.FormatInt(m_Settings.GetInt("role", key, 0));
-            }
-            NetMsg.FormatInt(0);
-            NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
-            NetMsg.FormatInt(0);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerInfo + " RecvPartnerInfoMsg partner " + partner + " type " + type);
+            SendPartnerInfo(conn, role, type, partner);
         }
         else if (id == Ids.PartnerZhaoMu)
         {
@@ -178,6 +242,7 @@ public partial class Gateway
             }
             role.m_Souls[partner] = souls - cost;
             role.m_Partners.Add(partner);
+            role.m_PartnerLevels[partner] = 1;
             SendGeneral(conn, role, 0, partner);
             SendGeneral(conn, role, 1, partner);
         }

@@ -86,6 +86,9 @@ public class Role
     // 0 empty; null: the first four partners).
     public Dictionary<int, int> m_Souls = new Dictionary<int, int>();
     public List<int> m_Lineup;
+    // The partners' levels that differ from the role's (recruited, passed on): general_main id to
+    // level.
+    public Dictionary<int, int> m_PartnerLevels = new Dictionary<int, int>();
 }
 
 public class RoleItem

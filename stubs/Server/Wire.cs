@@ -221,6 +221,8 @@ public static class Ids
     public static readonly ushort PartnerZhaoMu = new SendPartnerZhaoMuMsg().m_ID;
     public static readonly ushort DispatchSoldiers = new SendDispatchSoldiersMsg().m_ID;
     public static readonly ushort PartnerInfo = new SendPartnerInfoMsg().m_ID;
+    public static readonly ushort TransmissionTry = new SendNM_PARTNER_TRANSMISSIONTRY().m_ID;
+    public static readonly ushort Transmission = new SendNM_PARTNER_TRANSMISSION().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -257,6 +259,8 @@ public static class Ids
     public static readonly ushort RecvNewTrainTryResult = new RecvNM_SPC_NEWTRAINTRYRESULT().m_ID;
     public static readonly ushort RecvNewTrainSaveResult = new RecvNM_SPC_NEWTRAINSAVERESULT().m_ID;
     public static readonly ushort RecvPartnerInfo = new RecvPartnerInfoMsg().m_ID;
+    public static readonly ushort RecvTransmissionTryResult = new RecvNM_PARTNER_TRANSMISSIONTRYRESULT().m_ID;
+    public static readonly ushort RecvTransmissionResult = new RecvNM_PARTNER_TRANSMISSIONRESULT().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -31,6 +31,29 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // Partner 101 (the role's level, 10) passes its level to 102, just recruited at level 1: a try with
+    // the hero as the target fails, a try with 102 shows its values at level 10, and the
+    // transmission gives it that level.
+    [Fact]
+    public void APartnerPassesItsLevelToAnotherAfterATry()
+    {
+        const string SanGong = A + "SanGongBroad(Clone)/";
+        StartServerWithRole("level=10\nguide=44\npartners=101\nsouls=102:10", "");
+        string output = Play(EnterGame("sang1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(hunpo)",
+            "wait 5", "touch " + General + "Rank/Item/item0", "wait 5", "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s",
+            "touch " + General + "Rank/Item/item1", "wait 5", "touch " + General + "MainTag/Info/Button(sangong)", "wait " + SanGong, "wait 10",
+            "touch " + General + "Rank/Item/item0", "wait 2", "touch " + SanGong + "TryButton", "wait 1s", "show " + A + "ScreenFlowWord",
+            "touch " + General + "Rank/Item/item2", "wait 2", "touch " + SanGong + "TryButton", "wait 1s", "show " + SanGong + "Right",
+            "touch " + SanGong + "ConfirmButton", "wait 1s", "touch " + General + "Rank/Item/item2", "wait 10", "show " + General + "MainTag/Info", "quit"));
+
+        Assert.Contains("label: Transfer failed", output);
+        Assert.Contains("RightPanel/Attack label: 10", output);
+        Assert.Contains("RightPanel/Life label: 100", output);
+        Assert.Contains("RecvNM_PARTNER_TRANSMISSIONRESULT result 0", ServerLog);
+        Assert.Matches(@"Label\(name\) label: Partner 102\s+Label\(level\) label: 10", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The hero, picked on the partner board, trains with the training pill (2300003): a roll given
     // up, a roll kept (the board's values are the role's with it), and a roll with no pill left.
     [Fact]
