@@ -14,7 +14,7 @@ public class DataRole
     public byte m_Gender;           // 性别 0 男 1 女
     public short m_Level;
     public int m_HeadImgID;
-    public int m_CurTitle;          // 称号
+    public int m_CurTitle = -1;     // 称号, GameUI.m_TitleList 的下标, -1 没有
     public byte m_Rank;             // 品阶, 决定名字颜色
     public int m_VipLevel;
     public int m_iBarracksId;       // 兵营

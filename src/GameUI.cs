@@ -137,6 +137,7 @@ public class GameUI
         }
         m_Dictionary = TableManager.Get().GetTableFrom("dictionary");
         m_GlobalConf = TableManager.Get().GetTableFrom("globalconf");
+        OnInitChengHao();
         InitManagers();
         InitOK = true;
         return true;
@@ -205,11 +206,17 @@ public class GameUI
     }
 
     /// <summary>
-    /// Rebuilds the titles after a VIP level change. The titles' names are not in these files, so
-    /// the list stays as the server's messages leave it.
+    /// (Re)builds the titles' names, by title id (table chenghao, rows 0, 1, ...): once the tables
+    /// are in, and after a VIP level change.
     /// </summary>
     public void OnInitChengHao()
     {
+        Table table = TableManager.Get().GetTableFrom("chenghao");
+        m_TitleList.Clear();
+        for (int i = 0; i < table.GetIniCount(); i++)
+        {
+            m_TitleList.Add(table.GetIniData(i.ToString(), "name"));
+        }
     }
 
     public string GetDicText(int id)

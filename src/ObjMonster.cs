@@ -429,6 +429,13 @@ public class ObjMonster : MyObj
 				{
 					m_BillBorad.name = GetBoardName();
 
+					// A player's board label shows its title over its name (ObjOther.updateNameAndTitle).
+					if (GetObjType() == OBJ_TYPE.OBJ_TYPE_OTHER)
+					{
+						((ObjOther)this).m_NameAndTitle = m_BillBorad.UIName;
+						((ObjOther)this).updateNameAndTitle();
+					}
+
 					if (GetObjType() == OBJ_TYPE.OBJ_TYPE_FENSHEN)
 					{
 						m_BillBorad.SetVipLevel(GetVipLv());

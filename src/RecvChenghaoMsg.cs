@@ -23,9 +23,13 @@ public class RecvChenghaoMsg : NetMsg
     public override void Execute(byte[] Data, int Index, int Cnt)
     {
         UnFomatMsg(Data, Index, Cnt);
-        // Zero means the title was worn; any other value is only logged.
+        // Zero means the title was worn: the player wears it, and its head board shows it; any
+        // other value is only logged.
         if (IsSetOk == 0) // 佩戴成功
         {
+            ObjOther player = (ObjOther)ObjManager.Get().GetObjByGUID(RoleID);
+            player.m_PlayerData.m_CurTitle = TitleID;
+            player.updateNameAndTitle();
         }
         else
         {

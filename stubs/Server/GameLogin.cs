@@ -162,6 +162,7 @@ public class GameLogin : TcpService
             {
                 role.m_Partners.Add(int.Parse(id));
             }
+            role.m_Title = m_Settings.GetInt("role", "title", -1);
             // souls: general_main id:count, ;-list
             foreach (string entry in m_Settings.Get("role", "souls").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {

@@ -59,6 +59,10 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+            if (conn.m_Role != null)
+            {
+                SendTitle(conn, conn.m_Role);
+            }
         }
         else if (head.m_ID == Ids.ChangeScene)
         {
@@ -520,7 +524,9 @@ public partial class Gateway : TcpService
         foreach (Role other in Others(id, role))
         {
             SendPlayer(conn, other);
+            SendTitle(conn, other);
             SendPlayer(other.m_Gateway, role);
+            SendTitle(other.m_Gateway, role);
         }
         conn.m_InViewMap = id;
         role.m_Hp = m_Settings.GetInt("role", "hp", 100);

@@ -1,5 +1,6 @@
-// Stand-in for the game's gateway, the partner side of the role: partner souls, recruiting, the
-// lineup, training. On entering, the role's partner souls ([role] souls) come as
+// Stand-in for the game's gateway, the title and the partner side of the role: the title worn,
+// partner souls, recruiting, the lineup, transmission, training. The title ([role] title) is told
+// (RecvChenghaoMsg) to the role's client once its scene is loaded and to the players who see it. On entering, the role's partner souls ([role] souls) come as
 // RecvPartnerOpenCntMsg of type 0. A recruit (SendPartnerZhaoMuMsg) with general_main lv2cost of
 // the partner's souls takes them and answers with the souls left and the new partner (type 1); a
 // partner put into the lineup or taken out (SendDispatchSoldiersMsg) is answered with the lineup
@@ -16,6 +17,24 @@ using System;
 public partial class Gateway
 {
     static Random s_TrainRandom = new Random();
+
+    // The title a role wears ([role] title), told to its client once its scene is loaded and to the
+    // players who see it (RecvChenghaoMsg: IsSetOk, 0 worn, 1 no such title of the chenghao
+    // table; the role's guid; the title).
+    void SendTitle(Connection conn, Role role)
+    {
+        if (role.m_Title < 0)
+        {
+            return;
+        }
+        byte err = (byte)(m_Settings.ReadTable("chenghao").GetIniData(role.m_Title.ToString(), "name") != string.Empty ? 0 : 1);
+        Ids.Head(Ids.RecvChenghao);
+        NetMsg.FormatByte(err);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatInt(role.m_Title);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvChenghao + " RecvChenghaoMsg role " + role.m_Id + " title " + role.m_Title + (err == 0 ? string.Empty : ", no such title"));
+    }
 
     void Train(Connection conn, ushort id)
     {

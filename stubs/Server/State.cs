@@ -89,6 +89,8 @@ public class Role
     // The partners' levels that differ from the role's (recruited, passed on): general_main id to
     // level.
     public Dictionary<int, int> m_PartnerLevels = new Dictionary<int, int>();
+    // The title the role wears (chenghao row, -1 none).
+    public int m_Title = -1;
 }
 
 public class RoleItem

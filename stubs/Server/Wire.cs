@@ -259,6 +259,7 @@ public static class Ids
     public static readonly ushort RecvNewTrainTryResult = new RecvNM_SPC_NEWTRAINTRYRESULT().m_ID;
     public static readonly ushort RecvNewTrainSaveResult = new RecvNM_SPC_NEWTRAINSAVERESULT().m_ID;
     public static readonly ushort RecvPartnerInfo = new RecvPartnerInfoMsg().m_ID;
+    public static readonly ushort RecvChenghao = new RecvChenghaoMsg().m_ID;
     public static readonly ushort RecvTransmissionTryResult = new RecvNM_PARTNER_TRANSMISSIONTRYRESULT().m_ID;
     public static readonly ushort RecvTransmissionResult = new RecvNM_PARTNER_TRANSMISSIONRESULT().m_ID;
 

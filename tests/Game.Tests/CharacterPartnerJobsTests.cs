@@ -1,3 +1,6 @@
+using System.Diagnostics;
+using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,6 +12,26 @@ public class CharacterPartnerJobsTests : PlayerSession
 {
     const string General = A + "GeneralBroad(Clone)/";
     const string Lead = "touch " + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(4lead)";
+
+    // Every role wears title 1 of the chenghao table: the other player on the map sees it over the
+    // role's name on its head board.
+    [Fact]
+    public void AnotherPlayerSeesTheTitleOverTheRolesName()
+    {
+        StartServerWithRole("title=1", "");
+        string root = Path.Combine(m_Root, "other"), script = Path.Combine(root, "script.txt");
+        Directory.CreateDirectory(root);
+        Directory.CreateSymbolicLink(Path.Combine(root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        File.WriteAllLines(script, EnterGame("tita", "wait 25s", "quit"));
+        StringBuilder first = new StringBuilder();
+        Process other = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", first);
+        string output = Play(EnterGame("titb", "wait Herotita", "wait 30", "show Herotita", "quit"));
+        Finish(other);
+
+        Assert.Contains("RecvChenghaoMsg role 100001 title 1", ServerLog);
+        Assert.Contains("Name label: [dd4dc9]Hero of the Town[-]", output);
+        Assert.DoesNotContain("Exception", first.ToString() + output);
+    }
 
     // On the souls tab, partner 103 has 5 of its 20 souls (the board says how many more it needs);
     // 102 has 12 of 10 and is recruited, then put into the lineup beside 101.
