@@ -59,6 +59,10 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+            if (conn.m_Role != null)
+            {
+                SendTitle(conn, conn.m_Role);
+            }
         }
         else if (head.m_ID == Ids.ChangeScene)
         {
@@ -265,6 +269,18 @@ public partial class Gateway : TcpService
         {
             ChoseCard(conn);
         }
+        else if ((head.m_ID == Ids.PartnerZhaoMu || head.m_ID == Ids.DispatchSoldiers || head.m_ID == Ids.PartnerInfo) && conn.m_Role != null)
+        {
+            Recruit(conn, head.m_ID);
+        }
+        else if ((head.m_ID == Ids.TransmissionTry || head.m_ID == Ids.Transmission) && conn.m_Role != null)
+        {
+            Transmit(conn, head.m_ID);
+        }
+        else if ((head.m_ID == Ids.NewTrainTry || head.m_ID == Ids.NewTrainSave) && conn.m_Role != null)
+        {
+            Train(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -311,6 +327,7 @@ public partial class Gateway : TcpService
             SendItem(conn, eBroadType.WHERE_STORE, item);
         }
         SendPartners(conn, role);
+        SendSouls(conn, role);
         SendArrange(conn, role);
         foreach (int spell in role.m_Skills.Keys)
         {
@@ -351,8 +368,8 @@ public partial class Gateway : TcpService
         NetMsg.FormatShort((short)role.m_Level);
         NetMsg.FormatInt(role.m_Model);
         NetMsg.FormatInt(role.m_Vip);
-        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
-        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100));
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100) + role.m_Trained[0]);
+        NetMsg.FormatInt(m_Settings.GetInt("role", "hp", 100) + role.m_Trained[0]);
     }
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
@@ -366,9 +383,11 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(m_Settings.GetInt("role", "anger", 100));
         NetMsg.FormatInt(role.m_Exp);
         NetMsg.FormatInt(m_Settings.GetInt("role", "needexp", 100));
-        foreach (string key in new string[] { "attack", "defense", "roar", "power", "vim" })
+        string[] keys = new string[] { "attack", "defense", "roar", "power", "vim" };
+        for (int i = 0; i < keys.Length; i++)
         {
-            NetMsg.FormatInt(m_Settings.GetInt("role", key, 0));
+            // attack, defense and roar with what kept trainings add
+            NetMsg.FormatInt(m_Settings.GetInt("role", keys[i], 0) + (i < 3 ? role.m_Trained[i + 1] : 0));
         }
         NetMsg.FormatInt(role.m_Gold);
         NetMsg.FormatInt(role.m_YuanBao);
@@ -392,30 +411,30 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt64(role.m_Id * 1000 + role.m_Partners.IndexOf(id) + 1);
             NetMsg.FormatInt64(role.m_Id);
             NetMsg.FormatInt(id);
-            NetMsg.FormatByte((byte)(role.m_Partners.IndexOf(id) < 4 ? 1 : 0));
+            NetMsg.FormatByte((byte)(Lineup(role).Contains(id) ? 1 : 0));
             NetMsg.FormatByte(1);
             NetMsg.FormatInt(0);
             NetMsg.FormatInt(0);
             NetMsg.FormatInt(0);
             NetMsg.FormatByte(0);
-            NetMsg.FormatInt(role.m_Level);
+            NetMsg.FormatInt(PartnerLevel(role, id));
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg partner " + id);
         }
     }
 
     // RecvDispatchSoldiersMsg.UnFomatMsg: the count of lineup slots (4), each slot's partner (0
-    // empty): the role's first four partners.
+    // empty): the role's lineup (see Lineup).
     static void SendArrange(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvDispatchSoldiers);
         NetMsg.FormatInt(4);
         for (int i = 0; i < 4; i++)
         {
-            NetMsg.FormatInt(i < role.m_Partners.Count ? role.m_Partners[i] : 0);
+            NetMsg.FormatInt(Lineup(role)[i]);
         }
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", role.m_Partners.GetRange(0, Math.Min(4, role.m_Partners.Count))));
+        Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", Lineup(role)));
     }
 
     // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) comes onto the map
@@ -424,7 +443,7 @@ public partial class Gateway : TcpService
     void Summon(Connection conn, Role role, long guid)
     {
         int index = (int)(guid - role.m_Id * 1000) - 1;
-        if (index < 0 || index >= Math.Min(4, role.m_Partners.Count))
+        if (index < 0 || index >= role.m_Partners.Count || !Lineup(role).Contains(role.m_Partners[index]))
         {
             Log.Line(conn.m_Name + " no partner of the lineup with guid " + guid + ", not served");
             return;
@@ -559,7 +578,9 @@ public partial class Gateway : TcpService
         foreach (Role other in Others(id, role))
         {
             SendPlayer(conn, other);
+            SendTitle(conn, other);
             SendPlayer(other.m_Gateway, role);
+            SendTitle(other.m_Gateway, role);
         }
         conn.m_InViewMap = id;
         role.m_Hp = m_Settings.GetInt("role", "hp", 100);

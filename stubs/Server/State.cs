@@ -102,6 +102,19 @@ public class Role
     public List<RoleItem> m_Cards;
     [JsonIgnore]
     public List<int> m_CardsPicked;
+    // What kept trainings add to the role's life, attack, defence and roar, and the roll of the last
+    // training try, neither kept nor dropped yet (null: none).
+    public int[] m_Trained = new int[4];
+    public int[] m_TrainRoll;
+    // The partner souls (general_main id to count), and the lineup's four slots (general_main ids,
+    // 0 empty; null: the first four partners).
+    public Dictionary<int, int> m_Souls = new Dictionary<int, int>();
+    public List<int> m_Lineup;
+    // The partners' levels that differ from the role's (recruited, passed on): general_main id to
+    // level.
+    public Dictionary<int, int> m_PartnerLevels = new Dictionary<int, int>();
+    // The title the role wears (chenghao row, -1 none).
+    public int m_Title = -1;
 }
 
 public class RoleItem

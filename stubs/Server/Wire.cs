@@ -216,6 +216,13 @@ public static class Ids
     public static readonly ushort ChallengeUnfreeze = new SendChallengeUnfreezeMsg().m_ID;
     public static readonly ushort SkillAddSlot = new SkillAddSlotMsg().m_ID;
     public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
+    public static readonly ushort NewTrainTry = new SendNM_SPC_NEWTRAINTRY().m_ID;
+    public static readonly ushort NewTrainSave = new SendNM_SPC_NEWTRAINSAVE().m_ID;
+    public static readonly ushort PartnerZhaoMu = new SendPartnerZhaoMuMsg().m_ID;
+    public static readonly ushort DispatchSoldiers = new SendDispatchSoldiersMsg().m_ID;
+    public static readonly ushort PartnerInfo = new SendPartnerInfoMsg().m_ID;
+    public static readonly ushort TransmissionTry = new SendNM_PARTNER_TRANSMISSIONTRY().m_ID;
+    public static readonly ushort Transmission = new SendNM_PARTNER_TRANSMISSION().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -249,6 +256,12 @@ public static class Ids
     public static readonly ushort RecvSoldierEnter = new RecvSoldierEnterMsg().m_ID;
     public static readonly ushort RecvSkillAddSlot = new RecvSkillAddSlotMsg().m_ID;
     public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
+    public static readonly ushort RecvNewTrainTryResult = new RecvNM_SPC_NEWTRAINTRYRESULT().m_ID;
+    public static readonly ushort RecvNewTrainSaveResult = new RecvNM_SPC_NEWTRAINSAVERESULT().m_ID;
+    public static readonly ushort RecvPartnerInfo = new RecvPartnerInfoMsg().m_ID;
+    public static readonly ushort RecvChenghao = new RecvChenghaoMsg().m_ID;
+    public static readonly ushort RecvTransmissionTryResult = new RecvNM_PARTNER_TRANSMISSIONTRYRESULT().m_ID;
+    public static readonly ushort RecvTransmissionResult = new RecvNM_PARTNER_TRANSMISSIONRESULT().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

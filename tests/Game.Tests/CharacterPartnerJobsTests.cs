@@ -1,0 +1,101 @@
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// Character jobs of issue 18 (C7 titles, C8 partners, C9 transmission, C10 training), through the
+/// player and the server stand-in.
+/// </summary>
+public class CharacterPartnerJobsTests : PlayerSession
+{
+    const string General = A + "GeneralBroad(Clone)/";
+    const string Lead = "touch " + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(4lead)";
+
+    // Every role wears title 1 of the chenghao table: the other player on the map sees it over the
+    // role's name on its head board.
+    [Fact]
+    public void AnotherPlayerSeesTheTitleOverTheRolesName()
+    {
+        StartServerWithRole("title=1", "");
+        string root = Path.Combine(m_Root, "other"), script = Path.Combine(root, "script.txt");
+        Directory.CreateDirectory(root);
+        Directory.CreateSymbolicLink(Path.Combine(root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        File.WriteAllLines(script, EnterGame("tita", "wait 25s", "quit"));
+        StringBuilder first = new StringBuilder();
+        Process other = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", first);
+        string output = Play(EnterGame("titb", "wait Herotita", "wait 30", "show Herotita", "quit"));
+        Finish(other);
+
+        Assert.Contains("RecvChenghaoMsg role 100001 title 1", ServerLog);
+        Assert.Contains("Name label: [dd4dc9]Hero of the Town[-]", output);
+        Assert.DoesNotContain("Exception", first.ToString() + output);
+    }
+
+    // On the souls tab, partner 103 has 5 of its 20 souls (the board says how many more it needs);
+    // 102 has 12 of 10 and is recruited, then put into the lineup beside 101.
+    [Fact]
+    public void APartnerIsRecruitedWithItsSoulsAndPutIntoTheLineup()
+    {
+        StartServerWithRole("level=40\nguide=44\npartners=101\nsouls=102:12;103:5", "");
+        string output = Play(EnterGame("gen1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(hunpo)",
+            "wait 5", "touch " + General + "Rank/Item/item1", "wait 5", "show " + General + "MainTag/Info",
+            "touch " + General + "Rank/Item/item0", "wait 5", "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s",
+            "show " + General + "MainTag/Info", "touch " + General + "MainTag/Info/Button(shangzhen)", "wait 1s",
+            "show " + General + "MainTag/Info/Hide/ChuZhan", "quit"));
+
+        Assert.Contains("Label(name) label: Partner 103", output);
+        Assert.Contains("SoulNum/Label label: 15 more souls needed", output);
+        Assert.Contains("RecvPartnerOpenCntMsg souls of 102: 2", ServerLog);
+        Assert.Contains("Label(name) label: Partner 102", output);
+        Assert.Contains("RecvDispatchSoldiersMsg lineup 101,102,0,0", ServerLog);
+        Assert.Contains("Item1/Sprite (pinjie) sprite: C", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // Partner 101 (the role's level, 10) passes its level to 102, just recruited at level 1: a try with
+    // the hero as the target fails, a try with 102 shows its values at level 10, and the
+    // transmission gives it that level.
+    [Fact]
+    public void APartnerPassesItsLevelToAnotherAfterATry()
+    {
+        const string SanGong = A + "SanGongBroad(Clone)/";
+        StartServerWithRole("level=10\nguide=44\npartners=101\nsouls=102:10", "");
+        string output = Play(EnterGame("sang1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(hunpo)",
+            "wait 5", "touch " + General + "Rank/Item/item0", "wait 5", "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s",
+            "touch " + General + "Rank/Item/item1", "wait 5", "touch " + General + "MainTag/Info/Button(sangong)", "wait " + SanGong, "wait 10",
+            "touch " + General + "Rank/Item/item0", "wait 2", "touch " + SanGong + "TryButton", "wait 1s", "show " + A + "ScreenFlowWord",
+            "touch " + General + "Rank/Item/item2", "wait 2", "touch " + SanGong + "TryButton", "wait 1s", "show " + SanGong + "Right",
+            "touch " + SanGong + "ConfirmButton", "wait 1s", "touch " + General + "Rank/Item/item2", "wait 10", "show " + General + "MainTag/Info", "quit"));
+
+        Assert.Contains("label: Transfer failed", output);
+        Assert.Contains("RightPanel/Attack label: 10", output);
+        Assert.Contains("RightPanel/Life label: 100", output);
+        Assert.Contains("RecvNM_PARTNER_TRANSMISSIONRESULT result 0", ServerLog);
+        Assert.Matches(@"Label\(name\) label: Partner 102\s+Label\(level\) label: 10", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // The hero, picked on the partner board, trains with the training pill (2300003): a roll given
+    // up, a roll kept (the board's values are the role's with it), and a roll with no pill left.
+    [Fact]
+    public void TheHeroRollsATrainingKeepsItAndHasNoPillForAThird()
+    {
+        const string Train = A + "NewTrainBroad(Clone)";
+        StartServerWithRole("level=40\nguide=44\nitems=2300003:2", "");
+        string output = Play(EnterGame("train1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Item/item0",
+            "wait 5", "touch " + General + "MainTag/Info/Button(train)", "wait " + Train, "wait 10",
+            "touch \"" + Train + "/Affirm Button\"", "wait 1s", "touch \"" + Train + "/Giveup Button\"", "wait 1s",
+            "touch \"" + Train + "/Affirm Button\"", "wait 1s", "touch \"" + Train + "/Affirm Button\"", "wait 1s", "show " + Train + "/Attrs",
+            "touch \"" + Train + "/Affirm Button\"", "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("SendNM_SPC_NEWTRAINSAVE dest -1 drop", ServerLog);
+        Match kept = Regex.Match(ServerLog, @"RecvNM_SPC_NEWTRAINSAVERESULT dest -1 trained (-?\d+),(-?\d+),(-?\d+),(-?\d+)");
+        Assert.True(kept.Success, ServerLog);
+        Assert.Contains("Attr0/Old label: " + (100 + int.Parse(kept.Groups[1].Value)), output);
+        Assert.Contains("Attr1/Old label: " + (10 + int.Parse(kept.Groups[2].Value)), output);
+        Assert.Equal(2, Count(ServerLog, "RecvNM_SPC_NEWTRAINTRYRESULT dest -1"));
+        Assert.Contains("label: No item", output);
+    }
+}
