@@ -17,7 +17,7 @@
 //   key NAME            a key (KeyCode name, e.g. Tab) pressed and released
 //   type PATH TEXT      put TEXT into the input at PATH
 //   wait N | Ns | PATH  wait N frames, N seconds, or until the object at PATH is active (30 s at most)
-//   show PATH           print the active labels and sprites under PATH (a turned sprite with its angle)
+//   show PATH           print the active labels and sprites under PATH (a turned sprite with its angle; a widget asked for, its local position)
 //   quit
 using System;
 using System.Globalization;
@@ -214,6 +214,7 @@ static class Program
             case "show":
                 Transform shown = Find(parts[1]).transform;
                 if (shown.root.name != "UIRoot") Console.WriteLine("  position: " + shown.position);
+                else if (shown.GetComponent<UIWidget>() != null) Console.WriteLine("  local position: " + shown.localPosition + (shown.localScale == Vector3.zero ? ", scaled to nothing" : string.Empty));
                 Show(shown, "");
                 break;
             default:
