@@ -20,6 +20,7 @@
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
+// The equipment's requests (strengthen, refine) are served in GatewayEquip.cs.
 using System;
 using System.IO;
 using GCGame.Table;
@@ -215,6 +216,14 @@ public partial class Gateway : TcpService
             int type = NetMsg.UnFormatInt();
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
+        }
+        else if (head.m_ID == new SendNM_SPC_INTENSIFYITEM().m_ID && conn.m_Role != null)
+        {
+            Intensify(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendNM_QUERY_REFINE_EQUIP().m_ID && conn.m_Role != null)
+        {
+            Refine(conn, head.m_ID);
         }
         else
         {

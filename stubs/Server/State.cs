@@ -86,6 +86,10 @@ public class RoleItem
     public short m_Grid;
     public int m_Id;
     public int m_Count;
+    // An equipment's strengthening level, refining stars and the points towards the next star.
+    public int m_Intensify;
+    public int m_Star;
+    public int m_Progress;
 }
 
 public static class State

@@ -25,4 +25,39 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("local position: (0.0, 120.0, 0.0)\n   sprite: select", output.Replace("\r", ""));
         Assert.Equal(4, Count(ServerLog, "RecvItemChangeMsg equip"));
     }
+
+    // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
+    // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
+    // first star, two for the second: +38 with two stars, two stones left); then two stones more
+    // cost 200 gold with 100 left, which the board refuses, and the server refuses the strengthening
+    // that costs 300.
+    [Fact]
+    public void AnItemIsStrengthenedAndRefinedTwiceAndTooLittleMoneyIsRefused()
+    {
+        StartServerWithRole("level=40\nguide=44\ngold=700\nitems=2300100:5\nequip=11000301;11000302;11000303;11000304", "");
+        const string Equip = Role + "Tag/EquipBroad(Clone)/", Qiang = Equip + "QiangHuaPanel/", Lian = Equip + "LianHuaPanel/Selected/";
+        string output = Play(EnterGame("c3equip", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait " + Equip, "wait 20", "touch " + Role + "Equip/item0", "wait 10",
+            "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "show " + Qiang,
+            "touch " + Role + "Tag/hehe/Checkbox(lianhua)", "wait 20",
+            "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "LianHuaButton", "wait 1s",
+            "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "LianHuaButton", "wait 3s",
+            "show " + Lian, "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "LianHuaButton",
+            "wait 5", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait 10",
+            "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "show " + A + "ScreenFlowWord", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("QiangHuaQianLabel label: [FFFFFF]Life[00FF00]+24", shown[1]);
+        Assert.Contains("CostLabel label: 300", shown[1]);
+        Assert.Contains("GoldLabel label: 400", shown[1]);
+        Assert.Contains("LianHuaQianLabel label: [FFFFFF]Life[00FF00]+38", shown[2]);
+        Assert.Contains("LianHuaQian/StarSp/Sprite (1) sprite: lan2", shown[2]);
+        Assert.Contains("LianHuaQian/StarSp/Sprite (2) sprite: lan3", shown[2]);
+        Assert.Contains("ItemPanel0/Count label: 2", shown[2]);
+        Assert.Contains("label: Not enough gold", shown[3]);
+        Assert.Contains("label: Not enough gold", shown[4]);
+        Assert.Equal(2, Count(ServerLog, "RecvRefineEquipMsg result 0"));
+        Assert.Contains("RecvRefineEquipMsg result 0 item 2 id 11000301 star 2", ServerLog);
+        Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
+    }
 }
