@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Another player's role view (RoleOtherManager): his heads (RoleOtherHeadItem), one selected,
 /// and two pages, 0 the bonds and 1 the skills. The selected head's name and level are shown: the
-/// player's own from his object in the scene, a partner's name from general_main.
+/// player's own as the server told of him (RoleOtherManager), a partner's name from general_main.
 /// </summary>
 public class RoleOtherBroad : MonoBehaviour
 {
@@ -25,6 +25,35 @@ public class RoleOtherBroad : MonoBehaviour
         m_Heads.AddRange(GetComponentsInChildren<RoleOtherHeadItem>(true));
         gameObject.BroadcastMessage("SetLabel", GameUI.Get().m_MyFont, SendMessageOptions.DontRequireReceiver);
         ChangeYuanAndSkillTag(0);
+        ShowPlayer();
+    }
+
+    /// <summary>
+    /// The heads of the manager's player (the first) and his partners, the others hidden; the
+    /// player selected.
+    /// </summary>
+    public void ShowPlayer()
+    {
+        RoleOtherManager manager = RoleOtherManager.Get();
+        Table general = TableManager.Get().GetTableFrom("general_main");
+        for (int i = 0; i < m_Heads.Count; i++)
+        {
+            RoleOtherHeadItem head = m_Heads[i];
+            head.gameObject.SetActiveRecursively(i <= manager.m_Partners.Count);
+            head.m_MasterGUID = manager.m_MasterGUID;
+            if (i == 0)
+            {
+                head.m_iPartnerId = -1;
+                head.m_sprHead.spriteName = MusterBroad.GetHeadImgName(manager.m_Head);
+            }
+            else if (i <= manager.m_Partners.Count)
+            {
+                head.m_iPartnerId = manager.m_Partners[i - 1];
+                head.m_sprHead.spriteName = general.GetIniData(head.m_iPartnerId.ToString(), "icon");
+                head.m_PinJie = System.Convert.ToInt32(general.GetIniData(head.m_iPartnerId.ToString(), "rank"));
+            }
+        }
+        SetSelectObj(manager.m_MasterGUID, -1);
     }
 
     /// <summary>
@@ -59,12 +88,8 @@ public class RoleOtherBroad : MonoBehaviour
         string level = string.Empty;
         if (partnerId <= 0)
         {
-            ObjOther other = ObjManager.Get().GetObjByGUID(masterGuid) as ObjOther;
-            if (other != null)
-            {
-                name = other.m_PlayerData.m_Name;
-                level = other.m_PlayerData.m_Level.ToString();
-            }
+            name = RoleOtherManager.Get().m_Name;
+            level = RoleOtherManager.Get().m_Level.ToString();
         }
         else
         {

@@ -1,11 +1,19 @@
 /// <summary>
 /// The role view of another player (RoleOtherBroad): the player and his partners, one selected at
-/// a time, on the bonds or the skills page.
+/// a time, on the bonds or the skills page; the player is the one the server last told of.
 /// </summary>
 public class RoleOtherManager : UIBase
 {
     static RoleOtherManager m_Manager = null;
     public RoleOtherBroad m_Broad;
+
+    // The player shown, as the server told of him (RecvSeeOtherMsg): guid, name, level, head and
+    // his partners' general_main ids.
+    public long m_MasterGUID;
+    public string m_Name = string.Empty;
+    public int m_Level;
+    public int m_Head;
+    public System.Collections.Generic.List<int> m_Partners = new System.Collections.Generic.List<int>();
 
     public RoleOtherManager()
     {
@@ -41,7 +49,17 @@ public class RoleOtherManager : UIBase
             if (isShow)
             {
                 m_Broad.ChangeYuanAndSkillTag(0);
+                m_Broad.ShowPlayer();
             }
         }
+    }
+
+    public void SetData(long guid, string name, int level, int head, System.Collections.Generic.List<int> partners)
+    {
+        m_MasterGUID = guid;
+        m_Name = name;
+        m_Level = level;
+        m_Head = head;
+        m_Partners = partners;
     }
 }

@@ -20,7 +20,8 @@
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
-// The equipment's requests (strengthen, refine) are served in GatewayEquip.cs.
+// The equipment's requests (strengthen, refine) are served in GatewayEquip.cs, the detail of
+// another player (SendSeeOtherMsg) in GatewayOther.cs.
 using System;
 using System.IO;
 using GCGame.Table;
@@ -224,6 +225,10 @@ public partial class Gateway : TcpService
         else if (head.m_ID == new SendNM_QUERY_REFINE_EQUIP().m_ID && conn.m_Role != null)
         {
             Refine(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendSeeOtherMsg().m_ID && conn.m_Role != null)
+        {
+            SeeOther(conn, head.m_ID);
         }
         else
         {

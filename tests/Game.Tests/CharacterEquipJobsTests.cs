@@ -60,4 +60,29 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("RecvRefineEquipMsg result 0 item 2 id 11000301 star 2", ServerLog);
         Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
     }
+
+    // A player taps another one (with partner 101) in dungeon 9101: the target panel, then its
+    // detail popup, whose View button asks the server for him; his role view opens with his name,
+    // level and his partner's head, answered from his role's state.
+    [Fact]
+    public void AnotherPlayersDetailShowsHisRoleView()
+    {
+        StartServerWithRole("partners=101", " --firstmap 9101");
+        string root = System.IO.Path.Combine(m_Root, "other"), script = System.IO.Path.Combine(root, "script.txt");
+        System.IO.Directory.CreateDirectory(root);
+        System.IO.Directory.CreateSymbolicLink(System.IO.Path.Combine(root, "Assets"), System.IO.Path.Combine(GameWorld.Root, "Assets"));
+        System.IO.File.WriteAllLines(script, EnterGame("c2seen", "wait 25s", "quit"));
+        System.Diagnostics.Process other = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", new System.Text.StringBuilder());
+        const string Detail = A + "OtherDetailBroad(Clone)", View = A + "RoleOtherBroad(Clone)";
+        string output = Play(EnterGame("c2seer", "wait ObjOther", "tap ObjOther", "wait 30", "touch " + A + "ObjectBroad(Clone)",
+            "wait " + Detail, "wait 10", "touch \"" + Detail + "/Anchor/View Button\"", "wait " + View, "wait 10", "show " + View, "quit"));
+        Finish(other);
+
+        Assert.Contains("Label(name) label: Heroc2seen", output);
+        Assert.Contains("Label(level) label: 1", output);
+        Assert.Contains("Heads/head1/Sprite (head)", output);
+        Assert.DoesNotContain("Heads/head2", output);
+        Assert.Contains("RecvSeeOtherMsg role", ServerLog);
+        Assert.Contains("Heroc2seen level 1 partners 101", ServerLog);
+    }
 }
