@@ -1,7 +1,7 @@
 /// <summary>
 /// 炼化结果
 /// The answer to a refining (SendNM_QUERY_REFINE_EQUIP): the result (0 done, 1 too little gold,
-/// 2 too few materials), the item's guid,
+/// 2 too few materials, 3 an item that is not refined), the item's guid,
 /// its equipbase id (the next quality's once its five stars are full), its star level and the
 /// progress towards the next star. On success the worn or carried item takes them, the boards
 /// that show it redraw and the equipment board plays its effect; otherwise the reason floats on
@@ -32,7 +32,7 @@ public class RecvRefineEquipMsg : NetMsg
         UnFomatMsg(Data, Index, Cnt);
         if (m_Result != 0)
         {
-            ScreenFlowWordMgr.Get().Add(m_Result == 1 ? 10001 : 24023);
+            ScreenFlowWordMgr.Get().Add(m_Result == 1 ? 10001 : m_Result == 2 ? 24023 : 24022);
             return;
         }
         Item item = RecvIntensifyItemMsg.FindItem(m_ItemGuid);

@@ -1,6 +1,6 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
-// (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
+// (RecvItemChangeMsg each; the equipment's levels as in GatewayEquip.cs), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
@@ -271,6 +271,7 @@ public partial class Gateway : TcpService
         {
             SendItem(conn, eBroadType.WHERE_EQUIP, item);
         }
+        SendEquipLevels(conn, role);
         SendPartners(conn, role);
         SendArrange(conn, role);
         foreach (int spell in role.m_Skills.Keys)

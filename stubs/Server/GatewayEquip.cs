@@ -4,8 +4,10 @@
 // the materials used (RecvItemChangeMsg each), the money left and the result with the item's star
 // and progress (RecvRefineEquipMsg). The costs come from the data root's tables (equipupgrade by
 // level and quality; equiprefine's points of each material, globalconf lianHuaJinBi gold a point),
-// and an item strengthened or refined keeps its levels in the role's state.
+// and an item strengthened or refined keeps its levels in the role's state, which are told again on
+// entering.
 using System;
+using System.Linq;
 using GCGame.Table;
 
 public partial class Gateway
@@ -71,7 +73,8 @@ public partial class Gateway
     // material (equipbase upItemID's ten, plus 0..5) adds equiprefine's Rank<n>Exp points of the
     // item's quality, for lianHuaJinBi gold a point; once the points reach Exp<star> the item gains
     // a star, and past five stars, below upMaxLv, it becomes the next quality's item (id + 1) at
-    // star 1. RecvRefineEquipMsg: result (0 done, 1 too little gold, 2 too few materials), guid,
+    // star 1. RecvRefineEquipMsg: result (0 done, 1 too little gold, 2 too few materials, 3 no such
+// item or one that is not refined), guid,
     // item id, star, points.
     void Refine(Connection conn, ushort id)
     {
@@ -96,7 +99,11 @@ public partial class Gateway
         string row = item != null ? item.m_Id.ToString() : string.Empty;
         string quality = equip.GetIniData(row, "quality");
         int first = int.Parse(Or(equip.GetIniData(row, "upItemID"), "0")) / 10 * 10;
-        for (int i = 0; i < ids.Length && i < counts.Length; i++)
+        if (quality == string.Empty || first == 0)
+        {
+            result = 3;
+        }
+        for (int i = 0; i < ids.Length && i < counts.Length && result == 0; i++)
         {
             RoleItem material = role.m_Bag.Find(b => b.m_Id == ids[i]);
             if (item == null || material == null || material.m_Count < counts[i] || ids[i] < first || ids[i] > first + 5)
@@ -153,6 +160,28 @@ public partial class Gateway
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvRefineEquipMsg().m_ID + " RecvRefineEquipMsg result " + result + " item " + guid
             + (item != null ? " id " + item.m_Id + " star " + item.m_Star + " points " + item.m_Progress : string.Empty));
+    }
+
+    // On entering, each worn or carried item strengthened or refined before is told with its
+    // levels, as the answers to those requests tell them.
+    void SendEquipLevels(Connection conn, Role role)
+    {
+        foreach (RoleItem item in role.m_Equip.FindAll(i => i.m_Intensify > 0 || i.m_Star > 0 || i.m_Progress > 0).Concat(role.m_Bag.FindAll(i => i.m_Intensify > 0 || i.m_Star > 0 || i.m_Progress > 0)))
+        {
+            Ids.Head(new RecvIntensifyItemMsg().m_ID);
+            NetMsg.FormatByte((byte)IntensifyItemRes.INTENSIFYITEM_SUCCESS);
+            NetMsg.FormatInt64(item.m_Guid);
+            NetMsg.FormatShort((short)item.m_Intensify);
+            conn.Send(NetMsg.EndFormat());
+            Ids.Head(new RecvRefineEquipMsg().m_ID);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt64(item.m_Guid);
+            NetMsg.FormatInt(item.m_Id);
+            NetMsg.FormatInt(item.m_Star);
+            NetMsg.FormatInt(item.m_Progress);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> RecvIntensifyItemMsg, RecvRefineEquipMsg item " + item.m_Guid + " level " + item.m_Intensify + " star " + item.m_Star + " points " + item.m_Progress);
+        }
     }
 
     // The role's item of this guid, worn or carried, or null.
