@@ -1,6 +1,6 @@
 // Stand-in for the game's gateway (binary frames), the connection of the whole game session:
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag, worn equipment and
-// storehouse (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
+// storehouse (RecvItemChangeMsg each; the equipment's levels as in GatewayEquip.cs), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
@@ -20,6 +20,8 @@
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
+// The equipment's requests (strengthen, refine) are served in GatewayEquip.cs, the detail of
+// another player (SendSeeOtherMsg) in GatewayOther.cs.
 using System;
 using System.IO;
 using GCGame.Table;
@@ -281,6 +283,18 @@ public partial class Gateway : TcpService
         {
             Train(conn, head.m_ID);
         }
+        else if (head.m_ID == new SendNM_SPC_INTENSIFYITEM().m_ID && conn.m_Role != null)
+        {
+            Intensify(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendNM_QUERY_REFINE_EQUIP().m_ID && conn.m_Role != null)
+        {
+            Refine(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendSeeOtherMsg().m_ID && conn.m_Role != null)
+        {
+            SeeOther(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -326,6 +340,7 @@ public partial class Gateway : TcpService
         {
             SendItem(conn, eBroadType.WHERE_STORE, item);
         }
+        SendEquipLevels(conn, role);
         SendPartners(conn, role);
         SendSouls(conn, role);
         SendArrange(conn, role);

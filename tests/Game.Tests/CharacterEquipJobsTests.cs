@@ -1,0 +1,88 @@
+using Xunit;
+
+/// <summary>
+/// The role panel with the worn equipment and its set effect (C1), another player's detail (C2),
+/// and strengthening and refining an item (C3), as a player reaches them from the main screen.
+/// </summary>
+public class CharacterEquipJobsTests : PlayerSession
+{
+    const string Left = A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/", Role = A + "RoleBroad(Clone)/";
+
+    // Four blue items worn ([role] equip), sent on entering: the role panel shows them in their
+    // slots, and the set effect marks the blue tier (its marker at the first tip's height).
+    [Fact]
+    public void TheRolePanelShowsTheWornEquipmentAndItsSetEffect()
+    {
+        StartServerWithRole("level=40\nguide=44\nequip=11000301;11000302;11000303;11000304", "");
+        string output = Play(EnterGame("c1role", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "show " + Role + "Equip", "touch " + Role + "Equip/Button(gongming)", "wait " + A + "EquipEffectBroad(Clone)", "wait 10",
+            "show " + A + "EquipEffectBroad(Clone)/TipLabel", "show " + A + "EquipEffectBroad(Clone)/Select", "quit"));
+
+        Assert.DoesNotContain("Exception", output);
+        for (int i = 0; i < 4; i++) Assert.Contains("item" + i + "/SlicedSprite sprite: lan", output);
+        Assert.DoesNotContain("item4/SlicedSprite", output);
+        Assert.Contains("0 label: All four worn items blue or better", output);
+        Assert.Contains("local position: (0.0, 120.0, 0.0)\n   sprite: select", output.Replace("\r", ""));
+        Assert.Equal(4, Count(ServerLog, "RecvItemChangeMsg equip"));
+    }
+
+    // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
+    // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
+    // first star, two for the second: +38 with two stars, two stones left); then two stones more
+    // cost 200 gold with 100 left, which the board refuses, and the server refuses the strengthening
+    // that costs 300.
+    [Fact]
+    public void AnItemIsStrengthenedAndRefinedTwiceAndTooLittleMoneyIsRefused()
+    {
+        StartServerWithRole("level=40\nguide=44\ngold=700\nitems=2300100:5\nequip=11000301;11000302;11000303;11000304", "");
+        const string Equip = Role + "Tag/EquipBroad(Clone)/", Qiang = Equip + "QiangHuaPanel/", Lian = Equip + "LianHuaPanel/Selected/";
+        string output = Play(EnterGame("c3equip", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait " + Equip, "wait 20", "touch " + Role + "Equip/item0", "wait 10",
+            "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "show " + Qiang,
+            "touch " + Role + "Tag/hehe/Checkbox(lianhua)", "wait 20",
+            "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "LianHuaButton", "wait 1s",
+            "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "LianHuaButton", "wait 3s",
+            "show " + Lian, "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "CaiLiaoPanel/ItemPanel0", "touch " + Lian + "LianHuaButton",
+            "wait 5", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait 10",
+            "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "show " + A + "ScreenFlowWord", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("QiangHuaQianLabel label: [FFFFFF]Life[00FF00]+24", shown[1]);
+        Assert.Contains("CostLabel label: 300", shown[1]);
+        Assert.Contains("GoldLabel label: 400", shown[1]);
+        Assert.Contains("LianHuaQianLabel label: [FFFFFF]Life[00FF00]+38", shown[2]);
+        Assert.Contains("LianHuaQian/StarSp/Sprite (1) sprite: lan2", shown[2]);
+        Assert.Contains("LianHuaQian/StarSp/Sprite (2) sprite: lan3", shown[2]);
+        Assert.Contains("ItemPanel0/Count label: 2", shown[2]);
+        Assert.Contains("label: Not enough gold", shown[3]);
+        Assert.Contains("label: Not enough gold", shown[4]);
+        Assert.Equal(2, Count(ServerLog, "RecvRefineEquipMsg result 0"));
+        Assert.Contains("RecvRefineEquipMsg result 0 item 2 id 11000301 star 2", ServerLog);
+        Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
+    }
+
+    // A player taps another one (with partner 101) in dungeon 9101: the target panel, then its
+    // detail popup, whose View button asks the server for him; his role view opens with his name,
+    // level and his partner's head, answered from his role's state.
+    [Fact]
+    public void AnotherPlayersDetailShowsHisRoleView()
+    {
+        StartServerWithRole("partners=101", " --firstmap 9101");
+        string root = System.IO.Path.Combine(m_Root, "other"), script = System.IO.Path.Combine(root, "script.txt");
+        System.IO.Directory.CreateDirectory(root);
+        System.IO.Directory.CreateSymbolicLink(System.IO.Path.Combine(root, "Assets"), System.IO.Path.Combine(GameWorld.Root, "Assets"));
+        System.IO.File.WriteAllLines(script, EnterGame("c2seen", "wait 25s", "quit"));
+        System.Diagnostics.Process other = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", new System.Text.StringBuilder());
+        const string Detail = A + "OtherDetailBroad(Clone)", View = A + "RoleOtherBroad(Clone)";
+        string output = Play(EnterGame("c2seer", "wait ObjOther", "tap ObjOther", "wait 30", "touch " + A + "ObjectBroad(Clone)",
+            "wait " + Detail, "wait 10", "touch \"" + Detail + "/Anchor/View Button\"", "wait " + View, "wait 10", "show " + View, "quit"));
+        Finish(other);
+
+        Assert.Contains("Label(name) label: Heroc2seen", output);
+        Assert.Contains("Label(level) label: 1", output);
+        Assert.Contains("Heads/head1/Sprite (head)", output);
+        Assert.DoesNotContain("Heads/head2", output);
+        Assert.Contains("RecvSeeOtherMsg role", ServerLog);
+        Assert.Contains("Heroc2seen level 1 partners 101", ServerLog);
+    }
+}
