@@ -216,6 +216,14 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_CHAT && conn.m_Role != null)
+        {
+            Chat(conn);
+        }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_GM && conn.m_Role != null)
+        {
+            Gm(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

@@ -1,0 +1,52 @@
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using Xunit;
+
+/// <summary>
+/// The social jobs (chat, friends, mail, broadcasts, the login notice, rankings) as two players
+/// reach them through the main screen and the server stand-in.
+/// </summary>
+public class SocialJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/";
+    const string Chat = A + "MChatBroad(Clone)/Anchor/";
+
+    // A second player, with its own data root, that enters the game and runs these lines.
+    Process StartOther(string account, StringBuilder output, params string[] lines)
+    {
+        string root = Path.Combine(m_Root, "other"), script = Path.Combine(root, "script.txt");
+        Directory.CreateDirectory(root);
+        Directory.CreateSymbolicLink(Path.Combine(root, "Assets"), Path.Combine(GameWorld.Root, "Assets"));
+        File.WriteAllLines(script, EnterGame(account, lines));
+        return Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", output);
+    }
+
+    static string[] Say(string text)
+    {
+        return new[] { "type " + Chat + "Input \"" + text + "\"", "touch \"" + Chat + "Send Button\"", "wait 10" };
+    }
+
+    // A line of the general channel reaches both players, a private one ("@name text") the one it
+    // names, a GM command is answered on the system channel, and an empty line is refused.
+    [Fact]
+    public void ChatLinesReachTheirChannelsAndTheNamedPlayer()
+    {
+        StringBuilder seen = new StringBuilder();
+        Process other = StartOther("chatb", seen, "wait ObjOther", "wait 8s", "show \"" + Main + "M_center/bottom/plane/Chat\"", "quit");
+        string output = Play(EnterGame("chata", Then(Then(Then(Then(Then(
+            new[] { "touch \"" + Main + "M_center/bottom/plane/Chat/Button(Chat)\"", "wait ObjOther", "wait 1s" },
+            Say("hello all")), Say("@Herochatb psst")), Say("/level 5")), Say("   ")),
+            "show " + A + "ScreenFlowWord", "show " + Chat + "All", "touch \"" + Chat + "Tags/system btn\"", "wait 10",
+            "show " + Chat + "System", "quit")));
+        Finish(other);
+
+        Assert.Contains("label: The message is empty", output.Split("> show ")[1]);
+        Assert.Contains("Table/Label label: [E4E432]Vip0 [FDD595]Herochata: [FFFFFF]hello all", output);
+        Assert.Contains("Table/Label label: [Private]Herochatb:psst", output);
+        Assert.Contains("Table/Label label: [System]no such command: /level 5", output);
+        Assert.Contains("[FDD595]Herochata: [FFFFFF]hello all[-]", seen.ToString());
+        Assert.Contains("[Private]From Herochata: psst[-]", seen.ToString());
+        Assert.Equal(2, Count(ServerLog, " ChatMsg channel "));
+    }
+}
