@@ -224,6 +224,14 @@ public partial class Gateway : TcpService
         {
             Gm(conn);
         }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_FRIEND && conn.m_Role != null)
+        {
+            Friend(conn);
+        }
+        else if (head.m_ID == 448 && conn.m_Role != null)
+        {
+            FriendList(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

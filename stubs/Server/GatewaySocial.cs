@@ -4,6 +4,13 @@
 // role it names, or back to the sender alone with no receiver when that role is not in the game;
 // a GM command, which the stand-in does not know, is answered on the system channel (5) to its
 // sender.
+// Friends: FriendMsg (2004: rolename, type, errcode) type 0 asks the role named, who is told
+// (FriendMsg type 0 with the asker's sex, profession and level) while the asker is told the request
+// went (type 9); a name of no role in the game, or the asker's own or a friend's, is refused (type
+// 6, errcode 2 or 0). Type 4 accepts: both become friends (RecvFriendListMsg 448 type 0 to the
+// asker, 5 to the one who accepted, and FriendMsg type 4 to the asker), type 5 turns it down,
+// type 1 removes a friend on both sides (RecvFriendListMsg type 1). The list request
+// (RecvFriendListMsg: roleid) is answered with a RecvFriendListMsg type 5 for each friend.
 using System;
 using System.Collections.Generic;
 
@@ -54,6 +61,102 @@ public partial class Gateway
         NetMsg.EndUnFormat();
         Log.Line(conn.m_Name + " <- " + (ushort)MSG_ID.MSG_ID_GM + " GMMsg " + command);
         SendChat(conn, 0, conn.m_Role.m_Id, (short)ChatChannel.SYSTEM, string.Empty, conn.m_Role.m_Name, "no such command: " + command, 0);
+    }
+
+    // FriendMsg.FomatMsg: rolename, type, errcode
+    void Friend(Connection conn)
+    {
+        string name = NetMsg.UnFormatString();
+        short type = NetMsg.UnFormatShort();
+        NetMsg.UnFormatShort();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        Role other = State.m_Roles.Find(r => r.m_Name == name && r.m_ServerId == role.m_ServerId);
+        Log.Line(conn.m_Name + " <- " + (ushort)MSG_ID.MSG_ID_FRIEND + " FriendMsg type " + type + " " + name + (other == null ? ", no such role" : string.Empty));
+        if (type == 0 || type == 8 || type == 10)
+        {
+            if (other == null || other.m_Gateway == null || other == role || role.m_Friends.Contains(other.m_Id))
+            {
+                SendFriend(conn, name, 6, (short)(other == null || other.m_Gateway == null ? 2 : 0), null);
+                return;
+            }
+            SendFriend(other.m_Gateway, role.m_Name, 0, 0, role);
+            SendFriend(conn, name, 9, 0, null);
+        }
+        else if (type == 4 && other != null && !role.m_Friends.Contains(other.m_Id))
+        {
+            role.m_Friends.Add(other.m_Id);
+            other.m_Friends.Add(role.m_Id);
+            SendFriendEntry(conn, 5, other);
+            if (other.m_Gateway != null)
+            {
+                SendFriendEntry(other.m_Gateway, 0, role);
+                SendFriend(other.m_Gateway, role.m_Name, 4, 0, null);
+            }
+        }
+        else if (type == 5 && other != null && other.m_Gateway != null)
+        {
+            SendFriend(other.m_Gateway, role.m_Name, 5, 0, null);
+        }
+        else if (type == 1 && other != null && role.m_Friends.Remove(other.m_Id))
+        {
+            other.m_Friends.Remove(role.m_Id);
+            SendFriendEntry(conn, 1, other);
+            if (other.m_Gateway != null)
+            {
+                SendFriendEntry(other.m_Gateway, 1, role);
+            }
+        }
+    }
+
+    // RecvFriendListMsg.FomatMsg: roleid
+    void FriendList(Connection conn)
+    {
+        NetMsg.UnFormatInt64();
+        NetMsg.EndUnFormat();
+        Log.Line(conn.m_Name + " <- 448 RecvFriendListMsg friends of " + conn.m_Role.m_Name + ": " + conn.m_Role.m_Friends.Count);
+        foreach (long id in conn.m_Role.m_Friends)
+        {
+            SendFriendEntry(conn, 5, State.FindRole(id));
+        }
+    }
+
+    // FriendMsg.UnFomatMsg: rolename, type, then for type 6 the errcode, for type 0 a short, sex,
+    // profession and level of the asker.
+    static void SendFriend(Connection to, string name, short type, short errcode, Role asker)
+    {
+        Ids.Head((ushort)MSG_ID.MSG_ID_FRIEND);
+        NetMsg.FormatString(name);
+        NetMsg.FormatShort(type);
+        if (type == 6)
+        {
+            NetMsg.FormatShort(errcode);
+        }
+        else if (type == 0)
+        {
+            NetMsg.FormatShort(0);
+            NetMsg.FormatShort(asker.m_Sex);
+            NetMsg.FormatShort(asker.m_Prof);
+            NetMsg.FormatShort((short)asker.m_Level);
+        }
+        to.Send(NetMsg.EndFormat());
+        Log.Line(to.m_Name + " -> " + (ushort)MSG_ID.MSG_ID_FRIEND + " FriendMsg type " + type + " " + name + (type == 6 ? " errcode " + errcode : string.Empty));
+    }
+
+    // RecvFriendListMsg.UnFomatMsg: type, guid, head, name, level, last logout (empty while in the
+    // game), server time.
+    static void SendFriendEntry(Connection to, short type, Role friend)
+    {
+        Ids.Head(448);
+        NetMsg.FormatShort(type);
+        NetMsg.FormatInt64(friend.m_Id);
+        NetMsg.FormatShort(friend.m_Model);
+        NetMsg.FormatString(friend.m_Name);
+        NetMsg.FormatShort((short)friend.m_Level);
+        NetMsg.FormatString(friend.m_Gateway != null ? string.Empty : friend.m_LastLogin);
+        NetMsg.FormatString(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+        to.Send(NetMsg.EndFormat());
+        Log.Line(to.m_Name + " -> 448 RecvFriendListMsg type " + type + " " + friend.m_Name);
     }
 
     static void SendChat(Connection to, long sendid, long receiveid, short channel, string fromuser, string touser, string context, int vip)

@@ -78,6 +78,8 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // The role's friends (role ids).
+    public List<long> m_Friends = new List<long>();
 }
 
 public class RoleItem
