@@ -2,7 +2,7 @@
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
 // (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
-// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
+// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails (RecvMailListMsg, see GatewaySocial.cs),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
@@ -232,6 +232,10 @@ public partial class Gateway : TcpService
         {
             FriendList(conn);
         }
+        else if ((head.m_ID == new SendNM_READ_MAIL().m_ID || head.m_ID == new SendNM_GET_MAIL_FIlES().m_ID || head.m_ID == new SeReNM_DELETE_MAIL().m_ID) && conn.m_Role != null)
+        {
+            Mail(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -296,6 +300,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
+        SendMails(conn, role);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         role.m_Dispatched = true;

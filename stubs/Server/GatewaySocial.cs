@@ -11,6 +11,11 @@
 // asker, 5 to the one who accepted, and FriendMsg type 4 to the asker), type 5 turns it down,
 // type 1 removes a friend on both sides (RecvFriendListMsg type 1). The list request
 // (RecvFriendListMsg: roleid) is answered with a RecvFriendListMsg type 5 for each friend.
+// Mail: on entering, the mails of the role's box (RecvMailListMsg 3200; a new role's first entry
+// puts [role] mails there); SendNM_READ_MAIL marks one read, SendNM_GET_MAIL_FIlES gives its
+// attachments (items into the bag, RecvItemChangeMsg; gold, RecvChangeMoneyMsg; experience,
+// RecvSPCExpMsg) and answers RecvGetMailFilesMsg 3201, SeReNM_DELETE_MAIL removes it and is sent
+// back.
 using System;
 using System.Collections.Generic;
 
@@ -157,6 +162,122 @@ public partial class Gateway
         NetMsg.FormatString(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         to.Send(NetMsg.EndFormat());
         Log.Line(to.m_Name + " -> 448 RecvFriendListMsg type " + type + " " + friend.m_Name);
+    }
+
+    // [role] mails: sender|subject|content|exp|gold|id:count/id:count ;-list. A mail is kept
+    // [role] mailkeep seconds from its arrival.
+    void SendMails(Connection conn, Role role)
+    {
+        if (!role.m_Dispatched)
+        {
+            foreach (string entry in m_Settings.Get("role", "mails").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = entry.Split('|');
+                RoleMail mail = new RoleMail();
+                mail.m_Id = role.m_Mails.Count == 0 ? 1 : role.m_Mails[role.m_Mails.Count - 1].m_Id + 1;
+                mail.m_Sender = f[0];
+                mail.m_Subject = f[1];
+                mail.m_Content = f[2];
+                mail.m_Exp = int.Parse(Or(f[3], "0"));
+                mail.m_Gold = int.Parse(Or(f[4], "0"));
+                foreach (string item in f[5].Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    mail.m_Items.Add(int.Parse(item.Split(':')[0]));
+                    mail.m_Items.Add(int.Parse(item.Split(':')[1]));
+                }
+                mail.m_Sent = DateTime.UtcNow.Ticks;
+                role.m_Mails.Add(mail);
+            }
+        }
+        // RecvMailListMsg.UnFomatMsg: count, then id, read, sender, subject, content, exp, gold,
+        // seconds kept, attachment count, id and count each
+        Ids.Head(3200);
+        NetMsg.FormatInt(role.m_Mails.Count);
+        foreach (RoleMail mail in role.m_Mails)
+        {
+            NetMsg.FormatInt64(mail.m_Id);
+            NetMsg.FormatByte((byte)(mail.m_Read ? 1 : 0));
+            NetMsg.FormatString(mail.m_Sender);
+            NetMsg.FormatString(mail.m_Subject);
+            NetMsg.FormatString(mail.m_Content);
+            NetMsg.FormatInt(mail.m_Exp);
+            NetMsg.FormatInt(mail.m_Gold);
+            NetMsg.FormatInt(Math.Max(0, m_Settings.GetInt("role", "mailkeep", 604800) - (int)((DateTime.UtcNow.Ticks - mail.m_Sent) / TimeSpan.TicksPerSecond)));
+            NetMsg.FormatByte((byte)(mail.m_Items.Count / 2));
+            foreach (int value in mail.m_Items)
+            {
+                NetMsg.FormatInt(value);
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> 3200 RecvMailListMsg " + role.m_Mails.Count + " mails");
+    }
+
+    // SendNM_READ_MAIL, SendNM_GET_MAIL_FIlES, SeReNM_DELETE_MAIL.FomatMsg: the mail id
+    void Mail(Connection conn, ushort id)
+    {
+        long mailId = NetMsg.UnFormatInt64();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        RoleMail mail = role.m_Mails.Find(m => m.m_Id == mailId);
+        string what = id == new SendNM_READ_MAIL().m_ID ? "SendNM_READ_MAIL" : id == new SeReNM_DELETE_MAIL().m_ID ? "SeReNM_DELETE_MAIL" : "SendNM_GET_MAIL_FIlES";
+        Log.Line(conn.m_Name + " <- " + id + " " + what + " mail " + mailId + (mail == null ? ", not a mail of the role, not served" : string.Empty));
+        if (mail == null)
+        {
+            return;
+        }
+        if (id == new SendNM_READ_MAIL().m_ID)
+        {
+            mail.m_Read = true;
+        }
+        else if (id == new SeReNM_DELETE_MAIL().m_ID)
+        {
+            role.m_Mails.Remove(mail);
+            Ids.Head(id);
+            NetMsg.FormatInt64(mailId);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + id + " SeReNM_DELETE_MAIL mail " + mailId);
+        }
+        else
+        {
+            for (int i = 0; i < mail.m_Items.Count; i += 2)
+            {
+                SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, mail.m_Items[i], mail.m_Items[i + 1]));
+            }
+            if (mail.m_Gold > 0)
+            {
+                // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, two materials, the money
+                // paid in, yuanqi, notice (1), fame
+                role.m_Gold += mail.m_Gold;
+                Ids.Head(new RecvChangeMoneyMsg().m_ID);
+                NetMsg.FormatInt(role.m_Gold);
+                NetMsg.FormatInt(role.m_YuanBao);
+                for (int i = 0; i < 5; i++)
+                {
+                    NetMsg.FormatInt(0);
+                }
+                NetMsg.FormatByte(1);
+                NetMsg.FormatInt(role.m_Fame);
+                conn.Send(NetMsg.EndFormat());
+                Log.Line(conn.m_Name + " -> " + new RecvChangeMoneyMsg().m_ID + " RecvChangeMoneyMsg gold " + role.m_Gold);
+            }
+            if (mail.m_Exp > 0)
+            {
+                role.m_Exp += mail.m_Exp;
+                Ids.Head(Ids.RecvSPCExp);
+                NetMsg.FormatInt(mail.m_Exp);
+                NetMsg.FormatByte(0);
+                conn.Send(NetMsg.EndFormat());
+                Log.Line(conn.m_Name + " -> " + Ids.RecvSPCExp + " RecvSPCExpMsg exp " + mail.m_Exp);
+            }
+            mail.m_Items.Clear();
+            mail.m_Gold = 0;
+            mail.m_Exp = 0;
+            Ids.Head(3201);
+            NetMsg.FormatInt64(mailId);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> 3201 RecvGetMailFilesMsg mail " + mailId);
+        }
     }
 
     static void SendChat(Connection to, long sendid, long receiveid, short channel, string fromuser, string touser, string context, int vip)

@@ -80,6 +80,23 @@ public class Role
     public int m_Hp;
     // The role's friends (role ids).
     public List<long> m_Friends = new List<long>();
+    // The mails of the role's box ([role] mails, given on its first entry).
+    public List<RoleMail> m_Mails = new List<RoleMail>();
+}
+
+public class RoleMail
+{
+    public long m_Id;
+    public bool m_Read;
+    public string m_Sender;
+    public string m_Subject;
+    public string m_Content;
+    public int m_Exp;
+    public int m_Gold;
+    // The attachments: item_main id to count, pairs in a row.
+    public List<int> m_Items = new List<int>();
+    // When it was put in the box (UTC ticks).
+    public long m_Sent;
 }
 
 public class RoleItem

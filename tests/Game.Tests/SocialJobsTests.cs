@@ -77,4 +77,29 @@ public class SocialJobsTests : PlayerSession
         Assert.Contains("label: Herofrndb is not online", shown[2]);
         Assert.Contains("FriendMsg type 6 Herofrndb errcode 2", ServerLog);
     }
+
+    // Two mails of [role] mails are in the box: the first is read, its two potions and gold taken
+    // into the bag and purse, and deleted; deleting the second, unread, asks first.
+    [Fact]
+    public void AMailIsReadItsAttachmentTakenAndDeleted()
+    {
+        const string Mail = A + "MailBoxBoard(Clone)/Mail/";
+        StartServerWithRole("mails=Shop|Your order|Two potions|0|50|2300000:2;Frienda|Hello|See you|0|0|", string.Empty);
+        string output = Play(EnterGame("maila", "touch \"" + Main + "M_top/t_r_but/Button(Email)\"", "wait 30", "show " + Mail + "List",
+            "touch " + Mail + "List/0/highlight", "wait 10", "show " + Mail + "Detail", "touch " + Mail + "Taken", "wait 30",
+            "show " + Mail + "Detail", "touch " + Mail + "List/0/delete", "wait 30", "show " + Mail + "List",
+            "touch " + Mail + "List/0/delete", "wait 10", "show " + A + "MailBoxBoard(Clone)/Panel", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("0/sender label: Shop", shown[1]);
+        Assert.Contains("1/subject label: Hello", shown[1]);
+        Assert.Contains("Content label: Two potions", shown[2]);
+        Assert.Contains("Item0/name label: X2", shown[2]);
+        Assert.DoesNotContain("Item0", shown[3]);
+        Assert.Contains("0/sender label: Frienda", shown[4]);
+        Assert.DoesNotContain("Shop", shown[4]);
+        Assert.Contains("WarningText label: This mail is not read yet. Delete it?", shown[5]);
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2300000 count 2", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
+    }
 }
