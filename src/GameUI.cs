@@ -266,6 +266,10 @@ public class GameUI
         }
         // The arrow's manager loads its own board from its Update, so it is listed from the start.
         m_GameList.Add(MonsterDirGuideManger.Get());
+        // The broadcast queue shows its board from its Update once its timer runs; the board's end
+        // of a scroll starts it again.
+        m_GameList.Add(AfficheManager.Get());
+        AfficheManager.Get().m_eTimer.Start();
     }
 
     void UpdateManagers()

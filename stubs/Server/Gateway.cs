@@ -2,7 +2,7 @@
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag and worn equipment
 // (RecvItemChangeMsg each), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
-// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails (RecvMailListMsg, see GatewaySocial.cs),
+// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails and notices (see GatewaySocial.cs),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
@@ -300,7 +300,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
-        SendMails(conn, role);
+        EnterSocial(conn, role);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         role.m_Dispatched = true;

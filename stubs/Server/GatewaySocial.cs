@@ -16,6 +16,8 @@
 // attachments (items into the bag, RecvItemChangeMsg; gold, RecvChangeMoneyMsg; experience,
 // RecvSPCExpMsg) and answers RecvGetMailFilesMsg 3201, SeReNM_DELETE_MAIL removes it and is sent
 // back.
+// Broadcasts: on entering, the role is told the texts of [affiche] texts (RecvDynamicAfficheMsg
+// 370: priority, text), which its main screen scrolls.
 using System;
 using System.Collections.Generic;
 
@@ -162,6 +164,22 @@ public partial class Gateway
         NetMsg.FormatString(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
         to.Send(NetMsg.EndFormat());
         Log.Line(to.m_Name + " -> 448 RecvFriendListMsg type " + type + " " + friend.m_Name);
+    }
+
+    // What a role is told of its social side on entering: its mails and the broadcasts.
+    void EnterSocial(Connection conn, Role role)
+    {
+        SendMails(conn, role);
+        // [affiche] texts: priority:text ;-list
+        foreach (string entry in m_Settings.Get("affiche", "texts").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            int colon = entry.IndexOf(':');
+            Ids.Head(370);
+            NetMsg.FormatByte(byte.Parse(entry.Substring(0, colon)));
+            NetMsg.FormatString(entry.Substring(colon + 1));
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> 370 RecvDynamicAfficheMsg " + entry);
+        }
     }
 
     // [role] mails: sender|subject|content|exp|gold|id:count/id:count ;-list. A mail is kept

@@ -102,4 +102,29 @@ public class SocialJobsTests : PlayerSession
         Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2300000 count 2", ServerLog);
         Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
     }
+
+    // The texts of [affiche] texts are told on entering and scroll over the main screen one after
+    // the other, each twice, the first come first: the banner hides between passes.
+    [Fact]
+    public void TheBroadcastsScrollOneAfterTheOther()
+    {
+        const string Banner = A + "AfficheBroad(Clone)";
+        string settings = Path.Combine(m_Root, "server.ini");
+        File.WriteAllText(settings, File.ReadAllText(Path.Combine(GameWorld.Root, "stubs", "Server", "server.ini")) + "\n[affiche]\ntexts=0:The shop opens at noon;1:Double experience tonight\n");
+        StartServer(" --settings " + settings);
+        string[] looks = new string[20];
+        for (int i = 0; i < looks.Length; i += 2)
+        {
+            looks[i] = "show " + Banner;
+            looks[i + 1] = "wait 2s";
+        }
+        string output = Play(EnterGame("affia", Then(Then(new[] { "wait " + Banner + "/Anchor/Label" }, looks), "quit")));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Anchor/Label label: The shop opens at noon", shown[1]);
+        int hidden = System.Array.FindIndex(shown, s => s.Contains("! no active object " + Banner));
+        int second = System.Array.FindIndex(shown, s => s.Contains("Anchor/Label label: Double experience tonight"));
+        Assert.True(hidden > 1 && second > hidden, output);
+        Assert.Equal(2, Count(ServerLog, "RecvDynamicAfficheMsg"));
+    }
 }
