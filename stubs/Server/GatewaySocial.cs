@@ -17,7 +17,8 @@
 // RecvSPCExpMsg) and answers RecvGetMailFilesMsg 3201, SeReNM_DELETE_MAIL removes it and is sent
 // back.
 // Broadcasts: on entering, the role is told the texts of [affiche] texts (RecvDynamicAfficheMsg
-// 370: priority, text), which its main screen scrolls.
+// 370: priority, text), which its main screen scrolls, and the notice of the day, [affiche] notice
+// (RecvAnnouncementMsg 3202), which it shows once in the game.
 using System;
 using System.Collections.Generic;
 
@@ -170,6 +171,13 @@ public partial class Gateway
     void EnterSocial(Connection conn, Role role)
     {
         SendMails(conn, role);
+        if (m_Settings.Get("affiche", "notice") != string.Empty)
+        {
+            Ids.Head(3202);
+            NetMsg.FormatString(m_Settings.Get("affiche", "notice"));
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> 3202 RecvAnnouncementMsg " + m_Settings.Get("affiche", "notice"));
+        }
         // [affiche] texts: priority:text ;-list
         foreach (string entry in m_Settings.Get("affiche", "texts").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
         {

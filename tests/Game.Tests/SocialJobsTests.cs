@@ -127,4 +127,19 @@ public class SocialJobsTests : PlayerSession
         Assert.True(hidden > 1 && second > hidden, output);
         Assert.Equal(2, Count(ServerLog, "RecvDynamicAfficheMsg"));
     }
+
+    // The notice of the day ([affiche] notice) shows once after entering, to a role above level 1,
+    // and its OK closes it.
+    [Fact]
+    public void TheLoginNoticeShowsAfterEntering()
+    {
+        const string Notice = A + "AnouncementBoard(Clone)";
+        StartServerWithRole("level=2\n[affiche]\nnotice=The server restarts at midnight", string.Empty);
+        string output = Play(EnterGame("annca", "wait " + Notice + "/Position/Self/Text", "show " + Notice,
+            "touch " + Notice + "/Position/Self/Ok", "wait 10", "show " + Notice, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Position/Self/Text label: The server restarts at midnight", shown[1]);
+        Assert.Contains("! no active object " + Notice, shown[2]);
+    }
 }
