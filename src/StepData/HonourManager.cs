@@ -67,6 +67,11 @@ namespace StepData
 
         public override void Show(bool isShow)
         {
+            // The board that opens asks the server for the leaderboards.
+            if (isShow && !m_isOpen)
+            {
+                new SendHonourListMsg().Send();
+            }
             m_isOpen = isShow;
 
             if (!m_is_SendLoad)

@@ -236,6 +236,10 @@ public partial class Gateway : TcpService
         {
             Mail(conn, head.m_ID);
         }
+        else if (head.m_ID == new SendHonourListMsg().m_ID && conn.m_Role != null)
+        {
+            Honour(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

@@ -19,6 +19,10 @@
 // Broadcasts: on entering, the role is told the texts of [affiche] texts (RecvDynamicAfficheMsg
 // 370: priority, text), which its main screen scrolls, and the notice of the day, [affiche] notice
 // (RecvAnnouncementMsg 3202), which it shows once in the game.
+// Rankings: SendHonourListMsg (3203) is answered with the three leaderboards of the server's roles
+// (RecvHonourListMsg 3204), each with the seconds left to its award, the next midnight: power, the
+// attack power that the player data gives every role ([role] power), the higher level first;
+// partners, how many the role has; wealth, its gold.
 using System;
 using System.Collections.Generic;
 
@@ -188,6 +192,38 @@ public partial class Gateway
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> 370 RecvDynamicAfficheMsg " + entry);
         }
+    }
+
+    // RecvHonourListMsg.UnFomatMsg: per leaderboard (power, partner, wealth) the seconds left,
+    // the row count, then rank, guid, name and value each.
+    void Honour(Connection conn)
+    {
+        NetMsg.EndUnFormat();
+        Log.Line(conn.m_Name + " <- 3203 SendHonourListMsg");
+        List<Role> roles = State.m_Roles.FindAll(r => r.m_ServerId == conn.m_Role.m_ServerId);
+        int power = m_Settings.GetInt("role", "power", 0);
+        int remain = (int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+        Ids.Head(3204);
+        string log = string.Empty;
+        for (int board = 0; board < 3; board++)
+        {
+            Func<Role, long> value = board == 0 ? (Func<Role, long>)(r => power) : board == 1 ? (Func<Role, long>)(r => r.m_Partners.Count) : r => r.m_Gold;
+            List<Role> ranked = new List<Role>(roles);
+            ranked.Sort((a, b) => value(b) != value(a) ? value(b).CompareTo(value(a)) : b.m_Level != a.m_Level ? b.m_Level.CompareTo(a.m_Level) : a.m_Id.CompareTo(b.m_Id));
+            NetMsg.FormatInt(remain);
+            NetMsg.FormatInt(ranked.Count);
+            log += (board == 0 ? " power" : board == 1 ? ", partners" : ", wealth");
+            for (int i = 0; i < ranked.Count; i++)
+            {
+                NetMsg.FormatInt(i + 1);
+                NetMsg.FormatInt64(ranked[i].m_Id);
+                NetMsg.FormatString(ranked[i].m_Name);
+                NetMsg.FormatInt64(value(ranked[i]));
+                log += " " + ranked[i].m_Name + ":" + value(ranked[i]);
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> 3204 RecvHonourListMsg" + log);
     }
 
     // [role] mails: sender|subject|content|exp|gold|id:count/id:count ;-list. A mail is kept

@@ -142,4 +142,27 @@ public class SocialJobsTests : PlayerSession
         Assert.Contains("Position/Self/Text label: The server restarts at midnight", shown[1]);
         Assert.Contains("! no active object " + Notice, shown[2]);
     }
+
+    // The leaderboards of the server's roles: B, made with 500 gold, has left the game when A,
+    // made with 1000 gold and a partner, opens the board. Power is the same for both; on the
+    // partner and wealth pages A comes first.
+    [Fact]
+    public void TheRankingsListTheServersRoles()
+    {
+        const string Board = A + "HonourBroad(Clone)";
+        StartServerWithRole("level=40\nguide=44\ngold=500", string.Empty);
+        Finish(StartOther("honrb", new StringBuilder(), "quit"));
+        StartServerWithRole("level=40\nguide=44\ngold=1000\npartners=101", string.Empty);
+        string output = Play(EnterGame("honra", "touch \"" + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(8paihangbang)\"",
+            "wait " + Board + "/Cell/Cell0", "wait 10", "show " + Board, "touch " + Board + "/Tag/Tag1", "wait 10", "show " + Board,
+            "touch " + Board + "/Tag/Tag2", "wait 10", "show " + Board, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Cell/Cell1/Label(value) label: 100", shown[1]);
+        Assert.Contains("Cell/Cell0/Label(name) label: Herohonra\n  Cell/Cell0/Label(value) label: 1\n", shown[2]);
+        Assert.Contains("Cell/Cell1/Label(name) label: Herohonrb\n  Cell/Cell1/Label(value) label: 0\n", shown[2]);
+        Assert.Contains("Cell/Cell0/Label(name) label: Herohonra\n  Cell/Cell0/Label(value) label: 1000\n", shown[3]);
+        Assert.Contains("Cell/Cell1/Label(name) label: Herohonrb\n  Cell/Cell1/Label(value) label: 500\n", shown[3]);
+        Assert.Matches("TimeLabel label: \\d+:\\d\\d:\\d\\d", shown[3]);
+    }
 }
