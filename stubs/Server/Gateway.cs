@@ -232,6 +232,10 @@ public partial class Gateway : TcpService
         {
             FriendList(conn);
         }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_CHATWINDOW && conn.m_Role != null)
+        {
+            ChatWindow(conn);
+        }
         else if ((head.m_ID == new SendNM_READ_MAIL().m_ID || head.m_ID == new SendNM_GET_MAIL_FIlES().m_ID || head.m_ID == new SeReNM_DELETE_MAIL().m_ID) && conn.m_Role != null)
         {
             Mail(conn, head.m_ID);

@@ -10,7 +10,10 @@
 // 6, errcode 2 or 0). Type 4 accepts: both become friends (RecvFriendListMsg 448 type 0 to the
 // asker, 5 to the one who accepted, and FriendMsg type 4 to the asker), type 5 turns it down,
 // type 1 removes a friend on both sides (RecvFriendListMsg type 1). The list request
-// (RecvFriendListMsg: roleid) is answered with a RecvFriendListMsg type 5 for each friend.
+// (RecvFriendListMsg: roleid) is answered with a RecvFriendListMsg type 5 for each friend. A line
+// of the one-to-one chat window (ChatWindowMsg 2003: rolename, context) goes to that friend, as a
+// ChatWindowMsg from its sender, who is told of the friend (RecvChatWindowInfoMsg 112: name, level,
+// camp, guild).
 // Mail: on entering, the mails of the role's box (RecvMailListMsg 3200; a new role's first entry
 // puts [role] mails there); SendNM_READ_MAIL marks one read, SendNM_GET_MAIL_FIlES gives its
 // attachments (items into the bag, RecvItemChangeMsg; gold, RecvChangeMoneyMsg; experience,
@@ -119,6 +122,35 @@ public partial class Gateway
                 SendFriendEntry(other.m_Gateway, 1, role);
             }
         }
+    }
+
+    // ChatWindowMsg.FomatMsg: rolename, context
+    void ChatWindow(Connection conn)
+    {
+        string name = NetMsg.UnFormatString();
+        string context = NetMsg.UnFormatString();
+        NetMsg.EndUnFormat();
+        Role friend = State.m_Roles.Find(r => r.m_Name == name && conn.m_Role.m_Friends.Contains(r.m_Id));
+        Log.Line(conn.m_Name + " <- " + (ushort)MSG_ID.MSG_ID_CHATWINDOW + " ChatWindowMsg to " + name + ": " + context + (friend == null ? ", not a friend, not served" : string.Empty));
+        if (friend == null)
+        {
+            return;
+        }
+        if (friend.m_Gateway != null)
+        {
+            Ids.Head((ushort)MSG_ID.MSG_ID_CHATWINDOW);
+            NetMsg.FormatString(conn.m_Role.m_Name);
+            NetMsg.FormatString(context);
+            friend.m_Gateway.Send(NetMsg.EndFormat());
+            Log.Line(friend.m_Gateway.m_Name + " -> " + (ushort)MSG_ID.MSG_ID_CHATWINDOW + " ChatWindowMsg from " + conn.m_Role.m_Name + ": " + context);
+        }
+        Ids.Head(112);
+        NetMsg.FormatString(friend.m_Name);
+        NetMsg.FormatShort((short)friend.m_Level);
+        NetMsg.FormatShort(0);
+        NetMsg.FormatString(string.Empty);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> 112 RecvChatWindowInfoMsg " + friend.m_Name + " level " + friend.m_Level);
     }
 
     // RecvFriendListMsg.FomatMsg: roleid

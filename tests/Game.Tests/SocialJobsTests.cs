@@ -51,30 +51,39 @@ public class SocialJobsTests : PlayerSession
     }
 
     // A asks B to be friends from B's details; B answers the request that shows on its main
-    // screen, finds A in its list and removes it; once B has left the game, A's next request is
-    // refused: B is not online.
+    // screen, finds A in its list, writes to A in the friends' chat window (A sees the bubble and
+    // the line) and removes A; once B has left the game, A's next request is refused: B is not
+    // online.
     [Fact]
     public void AFriendIsAddedListedAndRemoved()
     {
         const string Friends = A + "FriendBroad(Clone)/";
         const string Ask = A + "OtherDetailBroad(Clone)/Anchor/Friend Button";
+        const string Bubble = Main + "M_center/bottom/plane/MinChatWindow/Bubble";
         string[] details = { "tap ObjOther", "wait 30", "touch \"" + A + "ObjectBroad(Clone)\"", "wait " + A + "OtherDetailBroad(Clone)", "wait 10" };
         StringBuilder seen = new StringBuilder();
         Process other = StartOther("frndb", seen, "wait ObjOther", "wait \"" + Main + "M_top/ActivityTiShi/Button(you)\"",
             "touch \"" + Main + "M_top/ActivityTiShi/Button(you)\"", "wait \"" + Friends + "FastAddPanel/Line List/Line1/Button\"",
             "touch \"" + Friends + "FastAddPanel/Line List/Line1/Button\"", "wait " + Friends + "HuiFuPanel/Accept",
             "touch " + Friends + "HuiFuPanel/Accept", "wait 1s", "touch \"" + Main + "M_top/t_r_but/But(6friend)\"", "wait 1s",
-            "show " + Friends + "FriendPanel", "touch " + Friends + "FriendPanel/content/Item/item0/Delete", "wait 10",
-            "touch " + Friends + "NoticeUI(Clone)/Ok", "wait 30", "show " + Friends + "FriendPanel", "quit");
+            "show " + Friends + "FriendPanel", "touch " + Friends + "FriendPanel/content/Item/item0", "wait 10",
+            "type " + Friends + "ChatWindow/Input \"hi friend\"", "touch " + Friends + "ChatWindow/Send", "wait 10",
+            "touch " + Friends + "FriendPanel/content/Item/item0/Delete", "wait 10",
+            "touch " + Friends + "NoticeUI(Clone)/Ok", "wait 30", "show " + Friends + "FriendPanel", "wait 4s", "quit");
         string output = Play(EnterGame("frnda", Then(Then(Then(Then(new[] { "wait ObjOther" }, details), "touch \"" + Ask + "\"", "wait 1s",
-            "show " + A + "ScreenFlowWord"), details), "wait 6s", "touch \"" + Ask + "\"", "wait 10", "show " + A + "ScreenFlowWord", "quit")));
+            "show " + A + "ScreenFlowWord", "wait " + Bubble, "show " + Bubble, "touch " + Bubble, "wait 10", "show " + Friends + "ChatWindow"), details),
+            "wait 8s", "touch \"" + Ask + "\"", "wait 10", "show " + A + "ScreenFlowWord", "quit")));
         Finish(other);
 
         string[] shown = output.Split("> show "), lists = seen.ToString().Split("> show ");
         Assert.Contains("label: Friend request sent to Herofrndb", shown[1]);
+        Assert.Contains("Count label: 1", shown[2]);
+        Assert.Contains("Title label: Chat with Herofrndb", shown[3]);
+        Assert.Contains("RecordList/Record1/Label label: hi friend", shown[3]);
         Assert.Contains("content/Item/item0/Name label: Herofrnda", lists[1]);
         Assert.Contains("Label(count) label: 0/100", lists[2]);
-        Assert.Contains("label: Herofrndb is not online", shown[2]);
+        Assert.Contains("label: Herofrndb is not online", shown[4]);
+        Assert.Contains("RecvChatWindowInfoMsg Herofrnda level 1", ServerLog);
         Assert.Contains("FriendMsg type 6 Herofrndb errcode 2", ServerLog);
     }
 
