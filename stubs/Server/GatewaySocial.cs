@@ -7,9 +7,10 @@
 // Friends: FriendMsg (2004: rolename, type, errcode) type 0 asks the role named, who is told
 // (FriendMsg type 0 with the asker's sex, profession and level) while the asker is told the request
 // went (type 9); a name of no role in the game, or the asker's own or a friend's, is refused (type
-// 6, errcode 2 or 0). Type 4 accepts: both become friends (RecvFriendListMsg 448 type 0 to the
-// asker, 5 to the one who accepted, and FriendMsg type 4 to the asker), type 5 turns it down,
-// type 1 removes a friend on both sides (RecvFriendListMsg type 1). The list request
+// 6, errcode 2 or 0). Type 4 accepts the request of the role named: both become friends
+// (RecvFriendListMsg 448 type 0 to the asker, 5 to the one who accepted, and FriendMsg type 4 to
+// the asker); type 5 turns it down (FriendMsg type 5 to the asker); an answer to no request is not
+// served. Type 1 removes a friend on both sides (RecvFriendListMsg type 1). The list request
 // (RecvFriendListMsg: roleid) is answered with a RecvFriendListMsg type 5 for each friend. A line
 // of the one-to-one chat window (ChatWindowMsg 2003: rolename, context) goes to that friend, as a
 // ChatWindowMsg from its sender, who is told of the friend (RecvChatWindowInfoMsg 112: name, level,
@@ -95,10 +96,14 @@ public partial class Gateway
                 SendFriend(conn, name, 6, (short)(other == null || other.m_Gateway == null ? 2 : 0), null);
                 return;
             }
+            if (!other.m_FriendAskers.Contains(role.m_Id))
+            {
+                other.m_FriendAskers.Add(role.m_Id);
+            }
             SendFriend(other.m_Gateway, role.m_Name, 0, 0, role);
             SendFriend(conn, name, 9, 0, null);
         }
-        else if (type == 4 && other != null && !role.m_Friends.Contains(other.m_Id))
+        else if (type == 4 && other != null && role.m_FriendAskers.Remove(other.m_Id))
         {
             role.m_Friends.Add(other.m_Id);
             other.m_Friends.Add(role.m_Id);
@@ -109,7 +114,7 @@ public partial class Gateway
                 SendFriend(other.m_Gateway, role.m_Name, 4, 0, null);
             }
         }
-        else if (type == 5 && other != null && other.m_Gateway != null)
+        else if (type == 5 && other != null && role.m_FriendAskers.Remove(other.m_Id) && other.m_Gateway != null)
         {
             SendFriend(other.m_Gateway, role.m_Name, 5, 0, null);
         }

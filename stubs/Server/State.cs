@@ -80,6 +80,9 @@ public class Role
     public int m_Hp;
     // The role's friends (role ids).
     public List<long> m_Friends = new List<long>();
+    // The roles that asked this one to be friends and have no answer yet.
+    [JsonIgnore]
+    public List<long> m_FriendAskers = new List<long>();
     // The mails of the role's box ([role] mails, given on its first entry).
     public List<RoleMail> m_Mails = new List<RoleMail>();
 }
