@@ -275,6 +275,10 @@ public class GameUI
         // they are listed from the start.
         m_GameList.Add(MonsterDirGuideManger.Get());
         m_GameList.Add(RewardManager.Get());
+        // The broadcast queue shows its board from its Update once its timer runs; the board's end
+        // of a scroll starts it again.
+        m_GameList.Add(AfficheManager.Get());
+        AfficheManager.Get().m_eTimer.Start();
     }
 
     void UpdateManagers()

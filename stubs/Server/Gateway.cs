@@ -2,7 +2,7 @@
 // ApplyForEnterMap is answered with the role's data (RecvSpcInfoMsg), bag, worn equipment and
 // storehouse (RecvItemChangeMsg each; the equipment's levels as in GatewayEquip.cs), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
-// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg),
+// (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails and notices (see GatewaySocial.cs),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
@@ -295,6 +295,34 @@ public partial class Gateway : TcpService
         {
             SeeOther(conn, head.m_ID);
         }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_CHAT && conn.m_Role != null)
+        {
+            Chat(conn);
+        }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_GM && conn.m_Role != null)
+        {
+            Gm(conn);
+        }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_FRIEND && conn.m_Role != null)
+        {
+            Friend(conn);
+        }
+        else if (head.m_ID == 448 && conn.m_Role != null)
+        {
+            FriendList(conn);
+        }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_CHATWINDOW && conn.m_Role != null)
+        {
+            ChatWindow(conn);
+        }
+        else if ((head.m_ID == new SendNM_READ_MAIL().m_ID || head.m_ID == new SendNM_GET_MAIL_FIlES().m_ID || head.m_ID == new SeReNM_DELETE_MAIL().m_ID) && conn.m_Role != null)
+        {
+            Mail(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendHonourListMsg().m_ID && conn.m_Role != null)
+        {
+            Honour(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -365,6 +393,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
+        EnterSocial(conn, role);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         EnterCharacterHelper(conn, role);
