@@ -216,6 +216,17 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == Ids.OnlineAwardState && conn.m_Role != null)
+        {
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " OnlineAwardStateMsg");
+            SendOnlineState(conn, conn.m_Role, Ids.OnlineAwardState);
+        }
+        else if (head.m_ID == Ids.OnLineAwardResult && conn.m_Role != null)
+        {
+            NetMsg.EndUnFormat();
+            ClaimOnlineAward(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -282,6 +293,7 @@ public partial class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
+        EnterOnlineAward(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

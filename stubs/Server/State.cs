@@ -78,6 +78,12 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // The online award: the day its count was last started, the awards left that day, and when
+    // the next is due (counted from entering the game).
+    public string m_OnlineDay = string.Empty;
+    public int m_OnlineLeft;
+    [JsonIgnore]
+    public DateTime m_OnlineDue;
 }
 
 public class RoleItem

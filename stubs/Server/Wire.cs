@@ -216,6 +216,8 @@ public static class Ids
     public static readonly ushort ChallengeUnfreeze = new SendChallengeUnfreezeMsg().m_ID;
     public static readonly ushort SkillAddSlot = new SkillAddSlotMsg().m_ID;
     public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
+    public static readonly ushort OnlineAwardState = new OnlineAwardStateMsg().m_ID;
+    public static readonly ushort OnLineAwardResult = new OnLineAwardResultMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -249,6 +251,7 @@ public static class Ids
     public static readonly ushort RecvSoldierEnter = new RecvSoldierEnterMsg().m_ID;
     public static readonly ushort RecvSkillAddSlot = new RecvSkillAddSlotMsg().m_ID;
     public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
+    public static readonly ushort RecvChangeMoney = new RecvChangeMoneyMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 
