@@ -227,6 +227,11 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             ClaimOnlineAward(conn, conn.m_Role);
         }
+        else if ((head.m_ID == Ids.SpcSignIn || head.m_ID == Ids.GetContinuousReward) && conn.m_Role != null)
+        {
+            NetMsg.EndUnFormat();
+            ContinuousLogin(conn, conn.m_Role, head.m_ID == Ids.SpcSignIn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -291,6 +296,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
+        SendContinuousLogin(conn, role);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         EnterOnlineAward(conn, role);

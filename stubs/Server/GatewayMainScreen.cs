@@ -2,7 +2,10 @@
 // (OnlineAwardStateMsg, sent on entering and answered; OnLineAwardResultMsg claims a due award: the
 // gold of [role] onlinegold as a money change, RecvChangeMoneyMsg, then the new state; the awards
 // of a day are [role] onlinecount, each due [role] onlinetime seconds after the last or after
-// entering the game).
+// entering the game). The continuous-login reward of the JinDan NPC (RecvContinuousLoginMsg on
+// entering and as the answer to a sign-in, SendNM_SPC_SIGN_INMsg, once a day, and to a claim,
+// SendNM_GET_CONTINUOUS_REWARDMsg, once [role] logindays days are signed: the items of [role]
+// loginreward into the bag, RecvItemChangeMsg, and the count starts again).
 using System;
 
 public partial class Gateway
@@ -69,5 +72,52 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_Fame);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvChangeMoney + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+    }
+
+    // RecvContinuousLoginMsg.UnFomatMsg: the days signed, the days needed, today signable (1),
+    // the count of reward items, each id and count.
+    void SendContinuousLogin(Connection conn, Role role)
+    {
+        int days = m_Settings.GetInt("role", "logindays", 7);
+        bool canSign = role.m_SignDays < days && role.m_SignDay != DateTime.Now.ToString("yyyy-MM-dd");
+        string[] reward = m_Settings.Get("role", "loginreward").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        Ids.Head(Ids.RecvContinuousLogin);
+        NetMsg.FormatInt(role.m_SignDays);
+        NetMsg.FormatInt(days);
+        NetMsg.FormatByte((byte)(canSign ? 1 : 0));
+        NetMsg.FormatShort((short)reward.Length);
+        foreach (string entry in reward)
+        {
+            string[] idCount = entry.Split(':');
+            NetMsg.FormatInt(int.Parse(idCount[0]));
+            NetMsg.FormatInt(int.Parse(idCount[1]));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvContinuousLogin + " RecvContinuousLoginMsg day " + role.m_SignDays + "/" + days + (canSign ? ", can sign" : string.Empty));
+    }
+
+    // A sign-in counts today once; a claim, once every day is signed, puts the reward in the bag
+    // and starts the count again. Either is answered with the new state.
+    void ContinuousLogin(Connection conn, Role role, bool sign)
+    {
+        int days = m_Settings.GetInt("role", "logindays", 7);
+        string today = DateTime.Now.ToString("yyyy-MM-dd");
+        bool done = sign ? role.m_SignDays < days && role.m_SignDay != today : role.m_SignDays >= days;
+        Log.Line(conn.m_Name + " <- " + (sign ? Ids.SpcSignIn + " SendNM_SPC_SIGN_INMsg" : Ids.GetContinuousReward + " SendNM_GET_CONTINUOUS_REWARDMsg") + (done ? string.Empty : ", refused"));
+        if (done && sign)
+        {
+            role.m_SignDays++;
+            role.m_SignDay = today;
+        }
+        else if (done)
+        {
+            role.m_SignDays = 0;
+            foreach (string entry in m_Settings.Get("role", "loginreward").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] idCount = entry.Split(':');
+                SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(idCount[0]), int.Parse(idCount[1])));
+            }
+        }
+        SendContinuousLogin(conn, role);
     }
 }

@@ -84,6 +84,9 @@ public class Role
     public int m_OnlineLeft;
     [JsonIgnore]
     public DateTime m_OnlineDue;
+    // The continuous-login reward: the days signed in and the day of the last sign-in.
+    public int m_SignDays;
+    public string m_SignDay = string.Empty;
 }
 
 public class RoleItem

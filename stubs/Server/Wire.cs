@@ -218,6 +218,8 @@ public static class Ids
     public static readonly ushort SkillDelSlot = new SkillDelSlotMsg().m_ID;
     public static readonly ushort OnlineAwardState = new OnlineAwardStateMsg().m_ID;
     public static readonly ushort OnLineAwardResult = new OnLineAwardResultMsg().m_ID;
+    public static readonly ushort SpcSignIn = new SendNM_SPC_SIGN_INMsg().m_ID;
+    public static readonly ushort GetContinuousReward = new SendNM_GET_CONTINUOUS_REWARDMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -252,6 +254,7 @@ public static class Ids
     public static readonly ushort RecvSkillAddSlot = new RecvSkillAddSlotMsg().m_ID;
     public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
     public static readonly ushort RecvChangeMoney = new RecvChangeMoneyMsg().m_ID;
+    public static readonly ushort RecvContinuousLogin = new RecvContinuousLoginMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -25,4 +25,26 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("bg/Label label: 7", shown[1]);
         Assert.Contains("bg/Label label: 6", shown[2]);
     }
+
+    // In the main town the JinDan NPC (4,4) opens the continuous-login board ([role] logindays 1):
+    // a sign-in makes the day 1/1, the claim puts the reward in the bag and starts again at 0/1,
+    // and a second sign-in the same day finds the button off.
+    [Fact]
+    public void JinDanSignsInAndGivesTheContinuousLoginReward()
+    {
+        const string Board = A + "LianXuDengRuJiangLiBoard(Clone)";
+        StartServerWithRole("level=40\nguide=44\nlogindays=1\nloginreward=2300000:10", " --firstmap 8100");
+        string output = Play(EnterGame("jindan", "tap 4 4", "wait " + Board, "wait 10", "touch " + Board + "/Self/Sign", "wait 1s",
+            "show " + Board + "/Self/Days", "touch " + Board + "/Self/Sign", "wait 1s", "show " + Board + "/Self/Days",
+            "touch " + Board + "/Self/Sign", "wait 1s", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: 1/1", shown[1]);
+        Assert.Contains("label: 0/1", shown[2]);
+        Assert.Contains("no collider takes the touch", shown[2]);
+        Assert.Equal(1, Count(ServerLog, "SendNM_SPC_SIGN_INMsg"));
+        Assert.Equal(1, Count(ServerLog, "SendNM_GET_CONTINUOUS_REWARDMsg"));
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item", ServerLog);
+        Assert.Contains("id 2300000 count 10", ServerLog);
+    }
 }
