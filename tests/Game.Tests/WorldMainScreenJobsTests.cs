@@ -47,4 +47,18 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("RecvItemChangeMsg bag grid 2 item", ServerLog);
         Assert.Contains("id 2300000 count 10", ServerLog);
     }
+
+    // In the main town, which the client stands in as the athletics base (scene 1003, globalconf
+    // baseList), the athletics button opens its board; elsewhere it says why not (WorldNpcJobsTests).
+    [Fact]
+    public void TheAthleticsButtonOpensItsBoardInItsTown()
+    {
+        const string Board = A + "AthleticsHonourBroad(Clone)";
+        StartServerWithRole("level=40\nguide=44", " --firstmap 8100");
+        string output = Play(EnterGame("athlete", "touch \"" + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(6lixianJingji)\"",
+            "wait " + Board, "wait 10", "show " + Board + "/TopPanel", "quit"));
+
+        Assert.Contains("ProgressBar/Label label: 0/100", output);
+        Assert.DoesNotContain("! no active object", output);
+    }
 }
