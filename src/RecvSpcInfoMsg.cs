@@ -4,7 +4,7 @@ using UnityEngine;
 /// 主角数据
 /// The player's own character as the server sends it on entering the game, before the map: who
 /// it is, its level, life and rage, experience, fighting values, vim, money, the sizes of the
-/// bag and storehouse, fame and stamina.
+/// bag and storehouse, fame and stamina, and whether the fabao is open to it (1).
 /// The status panel and the experience bar redraw when they are open.
 /// </summary>
 public class RecvSpcInfoMsg : NetMsg
@@ -51,6 +51,7 @@ public class RecvSpcInfoMsg : NetMsg
         me.m_CangkuItemCount = m_Data.m_CangkuItemCount;
         me.m_iFame = m_Data.m_iFame;
         me.m_iStrength = m_Data.m_iStrength;
+        me.m_openFaBao = m_Data.m_openFaBao;
 
         if (MusterManager.Get().mbd != null)
         {
@@ -82,6 +83,7 @@ public class RecvSpcInfoMsg : NetMsg
         m_Data.m_CangkuItemCount = NetMsg.UnFormatByte();
         m_Data.m_iFame = NetMsg.UnFormatInt();
         m_Data.m_iStrength = NetMsg.UnFormatInt();
+        m_Data.m_openFaBao = NetMsg.UnFormatByte();
         NetMsg.EndUnFormat();
     }
 }

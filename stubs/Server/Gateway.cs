@@ -273,6 +273,7 @@ public partial class Gateway : TcpService
         {
             SendItem(conn, eBroadType.WHERE_EQUIP, item);
         }
+        SendFaBaoList(conn, role);
         SendPartners(conn, role);
         SendArrange(conn, role);
         foreach (int spell in role.m_Skills.Keys)
@@ -321,7 +322,7 @@ public partial class Gateway : TcpService
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids, fame, stamina. Full life, no rage yet.
+    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen). Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -340,6 +341,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "cangku", 36));
         NetMsg.FormatInt(role.m_Fame);
         NetMsg.FormatInt(role.m_Stamina);
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "fabaoopen", 0));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
     }

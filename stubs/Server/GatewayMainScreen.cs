@@ -5,8 +5,11 @@
 // entering the game). The continuous-login reward of the JinDan NPC (RecvContinuousLoginMsg on
 // entering and as the answer to a sign-in, SendNM_SPC_SIGN_INMsg, once a day, and to a claim,
 // SendNM_GET_CONTINUOUS_REWARDMsg, once [role] logindays days are signed: the items of [role]
-// loginreward into the bag, RecvItemChangeMsg, and the count starts again).
+// loginreward into the bag, RecvItemChangeMsg, and the count starts again). The fabaos of the role
+// (equipbase type 5, in the bag or worn) on entering (GetFaBaoListMsg); [role] fabaoopen opens the
+// fabao board to the role (RecvSpcInfoMsg).
 using System;
+using GCGame.Table;
 
 public partial class Gateway
 {
@@ -119,5 +122,35 @@ public partial class Gateway
             }
         }
         SendContinuousLogin(conn, role);
+    }
+
+    // GetFaBaoListMsg.UnFomatMsg: the count, each fabao's guid, item id, level, luck, four
+    // guardian partners (id, attribute type, value as a float: 0 none) and four extra attributes.
+    void SendFaBaoList(Connection conn, Role role)
+    {
+        Table equipbase = m_Settings.ReadTable("equipbase");
+        System.Collections.Generic.List<RoleItem> fabaos = role.m_Bag.FindAll(i => equipbase.GetIniData(i.m_Id.ToString(), "type") == "5");
+        fabaos.AddRange(role.m_Equip.FindAll(i => equipbase.GetIniData(i.m_Id.ToString(), "type") == "5"));
+        Ids.Head(Ids.FaBaoList);
+        NetMsg.FormatInt(fabaos.Count);
+        foreach (RoleItem item in fabaos)
+        {
+            NetMsg.FormatInt64(item.m_Guid);
+            NetMsg.FormatInt(item.m_Id);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            for (int j = 0; j < 4; j++)
+            {
+                NetMsg.FormatInt(0);
+                NetMsg.FormatShort(0);
+                NetMsg.FormatInt(0);
+            }
+            for (int j = 0; j < 4; j++)
+            {
+                NetMsg.FormatInt(0);
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.FaBaoList + " GetFaBaoListMsg " + string.Join(",", fabaos.ConvertAll(i => i.m_Id.ToString())));
     }
 }

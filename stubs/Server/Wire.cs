@@ -255,6 +255,7 @@ public static class Ids
     public static readonly ushort RecvSkillDelSlot = new RecvSkillDelSlotMsg().m_ID;
     public static readonly ushort RecvChangeMoney = new RecvChangeMoneyMsg().m_ID;
     public static readonly ushort RecvContinuousLogin = new RecvContinuousLoginMsg().m_ID;
+    public static readonly ushort FaBaoList = new GetFaBaoListMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -147,6 +147,7 @@ public class Jobs07Tests
             NetMsg.FormatByte(12);
             NetMsg.FormatInt(7);
             NetMsg.FormatInt(80);
+            NetMsg.FormatByte(0);
         });
 
         Run(new RecvSpcInfoMsg(), msg);
