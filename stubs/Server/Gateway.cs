@@ -17,6 +17,8 @@
 // map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
+// A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
+// costs [map] entercost yuanbao (RecvValidMapListMsg and RecvChangeMoneyMsg again).
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
@@ -78,6 +80,7 @@ public partial class Gateway : TcpService
             int target = sceneId == 8100 ? instanceId : sceneId == 0 ? 8100 : sceneId;
             conn.m_Role.m_MapId = target;
             EnterMap(conn, conn.m_Role, mode);
+            CountEntry(conn, conn.m_Role, target, mode);
         }
         else if (head.m_ID == Ids.EnterLine && conn.m_Role != null)
         {
@@ -597,7 +600,7 @@ public partial class Gateway : TcpService
             for (int mode = 0; mode < 3; mode++)
             {
                 NetMsg.FormatByte(0);
-                NetMsg.FormatInt(MapInt(id, "entertimes"));
+                NetMsg.FormatInt(EntriesLeft(conn.m_Role, id, mode));
             }
             NetMsg.FormatByte((byte)MapInt(id, "areatype"));
         }

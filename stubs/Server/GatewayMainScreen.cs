@@ -1,4 +1,4 @@
-// Stand-in for the game's gateway, the main screen's requests (issue 17, W14): the online award
+// Stand-in for the game's gateway, the main screen's requests (issue 17, W14, W2): the online award
 // (OnlineAwardStateMsg, sent on entering and answered; OnLineAwardResultMsg claims a due award: the
 // gold of [role] onlinegold as a money change, RecvChangeMoneyMsg, then the new state; the awards
 // of a day are [role] onlinecount, each due [role] onlinetime seconds after the last or after
@@ -7,7 +7,8 @@
 // SendNM_GET_CONTINUOUS_REWARDMsg, once [role] logindays days are signed: the items of [role]
 // loginreward into the bag, RecvItemChangeMsg, and the count starts again). The fabaos of the role
 // (equipbase type 5, in the bag or worn) on entering (GetFaBaoListMsg); [role] fabaoopen opens the
-// fabao board to the role (RecvSpcInfoMsg).
+// fabao board to the role (RecvSpcInfoMsg). A dungeon entry of the world map uses an entry of its
+// mode, or with none left costs its yuanbao (RecvValidMapListMsg, RecvChangeMoneyMsg).
 using System;
 using GCGame.Table;
 
@@ -44,7 +45,7 @@ public partial class Gateway
             role.m_OnlineLeft--;
             role.m_OnlineDue = DateTime.Now.AddSeconds(m_Settings.GetInt("role", "onlinetime", 600));
             role.m_Gold += m_Settings.GetInt("role", "onlinegold", 100);
-            SendAwardMoney(conn, role);
+            SendRoleMoney(conn, role);
         }
         SendOnlineState(conn, role, Ids.OnLineAwardResult);
     }
@@ -62,7 +63,7 @@ public partial class Gateway
 
     // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, two materials, the recharged sum,
     // yuanqi, show the change (1), fame.
-    static void SendAwardMoney(Connection conn, Role role)
+    static void SendRoleMoney(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvChangeMoney);
         NetMsg.FormatInt(role.m_Gold);
@@ -152,5 +153,35 @@ public partial class Gateway
         }
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.FaBaoList + " GetFaBaoListMsg " + string.Join(",", fabaos.ConvertAll(i => i.m_Id.ToString())));
+    }
+
+    // The entries of a map's mode left to the role: [map] entertimes less those used.
+    int EntriesLeft(Role role, int map, int mode)
+    {
+        int used;
+        role.m_Entries.TryGetValue(map + ":" + mode, out used);
+        return Math.Max(0, MapInt(map, "entertimes") - used);
+    }
+
+    // Entering a dungeon (maptype 2) uses an entry of its mode, or, with none left, costs the
+    // mode's [map] entercost in yuanbao; the client is told the entries and money left.
+    void CountEntry(Connection conn, Role role, int map, byte mode)
+    {
+        if (MapInt(map, "maptype") != 2 || mode > 2)
+        {
+            return;
+        }
+        if (EntriesLeft(role, map, mode) > 0)
+        {
+            int used;
+            role.m_Entries.TryGetValue(map + ":" + mode, out used);
+            role.m_Entries[map + ":" + mode] = used + 1;
+        }
+        else
+        {
+            role.m_YuanBao = Math.Max(0, role.m_YuanBao - int.Parse(Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',')[mode]));
+            SendRoleMoney(conn, role);
+        }
+        SendValidMaps(conn);
     }
 }

@@ -87,6 +87,8 @@ public class Role
     // The continuous-login reward: the days signed in and the day of the last sign-in.
     public int m_SignDays;
     public string m_SignDay = string.Empty;
+    // The dungeon entries used: "map:mode" to the count.
+    public Dictionary<string, int> m_Entries = new Dictionary<string, int>();
 }
 
 public class RoleItem

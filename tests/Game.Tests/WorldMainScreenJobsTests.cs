@@ -87,4 +87,25 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("Change the fabao", shown[5]);
         Assert.Contains("GetFaBaoListMsg 11000205,11000105", ServerLog);
     }
+
+    // W2: the world map enters dungeon 9101 from the main town twice, on its one free entry
+    // ([map] entertimes 1), then paying its 10 yuanbao; the third time, with neither left, the
+    // entry is refused.
+    [Fact]
+    public void TheWorldMapEntersADungeonOnAnEntryThenPaidThenRefuses()
+    {
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1/", Popbox = A + "Popbox2Broad(Clone)";
+        string[] enter = { "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World + "Lists", "wait 10", "touch " + World + "Lists/List1/Nation9101",
+            "wait " + Tips + "LeftCountLabel", "wait 10", "show " + Tips + "LeftCountLabel", "touch \"" + Tips + "Enter Button\"", "wait 5" };
+        string[] leave = { "wait 3s", "touch " + Main + "M_top/Top/Button(4chubing)", "wait " + Popbox, "wait 10", "touch " + Popbox + "/Button(cancel)", "wait 3s" };
+        StartServerWithRole("yuanbao=10\n[map]\nentertimes=1\nentercost=10,10,10", " --firstmap 8100");
+        string output = Play(EnterGame("entries", Then(Then(Then(Then(enter, leave), enter), leave), Then(enter, "show " + A + "ScreenFlowWord", "quit"))));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: 1", shown[1]);
+        Assert.Contains("label: 0", shown[2]);
+        Assert.Contains("No entries left and not enough yuanbao", shown[4]);
+        Assert.Equal(2, Count(ServerLog, "SendChangeSceneMsg scene 9101"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+    }
 }
