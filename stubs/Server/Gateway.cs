@@ -17,6 +17,8 @@
 // map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
+// A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
+// costs [map] entercost yuanbao (RecvValidMapListMsg and RecvChangeMoneyMsg again).
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
@@ -85,6 +87,7 @@ public partial class Gateway : TcpService
             int target = sceneId == 8100 && instanceId != 0 ? instanceId : sceneId == 0 || sceneId == 8100 ? 8100 : sceneId;
             conn.m_Role.m_MapId = target;
             EnterMap(conn, conn.m_Role, mode);
+            CountEntry(conn, conn.m_Role, target, mode);
         }
         else if (head.m_ID == Ids.EnterLine && conn.m_Role != null)
         {
@@ -323,6 +326,22 @@ public partial class Gateway : TcpService
         {
             Honour(conn);
         }
+        else if (head.m_ID == Ids.OnlineAwardState && conn.m_Role != null)
+        {
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " OnlineAwardStateMsg");
+            SendOnlineState(conn, conn.m_Role, Ids.OnlineAwardState);
+        }
+        else if (head.m_ID == Ids.OnLineAwardResult && conn.m_Role != null)
+        {
+            NetMsg.EndUnFormat();
+            ClaimOnlineAward(conn, conn.m_Role);
+        }
+        else if ((head.m_ID == Ids.SpcSignIn || head.m_ID == Ids.GetContinuousReward) && conn.m_Role != null)
+        {
+            NetMsg.EndUnFormat();
+            ContinuousLogin(conn, conn.m_Role, head.m_ID == Ids.SpcSignIn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -369,6 +388,7 @@ public partial class Gateway : TcpService
             SendItem(conn, eBroadType.WHERE_STORE, item);
         }
         SendEquipLevels(conn, role);
+        SendFaBaoList(conn, role);
         SendPartners(conn, role);
         SendSouls(conn, role);
         SendArrange(conn, role);
@@ -397,6 +417,10 @@ public partial class Gateway : TcpService
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         EnterCharacterHelper(conn, role);
+        SendContinuousLogin(conn, role);
+        EnterMap(conn, role, 0);
+        SendValidMaps(conn);
+        EnterOnlineAward(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }
@@ -418,7 +442,7 @@ public partial class Gateway : TcpService
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids, fame, stamina. Full life, no rage yet.
+    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen). Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -439,6 +463,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "cangku", 36));
         NetMsg.FormatInt(role.m_Fame);
         NetMsg.FormatInt(role.m_Stamina);
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "fabaoopen", 0));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
     }
@@ -696,7 +721,7 @@ public partial class Gateway : TcpService
             for (int mode = 0; mode < 3; mode++)
             {
                 NetMsg.FormatByte(0);
-                NetMsg.FormatInt(MapInt(id, "entertimes"));
+                NetMsg.FormatInt(EntriesLeft(conn.m_Role, id, mode));
             }
             NetMsg.FormatByte((byte)MapInt(id, "areatype"));
         }

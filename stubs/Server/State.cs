@@ -122,6 +122,17 @@ public class Role
     public List<long> m_FriendAskers = new List<long>();
     // The mails of the role's box ([role] mails, given on its first entry).
     public List<RoleMail> m_Mails = new List<RoleMail>();
+    // The online award: the day its count was last started, the awards left that day, and when
+    // the next is due (counted from entering the game).
+    public string m_OnlineDay = string.Empty;
+    public int m_OnlineLeft;
+    [JsonIgnore]
+    public DateTime m_OnlineDue;
+    // The continuous-login reward: the days signed in and the day of the last sign-in.
+    public int m_SignDays;
+    public string m_SignDay = string.Empty;
+    // The dungeon entries used: "map:mode" to the count.
+    public Dictionary<string, int> m_Entries = new Dictionary<string, int>();
 }
 
 public class RoleMail

@@ -223,6 +223,10 @@ public static class Ids
     public static readonly ushort PartnerInfo = new SendPartnerInfoMsg().m_ID;
     public static readonly ushort TransmissionTry = new SendNM_PARTNER_TRANSMISSIONTRY().m_ID;
     public static readonly ushort Transmission = new SendNM_PARTNER_TRANSMISSION().m_ID;
+    public static readonly ushort OnlineAwardState = new OnlineAwardStateMsg().m_ID;
+    public static readonly ushort OnLineAwardResult = new OnLineAwardResultMsg().m_ID;
+    public static readonly ushort SpcSignIn = new SendNM_SPC_SIGN_INMsg().m_ID;
+    public static readonly ushort GetContinuousReward = new SendNM_GET_CONTINUOUS_REWARDMsg().m_ID;
 
     public static readonly ushort RecvLoginOK = new RecvLoginOKMsg().m_ID;
     public static readonly ushort RecvLoginFail = new RecvLoginFailMsg().m_ID;
@@ -262,6 +266,9 @@ public static class Ids
     public static readonly ushort RecvChenghao = new RecvChenghaoMsg().m_ID;
     public static readonly ushort RecvTransmissionTryResult = new RecvNM_PARTNER_TRANSMISSIONTRYRESULT().m_ID;
     public static readonly ushort RecvTransmissionResult = new RecvNM_PARTNER_TRANSMISSIONRESULT().m_ID;
+    public static readonly ushort RecvChangeMoney = new RecvChangeMoneyMsg().m_ID;
+    public static readonly ushort RecvContinuousLogin = new RecvContinuousLoginMsg().m_ID;
+    public static readonly ushort FaBaoList = new GetFaBaoListMsg().m_ID;
 
     static System.Collections.Generic.Dictionary<ushort, string> s_Names;
 

@@ -1,0 +1,111 @@
+using Xunit;
+
+/// <summary>
+/// The main screen's buttons that open their jobs (issue 17, W14: the online award E9, the fabao
+/// C14, athletics) and the continuous-login NPC (W5, E6), through the player and the server stand-in.
+/// </summary>
+public class WorldMainScreenJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/";
+
+    // The online button counts down to the award ([role] onlinetime 3s); a touch while it counts
+    // finds no button. Two awards are claimed, each 100 gold, and the count of the day goes 8, 7, 6.
+    [Fact]
+    public void TheOnlineButtonGivesItsAwardWhenItIsDue()
+    {
+        const string Online = Main + "M_top/Top/top/But(1online)";
+        StartServerWithRole("level=40\nguide=44\nonlinetime=3\nonlinegold=100", "");
+        string output = Play(EnterGame("online", "touch \"" + Online + "\"", "wait 4s", "touch \"" + Online + "\"", "wait 1s",
+            "show \"" + Online + "\"", "wait 4s", "touch \"" + Online + "\"", "wait 1s", "show \"" + Online + "\"", "quit"));
+
+        Assert.Equal(2, Count(ServerLog, "<- 3002 OnLineAwardResultMsg"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1100", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1200", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("bg/Label label: 7", shown[1]);
+        Assert.Contains("bg/Label label: 6", shown[2]);
+    }
+
+    // In the main town the JinDan NPC (4,4) opens the continuous-login board ([role] logindays 1):
+    // a sign-in makes the day 1/1, the claim puts the reward in the bag and starts again at 0/1,
+    // and a second sign-in the same day finds the button off.
+    [Fact]
+    public void JinDanSignsInAndGivesTheContinuousLoginReward()
+    {
+        const string Board = A + "LianXuDengRuJiangLiBoard(Clone)";
+        StartServerWithRole("level=40\nguide=44\nlogindays=1\ncontinuousreward=2300000:10", " --firstmap 8100");
+        string output = Play(EnterGame("jindan", "tap 4 4", "wait " + Board, "wait 10", "touch " + Board + "/Self/Sign", "wait 1s",
+            "show " + Board + "/Self/Days", "touch " + Board + "/Self/Sign", "wait 1s", "show " + Board + "/Self/Days",
+            "touch " + Board + "/Self/Sign", "wait 1s", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: 1/1", shown[1]);
+        Assert.Contains("label: 0/1", shown[2]);
+        Assert.Contains("no collider takes the touch", shown[2]);
+        Assert.Equal(1, Count(ServerLog, "SendNM_SPC_SIGN_INMsg"));
+        Assert.Equal(1, Count(ServerLog, "SendNM_GET_CONTINUOUS_REWARDMsg"));
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item", ServerLog);
+        Assert.Contains("id 2300000 count 10", ServerLog);
+    }
+
+    // In the main town, which the client stands in as the athletics base (scene 1003, globalconf
+    // baseList), the athletics button opens its board; elsewhere it says why not (WorldNpcJobsTests).
+    [Fact]
+    public void TheAthleticsButtonOpensItsBoardInItsTown()
+    {
+        const string Board = A + "AthleticsHonourBroad(Clone)";
+        StartServerWithRole("level=40\nguide=44", " --firstmap 8100");
+        string output = Play(EnterGame("athlete", "touch \"" + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(6lixianJingji)\"",
+            "wait " + Board, "wait 10", "show " + Board + "/TopPanel", "quit"));
+
+        Assert.Contains("ProgressBar/Label label: 0/100", output);
+        Assert.DoesNotContain("! no active object", output);
+    }
+
+    // With the fabao open ([role] fabaoopen) the fabao button lists the role's two fabaos, one in
+    // the bag and one worn (the fifth worn item): the upgrade target asks for a selected fabao
+    // first, then each picked fabao shows as the selected one; the role board offers to change
+    // the worn fabao.
+    [Fact]
+    public void TheFabaoButtonListsTheRolesFabaos()
+    {
+        const string Board = A + "FaBaoBroad(Clone)/", Left = Main + "M_center/bottom/plane/b_but/Left/LeftPlane/";
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000205:1\nequip=11000101;11000102;11000103;11000104;11000105", "");
+        string output = Play(EnterGame("fabao", "touch \"" + Left + "But(8fabao)\"", "wait " + Board + "MainFaBao", "wait 10",
+            "show " + Board + "MainFaBao/FaBaoList", "touch " + Board + "MainFaBao/DestFaBao", "wait 5", "show " + Board + "UpDirection",
+            "touch " + Board + "MainFaBao/FaBaoList/FaBao0", "wait 5", "show " + Board + "MainFaBao/ProtectFaBao",
+            "touch " + Board + "MainFaBao/FaBaoList/FaBao1", "wait 5", "show " + Board + "MainFaBao/ProtectFaBao",
+            "touch \"" + Board + "Close Button\"", "wait 5", "touch \"" + Left + "But(1role)\"", "wait " + A + "RoleBroad(Clone)", "wait 10",
+            "show \"" + A + "RoleBroad(Clone)/Equip/Button(fabao)\"", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("FaBao0/Name label: [00EA00]Bronze Bell", shown[1]);
+        Assert.Contains("FaBao1/Name label: [FFFFFF]Jade Seal", shown[1]);
+        Assert.Contains("! no active object", shown[2]);
+        Assert.Contains("Name label: [00EA00]Bronze Bell", shown[3]);
+        Assert.Contains("Name label: [FFFFFF]Jade Seal", shown[4]);
+        Assert.Contains("Change the fabao", shown[5]);
+        Assert.Contains("GetFaBaoListMsg 11000205,11000105", ServerLog);
+    }
+
+    // W2: the world map enters dungeon 9101 from the main town twice, on its one free entry
+    // ([map] entertimes 1), then paying its 10 yuanbao; the third time, with neither left, the
+    // entry is refused.
+    [Fact]
+    public void TheWorldMapEntersADungeonOnAnEntryThenPaidThenRefuses()
+    {
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1/", Popbox = A + "Popbox2Broad(Clone)";
+        string[] enter = { "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World + "Lists", "wait 10", "touch " + World + "Lists/List1/Nation9101",
+            "wait " + Tips + "LeftCountLabel", "wait 10", "show " + Tips + "LeftCountLabel", "touch \"" + Tips + "Enter Button\"", "wait 5" };
+        string[] leave = { "wait 3s", "touch " + Main + "M_top/Top/Button(4chubing)", "wait " + Popbox, "wait 10", "touch " + Popbox + "/Button(cancel)", "wait 3s" };
+        StartServerWithRole("yuanbao=10\n[map]\nentertimes=1\nentercost=10,10,10", " --firstmap 8100");
+        string output = Play(EnterGame("entries", Then(Then(Then(Then(enter, leave), enter), leave), Then(enter, "show " + A + "ScreenFlowWord", "quit"))));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: 1", shown[1]);
+        Assert.Contains("label: 0", shown[2]);
+        Assert.Contains("No entries left and not enough yuanbao", shown[4]);
+        Assert.Equal(2, Count(ServerLog, "SendChangeSceneMsg scene 9101"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+    }
+}
