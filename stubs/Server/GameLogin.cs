@@ -168,6 +168,7 @@ public class GameLogin : TcpService
                 role.m_WingId = int.Parse(wing[0]);
                 role.m_WingLevel = int.Parse(wing[1]);
             }
+            role.m_WingLowCnt = m_Settings.GetInt("role", "winglowcnt", 0);
             // skills: skill_main row (spell * 100 + level):combo slot (-1 none), ;-list; skillsN those
             // of profession N besides
             foreach (string entry in (m_Settings.Get("role", "skills") + ";" + m_Settings.Get("role", "skills" + prof)).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))

@@ -216,6 +216,25 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == new SendWingRankUpMsg().m_ID && conn.m_Role != null)
+        {
+            // SendWingRankUpMsg.FomatMsg: type, item, count
+            byte type = NetMsg.UnFormatByte();
+            int item = NetMsg.UnFormatInt();
+            int count = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + " type " + type + " item " + item + " x" + count);
+            WingRankUp(conn, conn.m_Role, type, item, count);
+        }
+        else if (head.m_ID == new SendWingYuHuaMsg().m_ID && conn.m_Role != null)
+        {
+            // SendWingYuHuaMsg.FomatMsg: slot, partner
+            int index = NetMsg.UnFormatInt();
+            int partner = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendWingYuHuaMsg slot " + index + " partner " + partner);
+            WingYuHua(conn, conn.m_Role, index, partner);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -389,16 +408,23 @@ public partial class Gateway : TcpService
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
     // total time, time left, an int, low count, four YuHua partner ids, a string, a byte. No
-    // blessing or timer yet.
+    // timer yet.
     static void SendWing(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvWingLoginPush);
         NetMsg.FormatInt64(role.m_Id);
         NetMsg.FormatInt(role.m_WingId);
         NetMsg.FormatInt(role.m_WingLevel);
-        for (int i = 0; i < 10; i++)
+        NetMsg.FormatInt(role.m_WingBless);
+        NetMsg.FormatInt(role.m_WingProgress);
+        for (int i = 0; i < 3; i++)
         {
             NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatInt(role.m_WingLowCnt);
+        foreach (int id in role.m_WingYuHua)
+        {
+            NetMsg.FormatInt(id);
         }
         NetMsg.FormatString(string.Empty);
         NetMsg.FormatByte(0);

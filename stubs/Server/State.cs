@@ -78,6 +78,12 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // The wing's blessing toward the next rank, its infusion progress toward the next level, the
+    // low dans its partners made, and the partners given to it (four slots, 0 empty).
+    public int m_WingBless;
+    public int m_WingProgress;
+    public int m_WingLowCnt;
+    public int[] m_WingYuHua = new int[4];
 }
 
 public class RoleItem

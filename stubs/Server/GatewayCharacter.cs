@@ -1,0 +1,143 @@
+// Stand-in for the game's gateway, the character jobs of issue 19: the wing's rank-up
+// (SendWingRankUpMsg: RecvWingRankUpMsg, with RecvChangeMoneyMsg for yuanbao spent) and the
+// partners given to it (SendWingYuHuaMsg: RecvWingYuHuaMsg); the dans used leave the bag
+// (RecvItemChangeMsg).
+using System;
+using System.Collections.Generic;
+using GCGame.Table;
+
+public partial class Gateway
+{
+    // SendWingRankUpMsg.FomatMsg: type (0 one rank dan, 2 ten, 1 yuanbao), item, count.
+    // RecvWingRankUpMsg.UnFomatMsg: err (RefineWingResult: 0 the next wing of wing_main reached,
+    // 1 blessing gained, 2 not enough yuanbao, 3 not enough dans, 4 the last wing, 5 the wing's level
+    // below NeedWingLv), blessing, wing id. Each dan (or the yuanbao of YuanbaoNum) adds
+    // [role] wingbless; at BlessingMax the wing is the next row.
+    void WingRankUp(Connection conn, Role role, byte type, int itemId, int count)
+    {
+        Table wings = m_Settings.ReadTable("wing_main");
+        string wing = role.m_WingId.ToString();
+        int uses = type == 2 ? 10 : 1;
+        byte err = 1;
+        if (wings.GetIniData(wing, "Name") == string.Empty || wings.GetIniData((role.m_WingId + 1).ToString(), "Name") == string.Empty)
+        {
+            err = 4;
+        }
+        else if (role.m_WingLevel < Convert.ToInt32(wings.GetIniData(wing, "NeedWingLv")))
+        {
+            err = 5;
+        }
+        else if (type == 1)
+        {
+            int cost = Convert.ToInt32(wings.GetIniData(wing, "YuanbaoNum"));
+            if (role.m_YuanBao < cost)
+            {
+                err = 2;
+            }
+            else
+            {
+                role.m_YuanBao -= cost;
+                SendMoney(conn, role);
+            }
+        }
+        else if (!TakeItems(conn, role, Convert.ToInt32(wings.GetIniData(wing, "Item2")), uses * Convert.ToInt32(wings.GetIniData(wing, "ItemNum2"))))
+        {
+            err = 3;
+        }
+        if (err == 1)
+        {
+            role.m_WingBless += uses * m_Settings.GetInt("role", "wingbless", 0);
+            if (role.m_WingBless >= Convert.ToInt32(wings.GetIniData(wing, "BlessingMax")))
+            {
+                role.m_WingId++;
+                role.m_WingBless = 0;
+                err = 0;
+            }
+        }
+        Ids.Head(new RecvWingRankUpMsg().m_ID);
+        NetMsg.FormatByte(err);
+        NetMsg.FormatInt(role.m_WingBless);
+        NetMsg.FormatInt(role.m_WingId);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvWingRankUpMsg().m_ID + " RecvWingRankUpMsg err " + err + " blessing " + role.m_WingBless + " wing " + role.m_WingId);
+    }
+
+    // SendWingYuHuaMsg.FomatMsg: slot (1..4), partner (general id, 0 takes the slot's out).
+    // RecvWingYuHuaMsg.UnFomatMsg: err (0 done, 1 a slot other than 1..4, 2 not a partner of the
+    // role, 3 already given), the four slots' partners, total time (no dan-making timer: 0).
+    void WingYuHua(Connection conn, Role role, int index, int partner)
+    {
+        byte err = 0;
+        if (index < 1 || index > 4)
+        {
+            err = 1;
+        }
+        else if (partner != 0 && !role.m_Partners.Contains(partner))
+        {
+            err = 2;
+        }
+        else if (partner != 0 && Array.IndexOf(role.m_WingYuHua, partner) >= 0)
+        {
+            err = 3;
+        }
+        else
+        {
+            role.m_WingYuHua[index - 1] = partner;
+        }
+        Ids.Head(new RecvWingYuHuaMsg().m_ID);
+        NetMsg.FormatByte(err);
+        foreach (int id in role.m_WingYuHua)
+        {
+            NetMsg.FormatInt(id);
+        }
+        NetMsg.FormatInt(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvWingYuHuaMsg().m_ID + " RecvWingYuHuaMsg err " + err + " partners " + string.Join(",", role.m_WingYuHua));
+    }
+
+    // Takes count of the item from the bag, stack by stack, each change told (RecvItemChangeMsg);
+    // false, and nothing taken, when the bag holds fewer.
+    static bool TakeItems(Connection conn, Role role, int id, int count)
+    {
+        List<RoleItem> stacks = role.m_Bag.FindAll(i => i.m_Id == id);
+        int held = 0;
+        stacks.ForEach(i => held += i.m_Count);
+        if (held < count || count <= 0)
+        {
+            return false;
+        }
+        foreach (RoleItem item in stacks)
+        {
+            int take = Math.Min(count, item.m_Count);
+            if (take == 0)
+            {
+                break;
+            }
+            item.m_Count -= take;
+            count -= take;
+            if (item.m_Count == 0)
+            {
+                role.m_Bag.Remove(item);
+            }
+            SendItem(conn, eBroadType.WHERE_CARRY, item);
+        }
+        return true;
+    }
+
+    // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, two materials, recharge total, yuanqi,
+    // show a notice (1), fame.
+    static void SendMoney(Connection conn, Role role)
+    {
+        Ids.Head(new RecvChangeMoneyMsg().m_ID);
+        NetMsg.FormatInt(role.m_Gold);
+        NetMsg.FormatInt(role.m_YuanBao);
+        for (int i = 0; i < 5; i++)
+        {
+            NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatByte(1);
+        NetMsg.FormatInt(role.m_Fame);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvChangeMoneyMsg().m_ID + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+    }
+}

@@ -1,0 +1,31 @@
+using Xunit;
+
+/// <summary>
+/// Character jobs of issue 19 (C11 wings, C12 infusion, C13 rides, C15 cultivation, C16 meditation),
+/// through the player and the server stand-in.
+/// </summary>
+public class CharacterWingJobsTests : PlayerSession
+{
+    const string Left = A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/";
+    const string Flow = A + "ScreenFlowWord";
+
+    // C11: one rank dan gives half the blessing, ten are refused with two in the bag, and a rank-up
+    // with yuanbao reaches the next wing; the second has too little yuanbao left.
+    [Fact]
+    public void WingRankedWithADanAndWithYuanbao()
+    {
+        const string Wing = A + "WingBoard(Clone)/Rank/";
+        StartServerWithRole("level=40\nguide=44\nwing=1000001001:1\nyuanbao=15\nitems=2700104:3", "");
+        string output = Play(EnterGame("wing11", "touch \"" + Left + "But(5chibang)\"", "wait " + Wing, "wait 10",
+            "touch \"" + Wing + "Dan/Button(StartRank)\"", "wait 1s", "show " + Wing,
+            "touch \"" + Wing + "Dan/item0/Button(ten)\"", "touch \"" + Wing + "Dan/Button(StartRank)\"", "wait 10", "show " + Flow,
+            "touch \"" + Wing + "Button(UseYuanBao)\"", "wait 2s", "show " + Wing, "show " + Flow,
+            "touch \"" + Wing + "Button(UseYuanBao)\"", "wait 2s", "show " + Flow, "quit"));
+
+        Assert.Contains("Progress Bar(bless)/Label label: 50", output);
+        Assert.Contains("label: You have no such item", output);
+        Assert.Contains("Label(rankAndName) label: Level 1  Wing 1  2", output);
+        Assert.Contains("Label(YuanBao) label: 5", output);
+        Assert.Contains("RecvWingRankUpMsg err 2 blessing 0 wing 1000001002", ServerLog);
+    }
+}
