@@ -216,15 +216,15 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
-        else if (head.m_ID == new SendWingRankUpMsg().m_ID && conn.m_Role != null)
+        else if ((head.m_ID == new SendWingRankUpMsg().m_ID || head.m_ID == new SendWingLevelUpMsg().m_ID) && conn.m_Role != null)
         {
-            // SendWingRankUpMsg.FomatMsg: type, item, count
+            // SendWingRankUpMsg / SendWingLevelUpMsg.FomatMsg: type, item, count
             byte type = NetMsg.UnFormatByte();
             int item = NetMsg.UnFormatInt();
             int count = NetMsg.UnFormatInt();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + " type " + type + " item " + item + " x" + count);
-            WingRankUp(conn, conn.m_Role, type, item, count);
+            if (head.m_ID == new SendWingRankUpMsg().m_ID) WingRankUp(conn, conn.m_Role, type, item, count); else WingLevelUp(conn, conn.m_Role, type, item, count);
         }
         else if (head.m_ID == new SendWingYuHuaMsg().m_ID && conn.m_Role != null)
         {

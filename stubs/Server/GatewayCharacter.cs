@@ -1,7 +1,7 @@
 // Stand-in for the game's gateway, the character jobs of issue 19: the wing's rank-up
-// (SendWingRankUpMsg: RecvWingRankUpMsg, with RecvChangeMoneyMsg for yuanbao spent) and the
-// partners given to it (SendWingYuHuaMsg: RecvWingYuHuaMsg); the dans used leave the bag
-// (RecvItemChangeMsg).
+// (SendWingRankUpMsg: RecvWingRankUpMsg, with RecvChangeMoneyMsg for yuanbao spent), its level-up,
+// the infusion (SendWingLevelUpMsg: RecvWingLevelUpMsg) and the partners given to it
+// (SendWingYuHuaMsg: RecvWingYuHuaMsg); the dans used leave the bag (RecvItemChangeMsg).
 using System;
 using System.Collections.Generic;
 using GCGame.Table;
@@ -60,6 +60,54 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_WingId);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvWingRankUpMsg().m_ID + " RecvWingRankUpMsg err " + err + " blessing " + role.m_WingBless + " wing " + role.m_WingId);
+    }
+
+    // SendWingLevelUpMsg.FomatMsg: type (0, 1 one use of the dan; 2, 3 ten), item (2700101, the
+    // low dan that the wing's partners make, counted apart from the bag, or the bag's dans of
+    // globalconf WingUpgradeItemM and WingUpgradeItemH; another item counts as none), count.
+    // RecvWingLevelUpMsg.UnFomatMsg: err (0 a level gained, 1 progress only, 3 not enough dans, 4
+    // the top level, globalconf WingUpgradeMax), progress, the wing level less one (the client adds
+    // it), and what the infusion board reads as the crit multiplier (1: none). Each dan adds
+    // [role] wingjindu progress; at wing_upgrade's NextGradeNeeds of the level, the level goes up,
+    // as far as the table has rows.
+    void WingLevelUp(Connection conn, Role role, byte type, int itemId, int count)
+    {
+        Table levels = m_Settings.ReadTable("wing_upgrade");
+        int max = Convert.ToInt32(GlobalValue("WingUpgradeMax"));
+        int uses = (type >= 2 ? 10 : 1) * Math.Max(1, count);
+        byte err = 1;
+        if (role.m_WingLevel >= max || levels.GetIniData((role.m_WingLevel + 1).ToString(), "NextGradeNeeds") == string.Empty)
+        {
+            err = 4;
+        }
+        else if (itemId == 2700101 ? role.m_WingLowCnt < uses
+            : (itemId.ToString() != GlobalValue("WingUpgradeItemM") && itemId.ToString() != GlobalValue("WingUpgradeItemH")) || !TakeItems(conn, role, itemId, uses))
+        {
+            err = 3;
+        }
+        else
+        {
+            if (itemId == 2700101)
+            {
+                role.m_WingLowCnt -= uses;
+            }
+            role.m_WingProgress += uses * m_Settings.GetInt("role", "wingjindu", 0);
+            int need;
+            while (role.m_WingLevel < max && int.TryParse(levels.GetIniData(role.m_WingLevel.ToString(), "NextGradeNeeds"), out need) && role.m_WingProgress >= need
+                && levels.GetIniData((role.m_WingLevel + 1).ToString(), "NextGradeNeeds") != string.Empty)
+            {
+                role.m_WingProgress -= need;
+                role.m_WingLevel++;
+                err = 0;
+            }
+        }
+        Ids.Head(new RecvWingLevelUpMsg().m_ID);
+        NetMsg.FormatByte(err);
+        NetMsg.FormatInt(role.m_WingProgress);
+        NetMsg.FormatInt(role.m_WingLevel - 1);
+        NetMsg.FormatInt(1);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvWingLevelUpMsg().m_ID + " RecvWingLevelUpMsg err " + err + " progress " + role.m_WingProgress + " wing level " + role.m_WingLevel);
     }
 
     // SendWingYuHuaMsg.FomatMsg: slot (1..4), partner (general id, 0 takes the slot's out).
@@ -139,5 +187,11 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_Fame);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvChangeMoneyMsg().m_ID + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+    }
+
+    // A value of the data root's globalconf table.
+    string GlobalValue(string key)
+    {
+        return m_Settings.ReadTable("globalconf").GetIniData(key, "Value");
     }
 }

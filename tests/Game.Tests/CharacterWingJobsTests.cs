@@ -28,4 +28,26 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("Label(YuanBao) label: 5", output);
         Assert.Contains("RecvWingRankUpMsg err 2 blessing 0 wing 1000001002", ServerLog);
     }
+
+    // C12: one infusion dan gives progress, ten take the wing up two levels, and with none left the
+    // board sends the user to the shop instead.
+    [Fact]
+    public void WingInfusedOnceThenTenTimesThenSentToTheShop()
+    {
+        const string Board = A + "ZhulingBroad(Clone)/";
+        StartServerWithRole("level=40\nguide=44\nwing=1000001001:0\nitems=2700102:11", "");
+        string output = Play(EnterGame("wing12", "touch \"" + Left + "But(6zhuling)\"", "wait " + Board, "wait 10",
+            "touch \"" + Board + "All Buttons/StartZhulingButton\"", "wait 10", "show " + Board, "show " + Flow, "wait 2s",
+            "touch \"" + Board + "Item/Button(ten)\"", "touch \"" + Board + "All Buttons/StartZhulingButton\"", "wait 10",
+            "show " + Board, "show " + Flow, "wait 3s", "show " + Board + "Orbs",
+            "touch \"" + Board + "All Buttons/StartZhulingButton\"", "wait " + A + "ShopBroad(Clone)", "quit"));
+
+        Assert.Contains("Progress Bar/Label label: 5/10", output);
+        Assert.Contains("label: +1", output);
+        Assert.Contains("Progress Bar/Label label: 25/30", output);
+        Assert.Contains("label: +10, level 2 reached", output);
+        Assert.Contains("Button1/Label label: [f6fbab]Level 3[-]", output);
+        Assert.DoesNotContain("! no active object " + A + "ShopBroad(Clone)", output);
+        Assert.Equal(2, Count(ServerLog, "SendWingLevelUpMsg type"));
+    }
 }
