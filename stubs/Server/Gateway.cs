@@ -235,6 +235,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendWingYuHuaMsg slot " + index + " partner " + partner);
             WingYuHua(conn, conn.m_Role, index, partner);
         }
+        else if ((head.m_ID == new SendNM_QUERY_SUMM_RIDE().m_ID || head.m_ID == new SendNM_QUERY_DISSUMM_RIDE().m_ID) && conn.m_Role != null)
+        {
+            // SendNM_QUERY_SUMM_RIDE / SendNM_QUERY_DISSUMM_RIDE.FomatMsg: rideindex
+            int index = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + " ride " + index);
+            Ride(conn, conn.m_Role, head.m_ID == new SendNM_QUERY_SUMM_RIDE().m_ID, index);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -293,6 +301,7 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
         }
         SendWing(conn, role);
+        SendRides(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
         Ids.Head(Ids.RecvNewComerGuid);
         NetMsg.FormatByte(role.m_Guide);

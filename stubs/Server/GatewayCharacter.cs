@@ -194,4 +194,55 @@ public partial class Gateway
     {
         return m_Settings.ReadTable("globalconf").GetIniData(key, "Value");
     }
+
+    // RecvRideListMsg.UnFomatMsg: count, then each ride's index (1 up), description, summoned (1).
+    static void SendRides(Connection conn, Role role)
+    {
+        Ids.Head(new RecvRideListMsg().m_ID);
+        NetMsg.FormatInt(role.m_Rides.Count);
+        for (int i = 0; i < role.m_Rides.Count; i++)
+        {
+            NetMsg.FormatInt(i + 1);
+            NetMsg.FormatString(role.m_Rides[i]);
+            NetMsg.FormatByte((byte)(role.m_Riding == i + 1 ? 1 : 0));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvRideListMsg().m_ID + " RecvRideListMsg rides " + string.Join(",", role.m_Rides));
+    }
+
+    // SendNM_QUERY_SUMM_RIDE / SendNM_QUERY_DISSUMM_RIDE.FomatMsg: the ride's index. The reply
+    // (RecvNM_RECV_SUMM_RIDE / RecvNM_RECV_DISSUMM_RIDE: err, role, index) goes to the players on
+    // the map too. A summon while another ride is summoned is refused (err 1,
+    // CLIENT_SUMM_FAIL_FORBIDMANYRIDE), and so is dismissing a ride that is not summoned (err 1).
+    void Ride(Connection conn, Role role, bool summon, int index)
+    {
+        if (index < 1 || index > role.m_Rides.Count)
+        {
+            Log.Line(conn.m_Name + " no ride " + index + " of the role, not served");
+            return;
+        }
+        byte err = (byte)(summon ? (role.m_Riding != 0 ? 1 : 0) : (role.m_Riding != index ? 1 : 0));
+        if (err == 0)
+        {
+            role.m_Riding = summon ? index : 0;
+        }
+        ushort id = summon ? new RecvNM_RECV_SUMM_RIDE().m_ID : new RecvNM_RECV_DISSUMM_RIDE().m_ID;
+        List<Connection> told = new List<Connection> { conn };
+        if (err == 0)
+        {
+            foreach (Role other in Others(conn.m_InViewMap, role))
+            {
+                told.Add(other.m_Gateway);
+            }
+        }
+        foreach (Connection to in told)
+        {
+            Ids.Head(id);
+            NetMsg.FormatByte(err);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatInt(index);
+            to.Send(NetMsg.EndFormat());
+        }
+        Log.Line(conn.m_Name + " -> " + id + " " + (summon ? "RecvNM_RECV_SUMM_RIDE" : "RecvNM_RECV_DISSUMM_RIDE") + " err " + err + " ride " + index + ", to " + told.Count + " player(s)");
+    }
 }

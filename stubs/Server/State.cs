@@ -84,6 +84,10 @@ public class Role
     public int m_WingProgress;
     public int m_WingLowCnt;
     public int[] m_WingYuHua = new int[4];
+    // The rides (their descriptions; index 1 up) and the one summoned (0 none).
+    public List<string> m_Rides = new List<string>();
+    [JsonIgnore]
+    public int m_Riding;
 }
 
 public class RoleItem

@@ -50,4 +50,23 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.DoesNotContain("! no active object " + A + "ShopBroad(Clone)", output);
         Assert.Equal(2, Count(ServerLog, "SendWingLevelUpMsg type"));
     }
+
+    // C13: the main screen's ride button lists the role's two rides; one is summoned, the other is
+    // refused while it is, then the first is dismissed and the second summoned.
+    [Fact]
+    public void RideSummonedRefusedDismissedAndTheOtherSummoned()
+    {
+        const string Board = A + "RideBroad(Clone)";
+        StartServerWithRole("level=40\nguide=44\nrides=Cloud;Crane", "");
+        string output = Play(EnterGame("ride13", "touch \"" + A + "MainBroad(Clone)/M_top/Top/Button(0qicheng)\"", "wait " + Board, "wait 10",
+            "touch " + Board + "/Items/Item0/CallButton", "wait 1s", "show " + Board, "touch " + Board + "/Items/Item1/CallButton", "wait 10",
+            "show " + Flow, "touch " + Board + "/Items/Item0/CallButton", "wait 1s", "touch " + Board + "/Items/Item1/CallButton", "wait 1s",
+            "show " + Board, "quit"));
+
+        Assert.Contains("Items/Item1/Label label: Crane", output);
+        Assert.Contains("Items/Item0/CallButton sprite: xiuxi char", output);
+        Assert.Contains("label: Get off the mount first", output);
+        Assert.Contains("Items/Item0/CallButton sprite: zhaohuan char\n  Items/Item1/Label label: Crane\n  Items/Item1/CallButton sprite: xiuxi char", output.Replace("\r", ""));
+        Assert.Contains("RecvNM_RECV_DISSUMM_RIDE err 0 ride 1", ServerLog);
+    }
 }
