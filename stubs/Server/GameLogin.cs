@@ -171,6 +171,7 @@ public class GameLogin : TcpService
             role.m_WingLowCnt = m_Settings.GetInt("role", "winglowcnt", 0);
             // rides: their descriptions, ;-list
             role.m_Rides.AddRange(m_Settings.Get("role", "rides").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
+            role.m_CultiTimes = m_Settings.GetInt("role", "cultivate", 0);
             // skills: skill_main row (spell * 100 + level):combo slot (-1 none), ;-list; skillsN those
             // of profession N besides
             foreach (string entry in (m_Settings.Get("role", "skills") + ";" + m_Settings.Get("role", "skills" + prof)).Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))

@@ -243,6 +243,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + " ride " + index);
             Ride(conn, conn.m_Role, head.m_ID == new SendNM_QUERY_SUMM_RIDE().m_ID, index);
         }
+        else if (head.m_ID == new CultiBeginMsg().m_ID && conn.m_Role != null)
+        {
+            // CultiBeginMsg.FomatMsg: an error byte (0)
+            NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " CultiBeginMsg, rounds left " + conn.m_Role.m_CultiTimes);
+            CultivateBegin(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -302,6 +310,7 @@ public partial class Gateway : TcpService
         }
         SendWing(conn, role);
         SendRides(conn, role);
+        SendCultivateTimes(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
         Ids.Head(Ids.RecvNewComerGuid);
         NetMsg.FormatByte(role.m_Guide);

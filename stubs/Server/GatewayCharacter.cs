@@ -245,4 +245,32 @@ public partial class Gateway
         }
         Log.Line(conn.m_Name + " -> " + id + " " + (summon ? "RecvNM_RECV_SUMM_RIDE" : "RecvNM_RECV_DISSUMM_RIDE") + " err " + err + " ride " + index + ", to " + told.Count + " player(s)");
     }
+
+    // CultiBeginMsg.UnFomatMsg: err (CULTIVATE_BEGIN_RETURN: 0 begun, 1 no rounds left); then the
+    // rounds left.
+    void CultivateBegin(Connection conn, Role role)
+    {
+        byte err = (byte)(role.m_CultiTimes > 0 ? CULTIVATE_BEGIN_RETURN.CULTIVATR_BEGIN_EFFECT : CULTIVATE_BEGIN_RETURN.CULTIVATR_BEGIN_NO_TIMES);
+        if (err == 0)
+        {
+            role.m_CultiTimes--;
+        }
+        Ids.Head(new CultiBeginMsg().m_ID);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new CultiBeginMsg().m_ID + " CultiBeginMsg err " + err);
+        if (err == 0)
+        {
+            SendCultivateTimes(conn, role);
+        }
+    }
+
+    // RecvCultivateTimesMsg.UnFomatMsg: the rounds left.
+    static void SendCultivateTimes(Connection conn, Role role)
+    {
+        Ids.Head(new RecvCultivateTimesMsg().m_ID);
+        NetMsg.FormatInt(role.m_CultiTimes);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvCultivateTimesMsg().m_ID + " RecvCultivateTimesMsg rounds " + role.m_CultiTimes);
+    }
 }

@@ -88,6 +88,8 @@ public class Role
     public List<string> m_Rides = new List<string>();
     [JsonIgnore]
     public int m_Riding;
+    // The cultivation rounds left.
+    public int m_CultiTimes;
 }
 
 public class RoleItem

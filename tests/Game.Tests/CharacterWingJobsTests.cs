@@ -69,4 +69,28 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("Items/Item0/CallButton sprite: zhaohuan char\n  Items/Item1/Label label: Crane\n  Items/Item1/CallButton sprite: xiuxi char", output.Replace("\r", ""));
         Assert.Contains("RecvNM_RECV_DISSUMM_RIDE err 0 ride 1", ServerLog);
     }
+
+    // C15: the cultivation NPC of the main town (T40ShuangXiu at 32,26) opens the board; a round
+    // with the first partner and one with the next (a free refresh) fill the bar with the space key
+    // and open the box; a third is refused, no rounds being left.
+    [Fact]
+    public void TwoCultivationRoundsThenNoneLeft()
+    {
+        const string Board = A + "CultivateBroad(Clone)/";
+        StartServerWithRole("level=40\nguide=44\ncultivate=2", " --firstmap 8100");
+        var space = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 25; i++) space.Add("key Space");
+        string[] round = Then(Then(new[] { "touch \"" + Board + "Start Button\"", "wait " + Board + "Doing" }, space.ToArray()),
+            "wait \"" + Board + "Finish/Box Button\"", "touch \"" + Board + "Finish/Box Button\"", "wait " + Board + "OpenBox");
+        string output = Play(EnterGame("culti15", Then(Then(Then(new[] { "tap 0 -6", "wait " + Board, "wait 10", "show " + Board + "Label(remain)" }, round),
+            Then(new[] { "touch \"" + Board + "Refresh Button\"", "wait 10", "show " + Board + "Heads" }, round)),
+            "touch \"" + Board + "Start Button\"", "wait 10", "show " + Flow, "show " + Board + "Label(remain)", "quit")));
+
+        Assert.Contains("label: 2", output);
+        Assert.Contains("head1 sprite: head1 grey", output);
+        Assert.DoesNotContain("! no active object", output);
+        Assert.Contains("label: No cultivation times left", output);
+        Assert.Equal(2, Count(ServerLog, "CultiBeginMsg err 0"));
+        Assert.Contains("RecvCultivateTimesMsg rounds 0", ServerLog);
+    }
 }
