@@ -251,6 +251,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " CultiBeginMsg, rounds left " + conn.m_Role.m_CultiTimes);
             CultivateBegin(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SeReZazenBeginMsg().m_ID && conn.m_Role != null)
+        {
+            // SeReZazenBeginMsg.FomatMsg: an int (0)
+            NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SeReZazenBeginMsg");
+            ZazenBegin(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -311,6 +319,7 @@ public partial class Gateway : TcpService
         SendWing(conn, role);
         SendRides(conn, role);
         SendCultivateTimes(conn, role);
+        SendZazenAward(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
         Ids.Head(Ids.RecvNewComerGuid);
         NetMsg.FormatByte(role.m_Guide);

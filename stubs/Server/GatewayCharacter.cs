@@ -273,4 +273,33 @@ public partial class Gateway
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvCultivateTimesMsg().m_ID + " RecvCultivateTimesMsg rounds " + role.m_CultiTimes);
     }
+
+    // SeReZazenBeginMsg: an int (0); the reply's byte is BP_ZAZENRESULT (0 begun). The role
+    // meditates from now on.
+    void ZazenBegin(Connection conn, Role role)
+    {
+        role.m_ZazenSince = DateTime.Now;
+        Ids.Head(new SeReZazenBeginMsg().m_ID);
+        NetMsg.FormatByte((byte)BP_ZAZENRESULT.BPZAZEN_SUCC);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new SeReZazenBeginMsg().m_ID + " SeReZazenBeginMsg begun");
+    }
+
+    // On entering, a role that was meditating stops, and its reward is offered
+    // (RecvZazenOfflineAwardMsg: the amount): the exp of the minutes meditated, at the rate that
+    // the meditation notice gives (globalconf zazenexponline, times 5 a minute), at least 1.
+    void SendZazenAward(Connection conn, Role role)
+    {
+        if (role.m_ZazenSince == DateTime.MinValue)
+        {
+            return;
+        }
+        double minutes = (DateTime.Now - role.m_ZazenSince).TotalMinutes;
+        role.m_ZazenSince = DateTime.MinValue;
+        int amount = Math.Max(1, (int)(minutes * Convert.ToInt32(GlobalValue("zazenexponline")) * 5));
+        Ids.Head(new RecvZazenOfflineAwardMsg().m_ID);
+        NetMsg.FormatInt(amount);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvZazenOfflineAwardMsg().m_ID + " RecvZazenOfflineAwardMsg " + amount + " for " + minutes.ToString("0.00") + " minutes");
+    }
 }

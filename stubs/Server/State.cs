@@ -90,6 +90,8 @@ public class Role
     public int m_Riding;
     // The cultivation rounds left.
     public int m_CultiTimes;
+    // Since when the role meditates (DateTime.MinValue: it does not).
+    public DateTime m_ZazenSince = DateTime.MinValue;
 }
 
 public class RoleItem

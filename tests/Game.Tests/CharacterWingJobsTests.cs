@@ -93,4 +93,24 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "CultiBeginMsg err 0"));
         Assert.Contains("RecvCultivateTimesMsg rounds 0", ServerLog);
     }
+
+    // C16: in the main town, meditation is refused beside the NPCs, begun away from them; on the
+    // next login the meditation's reward is offered: the paid tier is refused for want of yuanbao,
+    // the free one taken.
+    [Fact]
+    public void MeditationBegunAndItsRewardOfferedOnTheNextLogin()
+    {
+        const string Dazuo = "touch \"" + A + "MainBroad(Clone)/M_Left/But(3dazuo)\"", Board = A + "RestTipBroad(Clone)";
+        StartServerWithRole("level=20\nguide=44", " --firstmap 8100");
+        string first = Play(EnterGame("zazen16", Dazuo, "wait 10", "show " + Flow, "tap -15 15", "wait 5s", Dazuo, "wait 1s", "quit"));
+        string output = Play(Then(LogIn("zazen16", "secret"), "wait " + Board, "wait 10", "show " + Board, "touch " + Board + "/Choice2",
+            "touch " + Board + "/SureButton", "wait 10", "show " + Flow, "touch " + Board + "/Choice0", "touch " + Board + "/SureButton",
+            "wait 10", "show " + Board, "quit"));
+
+        Assert.Contains("label: You cannot meditate here", first);
+        Assert.Contains("SeReZazenBeginMsg begun", ServerLog);
+        Assert.Matches("Labels/Label3 label: .*Rest reward: .*[1-9]", output);
+        Assert.Contains("label: Not enough yuanbao", output);
+        Assert.Contains("! no active object " + Board, output);
+    }
 }
