@@ -17,6 +17,7 @@
 // map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
+// The areas' own requests are served in the partial files Gateway<Area>.cs.
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
@@ -258,6 +259,25 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SeReZazenBeginMsg");
             ZazenBegin(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new RecvHellHuoDongTimeMsg().m_ID && conn.m_Role != null)
+        {
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " RecvHellHuoDongTimeMsg (the hell's times asked)");
+            HellTime(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SeRecvNM_HELL_TIME_INFOMsg().m_ID && conn.m_Role != null)
+        {
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SeRecvNM_HELL_TIME_INFOMsg (the hell's ranking asked)");
+            HellRanking(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendApplyHelpfulPartnerListMsg().m_ID && conn.m_Role != null)
+        {
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendApplyHelpfulPartnerListMsg");
+            HelpfulList(conn);
+        }
+        else if (head.m_ID == new SendHellJoinHuoDongMsg().m_ID && conn.m_Role != null)
+        {
+            HellJoin(conn, conn.m_Role);
         }
         else
         {

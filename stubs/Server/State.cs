@@ -92,6 +92,10 @@ public class Role
     public int m_CultiTimes;
     // Since when the role meditates (DateTime.MinValue: it does not).
     public DateTime m_ZazenSince = DateTime.MinValue;
+    // The hell: the tries made today, when the role last joined, the stages it passed.
+    public short m_HellCnt;
+    public DateTime m_HellJoined;
+    public int m_HellPassed;
 }
 
 public class RoleItem

@@ -1,0 +1,36 @@
+using Xunit;
+
+/// <summary>
+/// Activity jobs of issue 21 (A2 hell, A3 team trial, A4 guard war, A5 sky event), from the
+/// activity hub, through the player and the server stand-in.
+/// </summary>
+public class ActivityEventJobsTests : PlayerSession
+{
+    const string Hub = A + "GodRegionBoard(Clone)/";
+    const string OpenHub = "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)\"";
+    const string Flow = A + "ScreenFlowWord";
+
+    static string[] Tab(int tab, params string[] more)
+    {
+        return Then(new[] { OpenHub, "wait " + Hub, "wait 10", "touch " + Hub + "Tag/Item/Check" + tab, "wait 1s" }, more);
+    }
+
+    // A2: the hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
+    // enters the hell's first stage, and the ranking then has the role first.
+    [Fact]
+    public void HellJoinedInTheFreeModeAndRanked()
+    {
+        const string Hell = Hub + "Play/HellHuoDongBoard(Clone)/", Ranking = A + "HellHonourBroad(Clone)";
+        StartServerWithRole("level=35\nguide=44\nyuanbao=100", "");
+        string output = Play(EnterGame("hell2", Then(Tab(3, "touch " + Hell + "Mode/Checkbox2", "touch \"" + Hell + "Button(baoming)\"", "wait 10",
+            "show " + Flow, "wait 2s", "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"", "wait 2s",
+            "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
+            "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel", "quit")));
+
+        Assert.Contains("label: Not enough yuanbao", output);
+        Assert.Equal(1, Count(ServerLog, "SendHellJoinHuoDongMsg mode"));
+        Assert.Contains("RecvEnterMapMsg map 9007", ServerLog);
+        Assert.Contains("Label(chuangguo) label: 1", output);
+        Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2", output.Replace("\r", ""));
+    }
+}
