@@ -279,6 +279,10 @@ public partial class Gateway : TcpService
         {
             HellJoin(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendLHSLEnterMapMsg().m_ID && conn.m_Role != null)
+        {
+            TrialEnter(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -340,6 +344,7 @@ public partial class Gateway : TcpService
         SendRides(conn, role);
         SendCultivateTimes(conn, role);
         SendZazenAward(conn, role);
+        SendActivityStates(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
         Ids.Head(Ids.RecvNewComerGuid);
         NetMsg.FormatByte(role.m_Guide);

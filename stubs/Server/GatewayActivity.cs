@@ -2,7 +2,9 @@
 // RecvHellHuoDongTimeMsg), its ranking (SeRecvNM_HELL_TIME_INFOMsg) and the join
 // (SendHellJoinHuoDongMsg: RecvHellJoinHuoDongMsg, the yuanbao spent in RecvChangeMoneyMsg, the hell
 // map and its stage, RecvHellHuoDongInfoMsg), with the helpers asked for before it
-// (SendApplyHelpfulPartnerListMsg: RecvHelpfulPartnerListMsg).
+// (SendApplyHelpfulPartnerListMsg: RecvHelpfulPartnerListMsg). The team trial: its maps on entering
+// (RecvLHSLMapListInfoMsg) and the entry to one (SendLHSLEnterMapMsg: RecvLHSLEnterMapResMsg, the
+// stamina it takes, RecvSpcStrenghMsg, and the map).
 using System;
 using System.Collections.Generic;
 using GCGame.Table;
@@ -134,5 +136,72 @@ public partial class Gateway
         NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1));
+    }
+
+    // What the activities tell a role on entering the game.
+    void SendActivityStates(Connection conn, Role role)
+    {
+        SendTrialMaps(conn, role);
+    }
+
+    // RecvLHSLMapListInfoMsg.UnFomatMsg: the count, the role, then each team-trial map (the
+    // teamworkmapid rows) and its state: 1 open to the role (its level at the row's NeedLv), 0 not.
+    void SendTrialMaps(Connection conn, Role role)
+    {
+        Table maps = m_Settings.ReadTable("teamworkmapid");
+        List<string> ids = new List<string>(maps.m_File.Keys);
+        Ids.Head(new RecvLHSLMapListInfoMsg().m_ID);
+        NetMsg.FormatInt(ids.Count);
+        NetMsg.FormatInt64(role.m_Id);
+        List<string> told = new List<string>();
+        foreach (string id in ids)
+        {
+            byte state = (byte)(role.m_Level >= Convert.ToInt32(maps.GetIniData(id, "NeedLv")) ? 1 : 0);
+            NetMsg.FormatInt(Convert.ToInt32(id));
+            NetMsg.FormatByte(state);
+            told.Add(id + ":" + state);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvLHSLMapListInfoMsg().m_ID + " RecvLHSLMapListInfoMsg maps " + string.Join(",", told));
+    }
+
+    // SendLHSLEnterMapMsg.FomatMsg: the map. RecvLHSLEnterMapResMsg: err (0 entered, 3 not
+    // stamina for the row's DuorenCost, 4 below its NeedLv; a map that is no team trial, 1). The
+    // stamina taken is told (RecvSpcStrenghMsg: the stamina left), and the role enters the map.
+    void TrialEnter(Connection conn, Role role)
+    {
+        int map = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Table maps = m_Settings.ReadTable("teamworkmapid");
+        string cost = maps.GetIniData(map.ToString(), "DuorenCost");
+        byte err = 0;
+        if (cost == string.Empty)
+        {
+            err = 1;
+        }
+        else if (role.m_Level < Convert.ToInt32(maps.GetIniData(map.ToString(), "NeedLv")))
+        {
+            err = 4;
+        }
+        else if (role.m_Stamina < Convert.ToInt32(cost))
+        {
+            err = 3;
+        }
+        Log.Line(conn.m_Name + " <- " + new SendLHSLEnterMapMsg().m_ID + " SendLHSLEnterMapMsg map " + map + ", stamina " + role.m_Stamina);
+        Ids.Head(new RecvLHSLEnterMapResMsg().m_ID);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvLHSLEnterMapResMsg().m_ID + " RecvLHSLEnterMapResMsg err " + err);
+        if (err != 0)
+        {
+            return;
+        }
+        role.m_Stamina -= Convert.ToInt32(cost);
+        Ids.Head(new RecvSpcStrenghMsg().m_ID);
+        NetMsg.FormatInt(role.m_Stamina);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvSpcStrenghMsg().m_ID + " RecvSpcStrenghMsg stamina " + role.m_Stamina);
+        role.m_MapId = map;
+        EnterMap(conn, role, 0);
     }
 }

@@ -33,4 +33,23 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("Label(chuangguo) label: 1", output);
         Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2", output.Replace("\r", ""));
     }
+
+    // A3: the trial tab lists the two team-trial maps; the second, above the role's level, shows
+    // its condition and no enter button; the first is entered for its stamina.
+    [Fact]
+    public void TeamTrialPagedAndTheOpenMapEntered()
+    {
+        const string Trial = Hub + "Play/LunHuiShiLianBoard(Clone)";
+        StartServerWithRole("level=30\nguide=44\nstamina=100", "");
+        string output = Play(EnterGame("lhsl3", Tab(8, "show " + Trial, "touch \"" + Trial + "/Right Chong Button\"", "wait 10", "show " + Trial + "/Detail",
+            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 10", "touch \"" + Trial + "/Left Chong Button\"", "wait 10",
+            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 2s", "quit")));
+
+        Assert.Contains("Strength/Label label: 100/100\n  Detail/Tips label: Stamina cost: 10", output.Replace("\r", ""));
+        Assert.Contains("Condition label: Level [ff0000]40[-]", output);
+        Assert.Contains("the touch goes to Prize0", output);
+        Assert.Equal(1, Count(ServerLog, "SendLHSLEnterMapMsg map 9301"));
+        Assert.Contains("RecvSpcStrenghMsg stamina 90", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 9301", ServerLog);
+    }
 }
