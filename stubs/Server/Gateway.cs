@@ -283,6 +283,14 @@ public partial class Gateway : TcpService
         {
             TrialEnter(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendNM_ACTIVITY_ENTERGUARDWARMsg().m_ID && conn.m_Role != null)
+        {
+            GuardWarEnter(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendNM_ACTIVITY_GUARDWARAWARD().m_ID && conn.m_Role != null)
+        {
+            GuardWarAward(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -530,7 +538,7 @@ public partial class Gateway : TcpService
         Ids.Head(Ids.RecvEnterMap);
         NetMsg.FormatString(Map(id, "name"));
         NetMsg.FormatString(scene);
-        NetMsg.FormatInt(id);
+        NetMsg.FormatInt(MapInt(id, "mapid") != 0 ? MapInt(id, "mapid") : id);
         NetMsg.FormatInt64(MapInt(id, "instance"));
         NetMsg.FormatInt(Fixed(Map(id, "x")));
         NetMsg.FormatInt(Fixed(Map(id, "z")));
@@ -724,6 +732,7 @@ public partial class Gateway : TcpService
                 to.Send(NetMsg.EndFormat());
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
+            GuardWarKill(conn, role, f);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             if (exp == 0)
             {

@@ -4,7 +4,11 @@
 // map and its stage, RecvHellHuoDongInfoMsg), with the helpers asked for before it
 // (SendApplyHelpfulPartnerListMsg: RecvHelpfulPartnerListMsg). The team trial: its maps on entering
 // (RecvLHSLMapListInfoMsg) and the entry to one (SendLHSLEnterMapMsg: RecvLHSLEnterMapResMsg, the
-// stamina it takes, RecvSpcStrenghMsg, and the map).
+// stamina it takes, RecvSpcStrenghMsg, and the map). The guard war: the three cities' wars on
+// entering (RecvGuardWarStateMsg), the entry to one (SendNM_ACTIVITY_ENTERGUARDWARMsg: its map and
+// RecvGuardWarSceneMsg), its end when its monsters are killed (RecvGuardWarOverMsg, with the
+// defenders' honour ranking) and the honour award (SendNM_ACTIVITY_GUARDWARAWARD:
+// RecvGuardWarAwardMsg, the gold in RecvChangeMoneyMsg).
 using System;
 using System.Collections.Generic;
 using GCGame.Table;
@@ -142,6 +146,7 @@ public partial class Gateway
     void SendActivityStates(Connection conn, Role role)
     {
         SendTrialMaps(conn, role);
+        SendGuardWarStates(conn, role);
     }
 
     // RecvLHSLMapListInfoMsg.UnFomatMsg: the count, the role, then each team-trial map (the
@@ -203,5 +208,159 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + new RecvSpcStrenghMsg().m_ID + " RecvSpcStrenghMsg stamina " + role.m_Stamina);
         role.m_MapId = map;
         EnterMap(conn, role, 0);
+    }
+
+    // The three cities' guard wars (GuardWarSceneType order): globalconf's time and level keys, and
+    // the map of each (2001 up, GuardWarManager.SetSceneTypeByMap).
+    static readonly string[] GuardTimes = { "changanshouweitime", "baoxiangshouweitime", "nverguoshouweitime" };
+    static readonly string[] GuardLevels = { "levelchangan", "levelbaoxiang", "levelnver" };
+    const int GuardMap = 2001;
+
+    // A city's war, as the hell's time: not open (0) before its globalconf time, else under way (1)
+    // to the day's end, unless the role defended the city today (2, finished).
+    byte GuardWarState(Role role, int city, out int seconds)
+    {
+        byte state = HellState(GlobalValue(GuardTimes[city]), out seconds);
+        if (state == 1 && role.m_GuardDefended[city])
+        {
+            seconds = 0;
+            return 2;
+        }
+        return state;
+    }
+
+    // RecvGuardWarStateMsg: each city's state and seconds.
+    void SendGuardWarStates(Connection conn, Role role)
+    {
+        Ids.Head(new RecvGuardWarStateMsg().m_ID);
+        string told = string.Empty;
+        for (int city = 0; city < 3; city++)
+        {
+            int seconds;
+            byte state = GuardWarState(role, city, out seconds);
+            NetMsg.FormatByte(state);
+            NetMsg.FormatInt(seconds);
+            told += " " + state + ":" + seconds;
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvGuardWarStateMsg().m_ID + " RecvGuardWarStateMsg" + told);
+    }
+
+    // SendNM_ACTIVITY_ENTERGUARDWARMsg: no body. The role goes to the highest city whose level it
+    // has and whose war is under way for it; with none, it is told the wars again.
+    void GuardWarEnter(Connection conn, Role role)
+    {
+        NetMsg.EndUnFormat();
+        int city = -1, seconds = 0;
+        for (int i = 0; i < 3; i++)
+        {
+            int left;
+            if (role.m_Level >= Convert.ToInt32(GlobalValue(GuardLevels[i])) && GuardWarState(role, i, out left) == 1)
+            {
+                city = i;
+                seconds = left;
+            }
+        }
+        Log.Line(conn.m_Name + " <- " + new SendNM_ACTIVITY_ENTERGUARDWARMsg().m_ID + " SendNM_ACTIVITY_ENTERGUARDWARMsg" + (city < 0 ? ", no war under way for the role" : ", city " + city));
+        if (city < 0)
+        {
+            SendGuardWarStates(conn, role);
+            return;
+        }
+        role.m_GuardCity = city;
+        role.m_GuardScore = 0;
+        role.m_MapId = GuardMap + city;
+        EnterMap(conn, role, 0);
+        SendGuardWarScene(conn, role, seconds);
+    }
+
+    // The monsters of the role's map still alive.
+    int MonstersLeft(int map)
+    {
+        string[] npcs = Npcs(map);
+        int left = 0;
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            int hp;
+            if (npcs[i].Split(',')[1] == "1" && State.m_NpcHp.TryGetValue(NpcGuid(map, i), out hp) && hp > 0)
+            {
+                left++;
+            }
+        }
+        return left;
+    }
+
+    // RecvGuardWarSceneMsg: seconds left, monsters left, the role's score, the wall's health in
+    // hundredths (whole: the monsters never reach it here).
+    void SendGuardWarScene(Connection conn, Role role, int seconds)
+    {
+        int left = MonstersLeft(role.m_MapId);
+        Ids.Head(new RecvGuardWarSceneMsg().m_ID);
+        NetMsg.FormatInt(seconds);
+        NetMsg.FormatInt(left);
+        NetMsg.FormatInt64(role.m_GuardScore);
+        NetMsg.FormatInt(100);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvGuardWarSceneMsg().m_ID + " RecvGuardWarSceneMsg seconds " + seconds + " monsters " + left + " score " + role.m_GuardScore);
+    }
+
+    // A monster killed in a guard war: its life is the role's score; the last one killed, the city
+    // is defended (RecvGuardWarOverMsg: 1, the defenders of the city, best score first, then the
+    // role's rank, 1 up, and score), the honour award is the role's to take, and the wars are told
+    // again.
+    void GuardWarKill(Connection conn, Role role, string[] npc)
+    {
+        if (role.m_GuardCity < 0 || role.m_MapId != GuardMap + role.m_GuardCity)
+        {
+            return;
+        }
+        role.m_GuardScore += int.Parse(npc[3]);
+        int city = role.m_GuardCity, seconds;
+        GuardWarState(role, city, out seconds);
+        SendGuardWarScene(conn, role, seconds);
+        if (MonstersLeft(role.m_MapId) > 0)
+        {
+            return;
+        }
+        role.m_GuardDefended[city] = true;
+        role.m_GuardCity = -1;
+        role.m_GuardAward = 1;
+        List<Role> ranked = State.m_Roles.FindAll(r => r.m_GuardAward > 0 && r.m_ServerId == role.m_ServerId);
+        ranked.Sort((a, b) => b.m_GuardScore.CompareTo(a.m_GuardScore));
+        Ids.Head(new RecvGuardWarOverMsg().m_ID);
+        NetMsg.FormatByte(1);
+        NetMsg.FormatInt(ranked.Count);
+        foreach (Role r in ranked)
+        {
+            NetMsg.FormatInt64(r.m_Id);
+            NetMsg.FormatString(r.m_Name);
+            NetMsg.FormatInt64(r.m_GuardScore);
+        }
+        NetMsg.FormatInt(ranked.IndexOf(role) + 1);
+        NetMsg.FormatInt64(role.m_GuardScore);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvGuardWarOverMsg().m_ID + " RecvGuardWarOverMsg city " + city + " defended, ranking " + string.Join(",", ranked.ConvertAll(r => r.m_Name + ":" + r.m_GuardScore)));
+        SendGuardWarStates(conn, role);
+    }
+
+    // SendNM_ACTIVITY_GUARDWARAWARD: no body. RecvGuardWarAwardMsg: err (0 given, 1 no city
+    // defended, 2 already taken) and the gold: the role's score.
+    void GuardWarAward(Connection conn, Role role)
+    {
+        NetMsg.EndUnFormat();
+        byte err = (byte)(role.m_GuardAward == 1 ? 0 : role.m_GuardAward == 0 ? 1 : 2);
+        int gold = err == 0 ? (int)role.m_GuardScore : 0;
+        Log.Line(conn.m_Name + " <- " + new SendNM_ACTIVITY_GUARDWARAWARD().m_ID + " SendNM_ACTIVITY_GUARDWARAWARD");
+        Ids.Head(new RecvGuardWarAwardMsg().m_ID);
+        NetMsg.FormatByte(err);
+        NetMsg.FormatInt(gold);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvGuardWarAwardMsg().m_ID + " RecvGuardWarAwardMsg err " + err + " gold " + gold);
+        if (err == 0)
+        {
+            role.m_GuardAward = 2;
+            role.m_Gold += gold;
+            SendMoney(conn, role);
+        }
     }
 }

@@ -96,6 +96,13 @@ public class Role
     public short m_HellCnt;
     public DateTime m_HellJoined;
     public int m_HellPassed;
+    // The guard war: the city whose war the role is in (-1 none), its score there, the cities it
+    // defended, its honour award (0 none, 1 to take, 2 taken).
+    [JsonIgnore]
+    public int m_GuardCity = -1;
+    public long m_GuardScore;
+    public bool[] m_GuardDefended = new bool[3];
+    public byte m_GuardAward;
 }
 
 public class RoleItem

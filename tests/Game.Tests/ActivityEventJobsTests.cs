@@ -23,8 +23,8 @@ public class ActivityEventJobsTests : PlayerSession
         const string Hell = Hub + "Play/HellHuoDongBoard(Clone)/", Ranking = A + "HellHonourBroad(Clone)";
         StartServerWithRole("level=35\nguide=44\nyuanbao=100", "");
         string output = Play(EnterGame("hell2", Then(Tab(3, "touch " + Hell + "Mode/Checkbox2", "touch \"" + Hell + "Button(baoming)\"", "wait 10",
-            "show " + Flow, "wait 2s", "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"", "wait 2s",
-            "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
+            "show " + Flow, "wait 2s", "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"",
+            "wait " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "wait 10", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
             "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel", "quit")));
 
         Assert.Contains("label: Not enough yuanbao", output);
@@ -51,5 +51,30 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Equal(1, Count(ServerLog, "SendLHSLEnterMapMsg map 9301"));
         Assert.Contains("RecvSpcStrenghMsg stamina 90", ServerLog);
         Assert.Contains("RecvEnterMapMsg map 9301", ServerLog);
+    }
+
+    // A4: Baoxiang (level 40) is refused to a level-35 role and so is an award before any war;
+    // Chang'an's war is entered, its monster killed by auto-battle, the city defended, and back in
+    // town its honour ranking has the role and the award is taken.
+    [Fact]
+    public void CityDefendedThenItsHonourAwardTaken()
+    {
+        const string War = Hub + "Play/GuardWarBroad(Clone)/", Box = A + "Popbox1Broad(Clone)";
+        StartServerWithRole("level=35\nguide=44", "");
+        string output = Play(EnterGame("guard4", Then(Then(Tab(5, "touch " + War + "TipPanel/EnterButton", "wait 10", "show " + Flow, "wait 2s",
+            "touch " + Hub + "Tag/Item/Check4", "wait 1s", "touch " + War + "TipPanel/HonourButton", "wait 10", "touch " + War + "HonourPanel/RewardButton",
+            "wait 10", "show " + Flow, "touch " + War + "HonourPanel/BackButton", "wait 10", "touch " + War + "TipPanel/EnterButton", "wait 1s",
+            "touch " + Hub + "Close", "wait 1s", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Box, "wait 10", "show " + Box,
+            "touch \"" + Box + "/Button(center)\"", "wait 2s"), Tab(4, "show " + War + "TipPanel", "touch " + War + "TipPanel/HonourButton", "wait 10",
+            "show " + War + "HonourPanel", "touch " + War + "HonourPanel/RewardButton", "wait 10", "show " + Flow)), "quit")));
+
+        Assert.Contains("label: Your level is too low for this city", output);
+        Assert.Contains("label: No defended city to reward", output);
+        Assert.Contains("Label(noticeCenter) label: The city is defended", output);
+        Assert.Contains("RemainLabel label: The guard war is over", output);
+        Assert.Contains("Cell_0/PlayerName label: Heroguard4\n  ScrollPanel/GameObject/Cell_0/PlayerIntegral label: 50", output.Replace("\r", ""));
+        Assert.Contains("label: Honour award: 50 gold", output);
+        Assert.Equal(1, Count(ServerLog, "SendNM_ACTIVITY_ENTERGUARDWARMsg, city 0"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
     }
 }
