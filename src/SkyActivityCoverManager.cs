@@ -53,7 +53,7 @@ public class SkyActivityCoverManager : UIBase
 			m_coverBoard.gameObject.SetActiveRecursively(isShow);
 			if(isShow)
 			{
-				if(m_tag == SkyActivityTag.Sky)
+				if(m_tag == SkyActivityTag.COVER)
 				{
 					m_coverBoard.ShowSkyCoverBoard(true);
 				}

@@ -291,6 +291,29 @@ public partial class Gateway : TcpService
         {
             GuardWarAward(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendSkyEnterTimeMsg().m_ID && conn.m_Role != null)
+        {
+            // SendSkyEnterTimeMsg: no body
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendSkyEnterTimeMsg");
+            SkyTime(conn);
+        }
+        else if (head.m_ID == new SendSkyEnterMsg().m_ID && conn.m_Role != null)
+        {
+            SkyEnter(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendSkyShopApplyLimitMsg().m_ID && conn.m_Role != null)
+        {
+            // SendSkyShopApplyLimitMsg.FomatMsg: the role
+            NetMsg.UnFormatInt64();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendSkyShopApplyLimitMsg");
+            SendSkyLimits(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendSkyExchangeItemMsg().m_ID && conn.m_Role != null)
+        {
+            SkyExchange(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();

@@ -8,7 +8,11 @@
 // entering (RecvGuardWarStateMsg), the entry to one (SendNM_ACTIVITY_ENTERGUARDWARMsg: its map and
 // RecvGuardWarSceneMsg), its end when its monsters are killed (RecvGuardWarOverMsg, with the
 // defenders' honour ranking) and the honour award (SendNM_ACTIVITY_GUARDWARAWARD:
-// RecvGuardWarAwardMsg, the gold in RecvChangeMoneyMsg).
+// RecvGuardWarAwardMsg, the gold in RecvChangeMoneyMsg). The sky event: its time (SendSkyEnterTimeMsg:
+// RecvSkyEnterTimeMsg), the sign-up (SendSkyEnterMsg: the sky's map), the shop's limits
+// (SendSkyShopApplyLimitMsg: RecvSkyShopLimitMsg) and its exchanges for fame
+// (SendSkyExchangeItemMsg: RecvSkyExchangeItemResultMsg, the goods in the bag, the fame left in
+// RecvChangeMoneyMsg).
 using System;
 using System.Collections.Generic;
 using GCGame.Table;
@@ -362,5 +366,95 @@ public partial class Gateway
             role.m_Gold += gold;
             SendMoney(conn, role);
         }
+    }
+
+    // The sky event's map, and when it opens each day ([sky] open of the settings), to the day's end.
+    int SkyMap()
+    {
+        return m_Settings.GetInt("sky", "map", 7001);
+    }
+
+    // RecvSkyEnterTimeMsg, the answer to SendSkyEnterTimeMsg: the type (0 the seconds to the opening,
+    // 1 the seconds left), the seconds.
+    void SkyTime(Connection conn)
+    {
+        int seconds;
+        byte type = HellState(m_Settings.Get("sky", "open"), out seconds);
+        Ids.Head(new RecvSkyEnterTimeMsg().m_ID);
+        NetMsg.FormatByte(type);
+        NetMsg.FormatInt(seconds);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvSkyEnterTimeMsg().m_ID + " RecvSkyEnterTimeMsg type " + type + " seconds " + seconds);
+    }
+
+    // SendSkyEnterMsg: no body. The role, at globalconf TianGongLvLimit and while the sky is open,
+    // enters the sky's map; else it is told the sky's time again.
+    void SkyEnter(Connection conn, Role role)
+    {
+        NetMsg.EndUnFormat();
+        int seconds;
+        bool open = HellState(m_Settings.Get("sky", "open"), out seconds) == 1;
+        bool level = role.m_Level >= Convert.ToInt32(GlobalValue("TianGongLvLimit"));
+        Log.Line(conn.m_Name + " <- " + new SendSkyEnterMsg().m_ID + " SendSkyEnterMsg" + (!level ? ", below TianGongLvLimit" : !open ? ", the sky not open" : string.Empty));
+        if (!open || !level)
+        {
+            SkyTime(conn);
+            return;
+        }
+        role.m_MapId = SkyMap();
+        EnterMap(conn, role, 0);
+    }
+
+    // RecvSkyShopLimitMsg: the count, then each tiangong row's index and how many the role took.
+    void SendSkyLimits(Connection conn, Role role)
+    {
+        Ids.Head(new RecvSkyShopLimitMsg().m_ID);
+        NetMsg.FormatInt(role.m_SkyBought.Count);
+        foreach (KeyValuePair<int, int> bought in role.m_SkyBought)
+        {
+            NetMsg.FormatInt(bought.Key);
+            NetMsg.FormatInt(bought.Value);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvSkyShopLimitMsg().m_ID + " RecvSkyShopLimitMsg " + string.Join(",", new List<KeyValuePair<int, int>>(role.m_SkyBought).ConvertAll(b => b.Key + ":" + b.Value)));
+    }
+
+    // SendSkyExchangeItemMsg.FomatMsg: the tiangong row (1 up), the count. RecvSkyExchangeItemResultMsg:
+    // err (0 exchanged, 1 not fame for the row's cost times the count, 5 beyond the row's quota;
+    // a row that is not there, 5). Exchanged, the fame is taken (RecvChangeMoneyMsg), the row's
+    // product put in the bag (RecvItemChangeMsg) and the limits told again.
+    void SkyExchange(Connection conn, Role role)
+    {
+        int index = NetMsg.UnFormatInt();
+        int count = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Table shop = m_Settings.ReadTable("tiangong");
+        string row = index.ToString();
+        int bought;
+        role.m_SkyBought.TryGetValue(index, out bought);
+        byte err = 0;
+        int cost = 0;
+        if (shop.GetIniData(row, "quota") == string.Empty || count < 1 || bought + count > Convert.ToInt32(shop.GetIniData(row, "quota")))
+        {
+            err = 5;
+        }
+        else if (role.m_Fame < (cost = Convert.ToInt32(shop.GetIniData(row, "cost")) * count))
+        {
+            err = 1;
+        }
+        Log.Line(conn.m_Name + " <- " + new SendSkyExchangeItemMsg().m_ID + " SendSkyExchangeItemMsg row " + index + " x" + count + ", fame " + role.m_Fame);
+        Ids.Head(new RecvSkyExchangeItemResultMsg().m_ID);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvSkyExchangeItemResultMsg().m_ID + " RecvSkyExchangeItemResultMsg err " + err);
+        if (err != 0)
+        {
+            return;
+        }
+        role.m_Fame -= cost;
+        role.m_SkyBought[index] = bought + count;
+        SendMoney(conn, role);
+        SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, Convert.ToInt32(shop.GetIniData(row, "product")), count));
+        SendSkyLimits(conn, role);
     }
 }

@@ -103,6 +103,8 @@ public class Role
     public long m_GuardScore;
     public bool[] m_GuardDefended = new bool[3];
     public byte m_GuardAward;
+    // The sky shop: how many of each tiangong row the role took.
+    public Dictionary<int, int> m_SkyBought = new Dictionary<int, int>();
 }
 
 public class RoleItem

@@ -77,4 +77,28 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Equal(1, Count(ServerLog, "SendNM_ACTIVITY_ENTERGUARDWARMsg, city 0"));
         Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
     }
+
+    // A5: the sky tab opens on its cover; its shop exchanges two of the first goods and one of the
+    // second for 300 fame, refuses a third good's "+" with no fame left, and the cover's sign-up
+    // enters the sky's map.
+    [Fact]
+    public void TwoSkyShopExchangesThenTheCoverSignsUp()
+    {
+        const string Cover = Hub + "Play/SkyActivityCoverBoard(Clone)/", Shop = Hub + "Play/SkyShopBoard(Clone)/", Buy = Shop + "Buy Notice/";
+        StartServerWithRole("level=30\nguide=44\nfame=300", "");
+        string output = Play(EnterGame("sky5", Tab(0, "show " + Cover + "Cover", "touch \"" + Cover + "Cover/Shop Button\"", "wait 1s",
+            "touch \"" + Shop + "Shelf/Item1/Buy Button\"", "wait 10", "touch \"" + Buy + "+ Button\"", "wait 5", "touch \"" + Buy + "Affirm Button\"", "wait 1s",
+            "touch \"" + Shop + "Shelf/Item2/Buy Button\"", "wait 10", "touch \"" + Buy + "Affirm Button\"", "wait 3s",
+            "touch \"" + Shop + "Shelf/Item3/Buy Button\"", "wait 10", "touch \"" + Buy + "+ Button\"", "wait 10", "show " + Flow,
+            "touch \"" + Buy + "Close Button\"", "wait 5", "show " + Shop + "Shelf", "touch " + Cover + "Tag_Cover", "wait 1s",
+            "touch \"" + Cover + "Cover/Sign Button\"", "wait 2s", "quit")));
+
+        Assert.Contains("  Time label: 300", output);
+        Assert.Contains("Item1/Name label: [FFFFFF]Sky Jade\n  Item1/Limit label: Left: 3", output.Replace("\r", ""));
+        Assert.Contains("Item2/Name label: [FFFFFF]Cloud Silk\n  Item2/Limit label: Left: 4", output.Replace("\r", ""));
+        Assert.Contains("label: Not enough fame", output);
+        Assert.Equal(2, Count(ServerLog, "RecvSkyExchangeItemResultMsg err 0"));
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2400001 count 2", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 7001", ServerLog);
+    }
 }
