@@ -755,7 +755,7 @@ public partial class Gateway : TcpService
                 to.Send(NetMsg.EndFormat());
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
-            GuardWarKill(conn, role, f);
+            ActivityKill(conn, role, f);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             if (exp == 0)
             {

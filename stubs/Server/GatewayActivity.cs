@@ -55,13 +55,13 @@ public partial class Gateway
 
     // SeRecvNM_HELL_TIME_INFOMsg: the first layer's ranking, each row's name, stages passed,
     // seconds taken and rank (1 up); the roles that joined the hell, the most stages first, then
-    // the earliest joined. The asking role, not among them, comes last with rank 0.
+    // the fastest. The asking role, not among them, comes last with rank 0.
     void HellRanking(Connection conn, Role role)
     {
         NetMsg.UnFormatByte();
         NetMsg.EndUnFormat();
         List<Role> ranked = State.m_Roles.FindAll(r => r.m_HellCnt > 0 && r.m_ServerId == role.m_ServerId);
-        ranked.Sort((a, b) => a.m_HellPassed != b.m_HellPassed ? b.m_HellPassed - a.m_HellPassed : a.m_HellJoined.CompareTo(b.m_HellJoined));
+        ranked.Sort((a, b) => a.m_HellPassed != b.m_HellPassed ? b.m_HellPassed - a.m_HellPassed : a.m_HellSeconds - b.m_HellSeconds);
         bool inside = ranked.Contains(role);
         ushort id = new SeRecvNM_HELL_TIME_INFOMsg().m_ID;
         Ids.Head(id);
@@ -70,7 +70,7 @@ public partial class Gateway
         {
             NetMsg.FormatString(ranked[i].m_Name);
             NetMsg.FormatShort((short)ranked[i].m_HellPassed);
-            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(ranked[i].m_HellSeconds);
             NetMsg.FormatByte((byte)(i + 1));
         }
         if (!inside)
@@ -144,6 +144,29 @@ public partial class Gateway
         NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1));
+    }
+
+    // A monster the role killed: a stage of the hell passed, or a guard war's score.
+    void ActivityKill(Connection conn, Role role, string[] npc)
+    {
+        HellKill(conn, role);
+        GuardWarKill(conn, role, npc);
+    }
+
+    // The hell map's monsters all killed, the role passed a stage (the ranking's stages, and the
+    // seconds since it joined) and is told the next (RecvHellHuoDongInfoMsg).
+    void HellKill(Connection conn, Role role)
+    {
+        if (role.m_MapId != HellMap || MonstersLeft(role.m_MapId) > 0)
+        {
+            return;
+        }
+        role.m_HellPassed++;
+        role.m_HellSeconds = (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
+        Ids.Head(new RecvHellHuoDongInfoMsg().m_ID);
+        NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1) + ", " + role.m_HellPassed + " passed in " + role.m_HellSeconds + " seconds");
     }
 
     // What the activities tell a role on entering the game.

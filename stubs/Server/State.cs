@@ -92,10 +92,12 @@ public class Role
     public int m_CultiTimes;
     // Since when the role meditates (DateTime.MinValue: it does not).
     public DateTime m_ZazenSince = DateTime.MinValue;
-    // The hell: the tries made today, when the role last joined, the stages it passed.
+    // The hell: the tries made today, when the role last joined, the stages it passed and the
+    // seconds it took.
     public short m_HellCnt;
     public DateTime m_HellJoined;
     public int m_HellPassed;
+    public int m_HellSeconds;
     // The guard war: the city whose war the role is in (-1 none), its score there, the cities it
     // defended, its honour award (0 none, 1 to take, 2 taken).
     [JsonIgnore]

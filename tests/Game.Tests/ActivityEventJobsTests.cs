@@ -16,7 +16,8 @@ public class ActivityEventJobsTests : PlayerSession
     }
 
     // A2: the hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
-    // enters the hell's first stage, and the ranking then has the role first.
+    // enters the hell's first stage, auto-battle passes it, and the ranking has the role first
+    // with one stage.
     [Fact]
     public void HellJoinedInTheFreeModeAndRanked()
     {
@@ -24,14 +25,16 @@ public class ActivityEventJobsTests : PlayerSession
         StartServerWithRole("level=35\nguide=44\nyuanbao=100", "");
         string output = Play(EnterGame("hell2", Then(Tab(3, "touch " + Hell + "Mode/Checkbox2", "touch \"" + Hell + "Button(baoming)\"", "wait 10",
             "show " + Flow, "wait 2s", "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"",
-            "wait " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "wait 10", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
+            "wait " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "wait 10", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo",
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
             "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel", "quit")));
 
         Assert.Contains("label: Not enough yuanbao", output);
         Assert.Equal(1, Count(ServerLog, "SendHellJoinHuoDongMsg mode"));
         Assert.Contains("RecvEnterMapMsg map 9007", ServerLog);
         Assert.Contains("Label(chuangguo) label: 1", output);
-        Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2", output.Replace("\r", ""));
+        Assert.Contains("Label(chuangguo) label: 2", output);
+        Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 1", output.Replace("\r", ""));
     }
 
     // A3: the trial tab lists the two team-trial maps; the second, above the role's level, shows
