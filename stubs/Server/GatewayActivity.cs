@@ -174,6 +174,7 @@ public partial class Gateway
     {
         SendTrialMaps(conn, role);
         SendGuardWarStates(conn, role);
+        SkyTime(conn);
     }
 
     // RecvLHSLMapListInfoMsg.UnFomatMsg: the count, the role, then each team-trial map (the
