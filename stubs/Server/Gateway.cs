@@ -19,6 +19,7 @@
 // from the settings ([map] and [mapN]).
 // A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
 // costs [map] entercost yuanbao (RecvValidMapListMsg and RecvChangeMoneyMsg again).
+// The areas' own requests are served in the partial files Gateway<Area>.cs.
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
 // role's, the map on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
@@ -254,10 +255,6 @@ public partial class Gateway : TcpService
         {
             HelperChoose(conn);
         }
-        else if (head.m_ID == s_HellJoin && conn.m_Role != null)
-        {
-            HellJoin(conn);
-        }
         else if (head.m_ID == DepositId && conn.m_Role != null)
         {
             Deposit(conn);
@@ -342,6 +339,98 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             ContinuousLogin(conn, conn.m_Role, head.m_ID == Ids.SpcSignIn);
         }
+        else if ((head.m_ID == new SendWingRankUpMsg().m_ID || head.m_ID == new SendWingLevelUpMsg().m_ID) && conn.m_Role != null)
+        {
+            // SendWingRankUpMsg / SendWingLevelUpMsg.FomatMsg: type, item, count
+            byte type = NetMsg.UnFormatByte();
+            int item = NetMsg.UnFormatInt();
+            int count = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + " type " + type + " item " + item + " x" + count);
+            if (head.m_ID == new SendWingRankUpMsg().m_ID) WingRankUp(conn, conn.m_Role, type, item, count); else WingLevelUp(conn, conn.m_Role, type, item, count);
+        }
+        else if (head.m_ID == new SendWingYuHuaMsg().m_ID && conn.m_Role != null)
+        {
+            // SendWingYuHuaMsg.FomatMsg: slot, partner
+            int index = NetMsg.UnFormatInt();
+            int partner = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendWingYuHuaMsg slot " + index + " partner " + partner);
+            WingYuHua(conn, conn.m_Role, index, partner);
+        }
+        else if ((head.m_ID == new SendNM_QUERY_SUMM_RIDE().m_ID || head.m_ID == new SendNM_QUERY_DISSUMM_RIDE().m_ID) && conn.m_Role != null)
+        {
+            // SendNM_QUERY_SUMM_RIDE / SendNM_QUERY_DISSUMM_RIDE.FomatMsg: rideindex
+            int index = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " " + Ids.NameOf(head.m_ID) + " ride " + index);
+            Ride(conn, conn.m_Role, head.m_ID == new SendNM_QUERY_SUMM_RIDE().m_ID, index);
+        }
+        else if (head.m_ID == new CultiBeginMsg().m_ID && conn.m_Role != null)
+        {
+            // CultiBeginMsg.FomatMsg: an error byte (0)
+            NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " CultiBeginMsg, rounds left " + conn.m_Role.m_CultiTimes);
+            CultivateBegin(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SeReZazenBeginMsg().m_ID && conn.m_Role != null)
+        {
+            // SeReZazenBeginMsg.FomatMsg: an int (0)
+            NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SeReZazenBeginMsg");
+            ZazenBegin(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new RecvHellHuoDongTimeMsg().m_ID && conn.m_Role != null)
+        {
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " RecvHellHuoDongTimeMsg (the hell's times asked)");
+            HellTime(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SeRecvNM_HELL_TIME_INFOMsg().m_ID && conn.m_Role != null)
+        {
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SeRecvNM_HELL_TIME_INFOMsg (the hell's ranking asked)");
+            HellRanking(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendHellJoinHuoDongMsg().m_ID && conn.m_Role != null)
+        {
+            HellJoin(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendLHSLEnterMapMsg().m_ID && conn.m_Role != null)
+        {
+            TrialEnter(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendNM_ACTIVITY_ENTERGUARDWARMsg().m_ID && conn.m_Role != null)
+        {
+            GuardWarEnter(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendNM_ACTIVITY_GUARDWARAWARD().m_ID && conn.m_Role != null)
+        {
+            GuardWarAward(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendSkyEnterTimeMsg().m_ID && conn.m_Role != null)
+        {
+            // SendSkyEnterTimeMsg: no body
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendSkyEnterTimeMsg");
+            SkyTime(conn);
+        }
+        else if (head.m_ID == new SendSkyEnterMsg().m_ID && conn.m_Role != null)
+        {
+            SkyEnter(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendSkyShopApplyLimitMsg().m_ID && conn.m_Role != null)
+        {
+            // SendSkyShopApplyLimitMsg.FomatMsg: the role
+            NetMsg.UnFormatInt64();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendSkyShopApplyLimitMsg");
+            SendSkyLimits(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendSkyExchangeItemMsg().m_ID && conn.m_Role != null)
+        {
+            SkyExchange(conn, conn.m_Role);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -407,6 +496,10 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
         }
         SendWing(conn, role);
+        SendRides(conn, role);
+        SendCultivateTimes(conn, role);
+        SendZazenAward(conn, role);
+        SendActivityStates(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
         Ids.Head(Ids.RecvNewComerGuid);
         NetMsg.FormatByte(role.m_Guide);
@@ -531,16 +624,23 @@ public partial class Gateway : TcpService
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
     // total time, time left, an int, low count, four YuHua partner ids, a string, a byte. No
-    // blessing or timer yet.
+    // timer yet.
     static void SendWing(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvWingLoginPush);
         NetMsg.FormatInt64(role.m_Id);
         NetMsg.FormatInt(role.m_WingId);
         NetMsg.FormatInt(role.m_WingLevel);
-        for (int i = 0; i < 10; i++)
+        NetMsg.FormatInt(role.m_WingBless);
+        NetMsg.FormatInt(role.m_WingProgress);
+        for (int i = 0; i < 3; i++)
         {
             NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatInt(role.m_WingLowCnt);
+        foreach (int id in role.m_WingYuHua)
+        {
+            NetMsg.FormatInt(id);
         }
         NetMsg.FormatString(string.Empty);
         NetMsg.FormatByte(0);
@@ -594,7 +694,7 @@ public partial class Gateway : TcpService
         Ids.Head(Ids.RecvEnterMap);
         NetMsg.FormatString(Map(id, "name"));
         NetMsg.FormatString(scene);
-        NetMsg.FormatInt(id);
+        NetMsg.FormatInt(MapInt(id, "mapid") != 0 ? MapInt(id, "mapid") : id);
         NetMsg.FormatInt64(MapInt(id, "instance"));
         NetMsg.FormatInt(Fixed(Map(id, "x")));
         NetMsg.FormatInt(Fixed(Map(id, "z")));
@@ -790,6 +890,7 @@ public partial class Gateway : TcpService
                 to.Send(NetMsg.EndFormat());
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
+            ActivityKill(conn, role, f);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             GradeAward(conn, npc, exp);
             if (exp == 0)

@@ -8,9 +8,8 @@
 // (RecvJoinBarracksMsg), and is refused to a role that has joined one. Helper partners: the list
 // (SendApplyHelpfulPartnerListMsg) is the other roles of the server that have partners, each with
 // its lineup (RecvHelpfulPartnerListMsg); the choice (SendChooseHelpfulPartnerMsg) is kept for the
-// next dungeon (RecvHelpfulPartnerChooseResMsg), and the hell's join (SendHellJoinHuoDongMsg) is
-// answered (RecvHellJoinHuoDongMsg) and enters the hell's map, 9007 (9008 for mode 2), with the
-// helper partner (RecvHelpfulPartnerInfoMsg). The seven stars: on entering
+// next dungeon (RecvHelpfulPartnerChooseResMsg), and a hell joined (GatewayEvents.cs) brings it
+// along (RecvHelpfulPartnerInfoMsg). The seven stars: on entering
 // (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
 // refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
 // of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
@@ -31,7 +30,6 @@ public partial class Gateway
     static readonly ushort s_JoinedBarracks = new RecvJoinBarracksMsg().m_ID;
     static readonly ushort s_HelperList = new SendApplyHelpfulPartnerListMsg().m_ID;
     static readonly ushort s_HelperChoose = new SendChooseHelpfulPartnerMsg().m_ID;
-    static readonly ushort s_HellJoin = new SendHellJoinHuoDongMsg().m_ID;
 
     // What the gateway sends of these jobs on entering.
     void EnterCharacterHelper(Connection conn, Role role)
@@ -278,32 +276,13 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerChooseResMsg " + err);
     }
 
-    // SendHellJoinHuoDongMsg.FomatMsg: the mode (0, 1). RecvHellJoinHuoDongMsg.UnFomatMsg: err (0
-    // joined, 49 below globalconf DiFuLv); then the hell's map is entered with the chosen helper
-    // partner (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id;
-    // -1 none).
-    void HellJoin(Connection conn)
+    // A hell joined (GatewayEvents.cs: HellJoin) has the helper partner the role chose before
+    // (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id; -1 none).
+    void SendHelperPartner(Connection conn, Role role)
     {
-        byte mode = NetMsg.UnFormatByte();
-        NetMsg.EndUnFormat();
-        Role role = conn.m_Role;
-        int level = int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("DiFuLv", "Value"), "0"));
-        byte err = (byte)(role.m_Level < level ? 49 : 0);
-        Log.Line(conn.m_Name + " <- " + s_HellJoin + " SendHellJoinHuoDongMsg mode " + mode);
-        ushort id = new RecvHellJoinHuoDongMsg().m_ID;
-        Ids.Head(id);
-        NetMsg.FormatByte(err);
-        conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + id + " RecvHellJoinHuoDongMsg err " + err);
-        if (err != 0)
-        {
-            return;
-        }
-        role.m_MapId = mode == 0 ? 9007 : 9008;
-        EnterMap(conn, role, 0);
         Role helper = State.FindRole(role.m_HelperMaster);
         int index = helper != null ? helper.m_Partners.IndexOf(role.m_HelperPartner) : -1;
-        id = new RecvHelpfulPartnerInfoMsg().m_ID;
+        ushort id = new RecvHelpfulPartnerInfoMsg().m_ID;
         Ids.Head(id);
         NetMsg.FormatInt64(index >= 0 ? helper.m_Id : 0);
         NetMsg.FormatInt64(index >= 0 ? helper.m_Id * 1000 + index + 1 : 0);

@@ -133,6 +133,35 @@ public class Role
     public string m_SignDay = string.Empty;
     // The dungeon entries used: "map:mode" to the count.
     public Dictionary<string, int> m_Entries = new Dictionary<string, int>();
+    // The wing's blessing toward the next rank, its infusion progress toward the next level, the
+    // low dans its partners made, and the partners given to it (four slots, 0 empty).
+    public int m_WingBless;
+    public int m_WingProgress;
+    public int m_WingLowCnt;
+    public int[] m_WingYuHua = new int[4];
+    // The rides (their descriptions; index 1 up) and the one summoned (0 none).
+    public List<string> m_Rides = new List<string>();
+    [JsonIgnore]
+    public int m_Riding;
+    // The cultivation rounds left.
+    public int m_CultiTimes;
+    // Since when the role meditates (DateTime.MinValue: it does not).
+    public DateTime m_ZazenSince = DateTime.MinValue;
+    // The hell: the tries made today, when the role last joined, the stages it passed and the
+    // seconds it took.
+    public short m_HellCnt;
+    public DateTime m_HellJoined;
+    public int m_HellPassed;
+    public int m_HellSeconds;
+    // The guard war: the city whose war the role is in (-1 none), its score there, the cities it
+    // defended, its honour award (0 none, 1 to take, 2 taken).
+    [JsonIgnore]
+    public int m_GuardCity = -1;
+    public long m_GuardScore;
+    public bool[] m_GuardDefended = new bool[3];
+    public byte m_GuardAward;
+    // The sky shop: how many of each tiangong row the role took.
+    public Dictionary<int, int> m_SkyBought = new Dictionary<int, int>();
 }
 
 public class RoleMail

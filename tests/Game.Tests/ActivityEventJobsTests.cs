@@ -1,0 +1,107 @@
+using Xunit;
+
+/// <summary>
+/// Activity jobs of issue 21 (A2 hell, A3 team trial, A4 guard war, A5 sky event), from the
+/// activity hub, through the player and the server stand-in.
+/// </summary>
+public class ActivityEventJobsTests : PlayerSession
+{
+    const string Hub = A + "GodRegionBoard(Clone)/";
+    const string OpenHub = "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)\"";
+    const string Flow = A + "ScreenFlowWord";
+
+    static string[] Tab(int tab, params string[] more)
+    {
+        return Then(new[] { OpenHub, "wait " + Hub, "wait 10", "touch " + Hub + "Tag/Item/Check" + tab, "wait 1s" }, more);
+    }
+
+    // A2: the hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
+    // enters the hell's first stage, auto-battle passes it, and the ranking has the role first
+    // with one stage.
+    [Fact]
+    public void HellJoinedInTheFreeModeAndRanked()
+    {
+        const string Hell = Hub + "Play/HellHuoDongBoard(Clone)/", Ranking = A + "HellHonourBroad(Clone)";
+        StartServerWithRole("level=35\nguide=44\nyuanbao=100", "");
+        string output = Play(EnterGame("hell2", Then(Tab(3, "touch " + Hell + "Mode/Checkbox2", "touch \"" + Hell + "Button(baoming)\"", "wait 10",
+            "show " + Flow, "wait 2s", "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"",
+            "wait " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "wait 10", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo",
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
+            "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel", "quit")));
+
+        Assert.Contains("label: Not enough yuanbao", output);
+        Assert.Equal(1, Count(ServerLog, "SendHellJoinHuoDongMsg mode"));
+        Assert.Contains("RecvEnterMapMsg map 9007", ServerLog);
+        Assert.Contains("Label(chuangguo) label: 1", output);
+        Assert.Contains("Label(chuangguo) label: 2", output);
+        Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 1", output.Replace("\r", ""));
+    }
+
+    // A3: the trial tab lists the two team-trial maps; the second, above the role's level, shows
+    // its condition and no enter button; the first is entered for its stamina.
+    [Fact]
+    public void TeamTrialPagedAndTheOpenMapEntered()
+    {
+        const string Trial = Hub + "Play/LunHuiShiLianBoard(Clone)";
+        StartServerWithRole("level=30\nguide=44\nstamina=100", "");
+        string output = Play(EnterGame("lhsl3", Tab(8, "show " + Trial, "touch \"" + Trial + "/Right Chong Button\"", "wait 10", "show " + Trial + "/Detail",
+            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 10", "touch \"" + Trial + "/Left Chong Button\"", "wait 10",
+            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 2s", "quit")));
+
+        Assert.Contains("Strength/Label label: 100/100\n  Detail/Tips label: Stamina cost: 10", output.Replace("\r", ""));
+        Assert.Contains("Condition label: Level [ff0000]40[-]", output);
+        Assert.Contains("the touch goes to Prize0", output);
+        Assert.Equal(1, Count(ServerLog, "SendLHSLEnterMapMsg map 9301"));
+        Assert.Contains("RecvSpcStrenghMsg stamina 90", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 9301", ServerLog);
+    }
+
+    // A4: Baoxiang (level 40) is refused to a level-35 role and so is an award before any war;
+    // Chang'an's war is entered, its monster killed by auto-battle, the city defended, and back in
+    // town its honour ranking has the role and the award is taken.
+    [Fact]
+    public void CityDefendedThenItsHonourAwardTaken()
+    {
+        const string War = Hub + "Play/GuardWarBroad(Clone)/", Box = A + "Popbox1Broad(Clone)";
+        StartServerWithRole("level=35\nguide=44", "");
+        string output = Play(EnterGame("guard4", Then(Then(Tab(5, "touch " + War + "TipPanel/EnterButton", "wait 10", "show " + Flow, "wait 2s",
+            "touch " + Hub + "Tag/Item/Check4", "wait 1s", "touch " + War + "TipPanel/HonourButton", "wait 10", "touch " + War + "HonourPanel/RewardButton",
+            "wait 10", "show " + Flow, "touch " + War + "HonourPanel/BackButton", "wait 10", "touch " + War + "TipPanel/EnterButton", "wait 1s",
+            "touch " + Hub + "Close", "wait 1s", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Box, "wait 10", "show " + Box,
+            "touch \"" + Box + "/Button(center)\"", "wait 2s"), Tab(4, "show " + War + "TipPanel", "touch " + War + "TipPanel/HonourButton", "wait 10",
+            "show " + War + "HonourPanel", "touch " + War + "HonourPanel/RewardButton", "wait 10", "show " + Flow)), "quit")));
+
+        Assert.Contains("label: Your level is too low for this city", output);
+        Assert.Contains("label: No defended city to reward", output);
+        Assert.Contains("Label(noticeCenter) label: The city is defended", output);
+        Assert.Contains("RemainLabel label: The guard war is over", output);
+        Assert.Contains("Cell_0/PlayerName label: Heroguard4\n  ScrollPanel/GameObject/Cell_0/PlayerIntegral label: 50", output.Replace("\r", ""));
+        Assert.Contains("label: Honour award: 50 gold", output);
+        Assert.Equal(1, Count(ServerLog, "SendNM_ACTIVITY_ENTERGUARDWARMsg, city 0"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
+    }
+
+    // A5: the sky tab opens on its cover; its shop exchanges two of the first goods and one of the
+    // second for 300 fame, refuses a third good's "+" with no fame left, and the cover's sign-up
+    // enters the sky's map.
+    [Fact]
+    public void TwoSkyShopExchangesThenTheCoverSignsUp()
+    {
+        const string Cover = Hub + "Play/SkyActivityCoverBoard(Clone)/", Shop = Hub + "Play/SkyShopBoard(Clone)/", Buy = Shop + "Buy Notice/";
+        StartServerWithRole("level=30\nguide=44\nfame=300", "");
+        string output = Play(EnterGame("sky5", Tab(0, "show " + Cover + "Cover", "touch \"" + Cover + "Cover/Shop Button\"", "wait 1s",
+            "touch \"" + Shop + "Shelf/Item1/Buy Button\"", "wait 10", "touch \"" + Buy + "+ Button\"", "wait 5", "touch \"" + Buy + "Affirm Button\"", "wait 1s",
+            "touch \"" + Shop + "Shelf/Item2/Buy Button\"", "wait 10", "touch \"" + Buy + "Affirm Button\"", "wait 3s",
+            "touch \"" + Shop + "Shelf/Item3/Buy Button\"", "wait 10", "touch \"" + Buy + "+ Button\"", "wait 10", "show " + Flow,
+            "touch \"" + Buy + "Close Button\"", "wait 5", "show " + Shop + "Shelf", "touch " + Cover + "Tag_Cover", "wait 1s",
+            "touch \"" + Cover + "Cover/Sign Button\"", "wait 2s", "quit")));
+
+        Assert.Contains("  Time label: 300", output);
+        Assert.Contains("Item1/Name label: [FFFFFF]Sky Jade\n  Item1/Limit label: Left: 3", output.Replace("\r", ""));
+        Assert.Contains("Item2/Name label: [FFFFFF]Cloud Silk\n  Item2/Limit label: Left: 4", output.Replace("\r", ""));
+        Assert.Contains("label: Not enough fame", output);
+        Assert.Equal(2, Count(ServerLog, "RecvSkyExchangeItemResultMsg err 0"));
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2400001 count 2", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 7001", ServerLog);
+    }
+}
