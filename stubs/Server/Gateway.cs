@@ -507,12 +507,10 @@ public partial class Gateway : TcpService
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
         EnterSocial(conn, role);
-        EnterMap(conn, role, 0);
-        SendValidMaps(conn);
-        EnterCharacterHelper(conn, role);
         SendContinuousLogin(conn, role);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
+        EnterCharacterHelper(conn, role);
         EnterOnlineAward(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");

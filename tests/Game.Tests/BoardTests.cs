@@ -36,6 +36,7 @@ public class BoardTests
         { "AnouncementBoardManager", "shows nothing at level 1" },
         { "CreateRoleManager", "opens in the login level (StartupTests)" },
         { "DanGuardCoverManager", "its preview needs the camera that UICharacterManager makes with the partner boards" },
+        { "BeiDouQiXingManager", "opens from level 30 (beidouopen), above the level of these tests" },
     };
 
     // Every UI manager of the game whose Show loads a board.

@@ -87,8 +87,9 @@ public class SocialJobsTests : PlayerSession
         Assert.Contains("FriendMsg type 6 Herofrndb errcode 2", ServerLog);
     }
 
-    // Two mails of [role] mails are in the box: the first is read, its two potions and gold taken
-    // into the bag and purse, and deleted; deleting the second, unread, asks first.
+    // Two mails of [role] mails are in the box: the first is read, its two items (item_main 2300000,
+    // named Gold) and gold taken into the bag and purse, and deleted; deleting the second, unread,
+    // asks first.
     [Fact]
     public void AMailIsReadItsAttachmentTakenAndDeleted()
     {
@@ -103,7 +104,7 @@ public class SocialJobsTests : PlayerSession
         Assert.Contains("0/sender label: Shop", shown[1]);
         Assert.Contains("1/subject label: Hello", shown[1]);
         Assert.Contains("Content label: Two potions", shown[2]);
-        Assert.Contains("Item0/name label: X2", shown[2]);
+        Assert.Contains("Item0/name label: GoldX2", shown[2]);
         Assert.DoesNotContain("Item0", shown[3]);
         Assert.Contains("0/sender label: Frienda", shown[4]);
         Assert.DoesNotContain("Shop", shown[4]);
