@@ -12,7 +12,7 @@
 // (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
-// handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
+// handed in (RecvTaskOverMsg) and the next main-line task (GatewayTasks.cs), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
 // with the role alive again (RecvMeReliveMsg), SendChallengeUnfreezeMsg with the summoned partner on the
 // map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
@@ -163,21 +163,7 @@ public partial class Gateway : TcpService
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
-            // TaskGetPriseMsg.FomatMsg: taskID
-            int task = NetMsg.UnFormatInt();
-            NetMsg.EndUnFormat();
-            bool held = conn.m_Role.m_Tasks.Remove(task);
-            Log.Line(conn.m_Name + " <- " + head.m_ID + " TaskGetPriseMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
-            if (!held)
-            {
-                return;
-            }
-            // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in), taskID
-            Ids.Head(Ids.RecvTaskOver);
-            NetMsg.FormatByte(0);
-            NetMsg.FormatInt(task);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+            HandIn(conn, head.m_ID);
         }
         else if (head.m_ID == new SendSeeOtherBuffListMsg().m_ID && conn.m_Role != null)
         {
@@ -265,13 +251,7 @@ public partial class Gateway : TcpService
         }
         foreach (int task in role.m_Tasks.Keys)
         {
-            // RecvTaskNewMsg.UnFomatMsg: taskID, taskType, taskQuality
-            Ids.Head(Ids.RecvTaskNew);
-            NetMsg.FormatInt(task);
-            NetMsg.FormatByte(role.m_Tasks[task]);
-            NetMsg.FormatByte(0);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
+            SendNewTask(conn, task, role.m_Tasks[task]);
         }
         SendWing(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
