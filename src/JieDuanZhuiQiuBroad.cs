@@ -124,12 +124,12 @@ public class JieDuanZhuiQiuBroad : MonoBehaviour
 
     /// <summary>
     /// Gives the highest nonzero goal level not above curLevel, or 0 if none. It stops at the first
-    /// larger level, so the table must be ordered by level.
+    /// larger level, so the table must be ordered by level. The goals are rows 1 to the row count.
     /// </summary>
     private int GetSelectLevel(int curLevel)
     {
         int num = 0;
-        for (int i = 0; i < this.m_Table.GetIniCount(); i++)
+        for (int i = 1; i <= this.m_Table.GetIniCount(); i++)
         {
             int num3 = Convert.ToInt32(this.m_Table.GetIniData(i.ToString(), "level"));
             if (num3 > curLevel)

@@ -22,4 +22,22 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Content label: Beat Npc 1(0/1)", output);
         Assert.Contains("RecvTaskOverMsg task 17", ServerLog);
     }
+
+    // The helper's stage goals: six zhuiqiu rows on two pages; past the last page the next-page button
+    // takes no touch; a goal picked shows its text.
+    [Fact]
+    public void StageGoalsArePaged()
+    {
+        const string Goals = A + "NewComerHelperBroad(Clone)/jieduanzhuiqiu";
+        string output = Play(EnterGame("goal1", "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Up/UpPlane/But(9set)\"",
+            "wait " + Goals, "wait 10", "show " + Goals, "touch \"" + Goals + "/Sprite (xiayiye)\"", "wait 10",
+            "touch \"" + Goals + "/Sprite (xiayiye)\"", "touch " + Goals + "/zhuiqiu2", "wait 5", "show " + Goals, "quit"));
+
+        Assert.Contains("PageLabel label: 1/2", output);
+        Assert.Contains("zhuiqiu1/Label1 label: Sky tasks", output);
+        Assert.Contains("PageLabel label: 2/2", output);
+        Assert.Contains("no collider takes the touch", output);
+        Assert.Contains("Content/item/Label label: Recruit partners and send them into battle.", output);
+        Assert.DoesNotContain("Exception", output);
+    }
 }
