@@ -202,6 +202,10 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
+        {
+            GuideDone(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();

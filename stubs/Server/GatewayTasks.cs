@@ -1,7 +1,9 @@
 // Stand-in for the game's gateway, its tasks (a part of Gateway): TaskGetPriseMsg for a task of the
 // role hands it in (RecvTaskOverMsg) and, for a main-line task (task_main Type 1), gives the next
 // one, the main-line row of task_main with the lowest id above it (RecvTaskNewMsg). The tracker's
-// TaskGetPriseMsg -1218 on each entry names no task and has no reply.
+// TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
+// done) moves the role's newcomer-guide step on by its count, which the next entry sends
+// (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
 using System;
 using GCGame.Table;
 
@@ -60,5 +62,14 @@ public partial class Gateway
         NetMsg.FormatByte(0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
+    }
+
+    // SendNewComerGuidMsg.FomatMsg: m_iGuidIndex, the guides done (the client sends 1)
+    void GuideDone(Connection conn, ushort id)
+    {
+        int done = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        conn.m_Role.m_Guide = (byte)(conn.m_Role.m_Guide + done);
+        Log.Line(conn.m_Name + " <- " + id + " SendNewComerGuidMsg " + done + " done, guide step " + conn.m_Role.m_Guide);
     }
 }

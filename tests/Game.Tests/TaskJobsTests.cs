@@ -40,4 +40,19 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Content/item/Label label: Recruit partners and send them into battle.", output);
         Assert.DoesNotContain("Exception", output);
     }
+
+    // A role at guide 41 (the world-map guide) is shown its first step at the main screen's map button;
+    // its tap opens the world map, where the guide moves on to its second step.
+    [Fact]
+    public void TheGuideMovesOnFromItsFirstStepToItsSecond()
+    {
+        const string Map = A + "MainBroad(Clone)/M_top/Map/icon/Button(map)";
+        StartServerWithRole("guide=41", "");
+        string output = Play(EnterGame("guide1", "wait " + Map + "/NewComerGuideBroad(Clone)", "show " + Map,
+            "touch \"" + Map + "/NewComerGuideBroad(Clone)/yuanquan/SlicedSprite (diceng)\"", "wait 2s", "show " + A + "WorldMapBroad(Clone)", "quit"));
+
+        Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Open the world map here", output);
+        Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Pick a map to enter", output);
+        Assert.Contains("RecvNewComerGuidMsg step 41", ServerLog);
+    }
 }
