@@ -10,6 +10,8 @@ public class SkyTaskData
     public List<SkyTaskDetail> m_skyDetailList = new List<SkyTaskDetail>();
     public bool m_isopened;
     public int m_finishLimit;
-    public int m_finishedCount;
+    // -1 until the server's first count (RecvSkyTaskCountMsg), which numbers the tasks on offer
+    // only when it differs from this.
+    public int m_finishedCount = -1;
     public int m_acceptLimit = 1;
 }

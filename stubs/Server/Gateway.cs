@@ -257,6 +257,7 @@ public partial class Gateway : TcpService
         {
             SendNewTask(conn, task, role.m_Tasks[task]);
         }
+        SendSkyCount(conn, role);
         SendWing(conn, role);
         // RecvNewComerGuidMsg.UnFomatMsg: the guide step, flag
         Ids.Head(Ids.RecvNewComerGuid);

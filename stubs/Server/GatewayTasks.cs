@@ -1,6 +1,7 @@
 // Stand-in for the game's gateway, its tasks (a part of Gateway): TaskGetPriseMsg for a task of the
 // role hands it in (RecvTaskOverMsg) and, for a main-line task (task_main Type 1), gives the next
-// one, the main-line row of task_main with the lowest id above it (RecvTaskNewMsg). The tracker's
+// one, the main-line row of task_main with the lowest id above it (RecvTaskNewMsg); the sky tasks
+// (Type 6) handed in are counted and told on entering and after each (RecvSkyTaskCountMsg). The tracker's
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
 // (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
@@ -33,7 +34,13 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
 
         Table table = m_Settings.ReadTable("task_main");
-        if (table.GetIniData(WindowTaskManager.ParseInttoString(task, 4), "Type") != "1")
+        string type = table.GetIniData(WindowTaskManager.ParseInttoString(task, 4), "Type");
+        if (type == "6")
+        {
+            conn.m_Role.m_SkyFinished++;
+            SendSkyCount(conn, conn.m_Role);
+        }
+        if (type != "1")
         {
             return;
         }
@@ -51,6 +58,17 @@ public partial class Gateway
             conn.m_Role.m_Tasks[next] = 1;
             SendNewTask(conn, next, 1);
         }
+    }
+
+    // RecvSkyTaskCountMsg.UnFomatMsg: the sky tasks handed in (a byte), from which the client numbers
+    // the sky tasks on offer
+    void SendSkyCount(Connection conn, Role role)
+    {
+        ushort id = new RecvSkyTaskCountMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte((byte)role.m_SkyFinished);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvSkyTaskCountMsg " + role.m_SkyFinished + " sky tasks done");
     }
 
     // RecvTaskNewMsg.UnFomatMsg: taskID, taskType, taskQuality

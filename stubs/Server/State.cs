@@ -78,6 +78,8 @@ public class Role
     // The role's life on its map, full on entering one.
     [JsonIgnore]
     public int m_Hp;
+    // The sky tasks (task_main Type 6) the role has handed in.
+    public int m_SkyFinished;
 }
 
 public class RoleItem

@@ -55,4 +55,19 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Pick a map to enter", output);
         Assert.Contains("RecvNewComerGuidMsg step 41", ServerLog);
     }
+
+    // In the main town 8100 the sky guard (script 56) stands at 10,0: talking to it opens the sky task
+    // board, whose three tasks the client numbers from the sky tasks done that the server tells it.
+    [Fact]
+    public void TheSkyGuardShowsTheSkyTasksOnOffer()
+    {
+        const string Sky = A + "SkyTaskBoard(Clone)";
+        StartServer(" --firstmap 8100");
+        string output = Play(EnterGame("sky1", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky, "quit"));
+
+        Assert.Contains("Background/Finish label: 0/10", output);
+        Assert.Contains("Details/Detail1/Name label: Sky task, green", output);
+        Assert.Contains("Details/Detail3/Goal label: Beat Npc 1(0/3)", output);
+        Assert.Contains("RecvSkyTaskCountMsg 0 sky tasks done", ServerLog);
+    }
 }
