@@ -176,8 +176,14 @@ public class GameInput
         }
     }
 
+    // The loop-task NPC (globalconf XunHuanRenWuNpc) has no talk of its own: it opens the loop tasks.
     void OnArriveTalk(int npcId)
     {
+        if (npcId == WindowTaskManager.m_xunhuanNPCID)
+        {
+            LoopTaskManager.Get().OpenLoopTask();
+            return;
+        }
         NPCDialogManager.Get().MoveStopNpcTalkWinPointTo(npcId);
     }
 

@@ -202,6 +202,14 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == new SendQueryLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            LoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendAcceptLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            AcceptLoopTask(conn, head.m_ID);
+        }
         else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
         {
             GuideDone(conn, head.m_ID);
