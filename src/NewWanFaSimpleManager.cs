@@ -32,11 +32,20 @@ public class NewWanFaSimpleManager : UIBase
     }
 
     /// <summary>
-    /// Left empty, so Show(true) and Show(false) in this class change nothing.
+    /// Loads the hint board the first time, then shows or hides it.
     /// </summary>
     public override void Show(bool isShow)
     {
-
+        m_isOpen = isShow;
+        if (!m_is_SendLoad && isShow)
+        {
+            m_is_SendLoad = true;
+            EUI.Get().Load(m_SrcName);
+        }
+        if (m_Broad != null)
+        {
+            m_Broad.gameObject.SetActiveRecursively(isShow);
+        }
     }
 
     Table temp;

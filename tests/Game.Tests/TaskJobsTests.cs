@@ -89,4 +89,19 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("label: You hold all the loop tasks you can", output);
         Assert.Contains("RecvTaskNewMsg loop task 5000202", ServerLog);
     }
+
+    // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
+    // the next function's hint comes on the top bar; a touch tells which function opens at which level.
+    [Fact]
+    public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
+    {
+        const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
+        StartServerWithRole("level=4", " --firstmap 9101");
+        string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
+            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 5", ServerLog);
+        Assert.Contains("Sprite(icon) sprite: huoban", output);
+        Assert.Contains("label: [ff0000][ff0000]Partners open at Lv.[-]8.[-]", output);
+    }
 }
