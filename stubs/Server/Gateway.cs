@@ -202,6 +202,10 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Slot(conn, head.m_ID == Ids.SkillAddSlot, slot, skill, type);
         }
+        else if (head.m_ID == new RecvKuaiSuWanChengMsg().m_ID && conn.m_Role != null)
+        {
+            QuickFinish(conn, head.m_ID);
+        }
         else if (head.m_ID == new SendQueryLoopTaskMsg().m_ID && conn.m_Role != null)
         {
             LoopTasks(conn, head.m_ID);
@@ -545,7 +549,7 @@ public partial class Gateway : TcpService
     // RecvValidMapListMsg.UnFomatMsg: the three modes' yuanbao costs of an entry beyond the free
     // ones, the count, then per map: scene id, per mode a score byte (0, not cleared) and the entries
     // left, and the area type. Every map of the settings with a scene is open ([mapN] or [map]
-    // entertimes).
+    // entertimes); a dungeon the role has cleared scores 1.
     void SendValidMaps(Connection conn)
     {
         System.Collections.Generic.List<int> maps = new System.Collections.Generic.List<int>();
@@ -569,7 +573,7 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt(id);
             for (int mode = 0; mode < 3; mode++)
             {
-                NetMsg.FormatByte(0);
+                NetMsg.FormatByte((byte)(conn.m_Role != null && conn.m_Role.m_Cleared.Contains(id) ? 1 : 0));
                 NetMsg.FormatInt(MapInt(id, "entertimes"));
             }
             NetMsg.FormatByte((byte)MapInt(id, "areatype"));
@@ -639,6 +643,7 @@ public partial class Gateway : TcpService
                 to.Send(NetMsg.EndFormat());
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
+            Cleared(conn);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             if (exp == 0)
             {

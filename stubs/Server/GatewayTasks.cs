@@ -5,6 +5,10 @@
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
 // (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
+// A dungeon (maptype 2) whose monsters the role has all killed is cleared (its score in
+// RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
+// costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
+// yuanbao, is answered with error 1.
 using System;
 using GCGame.Table;
 
@@ -89,5 +93,82 @@ public partial class Gateway
         NetMsg.EndUnFormat();
         conn.m_Role.m_Guide = (byte)(conn.m_Role.m_Guide + done);
         Log.Line(conn.m_Name + " <- " + id + " SendNewComerGuidMsg " + done + " done, guide step " + conn.m_Role.m_Guide);
+    }
+
+    // The living monsters (type 1) of the role's map.
+    System.Collections.Generic.List<long> LiveMonsters(Role role)
+    {
+        System.Collections.Generic.List<long> live = new System.Collections.Generic.List<long>();
+        string[] npcs = Npcs(role.m_MapId);
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            int hp;
+            if (npcs[i].Split(',')[1] == "1" && State.m_NpcHp.TryGetValue(NpcGuid(role.m_MapId, i), out hp) && hp > 0)
+            {
+                live.Add(NpcGuid(role.m_MapId, i));
+            }
+        }
+        return live;
+    }
+
+    void Cleared(Connection conn)
+    {
+        Role role = conn.m_Role;
+        if (MapInt(role.m_MapId, "maptype") != 2 || role.m_Cleared.Contains(role.m_MapId) || LiveMonsters(role).Count > 0)
+        {
+            return;
+        }
+        role.m_Cleared.Add(role.m_MapId);
+        Log.Line(conn.m_Name + " map " + role.m_MapId + " cleared");
+        SendValidMaps(conn);
+    }
+
+    // RecvKuaiSuWanChengMsg.FomatMsg: m_err (0); the reply's m_err 1: short of yuanbao.
+    void QuickFinish(Connection conn, ushort id)
+    {
+        NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int cost = int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("skipFbCost", "Value"), "0"));
+        bool cleared = role.m_Cleared.Contains(role.m_MapId);
+        Log.Line(conn.m_Name + " <- " + id + " RecvKuaiSuWanChengMsg map " + role.m_MapId + (cleared ? ", cost " + cost + " of " + role.m_YuanBao + " yuanbao" : ", not a cleared dungeon, not served"));
+        if (!cleared)
+        {
+            return;
+        }
+        if (role.m_YuanBao < cost)
+        {
+            Ids.Head(id);
+            NetMsg.FormatByte(1);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + id + " RecvKuaiSuWanChengMsg err 1");
+            return;
+        }
+        role.m_YuanBao -= cost;
+        // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, zhengqi, cense, the money paid in,
+        // yuanqi, showTip (1: tell the change), fame
+        ushort money = new RecvChangeMoneyMsg().m_ID;
+        Ids.Head(money);
+        NetMsg.FormatInt(role.m_Gold);
+        NetMsg.FormatInt(role.m_YuanBao);
+        for (int i = 0; i < 5; i++)
+        {
+            NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatByte(1);
+        NetMsg.FormatInt(role.m_Fame);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + money + " RecvChangeMoneyMsg yuanbao " + role.m_YuanBao);
+        System.Collections.Generic.List<Connection> all = Others(conn.m_InViewMap, role).ConvertAll(r => r.m_Gateway);
+        all.Add(conn);
+        foreach (long npc in LiveMonsters(role))
+        {
+            State.m_NpcHp[npc] = 0;
+            Fight(conn, all, npc, 0);
+        }
+        Ids.Head(id);
+        NetMsg.FormatByte(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvKuaiSuWanChengMsg err 0");
     }
 }

@@ -80,6 +80,8 @@ public class Role
     public int m_Hp;
     // The sky tasks (task_main Type 6) the role has handed in.
     public int m_SkyFinished;
+    // The dungeons (maptype 2) whose monsters the role has all killed.
+    public List<int> m_Cleared = new List<int>();
 }
 
 public class RoleItem

@@ -104,4 +104,23 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Sprite(icon) sprite: huoban", output);
         Assert.Contains("label: [ff0000][ff0000]Partners open at Lv.[-]8.[-]", output);
     }
+
+    // A VIP role with 10 yuanbao clears the dungeon 9101; entering it again, its quick finish (10
+    // yuanbao, globalconf skipFbCost) kills the monster; a second is refused for want of yuanbao.
+    [Fact]
+    public void AClearedDungeonIsQuicklyFinishedOnceForItsYuanbao()
+    {
+        const string Quick = A + "MainBroad(Clone)/M_top/Top/But(7kuaisuwancheng)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
+        StartServerWithRole("vip=1\nyuanbao=10", " --firstmap 9101");
+        Play(EnterGame("quick1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 12s", "quit"));
+        string output = Play(Then(LogIn("quick1", "secret"), "wait " + A + "MainBroad(Clone)", "wait " + Quick, "touch " + Quick, "wait " + Ok,
+            "touch " + Ok, "wait 10", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Quick, "wait " + Ok, "touch " + Ok, "wait 10",
+            "show " + A, "quit"));
+
+        Assert.Contains("map 9101 cleared", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg yuanbao 0", ServerLog);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 3", ServerLog);
+        Assert.Contains("label: Yuanbao -10", output);
+        Assert.Contains("ScreenFlowWord label: Not enough yuanbao", output);
+    }
 }
