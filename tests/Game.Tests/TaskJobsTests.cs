@@ -42,18 +42,28 @@ public class TaskJobsTests : PlayerSession
     }
 
     // A role at guide 41 (the world-map guide) is shown its first step at the main screen's map button;
-    // its tap opens the world map, where the guide moves on to its second step.
+    // its tap opens the world map, where the guide moves on to its second step. A guide done moves the
+    // role's guide step on at the server.
     [Fact]
     public void TheGuideMovesOnFromItsFirstStepToItsSecond()
     {
         const string Map = A + "MainBroad(Clone)/M_top/Map/icon/Button(map)";
         StartServerWithRole("guide=41", "");
-        string output = Play(EnterGame("guide1", "wait " + Map + "/NewComerGuideBroad(Clone)", "show " + Map,
+        string output = Play(EnterGame("guide1", "wait " + Map + "/NewComerGuideBroad(Clone)", "wait 5", "show " + Map,
             "touch \"" + Map + "/NewComerGuideBroad(Clone)/yuanquan/SlicedSprite (diceng)\"", "wait 2s", "show " + A + "WorldMapBroad(Clone)", "quit"));
 
         Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Open the world map here", output);
         Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Pick a map to enter", output);
         Assert.Contains("RecvNewComerGuidMsg step 41", ServerLog);
+
+        // The charge guide (21) is done with its one step, at the first-charge button: the role's step moves on.
+        const string Charge = A + "MainBroad(Clone)/M_top/Top/top/But(ShouChong)/NewComerGuideBroad(Clone)";
+        m_Server.Kill();
+        m_Server.WaitForExit();
+        System.IO.Directory.Delete(System.IO.Path.Combine(m_Root, "run"), true);
+        StartServerWithRole("guide=21\n[uiswitch]\nvipandleichong=1", "");
+        Play(EnterGame("guide2", "wait " + Charge, "wait 5", "touch \"" + Charge + "/yuanquan/SlicedSprite (diceng)\"", "wait 2s", "quit"));
+        Assert.Contains("SendNewComerGuidMsg 1 done, guide step 22", ServerLog);
     }
 
     // In the main town 8100 the sky guard (script 56) stands at 10,0: talking to it opens the sky task
@@ -113,8 +123,8 @@ public class TaskJobsTests : PlayerSession
         const string Quick = A + "MainBroad(Clone)/M_top/Top/But(7kuaisuwancheng)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
         StartServerWithRole("vip=1\nyuanbao=10", " --firstmap 9101");
         Play(EnterGame("quick1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 12s", "quit"));
-        string output = Play(Then(LogIn("quick1", "secret"), "wait " + A + "MainBroad(Clone)", "wait " + Quick, "touch " + Quick, "wait " + Ok,
-            "touch " + Ok, "wait 10", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Quick, "wait " + Ok, "touch " + Ok, "wait 10",
+        string output = Play(Then(LogIn("quick1", "secret"), "wait " + A + "MainBroad(Clone)", "wait " + Quick, "touch " + Quick, "wait " + Ok, "wait 5",
+            "touch " + Ok, "wait 10", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Quick, "wait " + Ok, "wait 5", "touch " + Ok, "wait 10",
             "show " + A, "quit"));
 
         Assert.Contains("map 9101 cleared", ServerLog);
