@@ -12,7 +12,7 @@
 // (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight) and, the last of a dungeon, its grade award (GatewayActivity.cs). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
-// handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
+// handed in (RecvTaskOverMsg) and the next main-line task (GatewayTasks.cs), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
 // with the role alive again (RecvMeReliveMsg), SendChallengeUnfreezeMsg with the summoned partner on the
 // map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
@@ -174,21 +174,7 @@ public partial class Gateway : TcpService
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
-            // TaskGetPriseMsg.FomatMsg: taskID
-            int task = NetMsg.UnFormatInt();
-            NetMsg.EndUnFormat();
-            bool held = conn.m_Role.m_Tasks.Remove(task);
-            Log.Line(conn.m_Name + " <- " + head.m_ID + " TaskGetPriseMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
-            if (!held)
-            {
-                return;
-            }
-            // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in), taskID
-            Ids.Head(Ids.RecvTaskOver);
-            NetMsg.FormatByte(0);
-            NetMsg.FormatInt(task);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+            HandIn(conn, head.m_ID);
         }
         else if (head.m_ID == new SendSeeOtherBuffListMsg().m_ID && conn.m_Role != null)
         {
@@ -431,6 +417,22 @@ public partial class Gateway : TcpService
         {
             SkyExchange(conn, conn.m_Role);
         }
+        else if (head.m_ID == new RecvKuaiSuWanChengMsg().m_ID && conn.m_Role != null)
+        {
+            QuickFinish(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendQueryLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            LoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendAcceptLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            AcceptLoopTask(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
+        {
+            GuideDone(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -487,14 +489,9 @@ public partial class Gateway : TcpService
         }
         foreach (int task in role.m_Tasks.Keys)
         {
-            // RecvTaskNewMsg.UnFomatMsg: taskID, taskType, taskQuality
-            Ids.Head(Ids.RecvTaskNew);
-            NetMsg.FormatInt(task);
-            NetMsg.FormatByte(role.m_Tasks[task]);
-            NetMsg.FormatByte(0);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
+            SendNewTask(conn, task, role.m_Tasks[task]);
         }
+        SendSkyCount(conn, role);
         SendWing(conn, role);
         SendRides(conn, role);
         SendCultivateTimes(conn, role);
@@ -794,7 +791,7 @@ public partial class Gateway : TcpService
     // RecvValidMapListMsg.UnFomatMsg: the three modes' yuanbao costs of an entry beyond the free
     // ones, the count, then per map: scene id, per mode a score byte (0, not cleared) and the entries
     // left, and the area type. Every map of the settings with a scene is open ([mapN] or [map]
-    // entertimes).
+    // entertimes); a dungeon the role has cleared scores 1.
     void SendValidMaps(Connection conn)
     {
         System.Collections.Generic.List<int> maps = new System.Collections.Generic.List<int>();
@@ -818,7 +815,7 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt(id);
             for (int mode = 0; mode < 3; mode++)
             {
-                NetMsg.FormatByte(0);
+                NetMsg.FormatByte((byte)(conn.m_Role != null && conn.m_Role.m_Cleared.Contains(id) ? 1 : 0));
                 NetMsg.FormatInt(EntriesLeft(conn.m_Role, id, mode));
             }
             NetMsg.FormatByte((byte)MapInt(id, "areatype"));
@@ -889,6 +886,7 @@ public partial class Gateway : TcpService
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
             ActivityKill(conn, role, f);
+            Cleared(conn);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             GradeAward(conn, npc, exp);
             if (exp == 0)

@@ -162,6 +162,10 @@ public class Role
     public byte m_GuardAward;
     // The sky shop: how many of each tiangong row the role took.
     public Dictionary<int, int> m_SkyBought = new Dictionary<int, int>();
+    // The sky tasks (task_main Type 6) the role has handed in.
+    public int m_SkyFinished;
+    // The dungeons (maptype 2) whose monsters the role has all killed.
+    public List<int> m_Cleared = new List<int>();
 }
 
 public class RoleMail
