@@ -265,6 +265,10 @@ public partial class Gateway : TcpService
         {
             ChoseCard(conn);
         }
+        else if (head.m_ID == BuyShopGoodsId && conn.m_Role != null)
+        {
+            BuyShopGoods(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

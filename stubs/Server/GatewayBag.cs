@@ -1,9 +1,9 @@
 // Stand-in for the game's gateway, the requests of the bag and its items (the partial class
 // Gateway of Gateway.cs): SendNM_GS_CL_DEPOSIT_ITEM moves an item between the bag, the storehouse
 // and the worn equipment (RecvItemChangeMsg for both containers); SendSaleGoodsMsg sells an item of
-// the bag for item_main's price (RecvItemChangeMsg and RecvChangeMoneyMsg); SendChangeNameMsg
-// renames the role for one rename card of the bag (globalconf ChangeNameItemID) and answers
-// RecvChangeNameMsg.
+// the bag for item_main's price (RecvItemChangeMsg, RecvChangeMoneyMsg and the shop's
+// RecvBuybackGoodsMsg); SendChangeNameMsg renames the role for one rename card of the bag
+// (globalconf ChangeNameItemID) and answers RecvChangeNameMsg.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +14,7 @@ public partial class Gateway
     static readonly ushort ChangeNameId = new SendChangeNameMsg().m_ID;
     static readonly ushort RecvChangeMoneyId = new RecvChangeMoneyMsg().m_ID;
     static readonly ushort RecvChangeNameId = new RecvChangeNameMsg().m_ID;
+    static readonly ushort RecvBuybackId = new RecvBuybackGoodsMsg().m_ID;
 
     // A container of the deposit request (eBroadType): 1 the worn equipment, 2 the bag, 3 the
     // storehouse; null for another (a partner's equipment).
@@ -101,6 +102,12 @@ public partial class Gateway
         SendItem(conn, eBroadType.WHERE_CARRY, item);
         role.m_Gold += gold;
         SendMoney(conn, role);
+        // RecvBuybackGoodsMsg: err (0 the shop took the goods), the goods' guid.
+        Ids.Head(RecvBuybackId);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt64(item.m_Guid);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + RecvBuybackId + " RecvBuybackGoodsMsg err 0 item " + item.m_Guid);
     }
 
     // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, two materials, recharge, yuanqi, the

@@ -1,0 +1,33 @@
+using Xunit;
+
+/// <summary>
+/// Economy jobs of issue 22 (E1 shop, ...), through the player and the server stand-in.
+/// </summary>
+public class EconomyJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/", Shop = A + "ShopBroad(Clone)/", Bag = A + "BagBroad(Clone)/", Tip = A + "TooltipBroad(Clone)/";
+
+    // With 100 yuanbao a herb (10) is bought at once and two rename cards (30 each) through the
+    // deal panel; the revive pill (500) is refused for too little yuanbao; the herb sells back to
+    // the shop for item_main's price 25.
+    [Fact]
+    public void TwoGoodsAreBoughtOneIsSoldAndTooLittleMoneyIsRefused()
+    {
+        StartServerWithRole("guide=44\nyuanbao=100", "");
+        string output = Play(EnterGame("shop1", "touch \"" + Main + "M_center/bottom/plane/b_but/But(7shop)\"", "wait " + Shop + "Item", "wait 10",
+            "touch " + Shop + "Item/1/item0/Button", "wait 1s", "touch " + Shop + "Item/1/item1/Button", "wait 10",
+            "type " + Shop + "DealPanel/Input/Background 2", "wait 5", "touch \"" + Shop + "DealPanel/Button(xiaobuy)\"", "wait 3s",
+            "touch " + Shop + "Item/2/item0/Button", "wait 5", "show " + A + "ScreenFlowWord", "show " + Shop,
+            "touch \"" + Shop + "Button(close)\"", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(2bag)\"", "wait " + Bag + "Grid", "wait 10",
+            "touch " + Bag + "Grid/Item02", "wait 10", "touch \"" + Tip + "TipPanel/Image Button(chushou)\"", "wait 10",
+            "touch " + Tip + "SellTipsPanel/Queding", "wait 1s", "show " + Bag, "quit"));
+
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2600001 count 1", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 3 item 4 id 2210011 count 2", ServerLog);
+        Assert.Contains("label: Not enough yuanbao", output);
+        Assert.Contains("Label(yuanbaoNum) label: 30", output);
+        Assert.DoesNotContain("id 2200025", ServerLog);
+        Assert.Contains("RecvBuybackGoodsMsg err 0 item 3", ServerLog);
+        Assert.Contains("Money/Label(gold) label: 1025", output);
+    }
+}
