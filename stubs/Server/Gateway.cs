@@ -269,6 +269,14 @@ public partial class Gateway : TcpService
         {
             BuyShopGoods(conn);
         }
+        else if (head.m_ID == PurchaseId && conn.m_Role != null)
+        {
+            Purchase(conn);
+        }
+        else if (head.m_ID == RechargeLogId && conn.m_Role != null)
+        {
+            RechargeLog(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

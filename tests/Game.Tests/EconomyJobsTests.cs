@@ -30,4 +30,27 @@ public class EconomyJobsTests : PlayerSession
         Assert.Contains("RecvBuybackGoodsMsg err 0 item 3", ServerLog);
         Assert.Contains("Money/Label(gold) label: 1025", output);
     }
+
+    // On the Wandoujia iOS channel (its SDK logs in), the 30 package and a typed 100 each get an
+    // order from the server that goes to the SDK, which answers unpaid, so no yuanbao comes; a
+    // typed "12a" is refused on the spot.
+    [Fact]
+    public void ARechargeGetsAnOrderAndIsToldUnpaid()
+    {
+        const string Recharge = A + "RechargeBroad(Clone)/";
+        m_Channel = "ios__dj";
+        StartServerWithRole("guide=44\nyuanbao=50", "");
+        string output = Play("wait " + Create + "Cards", "wait 1s", "type " + Create + "bottom/InputPanel/NameInput Herodj",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "touch \"" + Main + "M_center/bottom/plane/b_but/But(7shop)\"", "wait " + Shop + "Item", "touch \"" + Shop + "Button(chongzhi)\"",
+            "wait " + Recharge + "RechargePanel", "wait 10", "touch " + Recharge + "RechargePanel/Grid/cell_1/RechargeButton", "wait 1s",
+            "type " + Recharge + "Input 12a", "touch " + Recharge + "RechargeButton", "wait 5", "show " + A + "ScreenFlowWord",
+            "type " + Recharge + "Input 100", "touch " + Recharge + "RechargeButton", "wait 1s", "quit");
+
+        Assert.Contains("label: Enter a whole number", output);
+        Assert.Contains("NM_SPC_PURCHASEMsg order 1 server 1", ServerLog);
+        Assert.Contains("payment 1 of 300 coins on server 1 unpaid", output);
+        Assert.Contains("payment 2 of 1000 coins on server 1 unpaid", output);
+        Assert.DoesNotContain("RecvChangeMoneyMsg", ServerLog);
+    }
 }
