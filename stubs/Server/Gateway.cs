@@ -277,6 +277,14 @@ public partial class Gateway : TcpService
         {
             RechargeLog(conn);
         }
+        else if (head.m_ID == VipAwardId && conn.m_Role != null)
+        {
+            VipAward(conn);
+        }
+        else if (head.m_ID == TotalPayAwardId && conn.m_Role != null)
+        {
+            TotalPayAward(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -348,6 +356,7 @@ public partial class Gateway : TcpService
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         EnterCharacterHelper(conn, role);
+        EnterEconomy(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

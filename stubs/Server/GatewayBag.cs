@@ -110,21 +110,22 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + RecvBuybackId + " RecvBuybackGoodsMsg err 0 item " + item.m_Guid);
     }
 
-    // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, two materials, recharge, yuanqi, the
-    // show-tip byte (1: the change is told), fame.
-    static void SendMoney(Connection conn, Role role)
+    // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, two materials, the sum recharged,
+    // yuanqi, the show-tip byte (1: the change is told), fame.
+    static void SendMoney(Connection conn, Role role, byte showTip = 1)
     {
         Ids.Head(RecvChangeMoneyId);
         NetMsg.FormatInt(role.m_Gold);
         NetMsg.FormatInt(role.m_YuanBao);
-        for (int i = 0; i < 5; i++)
-        {
-            NetMsg.FormatInt(0);
-        }
-        NetMsg.FormatByte(1);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(role.m_Recharge);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatByte(showTip);
         NetMsg.FormatInt(role.m_Fame);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + RecvChangeMoneyId + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao);
+        Log.Line(conn.m_Name + " -> " + RecvChangeMoneyId + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " recharged " + role.m_Recharge);
     }
 
     // SendChangeNameMsg.FomatMsg: the new name. RecvChangeNameMsg: result (ChangeNameRes: 0 done, 2

@@ -102,6 +102,11 @@ public class Role
     public List<RoleItem> m_Cards;
     [JsonIgnore]
     public List<int> m_CardsPicked;
+    // The sum recharged (RecvChangeMoneyMsg's recharge) and the VIP and total-recharge awards taken
+    // (bit level-1 of each flag).
+    public int m_Recharge;
+    public int m_VipFlag;
+    public int m_TotalPayFlag;
 }
 
 public class RoleItem

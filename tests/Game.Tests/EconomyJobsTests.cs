@@ -32,7 +32,8 @@ public class EconomyJobsTests : PlayerSession
     }
 
     // On the Wandoujia iOS channel (its SDK logs in), the 30 package and a typed 100 each get an
-    // order from the server that goes to the SDK, which answers unpaid, so no yuanbao comes; a
+    // order from the server that goes to the SDK, which answers unpaid, so no yuanbao comes (the
+    // money is told once, on entering); a
     // typed "12a" is refused on the spot.
     [Fact]
     public void ARechargeGetsAnOrderAndIsToldUnpaid()
@@ -51,6 +52,28 @@ public class EconomyJobsTests : PlayerSession
         Assert.Contains("NM_SPC_PURCHASEMsg order 1 server 1", ServerLog);
         Assert.Contains("payment 1 of 300 coins on server 1 unpaid", output);
         Assert.Contains("payment 2 of 1000 coins on server 1 unpaid", output);
-        Assert.DoesNotContain("RecvChangeMoneyMsg", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "RecvChangeMoneyMsg gold 1000 yuanbao 50"));
+    }
+
+    // A VIP 2 role that recharged 1000 (100 by yuanBaoBiLi) opens the first top-up button, past
+    // its guide step: it claims the VIP 1 and 2 prizes, finds VIP 3's button off, and claims the
+    // total-recharge prizes of 38 and 100.
+    [Fact]
+    public void VipAndTotalRechargePrizesAreClaimed()
+    {
+        const string Vip = A + "VipAndLeiChongBoard(Clone)/VipBoard/", Lc = A + "VipAndLeiChongBoard(Clone)/LeiChongBoard/";
+        StartServerWithRole("guide=44\nvip=2\nrecharge=1000\n[uiswitch]\nvipandleichong=1", "");
+        string output = Play(EnterGame("vip1", "touch \"" + Main + "M_top/Top/top/But(ShouChong)\"", "wait " + Vip + "TakenButton", "wait 10",
+            "touch " + Vip + "TakenButton", "wait 1s", "touch " + Vip + "RightButton", "wait 10", "touch " + Vip + "TakenButton", "wait 1s",
+            "show " + Vip, "touch " + Vip + "RightButton", "wait 10", "touch " + Vip + "TakenButton", "wait 1s",
+            "touch " + A + "VipAndLeiChongBoard(Clone)/Common/LcTab", "wait 10", "touch " + Lc + "TakenButton", "wait 1s",
+            "touch " + Lc + "RightButton", "wait 10", "touch " + Lc + "TakenButton", "wait 1s", "show " + Lc, "quit"));
+
+        Assert.Contains("RecvGetVipAwardMsg err 0 flag 3", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 3 item 4 id 2210011 count 2", ServerLog);
+        Assert.DoesNotContain("SendGetVipAwardMsg level 3", ServerLog);
+        Assert.Contains("RecvGetTotalPayAwardMsg err 0 flag 3", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2210011 count 1", ServerLog);
+        Assert.Equal(2, Count(output, "TakenButton/Sprite (lingqu)/Label label: To the shop"));
     }
 }
