@@ -285,6 +285,18 @@ public partial class Gateway : TcpService
         {
             TotalPayAward(conn);
         }
+        else if (head.m_ID == QianDaoInfoId && conn.m_Role != null)
+        {
+            QianDaoInfo(conn);
+        }
+        else if (head.m_ID == QianDaoId && conn.m_Role != null)
+        {
+            QianDao(conn);
+        }
+        else if (head.m_ID == LianQianAwardId && conn.m_Role != null)
+        {
+            LianQianAward(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

@@ -5,6 +5,10 @@
 // paid order, which no stand-in reports); RechargeLogMsg is logged. On entering, the sum recharged
 // (RecvChangeMoneyMsg); SendGetVipAwardMsg and SendGetTotalPayAward give a reached level's award of
 // the vip and total_pay tables once (RecvGetVipAwardMsg, RecvGetTotalPayAwardMsg with the flags).
+// The sign-in calendar: SendApplyQianDaoInfoMsg, SendQianDaoAndBuQianMsg (today's sign-in with
+// sign_everyday's item, a missed day's for globalconf PatchSignInCost yuanbao) and
+// SendGetLianQianAwardMsg (a streak tier of sign_ordinary, RecvGetLianQianAwardMsg) are answered
+// with the month's state (RecvQianDaoInfoMsg).
 using System;
 using System.Collections.Generic;
 
@@ -22,6 +26,11 @@ public partial class Gateway
     static readonly ushort RecvVipAwardId = new RecvGetVipAwardMsg().m_ID;
     static readonly ushort TotalPayAwardId = new SendGetTotalPayAward().m_ID;
     static readonly ushort RecvTotalPayAwardId = new RecvGetTotalPayAwardMsg().m_ID;
+    static readonly ushort QianDaoInfoId = new SendApplyQianDaoInfoMsg().m_ID;
+    static readonly ushort QianDaoId = new SendQianDaoAndBuQianMsg().m_ID;
+    static readonly ushort LianQianAwardId = new SendGetLianQianAwardMsg().m_ID;
+    static readonly ushort RecvLianQianAwardId = new RecvGetLianQianAwardMsg().m_ID;
+    static readonly ushort RecvQianDaoInfoId = new RecvQianDaoInfoMsg().m_ID;
 
     // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods' item id, the number. The goods
     // cost price * n + priceadd * n(n-1)/2 yuanbao (ShopBroad.TotalMoney); a role that cannot pay
@@ -158,5 +167,124 @@ public partial class Gateway
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + replyId + " " + (replyId == RecvVipAwardId ? "RecvGetVipAwardMsg" : "RecvGetTotalPayAwardMsg") + " err " + err + " flag " + flag);
         return flag;
+    }
+
+    // The calendar's today ([role] signdate, else the machine's date); a new month starts the
+    // role's calendar over.
+    DateTime SignToday(Role role)
+    {
+        string date = m_Settings.Get("role", "signdate");
+        DateTime today = date == string.Empty ? DateTime.Today : DateTime.ParseExact(date, "M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        if (role.m_SignMonth != today.Year * 100 + today.Month)
+        {
+            role.m_SignMonth = today.Year * 100 + today.Month;
+            role.m_SignFlag = 0;
+            role.m_SignAwards = 0;
+        }
+        return today;
+    }
+
+    // The signed days up to today without a gap (EverydayQianDaoBoard.SignCnt).
+    static int SignStreak(Role role, int today)
+    {
+        int count = 0;
+        for (int day = today; day > 0 && (role.m_SignFlag & (1L << day)) != 0; day--)
+        {
+            count++;
+        }
+        return count;
+    }
+
+    // RecvQianDaoInfoMsg: the server time, the signed days, the five tiers' states (1 taken, 2 the
+    // streak reaches sign_ordinary's ContDay, 0 not).
+    void SendQianDaoInfo(Connection conn, Role role)
+    {
+        DateTime today = SignToday(role);
+        GCGame.Table.Table tiers = m_Settings.ReadTable("sign_ordinary");
+        int streak = SignStreak(role, today.Day);
+        Ids.Head(RecvQianDaoInfoId);
+        NetMsg.FormatString(today.ToString("M/d/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
+        NetMsg.FormatInt64(role.m_SignFlag);
+        string states = string.Empty;
+        for (int tier = 1; tier <= 5; tier++)
+        {
+            byte state = (byte)((role.m_SignAwards & (1 << tier)) != 0 ? 1 : streak >= int.Parse(Or(tiers.GetIniData((today.Month * 100 + tier).ToString(), "ContDay"), "99")) ? 2 : 0);
+            NetMsg.FormatByte(state);
+            states += state;
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + RecvQianDaoInfoId + " RecvQianDaoInfoMsg " + today.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture) + " signed " + role.m_SignFlag + " streak " + streak + " tiers " + states);
+    }
+
+    // SendApplyQianDaoInfoMsg: no body.
+    void QianDaoInfo(Connection conn)
+    {
+        NetMsg.EndUnFormat();
+        Log.Line(conn.m_Name + " <- " + QianDaoInfoId + " SendApplyQianDaoInfoMsg");
+        SendQianDaoInfo(conn, conn.m_Role);
+    }
+
+    // SendQianDaoAndBuQianMsg.FomatMsg: the day. Today signs for sign_everyday's ShowID item
+    // (id;count) of the day; an earlier unsigned day of the month for PatchSignInCost yuanbao.
+    void QianDao(Connection conn)
+    {
+        int day = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        DateTime today = SignToday(role);
+        int cost = day < today.Day ? int.Parse(m_Settings.ReadTable("globalconf").GetIniData("PatchSignInCost", "Value")) : 0;
+        bool signs = day >= 1 && day <= today.Day && (role.m_SignFlag & (1L << day)) == 0 && cost <= role.m_YuanBao;
+        Log.Line(conn.m_Name + " <- " + QianDaoId + " SendQianDaoAndBuQianMsg day " + day + (signs ? cost > 0 ? ", made up for " + cost : string.Empty : ", signed, not this month's past or too little yuanbao, not served"));
+        if (!signs)
+        {
+            return;
+        }
+        role.m_SignFlag |= 1L << day;
+        string show = m_Settings.ReadTable("sign_everyday").GetIniData((today.Month * 100 + day).ToString(), "ShowID");
+        if (show != string.Empty && show != "0")
+        {
+            string[] idCount = show.Split(';');
+            SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(idCount[0]), int.Parse(idCount[1])));
+        }
+        if (cost > 0)
+        {
+            role.m_YuanBao -= cost;
+            SendMoney(conn, role);
+        }
+        SendQianDaoInfo(conn, role);
+    }
+
+    // SendGetLianQianAwardMsg.FomatMsg: the tier 1..5. A tier the streak reaches and not taken gives
+    // sign_ordinary's AwardItem1..5 (id;count); RecvGetLianQianAwardMsg: result 0.
+    void LianQianAward(Connection conn)
+    {
+        int tier = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        DateTime today = SignToday(role);
+        GCGame.Table.Table tiers = m_Settings.ReadTable("sign_ordinary");
+        string row = (today.Month * 100 + tier).ToString();
+        bool gives = tier >= 1 && tier <= 5 && (role.m_SignAwards & (1 << tier)) == 0
+            && SignStreak(role, today.Day) >= int.Parse(Or(tiers.GetIniData(row, "ContDay"), "99"));
+        Log.Line(conn.m_Name + " <- " + LianQianAwardId + " SendGetLianQianAwardMsg tier " + tier + (gives ? string.Empty : ", not reached or taken, not served"));
+        if (!gives)
+        {
+            return;
+        }
+        role.m_SignAwards |= 1 << tier;
+        for (int i = 1; i <= 5; i++)
+        {
+            string cell = Or(tiers.GetIniData(row, "AwardItem" + i), "0");
+            if (cell != "0")
+            {
+                string[] idCount = cell.Split(';');
+                SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(idCount[0]), int.Parse(idCount[1])));
+            }
+        }
+        Ids.Head(RecvLianQianAwardId);
+        NetMsg.FormatByte(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + RecvLianQianAwardId + " RecvGetLianQianAwardMsg result 0");
+        SendQianDaoInfo(conn, role);
     }
 }

@@ -107,6 +107,11 @@ public class Role
     public int m_Recharge;
     public int m_VipFlag;
     public int m_TotalPayFlag;
+    // The sign-in calendar: the month (year * 100 + month) of the signed days (bit n for day n) and
+    // of the streak awards taken (bit n for tier n).
+    public int m_SignMonth;
+    public long m_SignFlag;
+    public int m_SignAwards;
 }
 
 public class RoleItem

@@ -76,4 +76,27 @@ public class EconomyJobsTests : PlayerSession
         Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2210011 count 1", ServerLog);
         Assert.Equal(2, Count(output, "TakenButton/Sprite (lingqu)/Label label: To the shop"));
     }
+
+    // On the calendar's 6/10/2014 (a Sunday first of the month), past the guide step: today is
+    // signed and the 9th made up for PatchSignInCost 10 of the 15 yuanbao; the 8th is refused for
+    // too little yuanbao; the two days' streak takes the first tier's award.
+    [Fact]
+    public void TwoDaysAreSignedInAndTheStreakAwardTaken()
+    {
+        const string Board = A + "EverydayQianDaoBoard(Clone)/", Popbox = A + "Popbox2Broad(Clone)/";
+        StartServerWithRole("guide=44\nyuanbao=15\nsigndate=6/10/2014", "");
+        string output = Play(EnterGame("sign1", "touch \"" + Main + "M_top/Top/But(5qiandao)\"", "wait " + Board + "Calendar", "wait 1s",
+            "touch " + Board + "Calendar/line1/item2", "wait 1s", "touch " + Board + "Calendar/line1/item1", "wait 10",
+            "touch \"" + Popbox + "Button(cancel)\"", "wait 3s", "touch " + Board + "Calendar/line1/item0", "wait 10",
+            "touch \"" + Popbox + "Button(cancel)\"", "wait 5", "show " + A + "ScreenFlowWord", "show " + Board,
+            "touch " + Board + "Lianqian/Button0", "wait 10", "touch \"" + Board + "LianQianPanel/Award/DangWeiRank/DangWei0/Button(lingqu)\"", "wait 1s", "quit"));
+
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2210011 count 1", ServerLog);
+        Assert.Contains("SendQianDaoAndBuQianMsg day 9, made up for 10", ServerLog);
+        Assert.Contains("label: Not enough yuanbao", output);
+        Assert.DoesNotContain("day 8", ServerLog);
+        Assert.Contains("Label(lianxuqiandaoTianshu) label: Signed in 2 days", output);
+        Assert.Contains("RecvGetLianQianAwardMsg result 0", ServerLog);
+        Assert.Contains("signed 1536 streak 2 tiers 10000", ServerLog);
+    }
 }
