@@ -188,6 +188,7 @@ public class GameLogin : TcpService
             }
             role.m_Lingqi = m_Settings.GetInt("role", "lingqi", 0);
             role.m_Recharge = m_Settings.GetInt("role", "recharge", 0);
+            role.m_LoginDays = m_Settings.GetInt("role", "logindays", 0);
         }
         // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
         Ids.Head(Ids.RecvCreateRole);

@@ -297,6 +297,10 @@ public partial class Gateway : TcpService
         {
             LianQianAward(conn);
         }
+        else if (head.m_ID == LeiJiAwardId && conn.m_Role != null)
+        {
+            LeiJiAward(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

@@ -8,7 +8,9 @@
 // The sign-in calendar: SendApplyQianDaoInfoMsg, SendQianDaoAndBuQianMsg (today's sign-in with
 // sign_everyday's item, a missed day's for globalconf PatchSignInCost yuanbao) and
 // SendGetLianQianAwardMsg (a streak tier of sign_ordinary, RecvGetLianQianAwardMsg) are answered
-// with the month's state (RecvQianDaoInfoMsg).
+// with the month's state (RecvQianDaoInfoMsg). On entering, the seven-day login's days and awards
+// taken (RecvLeiJiLoginPushMsg); SendLeiJiLoginGetAwardMsg gives a day's accumulateaward items
+// once the role has entered on that many days (RecvLeiJiLoginGetAwardMsg).
 using System;
 using System.Collections.Generic;
 
@@ -31,6 +33,9 @@ public partial class Gateway
     static readonly ushort LianQianAwardId = new SendGetLianQianAwardMsg().m_ID;
     static readonly ushort RecvLianQianAwardId = new RecvGetLianQianAwardMsg().m_ID;
     static readonly ushort RecvQianDaoInfoId = new RecvQianDaoInfoMsg().m_ID;
+    static readonly ushort LeiJiPushId = new RecvLeiJiLoginPushMsg().m_ID;
+    static readonly ushort LeiJiAwardId = new SendLeiJiLoginGetAwardMsg().m_ID;
+    static readonly ushort RecvLeiJiAwardId = new RecvLeiJiLoginGetAwardMsg().m_ID;
 
     // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods' item id, the number. The goods
     // cost price * n + priceadd * n(n-1)/2 yuanbao (ShopBroad.TotalMoney); a role that cannot pay
@@ -99,9 +104,24 @@ public partial class Gateway
     }
 
     // What the economy tells on entering: the money with the sum recharged, untold (show-tip 0).
+    // A day's first entry counts one more login day; RecvLeiJiLoginPushMsg: the days left of
+    // globalconf huodongchixushijian, the login days, the awards taken.
     void EnterEconomy(Connection conn, Role role)
     {
         SendMoney(conn, role, 0);
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        if (role.m_LoginDate != today)
+        {
+            role.m_LoginDate = today;
+            role.m_LoginDays++;
+        }
+        int left = Math.Max(0, int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("huodongchixushijian", "Value"), "7")) - role.m_LoginDays);
+        Ids.Head(LeiJiPushId);
+        NetMsg.FormatInt(left);
+        NetMsg.FormatInt(role.m_LoginDays);
+        NetMsg.FormatInt(role.m_LoginAwards);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + LeiJiPushId + " RecvLeiJiLoginPushMsg days " + role.m_LoginDays + " left " + left + " taken " + role.m_LoginAwards);
     }
 
     // SendGetVipAwardMsg.FomatMsg: the VIP level. A level up to the role's VIP whose award is not
@@ -286,5 +306,35 @@ public partial class Gateway
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + RecvLianQianAwardId + " RecvGetLianQianAwardMsg result 0");
         SendQianDaoInfo(conn, role);
+    }
+
+    // SendLeiJiLoginGetAwardMsg.FomatMsg: the day 1..7. RecvLeiJiLoginGetAwardMsg: result (0 given:
+    // accumulateaward's AwardItem1..4 with AwardNum1..4; 1 taken already; 2 too few login days),
+    // the awards taken.
+    void LeiJiAward(Connection conn)
+    {
+        int day = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        byte res = (byte)(day < 1 || day > 7 || day > role.m_LoginDays ? 2 : (role.m_LoginAwards & (1 << (day - 1))) != 0 ? 1 : 0);
+        Log.Line(conn.m_Name + " <- " + LeiJiAwardId + " SendLeiJiLoginGetAwardMsg day " + day);
+        if (res == 0)
+        {
+            GCGame.Table.Table awards = m_Settings.ReadTable("accumulateaward");
+            for (int i = 1; i <= 4; i++)
+            {
+                string id = Or(awards.GetIniData(day.ToString(), "AwardItem" + i), "0");
+                if (id != "0")
+                {
+                    SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(id), int.Parse(Or(awards.GetIniData(day.ToString(), "AwardNum" + i), "1"))));
+                }
+            }
+            role.m_LoginAwards |= 1 << (day - 1);
+        }
+        Ids.Head(RecvLeiJiAwardId);
+        NetMsg.FormatByte(res);
+        NetMsg.FormatInt(role.m_LoginAwards);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + RecvLeiJiAwardId + " RecvLeiJiLoginGetAwardMsg result " + res + " taken " + role.m_LoginAwards);
     }
 }

@@ -112,6 +112,11 @@ public class Role
     public int m_SignMonth;
     public long m_SignFlag;
     public int m_SignAwards;
+    // The seven-day login: the days the role entered the game on, the last of them (yyyy-MM-dd)
+    // and the days' awards taken (bit day-1).
+    public int m_LoginDays;
+    public string m_LoginDate = string.Empty;
+    public int m_LoginAwards;
 }
 
 public class RoleItem

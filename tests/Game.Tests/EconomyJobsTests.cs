@@ -99,4 +99,24 @@ public class EconomyJobsTests : PlayerSession
         Assert.Contains("RecvGetLianQianAwardMsg result 0", ServerLog);
         Assert.Contains("signed 1536 streak 2 tiers 10000", ServerLog);
     }
+
+    // A level 5 role (denglujianglikaiqi) that entered on two days before is told its third
+    // (RecvLeiJiLoginPushMsg): it takes the awards of days 1 and 2; day 5's is refused for too few
+    // login days.
+    [Fact]
+    public void TheSevenDayLoginGivesTwoDaysAwards()
+    {
+        const string Board = A + "LeiJiLoginBoard(Clone)/";
+        StartServerWithRole("guide=44\nlevel=5\nlogindays=2", "");
+        string output = Play(EnterGame("login7", "touch \"" + Main + "M_top/Top/top/Button(leijilogin)\"", "wait " + Board + "Days", "wait 10",
+            "show " + Board + "Label(Tishi)", "touch \"" + Board + "Button(lingqu)\"", "wait 1s", "touch " + Board + "Days/day1", "wait 5",
+            "touch \"" + Board + "Button(lingqu)\"", "wait 1s", "touch " + Board + "Days/day4", "wait 5", "touch \"" + Board + "Button(lingqu)\"", "wait 5",
+            "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("RecvLeiJiLoginPushMsg days 3 left 4 taken 0", ServerLog);
+        Assert.Contains("label: 3", output);
+        Assert.Contains("RecvLeiJiLoginGetAwardMsg result 0 taken 3", ServerLog);
+        Assert.Contains("RecvLeiJiLoginGetAwardMsg result 2 taken 3", ServerLog);
+        Assert.Contains("label: Not enough login days", output);
+    }
 }
