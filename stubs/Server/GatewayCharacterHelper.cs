@@ -1,6 +1,7 @@
 // Stand-in for the game's gateway, the character jobs C17-C20. Soul training: the login reward's
 // query (SeReNM_LOGIN_REWARD, code 0) is answered with the day's reward ([role] loginreward), which
-// opens its board; SeReNM_SOUL_COUNT with the training level and lingqi ([role] lingqi): code 1
+// opens its board, and code 1 (the board's take button, the money tree) puts it into the bag once
+// a day; SeReNM_SOUL_COUNT with the training level and lingqi ([role] lingqi): code 1
 // raises the level for [soul] tisheng of lingqi, code 2 at level 7 gives [soul] gives of
 // souls (RecvUpdateSoulMsg) and starts again at 0. The barracks: on entering, a role of [role]
 // barracksopen's level or more that has joined none is asked to choose (RecvOpenBarracksMsg);
@@ -119,29 +120,43 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + s_StarChange + " SeReBeiDouQiXingChangePartnerMsg star " + pos + " partner " + partner);
     }
 
-    // SeReNM_LOGIN_REWARD.FomatMsg: errcode (0 asks for the day's reward). The reply: errcode 0
-    // (a reward waiting), the VIP level, then four items of [role] loginreward (id, count; 0 none).
+    // SeReNM_LOGIN_REWARD.FomatMsg: errcode (0 asks for the day's reward, 1 takes it: the reward
+    // board's take button, the money tree). The reply: errcode (0 a reward waiting, 1 just taken,
+    // into the bag, 2 taken already today), the VIP level, then for 0 and 1 four items of [role]
+    // loginreward (id, count; 0 none).
     void LoginReward(Connection conn)
     {
         byte code = NetMsg.UnFormatByte();
         NetMsg.EndUnFormat();
-        Log.Line(conn.m_Name + " <- " + s_LoginReward + " SeReNM_LOGIN_REWARD code " + code + (code != 0 ? ", not served" : string.Empty));
-        if (code != 0)
+        Role role = conn.m_Role;
+        Log.Line(conn.m_Name + " <- " + s_LoginReward + " SeReNM_LOGIN_REWARD code " + code + (code > 1 ? ", not served" : string.Empty));
+        if (code > 1)
         {
             return;
         }
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        byte reply = role.m_LoginRewardDate == today ? (byte)2 : code;
         string[] items = m_Settings.Get("role", "loginreward").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        if (reply == 1)
+        {
+            role.m_LoginRewardDate = today;
+            foreach (string entry in items)
+            {
+                string[] idCount = entry.Split(':');
+                SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(idCount[0]), int.Parse(idCount[1])));
+            }
+        }
         Ids.Head(s_LoginReward);
-        NetMsg.FormatByte(0);
-        NetMsg.FormatByte((byte)conn.m_Role.m_Vip);
-        for (int i = 0; i < 4; i++)
+        NetMsg.FormatByte(reply);
+        NetMsg.FormatByte((byte)role.m_Vip);
+        for (int i = 0; i < 4 && reply != 2; i++)
         {
             string[] idCount = i < items.Length ? items[i].Split(':') : new string[] { "0", "0" };
             NetMsg.FormatInt(int.Parse(idCount[0]));
             NetMsg.FormatInt(int.Parse(idCount[1]));
         }
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + s_LoginReward + " SeReNM_LOGIN_REWARD code 0 items " + string.Join(";", items));
+        Log.Line(conn.m_Name + " -> " + s_LoginReward + " SeReNM_LOGIN_REWARD code " + reply + (reply != 2 ? " items " + string.Join(";", items) : string.Empty));
     }
 
     // SeReNM_SOUL_COUNT.FomatMsg: errcode, 0 asks, 1 raises the training level, 2 takes the

@@ -117,6 +117,8 @@ public class Role
     public int m_LoginDays;
     public string m_LoginDate = string.Empty;
     public int m_LoginAwards;
+    // The day (yyyy-MM-dd) the day's login reward was last taken.
+    public string m_LoginRewardDate = string.Empty;
 }
 
 public class RoleItem

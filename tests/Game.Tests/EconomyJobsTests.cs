@@ -1,7 +1,8 @@
 using Xunit;
 
 /// <summary>
-/// Economy jobs of issue 22 (E1 shop, ...), through the player and the server stand-in.
+/// Economy jobs of issue 22 (E1 shop, E2 recharge, E3 VIP and total recharge, E5 sign-in calendar,
+/// E7 seven-day login, E8 daily reward and money tree), through the player and the server stand-in.
 /// </summary>
 public class EconomyJobsTests : PlayerSession
 {
@@ -118,5 +119,24 @@ public class EconomyJobsTests : PlayerSession
         Assert.Contains("RecvLeiJiLoginGetAwardMsg result 0 taken 3", ServerLog);
         Assert.Contains("RecvLeiJiLoginGetAwardMsg result 2 taken 3", ServerLog);
         Assert.Contains("label: Not enough login days", output);
+    }
+
+    // In town 8100 the money tree (T48) is shaken before any reward waits (refused); the main
+    // screen's login button shows the day's reward, and the tree, shaken again, takes it into the
+    // bag; asked again, the reward is taken already.
+    [Fact]
+    public void TheMoneyTreeTakesTheDaysLoginReward()
+    {
+        const string Board = A + "DengluBroad(Clone)/", Login = Main + "M_top/Top/top/But(2login)";
+        StartServerWithRole("guide=44", " --firstmap 8100");
+        string output = Play(EnterGame("tree1", "tap -6 6", "wait 3s", "show " + A + "ScreenFlowWord", "touch \"" + Login + "\"",
+            "wait " + Board + "Qiandao", "wait 10", "show " + Board + "Qiandao", "touch \"" + Board + "Close Button\"", "wait 3s",
+            "tap -6 6", "wait 6s", "touch \"" + Login + "\"", "wait 1s", "quit"));
+
+        Assert.Contains("label: No login reward is waiting today", output);
+        Assert.Contains("Item0/Count label: 100", output);
+        Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2300000 count 100", ServerLog);
+        Assert.Contains("SeReNM_LOGIN_REWARD code 1 items 2300000:100;2300001:10", ServerLog);
+        Assert.Contains("SeReNM_LOGIN_REWARD code 2", ServerLog);
     }
 }
