@@ -433,6 +433,42 @@ public partial class Gateway : TcpService
         {
             GuideDone(conn, head.m_ID);
         }
+        else if (head.m_ID == BuyShopGoodsId && conn.m_Role != null)
+        {
+            BuyShopGoods(conn);
+        }
+        else if (head.m_ID == PurchaseId && conn.m_Role != null)
+        {
+            Purchase(conn);
+        }
+        else if (head.m_ID == RechargeLogId && conn.m_Role != null)
+        {
+            RechargeLog(conn);
+        }
+        else if (head.m_ID == VipAwardId && conn.m_Role != null)
+        {
+            VipAward(conn);
+        }
+        else if (head.m_ID == TotalPayAwardId && conn.m_Role != null)
+        {
+            TotalPayAward(conn);
+        }
+        else if (head.m_ID == QianDaoInfoId && conn.m_Role != null)
+        {
+            QianDaoInfo(conn);
+        }
+        else if (head.m_ID == QianDaoId && conn.m_Role != null)
+        {
+            QianDao(conn);
+        }
+        else if (head.m_ID == LianQianAwardId && conn.m_Role != null)
+        {
+            LianQianAward(conn);
+        }
+        else if (head.m_ID == LeiJiAwardId && conn.m_Role != null)
+        {
+            LeiJiAward(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -509,6 +545,7 @@ public partial class Gateway : TcpService
         SendValidMaps(conn);
         EnterCharacterHelper(conn, role);
         EnterOnlineAward(conn, role);
+        EnterEconomy(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

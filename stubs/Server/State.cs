@@ -166,6 +166,23 @@ public class Role
     public int m_SkyFinished;
     // The dungeons (maptype 2) whose monsters the role has all killed.
     public List<int> m_Cleared = new List<int>();
+    // The sum recharged (RecvChangeMoneyMsg's recharge) and the VIP and total-recharge awards taken
+    // (bit level-1 of each flag).
+    public int m_Recharge;
+    public int m_VipFlag;
+    public int m_TotalPayFlag;
+    // The sign-in calendar: the month (year * 100 + month) of the signed days (bit n for day n) and
+    // of the streak awards taken (bit n for tier n).
+    public int m_SignMonth;
+    public long m_SignFlag;
+    public int m_SignAwards;
+    // The seven-day login: the days the role entered the game on, the last of them (yyyy-MM-dd)
+    // and the days' awards taken (bit day-1).
+    public int m_LoginDays;
+    public string m_LoginDate = string.Empty;
+    public int m_LoginAwards;
+    // The day (yyyy-MM-dd) the day's login reward was last taken.
+    public string m_LoginRewardDate = string.Empty;
 }
 
 public class RoleMail
