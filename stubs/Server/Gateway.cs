@@ -281,6 +281,14 @@ public partial class Gateway : TcpService
         {
             Train(conn, head.m_ID);
         }
+        else if ((head.m_ID == s_KaiFuQuery || head.m_ID == s_YunYingQuery) && conn.m_Role != null)
+        {
+            PrizeStates(conn, head.m_ID);
+        }
+        else if ((head.m_ID == s_KaiFuClaim || head.m_ID == s_YunYingClaim) && conn.m_Role != null)
+        {
+            ClaimPrize(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -353,6 +361,7 @@ public partial class Gateway : TcpService
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         EnterCharacterHelper(conn, role);
+        EnterPrizes(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

@@ -115,6 +115,8 @@ public class Role
     public Dictionary<int, int> m_PartnerLevels = new Dictionary<int, int>();
     // The title the role wears (chenghao row, -1 none).
     public int m_Title = -1;
+    // the stages of the prize activities whose prize the role took (kind:activity:stage)
+    public List<string> m_Taken = new List<string>();
 }
 
 public class RoleItem

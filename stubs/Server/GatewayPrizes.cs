@@ -1,0 +1,222 @@
+// Stand-in for the game's gateway, the prize activities (the partial class Gateway of Gateway.cs):
+// on entering, the open-server (KaiFu) activities of [kaifu] ids (RecvOpenActivityInfoMsg) with the
+// top three of their rankings (RecvNM_PLAYER_MARKETACTIVITYTHREEINFO), and the operations (YunYing)
+// activities of [yunying] ids (RecvYunYingInfoMsg); their stages' states asked for
+// (SendOpenActivityQueryStateMsg, SendYunYingQueryStateMsg) from the role's level, rank and the
+// prizes it took; a stage's prize claimed (SendOpenActivityAwardMsg, SendYunYingAwardMsg) goes into
+// the bag (RecvItemChangeMsg) once.
+using System;
+using System.Collections.Generic;
+
+public partial class Gateway
+{
+    static readonly ushort s_KaiFuInfo = new RecvOpenActivityInfoMsg().m_ID;
+    static readonly ushort s_KaiFuQuery = new SendOpenActivityQueryStateMsg().m_ID;
+    static readonly ushort s_KaiFuState = new RecvOpenActivityStateMsg().m_ID;
+    static readonly ushort s_KaiFuClaim = new SendOpenActivityAwardMsg().m_ID;
+    static readonly ushort s_KaiFuAward = new RecvOpenActivityAwardMsg().m_ID;
+    static readonly ushort s_KaiFuThree = new RecvNM_PLAYER_MARKETACTIVITYTHREEINFO().m_ID;
+    static readonly ushort s_YunYingInfo = new RecvYunYingInfoMsg().m_ID;
+    static readonly ushort s_YunYingQuery = new SendYunYingQueryStateMsg().m_ID;
+    static readonly ushort s_YunYingState = new RecvYunYingStateMsg().m_ID;
+    static readonly ushort s_YunYingClaim = new SendYunYingAwardMsg().m_ID;
+    static readonly ushort s_YunYingAward = new RecvYunYingAwardMsg().m_ID;
+
+    // The stages of an activity (ActivityYYDataNew.m_MaxStage, OpenActivityDataNew.m_MaxStage).
+    const int Stages = 6;
+
+    // What the gateway sends of these jobs on entering.
+    void EnterPrizes(Connection conn, Role role)
+    {
+        if (Activities("kaifu").Length > 0)
+        {
+            SendActivities(conn, "kaifu", s_KaiFuInfo, "RecvOpenActivityInfoMsg");
+            SendThree(conn);
+        }
+        if (Activities("yunying").Length > 0)
+        {
+            SendActivities(conn, "yunying", s_YunYingInfo, "RecvYunYingInfoMsg");
+        }
+    }
+
+    string[] Activities(string kind)
+    {
+        return m_Settings.Get(kind, "ids").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    // RecvOpenActivityInfoMsg / RecvYunYingInfoMsg.UnFomatMsg: the count; each activity's id, type,
+    // days left, then (KaiFu) whether its prizes show or (YunYing) its total days, title, begin and
+    // end dates, content, six stages (prize, condition), remark1, remark2.
+    void SendActivities(Connection conn, string kind, ushort id, string name)
+    {
+        string[] ids = Activities(kind);
+        Ids.Head(id);
+        NetMsg.FormatInt(ids.Length);
+        foreach (string a in ids)
+        {
+            string s = kind + a;
+            NetMsg.FormatInt(int.Parse(a));
+            NetMsg.FormatInt(m_Settings.GetInt(s, "type", 1));
+            NetMsg.FormatInt(m_Settings.GetInt(s, "days", 0));
+            NetMsg.FormatInt(m_Settings.GetInt(s, kind == "kaifu" ? "show" : "totaldays", 0));
+            foreach (string key in new string[] { "title", "begin", "end", "content" })
+            {
+                NetMsg.FormatString(m_Settings.Get(s, key));
+            }
+            for (int i = 0; i < Stages; i++)
+            {
+                NetMsg.FormatString(m_Settings.Get(s, "stage" + i));
+                NetMsg.FormatString(m_Settings.Get(s, "param" + i));
+            }
+            NetMsg.FormatString(m_Settings.Get(s, "remark1"));
+            NetMsg.FormatString(m_Settings.Get(s, "remark2"));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " " + name + " activities " + string.Join(",", ids));
+    }
+
+    // The roles of the server by level, highest first (the first made first among equals).
+    static List<Role> ByLevel()
+    {
+        List<Role> roles = new List<Role>(State.m_Roles);
+        roles.Sort((x, y) => x.m_Level != y.m_Level ? y.m_Level.CompareTo(x.m_Level) : x.m_Id.CompareTo(y.m_Id));
+        return roles;
+    }
+
+    // RecvNM_PLAYER_MARKETACTIVITYTHREEINFO.UnFomatMsg: the count; each the activity type, rank,
+    // profession, level, attack power, name. The top three by level of each levels ranking
+    // (type MARKETACTIVITYTYPE_OPENSERVER_LEVELUPKING) of [kaifu].
+    void SendThree(Connection conn)
+    {
+        List<Role> top = ByLevel();
+        List<string> lines = new List<string>();
+        Ids.Head(s_KaiFuThree);
+        int count = 0;
+        foreach (string a in Activities("kaifu"))
+        {
+            if (m_Settings.GetInt("kaifu" + a, "type", 1) == (int)ActivityTypeNew.MARKETACTIVITYTYPE_OPENSERVER_LEVELUPKING)
+            {
+                count += Math.Min(3, top.Count);
+            }
+        }
+        NetMsg.FormatInt(count);
+        foreach (string a in Activities("kaifu"))
+        {
+            if (m_Settings.GetInt("kaifu" + a, "type", 1) != (int)ActivityTypeNew.MARKETACTIVITYTYPE_OPENSERVER_LEVELUPKING)
+            {
+                continue;
+            }
+            for (int i = 0; i < 3 && i < top.Count; i++)
+            {
+                NetMsg.FormatInt((int)ActivityTypeNew.MARKETACTIVITYTYPE_OPENSERVER_LEVELUPKING);
+                NetMsg.FormatShort((short)(i + 1));
+                NetMsg.FormatByte((byte)top[i].m_Prof);
+                NetMsg.FormatShort((short)top[i].m_Level);
+                NetMsg.FormatInt64(m_Settings.GetInt("role", "power", 0));
+                NetMsg.FormatString(top[i].m_Name);
+                lines.Add((i + 1) + " " + top[i].m_Name + " level " + top[i].m_Level);
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_KaiFuThree + " RecvNM_PLAYER_MARKETACTIVITYTHREEINFO " + string.Join("; ", lines));
+    }
+
+    // A stage's state for the role (MarketActivityStageStateNew): none there, unfinished;
+    // taken, GOTAWARD; a levels activity (LEVELUP) with the role at its condition's level or
+    // above, or a levels ranking with the role's rank in its condition (a rank or a-b), FINISHED;
+    // any other, unfinished.
+    MarketActivityStageStateNew StageState(Role role, string kind, string a, int stage)
+    {
+        string s = kind + a;
+        string param = m_Settings.Get(s, "param" + stage);
+        if (m_Settings.Get(s, "stage" + stage) == string.Empty)
+        {
+            return MarketActivityStageStateNew.UNFINISHED;
+        }
+        if (role.m_Taken.Contains(kind + ":" + a + ":" + stage))
+        {
+            return MarketActivityStageStateNew.GOTAWARD;
+        }
+        int type = m_Settings.GetInt(s, "type", 1);
+        if (type == (int)ActivityTypeNew.LEVELUP && param != string.Empty && role.m_Level >= int.Parse(param))
+        {
+            return MarketActivityStageStateNew.FINISHED;
+        }
+        if (type == (int)ActivityTypeNew.MARKETACTIVITYTYPE_OPENSERVER_LEVELUPKING && param != string.Empty)
+        {
+            string[] range = param.Split('-');
+            int rank = ByLevel().IndexOf(role) + 1;
+            if (rank >= int.Parse(range[0]) && rank <= int.Parse(range[range.Length - 1]))
+            {
+                return MarketActivityStageStateNew.FINISHED;
+            }
+        }
+        return MarketActivityStageStateNew.UNFINISHED;
+    }
+
+    // SendOpenActivityQueryStateMsg / SendYunYingQueryStateMsg (no body) →
+    // RecvOpenActivityStateMsg / RecvYunYingStateMsg: the count; each activity's id, days of
+    // purchase and of expense (none counted), and its six stages' states.
+    void PrizeStates(Connection conn, ushort request)
+    {
+        NetMsg.EndUnFormat();
+        bool kaifu = request == s_KaiFuQuery;
+        string kind = kaifu ? "kaifu" : "yunying";
+        ushort id = kaifu ? s_KaiFuState : s_YunYingState;
+        Log.Line(conn.m_Name + " <- " + request + (kaifu ? " SendOpenActivityQueryStateMsg" : " SendYunYingQueryStateMsg"));
+        List<string> states = new List<string>();
+        Ids.Head(id);
+        NetMsg.FormatInt(Activities(kind).Length);
+        foreach (string a in Activities(kind))
+        {
+            NetMsg.FormatInt(int.Parse(a));
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
+            string line = a + ":";
+            for (int i = 0; i < Stages; i++)
+            {
+                MarketActivityStageStateNew state = StageState(conn.m_Role, kind, a, i);
+                NetMsg.FormatByte((byte)state);
+                line += (int)state;
+            }
+            states.Add(line);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + (kaifu ? " RecvOpenActivityStateMsg " : " RecvYunYingStateMsg ") + string.Join(" ", states));
+    }
+
+    // SendOpenActivityAwardMsg / SendYunYingAwardMsg: activity id, stage. A FINISHED stage gives its
+    // prize (item_main id-count ;-list) into the bag, once; RecvOpenActivityAwardMsg /
+    // RecvYunYingAwardMsg: activity id, stage, and the result, which the client reads as taken (1:
+    // the stage is shown as taken) or not (0).
+    void ClaimPrize(Connection conn, ushort request)
+    {
+        int a = NetMsg.UnFormatInt();
+        byte stage = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        bool kaifu = request == s_KaiFuClaim;
+        string kind = kaifu ? "kaifu" : "yunying";
+        Role role = conn.m_Role;
+        bool gives = Array.IndexOf(Activities(kind), a.ToString()) >= 0 && stage < Stages
+            && StageState(role, kind, a.ToString(), stage) == MarketActivityStageStateNew.FINISHED;
+        string prize = gives ? m_Settings.Get(kind + a, "stage" + stage) : string.Empty;
+        Log.Line(conn.m_Name + " <- " + request + (kaifu ? " SendOpenActivityAwardMsg" : " SendYunYingAwardMsg") + " activity " + a + " stage " + stage
+            + (gives ? ", prize " + prize : ", not finished or taken already"));
+        if (gives)
+        {
+            role.m_Taken.Add(kind + ":" + a + ":" + stage);
+            string[] p = prize.Split(new char[] { '-', ';' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i + 1 < p.Length; i += 2)
+            {
+                SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(p[i]), int.Parse(p[i + 1])));
+            }
+        }
+        ushort id = kaifu ? s_KaiFuAward : s_YunYingAward;
+        Ids.Head(id);
+        NetMsg.FormatInt(a);
+        NetMsg.FormatByte(stage);
+        NetMsg.FormatByte((byte)(gives ? 1 : 0));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + (kaifu ? " RecvOpenActivityAwardMsg" : " RecvYunYingAwardMsg") + " activity " + a + " stage " + stage + " result " + (gives ? 1 : 0));
+    }
+}

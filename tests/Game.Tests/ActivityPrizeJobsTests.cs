@@ -1,0 +1,32 @@
+using Xunit;
+
+/// <summary>
+/// Prize activity jobs of issue 21 (A13 KaiFu, A14 YunYing), through the player and the server
+/// stand-in.
+/// </summary>
+public class ActivityPrizeJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/", KaiFu = A + "OpenActivityBoard(Clone)/";
+
+    // The open-server activities come on entering: the levels ranking shows the top three and
+    // the level-10 role, first, claims its prize; then the prizes of levels 5 and 10 of the
+    // levels activity; a prize taken is refused on the board.
+    [Fact]
+    public void KaiFuPrizesAreClaimedOnceAndTheRankingShowsTheTopThree()
+    {
+        StartServerWithRole("level=10\n[kaifu]\nids=1;2\n[kaifu1]\ntype=11\nshow=1\ndays=5\nstage0=2300001-9\nparam0=1\nstage1=2300001-3\nparam1=2-3"
+            + "\n[kaifu2]\ntype=1\ndays=5\ncontent=Reach the levels\nstage0=2300000-100\nparam0=5\nstage1=2300001-5;2300000-10\nparam1=10\nstage2=2300001-50\nparam2=20", "");
+        string output = Play(EnterGame("kaifu13", "touch " + Main + "M_top/Top/top/Button(Kaifuhudong)", "wait " + KaiFu + "Move", "wait 1s",
+            "show " + KaiFu + "ThreePersonData", "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 1s", "touch " + KaiFu + "Tags/Tag0(Clone)", "wait 5",
+            "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 1s", "touch \"" + KaiFu + "Move/Stage1/Lingqu Button\"", "wait 3s",
+            "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("Rank0/Label(name) label: Herokaifu13", output);
+        Assert.Contains("RecvOpenActivityStateMsg 1:100000 2:110000", ServerLog);
+        Assert.Contains("SendOpenActivityAwardMsg activity 1 stage 0, prize 2300001-9", ServerLog);
+        Assert.Contains("SendOpenActivityAwardMsg activity 2 stage 1, prize 2300001-5;2300000-10", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2300000 count 10", ServerLog);
+        Assert.Contains("label: Claimed already", output);
+        Assert.Equal(3, Count(ServerLog, "SendOpenActivityAwardMsg"));
+    }
+}
