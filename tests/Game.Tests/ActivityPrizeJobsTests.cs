@@ -6,7 +6,8 @@ using Xunit;
 /// </summary>
 public class ActivityPrizeJobsTests : PlayerSession
 {
-    const string Main = A + "MainBroad(Clone)/", KaiFu = A + "OpenActivityBoard(Clone)/";
+    const string Main = A + "MainBroad(Clone)/", KaiFu = A + "OpenActivityBoard(Clone)/",
+        YunYing = A + "ActivityYYNewBoard(Clone)/";
 
     // The open-server activities come on entering: the levels ranking shows the top three and
     // the level-10 role, first, claims its prize; then the prizes of levels 5 and 10 of the
@@ -28,5 +29,28 @@ public class ActivityPrizeJobsTests : PlayerSession
         Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2300000 count 10", ServerLog);
         Assert.Contains("label: Claimed already", output);
         Assert.Equal(3, Count(ServerLog, "SendOpenActivityAwardMsg"));
+    }
+
+    // The operations activities come on entering; the level-10 role claims the levels activity's
+    // prizes of levels 5 and 10, each the stage the board shows, and the prize of level 20 is
+    // refused with the way to the map.
+    [Fact]
+    public void YunYingLevelPrizesAreClaimedStageByStage()
+    {
+        StartServerWithRole("level=10\n[yunying]\nids=7\n[yunying7]\ntype=1\ndays=3\ntotaldays=10\ntitle=Levels\ncontent=Reach the levels"
+            + "\nremark2=Prize of level 5;Prize of level 10;Prize of level 20\nstage0=2300000-100\nparam0=5\nstage1=2300001-5\nparam1=10\nstage2=2300001-50\nparam2=20", "");
+        string get = "touch \"" + YunYing + "All Buttons/GetPrize Button\"";
+        string output = Play(EnterGame("yy14", "touch " + Main + "M_top/Top/But(3huodong)", "wait " + YunYing + "Detail", "wait 1s",
+            "show " + YunYing + "Detail", get, "wait 1s", "show " + YunYing + "Detail", get, "wait 3s", get, "wait 5", "show " + A + "ScreenFlowWord",
+            "show " + A + "Popbox2Broad(Clone)", "quit"));
+
+        Assert.Contains("RecvYunYingStateMsg 7:110000", ServerLog);
+        Assert.Contains("Label(prize) label: Prize of level 5", output);
+        Assert.Contains("Label(prize) label: Prize of level 10", output);
+        Assert.Contains("SendYunYingAwardMsg activity 7 stage 0, prize 2300000-100", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 3 item 4 id 2300001 count 5", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "SendYunYingAwardMsg"));
+        Assert.Contains("label: Not reached yet", output);
+        Assert.Contains("label: Your level is too low for this award. Go to the map?", output);
     }
 }
