@@ -42,9 +42,21 @@ public class RoadToWestBoard : MonoBehaviour
 	
 	void Awake()
 	{
-        // The board only registers itself with its manager; the fields set in the editor are used
-        // by the manager.
+        // The board registers itself with its manager; the fields set in the editor are used by
+        // the manager, and its two buttons reach it through the handlers below.
         RoadToWestBoardManager.Get().m_Board = this;
         GameUI.Get().m_GameList.Add(RoadToWestBoardManager.Get());
 	}
+
+    // mDayButton's click (UIButtonMessage)
+    void OnDayButton()
+    {
+        RoadToWestBoardManager.Get().Take();
+    }
+
+    // mClose's click (UIButtonMessage)
+    void OnClose()
+    {
+        RoadToWestBoardManager.Get().Show(false);
+    }
 }

@@ -281,6 +281,10 @@ public partial class Gateway : TcpService
         {
             Train(conn, head.m_ID);
         }
+        else if ((head.m_ID == s_SeriesQuery || head.m_ID == s_SeriesTake) && conn.m_Role != null)
+        {
+            Series(conn, head.m_ID);
+        }
         else if ((head.m_ID == s_KaiFuQuery || head.m_ID == s_YunYingQuery) && conn.m_Role != null)
         {
             PrizeStates(conn, head.m_ID);

@@ -4,7 +4,10 @@
 // activities of [yunying] ids (RecvYunYingInfoMsg); their stages' states asked for
 // (SendOpenActivityQueryStateMsg, SendYunYingQueryStateMsg) from the role's level, rank and the
 // prizes it took; a stage's prize claimed (SendOpenActivityAwardMsg, SendYunYingAwardMsg) goes into
-// the bag (RecvItemChangeMsg) once.
+// the bag (RecvItemChangeMsg) once. The series login (road to the west): the days logged in a row,
+// counted on entering ([role] seriesdays the first), and the days' prizes of [westwalk] (day1, day2,
+// ...) told on entering and when asked (SendREQUESTSERIESLOGINSTATE) (RecvSERIESLOGINSTATE); a
+// reached day's prize taken (SendGETSERIESLOGINAWARD) goes into the bag once.
 using System;
 using System.Collections.Generic;
 
@@ -22,12 +25,27 @@ public partial class Gateway
     static readonly ushort s_YunYingClaim = new SendYunYingAwardMsg().m_ID;
     static readonly ushort s_YunYingAward = new RecvYunYingAwardMsg().m_ID;
 
+    static readonly ushort s_SeriesQuery = new SendREQUESTSERIESLOGINSTATE().m_ID;
+    static readonly ushort s_SeriesTake = new SendGETSERIESLOGINAWARD().m_ID;
+    static readonly ushort s_SeriesState = new RecvSERIESLOGINSTATE().m_ID;
+
     // The stages of an activity (ActivityYYDataNew.m_MaxStage, OpenActivityDataNew.m_MaxStage).
     const int Stages = 6;
 
     // What the gateway sends of these jobs on entering.
     void EnterPrizes(Connection conn, Role role)
     {
+        string today = DateTime.Now.ToString("yyyy-MM-dd");
+        if (role.m_SeriesDate == string.Empty)
+        {
+            role.m_SeriesDays = m_Settings.GetInt("role", "seriesdays", 1);
+        }
+        else if (role.m_SeriesDate != today)
+        {
+            role.m_SeriesDays = role.m_SeriesDate == DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd") ? role.m_SeriesDays + 1 : 1;
+        }
+        role.m_SeriesDate = today;
+        SendSeries(conn, role);
         if (Activities("kaifu").Length > 0)
         {
             SendActivities(conn, "kaifu", s_KaiFuInfo, "RecvOpenActivityInfoMsg");
@@ -218,5 +236,70 @@ public partial class Gateway
         NetMsg.FormatByte((byte)(gives ? 1 : 0));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + (kaifu ? " RecvOpenActivityAwardMsg" : " RecvYunYingAwardMsg") + " activity " + a + " stage " + stage + " result " + (gives ? 1 : 0));
+    }
+
+    // The prizes of the series' days ([westwalk] day1, day2, ...: item_main id:count ;-list).
+    List<string> SeriesDays()
+    {
+        List<string> days = new List<string>();
+        while (m_Settings.Get("westwalk", "day" + (days.Count + 1)) != string.Empty)
+        {
+            days.Add(m_Settings.Get("westwalk", "day" + (days.Count + 1)));
+        }
+        return days;
+    }
+
+    // RecvSERIESLOGINSTATE.UnFomatMsg: the days logged in a row, the count of days, each day's
+    // taken (1) or not, its count of prizes and each prize's item id and count.
+    void SendSeries(Connection conn, Role role)
+    {
+        List<string> days = SeriesDays();
+        Ids.Head(s_SeriesState);
+        NetMsg.FormatByte((byte)role.m_SeriesDays);
+        NetMsg.FormatByte((byte)days.Count);
+        for (int i = 0; i < days.Count; i++)
+        {
+            NetMsg.FormatByte((byte)(role.m_SeriesTaken.Contains(i + 1) ? 1 : 0));
+            string[] prizes = days[i].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            NetMsg.FormatByte((byte)prizes.Length);
+            foreach (string prize in prizes)
+            {
+                string[] f = prize.Split(':');
+                NetMsg.FormatInt(int.Parse(f[0]));
+                NetMsg.FormatInt(int.Parse(f[1]));
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_SeriesState + " RecvSERIESLOGINSTATE days in a row " + role.m_SeriesDays + " of " + days.Count + ", taken " + string.Join(",", role.m_SeriesTaken));
+    }
+
+    // SendREQUESTSERIESLOGINSTATE (no body), SendGETSERIESLOGINAWARD (the day, from 1): a day of the
+    // series reached and not taken gives its prizes into the bag; the state either way.
+    void Series(Connection conn, ushort request)
+    {
+        Role role = conn.m_Role;
+        if (request == s_SeriesQuery)
+        {
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + request + " SendREQUESTSERIESLOGINSTATE");
+        }
+        else
+        {
+            int day = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            List<string> days = SeriesDays();
+            bool gives = day >= 1 && day <= days.Count && day <= role.m_SeriesDays && !role.m_SeriesTaken.Contains(day);
+            Log.Line(conn.m_Name + " <- " + request + " SendGETSERIESLOGINAWARD day " + day + (gives ? ", prize " + days[day - 1] : ", not reached or taken already"));
+            if (gives)
+            {
+                role.m_SeriesTaken.Add(day);
+                foreach (string prize in days[day - 1].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] f = prize.Split(':');
+                    SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(f[0]), int.Parse(f[1])));
+                }
+            }
+        }
+        SendSeries(conn, role);
     }
 }

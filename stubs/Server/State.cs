@@ -117,6 +117,11 @@ public class Role
     public int m_Title = -1;
     // the stages of the prize activities whose prize the role took (kind:activity:stage)
     public List<string> m_Taken = new List<string>();
+    // The series login (road to the west): the days logged in a row, the day counted last
+    // (yyyy-MM-dd, empty before the first entry) and the days whose prize was taken.
+    public int m_SeriesDays;
+    public string m_SeriesDate = string.Empty;
+    public List<int> m_SeriesTaken = new List<int>();
 }
 
 public class RoleItem

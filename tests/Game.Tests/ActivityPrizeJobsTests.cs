@@ -1,13 +1,34 @@
 using Xunit;
 
 /// <summary>
-/// Prize activity jobs of issue 21 (A13 KaiFu, A14 YunYing), through the player and the server
+/// Prize activity jobs of issue 21 (A12 road to the west, A13 KaiFu, A14 YunYing), through the player and the server
 /// stand-in.
 /// </summary>
 public class ActivityPrizeJobsTests : PlayerSession
 {
     const string Main = A + "MainBroad(Clone)/", KaiFu = A + "OpenActivityBoard(Clone)/",
-        YunYing = A + "ActivityYYNewBoard(Clone)/";
+        YunYing = A + "ActivityYYNewBoard(Clone)/", West = A + "RoadToWestBoard(Clone)/";
+
+    // A level-10 role logged in two days in a row asks for the series on the HUD: the board shows
+    // day 1, whose prize it takes, then day 2's; day 3 is not reached and is refused on the board.
+    [Fact]
+    public void RoadWestPrizesOfTheDaysLoggedInAreTaken()
+    {
+        StartServerWithRole("level=10\nseriesdays=2\n[westwalk]\nday1=2300000:100\nday2=2300001:5;2300000:10\nday3=2300001:50", "");
+        string take = "touch \"" + West + "Day Button\"";
+        string output = Play(EnterGame("west12", "touch " + Main + "M_top/Top/top/Button(lianxulogin)", "wait " + West + "Items", "wait 5",
+            "show " + West, take, "wait 1s", take, "wait 1s", "show " + West, take, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("RecvSERIESLOGINSTATE days in a row 2 of 3, taken ", ServerLog);
+        Assert.Contains("CurrentDay label: 1", output);
+        Assert.DoesNotContain("Condition label: 2/1", output);
+        Assert.Contains("SendGETSERIESLOGINAWARD day 1, prize 2300000:100", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 4 item 5 id 2300000 count 10", ServerLog);
+        Assert.Contains("RecvSERIESLOGINSTATE days in a row 2 of 3, taken 1,2", ServerLog);
+        Assert.Contains("Condition label: 2/3", output);
+        Assert.Contains("label: Not reached yet", output);
+        Assert.Equal(2, Count(ServerLog, "SendGETSERIESLOGINAWARD"));
+    }
 
     // The open-server activities come on entering: the levels ranking shows the top three and
     // the level-10 role, first, claims its prize; then the prizes of levels 5 and 10 of the
