@@ -7,7 +7,8 @@
 // the bag (RecvItemChangeMsg) once. The series login (road to the west): the days logged in a row,
 // counted on entering ([role] seriesdays the first), and the days' prizes of [westwalk] (day1, day2,
 // ...) told on entering and when asked (SendREQUESTSERIESLOGINSTATE) (RecvSERIESLOGINSTATE); a
-// reached day's prize taken (SendGETSERIESLOGINAWARD) goes into the bag once.
+// reached day's prize taken (SendGETSERIESLOGINAWARD) goes into the bag once. A gift code
+// (ExchangeMsg) of [giftcode] gives its prizes into the bag, once for a role.
 using System;
 using System.Collections.Generic;
 
@@ -25,6 +26,7 @@ public partial class Gateway
     static readonly ushort s_YunYingClaim = new SendYunYingAwardMsg().m_ID;
     static readonly ushort s_YunYingAward = new RecvYunYingAwardMsg().m_ID;
 
+    static readonly ushort s_GiftCode = new ExchangeMsg().m_ID;
     static readonly ushort s_SeriesQuery = new SendREQUESTSERIESLOGINSTATE().m_ID;
     static readonly ushort s_SeriesTake = new SendGETSERIESLOGINAWARD().m_ID;
     static readonly ushort s_SeriesState = new RecvSERIESLOGINSTATE().m_ID;
@@ -301,5 +303,32 @@ public partial class Gateway
             }
         }
         SendSeries(conn, role);
+    }
+
+    // ExchangeMsg.FomatMsg: the code. A code of [giftcode] (the code = its prizes, item_main
+    // id:count ;-list) not used by the role gives its prizes into the bag; the answer, ExchangeMsg
+    // with one byte (GET_CDKEY_REWARD_ERROR_TYPE, internal to the client): 0 taken (SUC), 1 used
+    // already (HAVEGET), 2 no such code (INVAL).
+    void GiftCode(Connection conn)
+    {
+        string code = NetMsg.UnFormatString();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        string prizes = m_Settings.Get("giftcode", code);
+        byte result = (byte)(prizes == string.Empty ? 2 : role.m_Codes.Contains(code) ? 1 : 0);
+        Log.Line(conn.m_Name + " <- " + s_GiftCode + " ExchangeMsg code " + code + (result == 0 ? ", prize " + prizes : string.Empty));
+        if (result == 0)
+        {
+            role.m_Codes.Add(code);
+            foreach (string prize in prizes.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] f = prize.Split(':');
+                SendItem(conn, eBroadType.WHERE_CARRY, State.AddItem(role.m_Bag, int.Parse(f[0]), int.Parse(f[1])));
+            }
+        }
+        Ids.Head(s_GiftCode);
+        NetMsg.FormatByte(result);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_GiftCode + " ExchangeMsg result " + (result == 0 ? "taken" : result == 1 ? "used already" : "no such code"));
     }
 }

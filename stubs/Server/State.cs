@@ -122,6 +122,8 @@ public class Role
     public int m_SeriesDays;
     public string m_SeriesDate = string.Empty;
     public List<int> m_SeriesTaken = new List<int>();
+    // The gift codes the role used.
+    public List<string> m_Codes = new List<string>();
 }
 
 public class RoleItem

@@ -1,8 +1,8 @@
 using Xunit;
 
 /// <summary>
-/// Prize activity jobs of issue 21 (A12 road to the west, A13 KaiFu, A14 YunYing), through the player and the server
-/// stand-in.
+/// Prize jobs of issue 21 (A12 road to the west, A13 KaiFu, A14 YunYing) and issue 22 (E10 gift
+/// codes), through the player and the server stand-in.
 /// </summary>
 public class ActivityPrizeJobsTests : PlayerSession
 {
@@ -73,5 +73,27 @@ public class ActivityPrizeJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "SendYunYingAwardMsg"));
         Assert.Contains("label: Not reached yet", output);
         Assert.Contains("label: Your level is too low for this award. Go to the map?", output);
+    }
+
+    // The newcomer helper's gift-code tab: an empty code is refused on the board, a code of the
+    // stand-in's settings gives its prizes once, and an unknown one is not valid.
+    [Fact]
+    public void AGiftCodeIsTakenOnceAndAnEmptyOneIsRefused()
+    {
+        StartServerWithRole("[uiswitch]\njihuomaduihuan=1\n[giftcode]\nGIFT1=2300001:7;2300000:3", "");
+        const string Helper = A + "NewComerHelperBroad(Clone)/duijiangyouli/";
+        string ok = "touch \"" + Helper + "Confirm Button\"", type = "type \"" + Helper + "SlicedSprite (shurukuang)\" ";
+        string word = "show " + A + "ScreenFlowWord";
+        string output = Play(EnterGame("code10", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(9set)", "wait " + A + "NewComerHelperBroad(Clone)", "wait 5",
+            "touch \"" + A + "NewComerHelperBroad(Clone)/duihuanyoujiang_button/Sprite (duihuanyoujiang1)\"", "wait 5", ok, "wait 5", word, "wait 3s",
+            type + "GIFT1", ok, "wait 1s", word, "wait 3s", ok, "wait 1s", word, "wait 3s", type + "GIFT9", ok, "wait 1s", word, "quit"));
+
+        Assert.Contains("label: Enter a code", output);
+        Assert.Contains("ExchangeMsg code GIFT1, prize 2300001:7;2300000:3", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 3 item 4 id 2300000 count 3", ServerLog);
+        Assert.Contains("label: Claimed", output);
+        Assert.Contains("label: This code was used already", output);
+        Assert.Contains("label: The code is not valid", output);
+        Assert.Equal(3, Count(ServerLog, "<- 2013 ExchangeMsg"));
     }
 }
