@@ -281,6 +281,10 @@ public partial class Gateway : TcpService
         {
             Train(conn, head.m_ID);
         }
+        else if (head.m_ID == s_Wish && conn.m_Role != null)
+        {
+            Wish(conn);
+        }
         else if (head.m_ID == s_GiftCode && conn.m_Role != null)
         {
             GiftCode(conn);

@@ -8,7 +8,12 @@
 // counted on entering ([role] seriesdays the first), and the days' prizes of [westwalk] (day1, day2,
 // ...) told on entering and when asked (SendREQUESTSERIESLOGINSTATE) (RecvSERIESLOGINSTATE); a
 // reached day's prize taken (SendGETSERIESLOGINAWARD) goes into the bag once. A gift code
-// (ExchangeMsg) of [giftcode] gives its prizes into the bag, once for a role.
+// (ExchangeMsg) of [giftcode] gives its prizes into the bag, once for a role. The wish pool: its
+// partner ([wish] partner, RecvWishPartnerMsg) and the time until the ten wishes are free
+// (RecvTenWishRemainTimeMsg) told on entering; a wish (SendNM_QUE_WISH_PARTNER, once or ten times)
+// adds [wish] step of lingqi each time, and a full pool (100) gives [wish] souls of the partner
+// (RecvPartnerOpenCntMsg); the lingqi after each wish (RecvLingQiMsg). Ten wishes before their free
+// time cost globalconf guanYinDaDianPrice yuanbao.
 using System;
 using System.Collections.Generic;
 
@@ -26,6 +31,10 @@ public partial class Gateway
     static readonly ushort s_YunYingClaim = new SendYunYingAwardMsg().m_ID;
     static readonly ushort s_YunYingAward = new RecvYunYingAwardMsg().m_ID;
 
+    static readonly ushort s_Wish = new SendNM_QUE_WISH_PARTNER().m_ID;
+    static readonly ushort s_WishPartner = new RecvWishPartnerMsg().m_ID;
+    static readonly ushort s_WishTen = new RecvTenWishRemainTimeMsg().m_ID;
+    static readonly ushort s_WishLingqi = new RecvLingQiMsg().m_ID;
     static readonly ushort s_GiftCode = new ExchangeMsg().m_ID;
     static readonly ushort s_SeriesQuery = new SendREQUESTSERIESLOGINSTATE().m_ID;
     static readonly ushort s_SeriesTake = new SendGETSERIESLOGINAWARD().m_ID;
@@ -48,6 +57,10 @@ public partial class Gateway
         }
         role.m_SeriesDate = today;
         SendSeries(conn, role);
+        if (m_Settings.Get("wish", "partner") != string.Empty)
+        {
+            SendWishPartner(conn, role);
+        }
         if (Activities("kaifu").Length > 0)
         {
             SendActivities(conn, "kaifu", s_KaiFuInfo, "RecvOpenActivityInfoMsg");
@@ -330,5 +343,72 @@ public partial class Gateway
         NetMsg.FormatByte(result);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + s_GiftCode + " ExchangeMsg result " + (result == 0 ? "taken" : result == 1 ? "used already" : "no such code"));
+    }
+
+    // RecvWishPartnerMsg.UnFomatMsg: the partner a full wish pool gives; RecvTenWishRemainTimeMsg:
+    // the seconds until the ten wishes are free.
+    void SendWishPartner(Connection conn, Role role)
+    {
+        Ids.Head(s_WishPartner);
+        NetMsg.FormatInt(m_Settings.GetInt("wish", "partner", 0));
+        conn.Send(NetMsg.EndFormat());
+        int seconds = Math.Max(0, (int)Math.Ceiling((role.m_TenWishFree - DateTime.Now).TotalSeconds));
+        Ids.Head(s_WishTen);
+        NetMsg.FormatInt(seconds);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_WishPartner + " RecvWishPartnerMsg partner " + m_Settings.Get("wish", "partner") + ", " + s_WishTen + " RecvTenWishRemainTimeMsg " + seconds + " s");
+    }
+
+    // SendNM_QUE_WISH_PARTNER.FomatMsg: the kind (GAME_SIG), the count (1 or 10). Ten wishes
+    // before their free time cost globalconf guanYinDaDianPrice yuanbao (refused without it), and
+    // make the next ten free after [wish] tentime seconds. RecvLingQiMsg: the count, the lingqi
+    // after each wish.
+    void Wish(Connection conn)
+    {
+        byte kind = NetMsg.UnFormatByte();
+        int count = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        bool ten = count == 10;
+        int cost = ten && DateTime.Now < role.m_TenWishFree ? int.Parse(m_Settings.ReadTable("globalconf").GetIniData("guanYinDaDianPrice", "Value")) : 0;
+        bool can = (count == 1 || ten) && role.m_YuanBao >= cost;
+        Log.Line(conn.m_Name + " <- " + s_Wish + " SendNM_QUE_WISH_PARTNER kind " + kind + " count " + count + " cost " + cost + (can ? string.Empty : ", too little yuanbao, not served"));
+        if (!can)
+        {
+            return;
+        }
+        if (cost > 0)
+        {
+            role.m_YuanBao -= cost;
+            SendMoney(conn, role);
+        }
+        if (ten)
+        {
+            role.m_TenWishFree = DateTime.Now.AddSeconds(m_Settings.GetInt("wish", "tentime", 0));
+            SendWishPartner(conn, role);
+        }
+        int partner = m_Settings.GetInt("wish", "partner", 0);
+        List<int> values = new List<int>();
+        for (int i = 0; i < count; i++)
+        {
+            role.m_WishLingqi = Math.Min(100, role.m_WishLingqi + m_Settings.GetInt("wish", "step", 10));
+            values.Add(role.m_WishLingqi);
+            if (role.m_WishLingqi == 100)
+            {
+                int souls;
+                role.m_Souls.TryGetValue(partner, out souls);
+                role.m_Souls[partner] = souls + m_Settings.GetInt("wish", "souls", 1);
+                SendGeneral(conn, role, 0, partner);
+                role.m_WishLingqi = 0;
+            }
+        }
+        Ids.Head(s_WishLingqi);
+        NetMsg.FormatInt(values.Count);
+        foreach (int v in values)
+        {
+            NetMsg.FormatInt(v);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_WishLingqi + " RecvLingQiMsg " + string.Join(",", values));
     }
 }

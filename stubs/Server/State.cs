@@ -124,6 +124,9 @@ public class Role
     public List<int> m_SeriesTaken = new List<int>();
     // The gift codes the role used.
     public List<string> m_Codes = new List<string>();
+    // The wish pool: the lingqi of the wishes (0..100), and when the ten wishes are free again.
+    public int m_WishLingqi;
+    public DateTime m_TenWishFree;
 }
 
 public class RoleItem

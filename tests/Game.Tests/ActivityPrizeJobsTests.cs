@@ -2,7 +2,7 @@ using Xunit;
 
 /// <summary>
 /// Prize jobs of issue 21 (A12 road to the west, A13 KaiFu, A14 YunYing) and issue 22 (E10 gift
-/// codes), through the player and the server stand-in.
+/// codes, E11 wish pool), through the player and the server stand-in.
 /// </summary>
 public class ActivityPrizeJobsTests : PlayerSession
 {
@@ -95,5 +95,26 @@ public class ActivityPrizeJobsTests : PlayerSession
         Assert.Contains("label: This code was used already", output);
         Assert.Contains("label: The code is not valid", output);
         Assert.Equal(3, Count(ServerLog, "<- 2013 ExchangeMsg"));
+    }
+
+    // The wish pool: a single wish and ten free wishes fill the pool's lingqi by 40 each, and each
+    // full pool gives the partner's souls; ten more before their free time want yuanbao the role
+    // does not have.
+    [Fact]
+    public void TwoWishesFillThePoolAndTenMoreWantYuanbao()
+    {
+        StartServerWithRole("level=40\nguide=44\n[wish]\npartner=710001\nsouls=3\nstep=40", "");
+        const string Pool = A + "WishPoolBroad(Clone)/PusaPanel/";
+        string output = Play(EnterGame("wish11", "touch " + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(5zhaomu)", "wait " + Pool + "ShangXiangButton",
+            "wait 1s", "touch " + Pool + "ShangXiangButton", "wait 8s", "touch \"" + Pool + "ShangXiangButton/Sprite (shangxiang)\"", "wait 15s",
+            "show " + Pool, "touch \"" + Pool + "ShangXiangButton/Sprite (shangxiang)\"", "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("RecvLingQiMsg 40", ServerLog);
+        Assert.Contains("RecvLingQiMsg 80,100,40,80,100,40,80,100,40,80", ServerLog);
+        Assert.Contains("RecvPartnerOpenCntMsg souls of 710001: 9", ServerLog);
+        Assert.Contains("TipLabel5 label: 80%", output);
+        Assert.Contains("TipLabel22 label: Free in 00:59:", output);
+        Assert.Contains("label: Not enough yuanbao", output);
+        Assert.Equal(2, Count(ServerLog, "<- 3056 SendNM_QUE_WISH_PARTNER"));
     }
 }
