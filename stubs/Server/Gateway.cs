@@ -469,6 +469,26 @@ public partial class Gateway : TcpService
         {
             LeiJiAward(conn);
         }
+        else if (head.m_ID == s_Wish && conn.m_Role != null)
+        {
+            Wish(conn);
+        }
+        else if (head.m_ID == s_GiftCode && conn.m_Role != null)
+        {
+            GiftCode(conn);
+        }
+        else if ((head.m_ID == s_SeriesQuery || head.m_ID == s_SeriesTake) && conn.m_Role != null)
+        {
+            Series(conn, head.m_ID);
+        }
+        else if ((head.m_ID == s_KaiFuQuery || head.m_ID == s_YunYingQuery) && conn.m_Role != null)
+        {
+            PrizeStates(conn, head.m_ID);
+        }
+        else if ((head.m_ID == s_KaiFuClaim || head.m_ID == s_YunYingClaim) && conn.m_Role != null)
+        {
+            ClaimPrize(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -546,6 +566,7 @@ public partial class Gateway : TcpService
         EnterCharacterHelper(conn, role);
         EnterOnlineAward(conn, role);
         EnterEconomy(conn, role);
+        EnterPrizes(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

@@ -183,6 +183,18 @@ public class Role
     public int m_LoginAwards;
     // The day (yyyy-MM-dd) the day's login reward was last taken.
     public string m_LoginRewardDate = string.Empty;
+    // the stages of the prize activities whose prize the role took (kind:activity:stage)
+    public List<string> m_Taken = new List<string>();
+    // The series login (road to the west): the days logged in a row, the day counted last
+    // (yyyy-MM-dd, empty before the first entry) and the days whose prize was taken.
+    public int m_SeriesDays;
+    public string m_SeriesDate = string.Empty;
+    public List<int> m_SeriesTaken = new List<int>();
+    // The gift codes the role used.
+    public List<string> m_Codes = new List<string>();
+    // The wish pool: the lingqi of the wishes (0..100), and when the ten wishes are free again.
+    public int m_WishLingqi;
+    public DateTime m_TenWishFree;
 }
 
 public class RoleMail
