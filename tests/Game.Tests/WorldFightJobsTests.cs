@@ -8,21 +8,26 @@ public class WorldFightJobsTests : PlayerSession
 {
     const string Main = A + "MainBroad(Clone)/", Muster = A + "MusterBroad(Clone)", Died = A + "DiedBoard(Clone)";
 
+    // Two monsters of the dungeon (30 life, attack 10, 50 experience each) are fought one after the
+    // other: each fights back and gives its experience, the second a level. With both dead,
+    // auto-battle finds no target and asks for no skill.
     [Fact]
-    public void AutoBattleHitsOnceASecondAndTheMonsterHitsBackDiesAndGivesExperienceAndALevel()
+    public void AutoBattleHitsOnceASecondAndTheMonstersHitBackDieAndGiveExperienceAndALevel()
     {
-        StartServer(" --firstmap 9101");
+        StartServerWithRole("[map9101]\nnpcs=1,1,1,30,36,32,10,50;1,1,1,30,38,32,10,50", " --firstmap 9101");
         string output = Play(EnterGame("fight1", "show " + Muster, "touch " + Main + "M_top/Top/Button(1guaji)", "wait 10s",
             "show " + Muster, "quit"));
 
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
+        Assert.Contains("RecvObjHPMsg 9101002 hp 0", ServerLog);
         Assert.Contains("RecvUseSkillSuccessMsg skill 90101 at 100001, 3106 RecvObjHPMsg 100001 hp 60", ServerLog);
-        Assert.Contains("RecvSPCExpMsg exp 100", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 50, 50 in all", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 50, 100 in all", ServerLog);
         Assert.Contains("RecvSpcLevelUpMsg role 100001 level 2", ServerLog);
-        // the combo skill's cooldown (skill_main cdTime 1): five hits take four seconds or more
+        // the combo skill's cooldown (skill_main cdTime 1): six hits take five seconds or more
         MatchCollection hits = Regex.Matches(ServerLog, @"(?m)^(\S+) gateway#1 <- 3700 UseSkillMsg");
-        Assert.Equal(5, hits.Count);
-        Assert.True(TimeSpan.Parse(hits[4].Groups[1].Value) - TimeSpan.Parse(hits[0].Groups[1].Value) >= TimeSpan.FromSeconds(4));
+        Assert.Equal(6, hits.Count);
+        Assert.True(TimeSpan.Parse(hits[5].Groups[1].Value) - TimeSpan.Parse(hits[0].Groups[1].Value) >= TimeSpan.FromSeconds(5));
         string[] shown = output.Split("> show ");
         Assert.Contains("Label(HP) label: 100/100", shown[1]);
         Assert.Contains("Level/Label label: 1", shown[1]);
