@@ -1,5 +1,5 @@
 /// <summary>
-/// A partner of the role comes onto the map (summoned): its guid, general_main id, life and
+/// A partner of the role comes onto the map (in an arena, frozen until summoned): its guid, general_main id, life and
 /// place (fixed point, 1/1024 units from a scene corner, as the NPC messages have it). The
 /// partner's data is the role's own (m_GeneralDic); ObjSoldiers.CreateSoliders makes it.
 /// </summary>

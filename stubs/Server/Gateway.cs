@@ -13,8 +13,8 @@
 // (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight) and, the last of a dungeon, its grade award (GatewayActivity.cs). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
-// with the role alive again (RecvMeReliveMsg), SendChallengeUnfreezeMsg with the summoned partner on the
-// map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
+// with the role alive again (RecvMeReliveMsg); in an arena the lineup's partners stand on the map
+// (RecvSoldierEnterMsg), each unfrozen by SendChallengeUnfreezeMsg; SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
 // A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
@@ -599,9 +599,8 @@ public partial class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", Lineup(role)));
     }
 
-    // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) comes onto the map
-    // beside the spawn point with full life (RecvSoldierEnterMsg: guid, general id, hp, maxHp,
-    // x*1024, z*1024).
+    // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) is unfrozen: it
+    // already stands on the arena's map (see SendSoldier), so nothing goes back.
     void Summon(Connection conn, Role role, long guid)
     {
         int index = (int)(guid - role.m_Id * 1000) - 1;
@@ -610,16 +609,26 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " no partner of the lineup with guid " + guid + ", not served");
             return;
         }
+        Log.Line(conn.m_Name + " partner " + role.m_Partners[index] + " guid " + guid + " unfrozen");
+    }
+
+    // On entering an arena (maptype 4) each partner of the lineup stands, frozen until summoned,
+    // beside the spawn point with full life (RecvSoldierEnterMsg: guid, general id, hp, maxHp,
+    // x*1024, z*1024), one unit apart.
+    void SendSoldier(Connection conn, Role role, int slot)
+    {
+        int partner = Lineup(role)[slot];
+        long guid = role.m_Id * 1000 + role.m_Partners.IndexOf(partner) + 1;
         int hp = m_Settings.GetInt("role", "hp", 100);
         Ids.Head(Ids.RecvSoldierEnter);
         NetMsg.FormatInt64(guid);
-        NetMsg.FormatInt(role.m_Partners[index]);
+        NetMsg.FormatInt(partner);
         NetMsg.FormatInt(hp);
         NetMsg.FormatInt(hp);
-        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")) + 1024);
+        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")) + 1024 * (slot + 1));
         NetMsg.FormatInt(Fixed(Map(role.m_MapId, "z")));
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvSoldierEnter + " RecvSoldierEnterMsg partner " + role.m_Partners[index] + " guid " + guid);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSoldierEnter + " RecvSoldierEnterMsg partner " + partner + " guid " + guid);
     }
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
@@ -742,6 +751,13 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt(0);
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(id, i) + " at " + f[4] + "," + f[5]);
+        }
+        for (int slot = 0; MapInt(id, "maptype") == 4 && slot < 4; slot++)
+        {
+            if (Lineup(role)[slot] != 0)
+            {
+                SendSoldier(conn, role, slot);
+            }
         }
         // The players on the new map and this one see each other.
         foreach (Role other in Others(id, role))

@@ -2,8 +2,8 @@ using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The world's fight jobs through the player and the server stand-in: the dungeon's monster fights
-// back, the role dies and revives, the partner bar summons.
+// The world's fight jobs through the player and the server stand-in: the dungeon's monsters fight
+// back, the role dies and revives, the partner bar summons two partners.
 public class WorldFightJobsTests : PlayerSession
 {
     const string Main = A + "MainBroad(Clone)/", Muster = A + "MusterBroad(Clone)", Died = A + "DiedBoard(Clone)";
@@ -55,21 +55,28 @@ public class WorldFightJobsTests : PlayerSession
         Assert.Contains("label: Map 8100", shown[3]);
     }
 
+    // In the arena the lineup's two partners stand on the map; the bar summons the first, then,
+    // its heads' shared cooldown (8 seconds) over, the second. A head touched while the cooldown
+    // runs, or one already summoned, sends nothing.
     [Fact]
-    public void ThePartnerBarInTheArenaShowsTheLineupAndSummonsAPartnerOnceInItsCooldown()
+    public void ThePartnerBarInTheArenaSummonsTwoPartnersOneCooldownApart()
     {
         const string Heads = A + "MusterBroad(Clone)/Item";
-        StartServerWithRole("partners=101", " --firstmap 9201");
+        StartServerWithRole("partners=101;102", " --firstmap 9201");
         Play(EnterGame("fight3", "quit"));
         string output = Play(Then(LogIn("fight3", "secret"), "wait " + A + "MainBroad(Clone)", "wait 5s", "show " + Heads,
-            "touch " + Heads + "/item0", "wait 1s", "show " + Heads, "touch " + Heads + "/item0", "wait 1s", "quit"));
+            "touch " + Heads + "/item0", "wait 1s", "touch " + Heads + "/item1", "touch " + Heads + "/item0", "wait 1s",
+            "show " + Heads, "wait 8s", "touch " + Heads + "/item1", "wait 1s", "show " + Heads, "quit"));
 
-        Assert.Contains("RecvDispatchSoldiersMsg lineup 101", ServerLog);
-        Assert.Equal(1, Count(ServerLog, "SendChallengeUnfreezeMsg partner 100001001"));
+        Assert.Contains("RecvDispatchSoldiersMsg lineup 101,102", ServerLog);
         Assert.Contains("RecvSoldierEnterMsg partner 101 guid 100001001", ServerLog);
+        Assert.Contains("RecvSoldierEnterMsg partner 102 guid 100001002", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "SendChallengeUnfreezeMsg partner 100001001"));
+        Assert.Equal(1, Count(ServerLog, "SendChallengeUnfreezeMsg partner 100001002"));
+        Assert.True(ServerLog.IndexOf("partner 101 guid 100001001 unfrozen") < ServerLog.IndexOf("partner 102 guid 100001002 unfrozen"));
         string[] shown = output.Split("> show ");
-        Assert.Contains("item0/Sprite(head) sprite: 0", shown[1]);
-        Assert.DoesNotContain("item0/Slider (Anger)", shown[1]);
-        Assert.Contains("item0/Slider (Anger)/Foreground sprite: yellow", shown[2]);
+        Assert.Contains("item0/Slider (Anger)/Foreground sprite: yellow", shown[1]);
+        Assert.Contains("item1/Slider (Anger)/Foreground sprite: yellow", shown[1]);
+        Assert.DoesNotContain("item1/Sprite(died)", shown[1]);
     }
 }
