@@ -121,7 +121,8 @@ public class TaskJobsTests : PlayerSession
     public void AClearedDungeonIsQuicklyFinishedOnceForItsYuanbao()
     {
         const string Quick = A + "MainBroad(Clone)/M_top/Top/But(7kuaisuwancheng)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
-        StartServerWithRole("vip=1\nyuanbao=10", " --firstmap 9101");
+        // No reward cards after the kills, whose board would cover the quick-finish button.
+        StartServerWithRole("vip=1\nyuanbao=10\n[map9101]\ncards=", " --firstmap 9101");
         Play(EnterGame("quick1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 12s", "quit"));
         string output = Play(Then(LogIn("quick1", "secret"), "wait " + A + "MainBroad(Clone)", "wait " + Quick, "touch " + Quick, "wait " + Ok, "wait 5",
             "touch " + Ok, "wait 10", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Quick, "wait " + Ok, "wait 5", "touch " + Ok, "wait 10",
