@@ -1,0 +1,39 @@
+using System.IO;
+using Xunit;
+
+/// <summary>
+/// System jobs of issue 22 (Y1 settings, Y2 quit, Y4 popups and input blocking, Y5 tips and
+/// notices, Y6 window order), through the player and the server stand-in.
+/// </summary>
+public class SystemJobsTests : PlayerSession
+{
+    const string Main = A + "MainBroad(Clone)/";
+    const string Helper = A + "NewComerHelperBroad(Clone)/";
+    const string Settings = Helper + "SystemSettingBoard(Clone)/";
+
+    // The helper's settings tab: a drag short of the middle leaves music on; each switch dragged
+    // across turns off and the hide button hides the other players; closed and opened again the
+    // board shows them so, one dragged back is on again, and music and sound are kept.
+    [Fact]
+    public void EverySettingIsSwitchedAndKept()
+    {
+        string[] open = { "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(9set)", "wait " + Helper, "wait 10" };
+        string output = Play(EnterGame("set1", Then(Then(open, "touch \"" + Helper + "xitongshezhi_button/Sprite (xitongshezhi1)\"", "wait 1s",
+            "drag " + Settings + "Music 4 0 3", "wait 5", "show " + Settings, "drag " + Settings + "Music 30 0 3", "drag " + Settings + "SoundEffect 30 0 3",
+            "drag " + Settings + "SceneEffect 30 0 3", "drag " + Settings + "AttackEffect 30 0 3", "touch " + Settings + "HideOther", "wait 5",
+            "touch " + Settings + "Close", "wait 5"), Then(open, "wait 1s", "show " + Settings, "drag " + Settings + "SceneEffect -30 0 3", "wait 5",
+            "show " + Settings, "quit"))));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Music/Background sprite: on (1)", shown[1]);
+        Assert.Contains("HideOther/Background sprite: off (2)", shown[1]);
+        foreach (string s in new[] { "Music", "SoundEffect", "SceneEffect", "AttackEffect" })
+            Assert.Contains(s + "/Background sprite: off (2)", shown[2]);
+        Assert.Contains("HideOther/Background sprite: on (1)", shown[2]);
+        Assert.Contains("SceneEffect/Background sprite: on (1)", shown[3]);
+        string prefs = File.ReadAllText(Path.Combine(m_Root, "run", "Android", "data", "game", "files", "PlayerPrefs.txt"));
+        Assert.Contains("Music\t0", prefs);
+        Assert.Contains("Sound\t0", prefs);
+        Assert.DoesNotContain("Exception", output);
+    }
+}
