@@ -70,8 +70,8 @@ public class UICamera : MonoBehaviour
     /// at the same distance the one drawn over the other (later in the tree) does. The boards have no
     /// layout here, so objects may share a spot: a collider takes a touch aimed at another object
     /// only when its box covers that object's box and more (a blocker stretched over the screen, a
-    /// button round its label), and a blocker under a board not one aimed inside that board. So an
-    /// object whose own collider is off or absent takes nothing.
+    /// button round its label), and a blocker under a board (or on a popup board itself) not one aimed
+    /// inside that board. So an object whose own collider is off or absent takes nothing.
     /// </summary>
     public static bool Raycast(GameObject aimed, out RaycastHit hit)
     {
@@ -86,8 +86,10 @@ public class UICamera : MonoBehaviour
             Bounds b = c.bounds;
             bool covers = b.min.x <= aim.min.x && b.min.y <= aim.min.y && b.max.x >= aim.max.x && b.max.y >= aim.max.y
                 && (b.size.x > aim.size.x || b.size.y > aim.size.y);
-            // A blocker put under a board (ForbidOperate's) blocks all but that board.
-            bool blocks = covers && (Under(aimed.transform, c.transform) || !Under(aimed.transform, c.transform.parent));
+            // A blocker put under a board (ForbidOperate's) blocks all but that board; one on a board
+            // itself (a popup's, a board under the camera's anchor) blocks all but that popup.
+            Transform board = c.transform.parent != null && c.transform.parent.parent == cam.transform ? c.transform : c.transform.parent;
+            bool blocks = covers && (Under(aimed.transform, c.transform) || !Under(aimed.transform, board));
             if (!c.enabled || (c != own && !blocks) || b.min.z > best + 1e-5f) continue;
             best = b.min.z;
             hit.collider = c;

@@ -36,4 +36,26 @@ public class SystemJobsTests : PlayerSession
         Assert.Contains("Sound\t0", prefs);
         Assert.DoesNotContain("Exception", output);
     }
+
+    // The user centre's prompt: its text and two buttons; while it is up its blocker takes a
+    // touch on the settings button, which opens nothing; Cancel closes it and the same touch opens
+    // the helper; asked again, OK leaves the game (the process ends, the gateway sees it go).
+    [Fact]
+    public void APopupBlocksTouchesAndAnswersBothButtons()
+    {
+        const string Box = A + "Popbox2Broad(Clone)/", Centre = Main + "M_center/bottom/plane/But(yonghuzhogxin)";
+        const string Set = Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(9set)";
+        string output = Play(EnterGame("pop1", "touch " + Centre, "wait " + Box, "wait 5", "show " + Box, "touch " + Set, "wait 10",
+            "show " + A, "touch " + Box + "Button(leftOk)", "wait 5", "touch " + Set, "wait " + Helper, "wait 10", "show " + Helper,
+            "touch " + Centre, "wait " + Box, "wait 5", "touch " + Box + "Button(cancel)", "wait 10", "show " + A, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(noticeCenter) label: Leave the game?", shown[1]);
+        Assert.Contains("Button(leftOk)/Label label: Cancel", shown[1]);
+        Assert.Contains("Button(cancel)/Label label: OK", shown[1]);
+        Assert.Contains("the touch goes to Popbox2Broad(Clone)", shown[1]);
+        Assert.DoesNotContain("  NewComerHelperBroad(Clone)/", shown[2]);
+        Assert.Equal(4, shown.Length);
+        Assert.Contains("gateway#1 closed", ServerLog);
+    }
 }
