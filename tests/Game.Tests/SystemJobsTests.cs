@@ -58,4 +58,27 @@ public class SystemJobsTests : PlayerSession
         Assert.Equal(4, shown.Length);
         Assert.Contains("gateway#1 closed", ServerLog);
     }
+
+    // The back key (Escape) opens the quit board with its five tips of the role's level band;
+    // Stay closes it and the game goes on; asked again, Leave closes the connection and quits
+    // the player (the gateway sees it go).
+    [Fact]
+    public void TheBackKeyQuitsAfterAsking()
+    {
+        const string Board = A + "QuitGameBroad(Clone)/";
+        string output = Play(EnterGame("quit1", "key Escape", "wait " + Board, "wait 10", "show " + Board,
+            "touch \"" + Board + "CancelButton/SlicedSprite (anniu)\"", "wait 5", "show " + Main + "M_top/Map", "key Escape", "wait " + Board, "wait 10",
+            "touch \"" + Board + "OKButton/SlicedSprite (anniu)\"", "wait 10", "show " + A, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Title label: Before you go", shown[1]);
+        Assert.Contains("Content/Label0 label: Follow the main task to level up", shown[1]);
+        Assert.Contains("Content/Label4 label: Sign in every day for rewards", shown[1]);
+        Assert.Contains("OKButton/Sprite label: Leave", shown[1]);
+        Assert.Contains("CancelButton/Sprite label: Stay", shown[1]);
+        Assert.Contains("label: Map 1001", shown[2]);
+        Assert.Equal(3, shown.Length);
+        Assert.Contains("Application.Quit", shown[2]);
+        Assert.Contains("gateway#1 closed", ServerLog);
+    }
 }
