@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -80,5 +81,25 @@ public class SystemJobsTests : PlayerSession
         Assert.Equal(3, shown.Length);
         Assert.Contains("Application.Quit", shown[2]);
         Assert.Contains("gateway#1 closed", ServerLog);
+    }
+
+    // On entering, the tips board shows the new task's tip and then the welcome, two seconds each,
+    // and then hides; the athletics button outside the athletics town floats its refusal, which
+    // goes after two seconds (the guide step shows the button).
+    [Fact]
+    public void TheTipsAndANoticeAreRead()
+    {
+        const string Tips = A + "TipsBoard(Clone)";
+        StartServerWithRole("guide=44", "");
+        string output = Play(Then(EnterGame("tip1").SkipLast(1).ToArray(), "wait " + Tips, "show " + Tips, "wait 2.5s", "show " + Tips,
+            "wait 2.5s", "show " + Tips, "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(6lixianJingji)", "wait 5",
+            "show " + A + "ScreenFlowWord", "wait 2s", "show " + A + "ScreenFlowWord", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Tips/Label label: New task", shown[1]);
+        Assert.Contains("Tips/Label label: Welcome", shown[2]);
+        Assert.Contains("! no active object " + Tips, shown[3]);
+        Assert.Contains("label: Athletics opens only in its own town", shown[4]);
+        Assert.Contains("! no active object " + A + "ScreenFlowWord", shown[5]);
     }
 }
