@@ -102,4 +102,25 @@ public class SystemJobsTests : PlayerSession
         Assert.Contains("label: Athletics opens only in its own town", shown[4]);
         Assert.Contains("! no active object " + A + "ScreenFlowWord", shown[5]);
     }
+
+    // The boards of the priority groups replace each other (PriorityManager): the wish pool closes
+    // the bag and the bag the wish pool; the recharge board, which takes no part, opens over the
+    // wish pool and closes back to it.
+    [Fact]
+    public void WindowsStackInTheCodesOrder()
+    {
+        const string Left = Main + "M_center/bottom/plane/b_but/Left/LeftPlane/", Wish = A + "WishPoolBroad(Clone)/PusaPanel", Pay = A + "RechargeBroad(Clone)";
+        StartServerWithRole("guide=44", "");
+        string output = Play(EnterGame("win1", "touch " + Left + "But(2bag)", "wait " + A + "BagBroad(Clone)", "wait 10", "touch " + Left + "But(5zhaomu)",
+            "wait " + Wish, "wait 10", "show " + A + "BagBroad(Clone)/Money", "touch " + Wish + "/ShouChongButton", "wait " + Pay, "wait 10",
+            "show " + Wish + "/Label(yuanbao)", "touch " + Pay + "/CloseButton", "wait 10", "show " + Pay, "show " + Wish + "/Label(yuanbao)",
+            "touch " + Left + "But(2bag)", "wait " + A + "BagBroad(Clone)/Money", "wait 10", "show " + Wish, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("! no active object " + A + "BagBroad(Clone)/Money", shown[1]);
+        Assert.DoesNotContain("! no active object", shown[2]);
+        Assert.Contains("! no active object " + Pay, shown[3]);
+        Assert.DoesNotContain("! no active object", shown[4]);
+        Assert.Contains("! no active object " + Wish, shown[5]);
+    }
 }
