@@ -12,9 +12,9 @@
 // (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
 // (RecvObjHPMsg), which fights back and, killed, gives experience and a level (Fight) and, the last of a dungeon, its grade award (GatewayActivity.cs). SendNM_USE_ITEM is answered with the item's count less the number used,
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
-// handed in (RecvTaskOverMsg), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
-// with the role alive again (RecvMeReliveMsg), SendChallengeUnfreezeMsg with the summoned partner on the
-// map (RecvSoldierEnterMsg); SendLoadOkSceneMsg is noted. A role that enters from a second
+// handed in (RecvTaskOverMsg) and the next main-line task (GatewayTasks.cs), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
+// with the role alive again (RecvMeReliveMsg); in an arena the lineup's partners stand on the map
+// (RecvSoldierEnterMsg), each unfrozen by SendChallengeUnfreezeMsg; SendLoadOkSceneMsg is noted. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
 // A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
@@ -174,21 +174,7 @@ public partial class Gateway : TcpService
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
-            // TaskGetPriseMsg.FomatMsg: taskID
-            int task = NetMsg.UnFormatInt();
-            NetMsg.EndUnFormat();
-            bool held = conn.m_Role.m_Tasks.Remove(task);
-            Log.Line(conn.m_Name + " <- " + head.m_ID + " TaskGetPriseMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
-            if (!held)
-            {
-                return;
-            }
-            // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in), taskID
-            Ids.Head(Ids.RecvTaskOver);
-            NetMsg.FormatByte(0);
-            NetMsg.FormatInt(task);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+            HandIn(conn, head.m_ID);
         }
         else if (head.m_ID == new SendSeeOtherBuffListMsg().m_ID && conn.m_Role != null)
         {
@@ -431,6 +417,78 @@ public partial class Gateway : TcpService
         {
             SkyExchange(conn, conn.m_Role);
         }
+        else if (head.m_ID == new RecvKuaiSuWanChengMsg().m_ID && conn.m_Role != null)
+        {
+            QuickFinish(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendQueryLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            LoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendAcceptLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            AcceptLoopTask(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
+        {
+            GuideDone(conn, head.m_ID);
+        }
+        else if (head.m_ID == BuyShopGoodsId && conn.m_Role != null)
+        {
+            BuyShopGoods(conn);
+        }
+        else if (head.m_ID == PurchaseId && conn.m_Role != null)
+        {
+            Purchase(conn);
+        }
+        else if (head.m_ID == RechargeLogId && conn.m_Role != null)
+        {
+            RechargeLog(conn);
+        }
+        else if (head.m_ID == VipAwardId && conn.m_Role != null)
+        {
+            VipAward(conn);
+        }
+        else if (head.m_ID == TotalPayAwardId && conn.m_Role != null)
+        {
+            TotalPayAward(conn);
+        }
+        else if (head.m_ID == QianDaoInfoId && conn.m_Role != null)
+        {
+            QianDaoInfo(conn);
+        }
+        else if (head.m_ID == QianDaoId && conn.m_Role != null)
+        {
+            QianDao(conn);
+        }
+        else if (head.m_ID == LianQianAwardId && conn.m_Role != null)
+        {
+            LianQianAward(conn);
+        }
+        else if (head.m_ID == LeiJiAwardId && conn.m_Role != null)
+        {
+            LeiJiAward(conn);
+        }
+        else if (head.m_ID == s_Wish && conn.m_Role != null)
+        {
+            Wish(conn);
+        }
+        else if (head.m_ID == s_GiftCode && conn.m_Role != null)
+        {
+            GiftCode(conn);
+        }
+        else if ((head.m_ID == s_SeriesQuery || head.m_ID == s_SeriesTake) && conn.m_Role != null)
+        {
+            Series(conn, head.m_ID);
+        }
+        else if ((head.m_ID == s_KaiFuQuery || head.m_ID == s_YunYingQuery) && conn.m_Role != null)
+        {
+            PrizeStates(conn, head.m_ID);
+        }
+        else if ((head.m_ID == s_KaiFuClaim || head.m_ID == s_YunYingClaim) && conn.m_Role != null)
+        {
+            ClaimPrize(conn, head.m_ID);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -487,14 +545,9 @@ public partial class Gateway : TcpService
         }
         foreach (int task in role.m_Tasks.Keys)
         {
-            // RecvTaskNewMsg.UnFomatMsg: taskID, taskType, taskQuality
-            Ids.Head(Ids.RecvTaskNew);
-            NetMsg.FormatInt(task);
-            NetMsg.FormatByte(role.m_Tasks[task]);
-            NetMsg.FormatByte(0);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
+            SendNewTask(conn, task, role.m_Tasks[task]);
         }
+        SendSkyCount(conn, role);
         SendWing(conn, role);
         SendRides(conn, role);
         SendCultivateTimes(conn, role);
@@ -507,13 +560,13 @@ public partial class Gateway : TcpService
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvNewComerGuid + " RecvNewComerGuidMsg step " + role.m_Guide);
         EnterSocial(conn, role);
-        EnterMap(conn, role, 0);
-        SendValidMaps(conn);
-        EnterCharacterHelper(conn, role);
         SendContinuousLogin(conn, role);
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
+        EnterCharacterHelper(conn, role);
         EnterOnlineAward(conn, role);
+        EnterEconomy(conn, role);
+        EnterPrizes(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }
@@ -599,9 +652,8 @@ public partial class Gateway : TcpService
         Log.Line(conn.m_Name + " -> " + Ids.RecvDispatchSoldiers + " RecvDispatchSoldiersMsg lineup " + string.Join(",", Lineup(role)));
     }
 
-    // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) comes onto the map
-    // beside the spawn point with full life (RecvSoldierEnterMsg: guid, general id, hp, maxHp,
-    // x*1024, z*1024).
+    // A partner of the lineup summoned (SendChallengeUnfreezeMsg: its guid) is unfrozen: it
+    // already stands on the arena's map (see SendSoldier), so nothing goes back.
     void Summon(Connection conn, Role role, long guid)
     {
         int index = (int)(guid - role.m_Id * 1000) - 1;
@@ -610,16 +662,26 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " no partner of the lineup with guid " + guid + ", not served");
             return;
         }
+        Log.Line(conn.m_Name + " partner " + role.m_Partners[index] + " guid " + guid + " unfrozen");
+    }
+
+    // On entering an arena (maptype 4) each partner of the lineup stands, frozen until summoned,
+    // beside the spawn point with full life (RecvSoldierEnterMsg: guid, general id, hp, maxHp,
+    // x*1024, z*1024), one unit apart.
+    void SendSoldier(Connection conn, Role role, int slot)
+    {
+        int partner = Lineup(role)[slot];
+        long guid = role.m_Id * 1000 + role.m_Partners.IndexOf(partner) + 1;
         int hp = m_Settings.GetInt("role", "hp", 100);
         Ids.Head(Ids.RecvSoldierEnter);
         NetMsg.FormatInt64(guid);
-        NetMsg.FormatInt(role.m_Partners[index]);
+        NetMsg.FormatInt(partner);
         NetMsg.FormatInt(hp);
         NetMsg.FormatInt(hp);
-        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")) + 1024);
+        NetMsg.FormatInt(Fixed(Map(role.m_MapId, "x")) + 1024 * (slot + 1));
         NetMsg.FormatInt(Fixed(Map(role.m_MapId, "z")));
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvSoldierEnter + " RecvSoldierEnterMsg partner " + role.m_Partners[index] + " guid " + guid);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSoldierEnter + " RecvSoldierEnterMsg partner " + partner + " guid " + guid);
     }
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
@@ -743,6 +805,13 @@ public partial class Gateway : TcpService
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(id, i) + " at " + f[4] + "," + f[5]);
         }
+        for (int slot = 0; MapInt(id, "maptype") == 4 && slot < 4; slot++)
+        {
+            if (Lineup(role)[slot] != 0)
+            {
+                SendSoldier(conn, role, slot);
+            }
+        }
         // The players on the new map and this one see each other.
         foreach (Role other in Others(id, role))
         {
@@ -796,7 +865,7 @@ public partial class Gateway : TcpService
     // RecvValidMapListMsg.UnFomatMsg: the three modes' yuanbao costs of an entry beyond the free
     // ones, the count, then per map: scene id, per mode a score byte (0, not cleared) and the entries
     // left, and the area type. Every map of the settings with a scene is open ([mapN] or [map]
-    // entertimes).
+    // entertimes); a dungeon the role has cleared scores 1.
     void SendValidMaps(Connection conn)
     {
         System.Collections.Generic.List<int> maps = new System.Collections.Generic.List<int>();
@@ -820,7 +889,7 @@ public partial class Gateway : TcpService
             NetMsg.FormatInt(id);
             for (int mode = 0; mode < 3; mode++)
             {
-                NetMsg.FormatByte(0);
+                NetMsg.FormatByte((byte)(conn.m_Role != null && conn.m_Role.m_Cleared.Contains(id) ? 1 : 0));
                 NetMsg.FormatInt(EntriesLeft(conn.m_Role, id, mode));
             }
             NetMsg.FormatByte((byte)MapInt(id, "areatype"));
@@ -891,6 +960,7 @@ public partial class Gateway : TcpService
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
             ActivityKill(conn, role, f);
+            Cleared(conn);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             GradeAward(conn, npc, exp);
             if (exp == 0)

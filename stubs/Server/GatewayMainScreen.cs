@@ -4,8 +4,8 @@
 // of a day are [role] onlinecount, each due [role] onlinetime seconds after the last or after
 // entering the game). The continuous-login reward of the JinDan NPC (RecvContinuousLoginMsg on
 // entering and as the answer to a sign-in, SendNM_SPC_SIGN_INMsg, once a day, and to a claim,
-// SendNM_GET_CONTINUOUS_REWARDMsg, once [role] logindays days are signed: the items of [role]
-// loginreward into the bag, RecvItemChangeMsg, and the count starts again). The fabaos of the role
+// SendNM_GET_CONTINUOUS_REWARDMsg, once [role] continuousdays days are signed: the items of [role]
+// continuousreward into the bag, RecvItemChangeMsg, and the count starts again). The fabaos of the role
 // (equipbase type 5, in the bag or worn) on entering (GetFaBaoListMsg); [role] fabaoopen opens the
 // fabao board to the role (RecvSpcInfoMsg). A dungeon entry of the world map uses an entry of its
 // mode, or with none left costs its yuanbao (RecvValidMapListMsg, RecvChangeMoneyMsg).
@@ -82,7 +82,7 @@ public partial class Gateway
     // the count of reward items, each id and count.
     void SendContinuousLogin(Connection conn, Role role)
     {
-        int days = m_Settings.GetInt("role", "logindays", 7);
+        int days = m_Settings.GetInt("role", "continuousdays", 7);
         bool canSign = role.m_SignDays < days && role.m_SignDay != DateTime.Now.ToString("yyyy-MM-dd");
         string[] reward = m_Settings.Get("role", "continuousreward").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
         Ids.Head(Ids.RecvContinuousLogin);
@@ -104,7 +104,7 @@ public partial class Gateway
     // and starts the count again. Either is answered with the new state.
     void ContinuousLogin(Connection conn, Role role, bool sign)
     {
-        int days = m_Settings.GetInt("role", "logindays", 7);
+        int days = m_Settings.GetInt("role", "continuousdays", 7);
         string today = DateTime.Now.ToString("yyyy-MM-dd");
         bool done = sign ? role.m_SignDays < days && role.m_SignDay != today : role.m_SignDays >= days;
         Log.Line(conn.m_Name + " <- " + (sign ? Ids.SpcSignIn + " SendNM_SPC_SIGN_INMsg" : Ids.GetContinuousReward + " SendNM_GET_CONTINUOUS_REWARDMsg") + (done ? string.Empty : ", refused"));

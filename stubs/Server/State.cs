@@ -162,6 +162,39 @@ public class Role
     public byte m_GuardAward;
     // The sky shop: how many of each tiangong row the role took.
     public Dictionary<int, int> m_SkyBought = new Dictionary<int, int>();
+    // The sky tasks (task_main Type 6) the role has handed in.
+    public int m_SkyFinished;
+    // The dungeons (maptype 2) whose monsters the role has all killed.
+    public List<int> m_Cleared = new List<int>();
+    // The sum recharged (RecvChangeMoneyMsg's recharge) and the VIP and total-recharge awards taken
+    // (bit level-1 of each flag).
+    public int m_Recharge;
+    public int m_VipFlag;
+    public int m_TotalPayFlag;
+    // The sign-in calendar: the month (year * 100 + month) of the signed days (bit n for day n) and
+    // of the streak awards taken (bit n for tier n).
+    public int m_SignMonth;
+    public long m_SignFlag;
+    public int m_SignAwards;
+    // The seven-day login: the days the role entered the game on, the last of them (yyyy-MM-dd)
+    // and the days' awards taken (bit day-1).
+    public int m_LoginDays;
+    public string m_LoginDate = string.Empty;
+    public int m_LoginAwards;
+    // The day (yyyy-MM-dd) the day's login reward was last taken.
+    public string m_LoginRewardDate = string.Empty;
+    // the stages of the prize activities whose prize the role took (kind:activity:stage)
+    public List<string> m_Taken = new List<string>();
+    // The series login (road to the west): the days logged in a row, the day counted last
+    // (yyyy-MM-dd, empty before the first entry) and the days whose prize was taken.
+    public int m_SeriesDays;
+    public string m_SeriesDate = string.Empty;
+    public List<int> m_SeriesTaken = new List<int>();
+    // The gift codes the role used.
+    public List<string> m_Codes = new List<string>();
+    // The wish pool: the lingqi of the wishes (0..100), and when the ten wishes are free again.
+    public int m_WishLingqi;
+    public DateTime m_TenWishFree;
 }
 
 public class RoleMail

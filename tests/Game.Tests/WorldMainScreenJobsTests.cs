@@ -26,14 +26,14 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("bg/Label label: 6", shown[2]);
     }
 
-    // In the main town the JinDan NPC (4,4) opens the continuous-login board ([role] logindays 1):
+    // In the main town the JinDan NPC (4,4) opens the continuous-login board ([role] continuousdays 1):
     // a sign-in makes the day 1/1, the claim puts the reward in the bag and starts again at 0/1,
     // and a second sign-in the same day finds the button off.
     [Fact]
     public void JinDanSignsInAndGivesTheContinuousLoginReward()
     {
         const string Board = A + "LianXuDengRuJiangLiBoard(Clone)";
-        StartServerWithRole("level=40\nguide=44\nlogindays=1\ncontinuousreward=2300000:10", " --firstmap 8100");
+        StartServerWithRole("level=40\nguide=44\ncontinuousdays=1\ncontinuousreward=2300000:10", " --firstmap 8100");
         string output = Play(EnterGame("jindan", "tap 4 4", "wait " + Board, "wait 10", "touch " + Board + "/Self/Sign", "wait 1s",
             "show " + Board + "/Self/Days", "touch " + Board + "/Self/Sign", "wait 1s", "show " + Board + "/Self/Days",
             "touch " + Board + "/Self/Sign", "wait 1s", "quit"));

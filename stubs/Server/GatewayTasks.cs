@@ -1,0 +1,174 @@
+// Stand-in for the game's gateway, its tasks (a part of Gateway): TaskGetPriseMsg for a task of the
+// role hands it in (RecvTaskOverMsg) and, for a main-line task (task_main Type 1), gives the next
+// one, the main-line row of task_main with the lowest id above it (RecvTaskNewMsg); the sky tasks
+// (Type 6) handed in are counted and told on entering and after each (RecvSkyTaskCountMsg). The tracker's
+// TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
+// done) moves the role's newcomer-guide step on by its count, which the next entry sends
+// (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
+// A dungeon (maptype 2) whose monsters the role has all killed is cleared (its score in
+// RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
+// costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
+// yuanbao, is answered with error 1.
+using System;
+using GCGame.Table;
+
+public partial class Gateway
+{
+    // TaskGetPriseMsg.FomatMsg: taskID
+    void HandIn(Connection conn, ushort id)
+    {
+        int task = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        if (task == -1218)
+        {
+            Log.Line(conn.m_Name + " <- " + id + " TaskGetPriseMsg -1218, the tracker's call on entering a map; no task, no reply");
+            return;
+        }
+        bool held = conn.m_Role.m_Tasks.Remove(task);
+        Log.Line(conn.m_Name + " <- " + id + " TaskGetPriseMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
+        if (!held)
+        {
+            return;
+        }
+        // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in), taskID
+        Ids.Head(Ids.RecvTaskOver);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(task);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+
+        Table table = m_Settings.ReadTable("task_main");
+        string type = table.GetIniData(WindowTaskManager.ParseInttoString(task, 4), "Type");
+        if (type == "6")
+        {
+            conn.m_Role.m_SkyFinished++;
+            SendSkyCount(conn, conn.m_Role);
+        }
+        if (type != "1")
+        {
+            return;
+        }
+        int next = 0;
+        foreach (string key in table.m_File.Keys)
+        {
+            int row;
+            if (int.TryParse(key, out row) && row > task && (next == 0 || row < next) && table.GetIniData(key, "Type") == "1")
+            {
+                next = row;
+            }
+        }
+        if (next != 0)
+        {
+            conn.m_Role.m_Tasks[next] = 1;
+            SendNewTask(conn, next, 1);
+        }
+    }
+
+    // RecvSkyTaskCountMsg.UnFomatMsg: the sky tasks handed in (a byte), from which the client numbers
+    // the sky tasks on offer
+    void SendSkyCount(Connection conn, Role role)
+    {
+        ushort id = new RecvSkyTaskCountMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte((byte)role.m_SkyFinished);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvSkyTaskCountMsg " + role.m_SkyFinished + " sky tasks done");
+    }
+
+    // RecvTaskNewMsg.UnFomatMsg: taskID, taskType, taskQuality
+    static void SendNewTask(Connection conn, int task, byte type)
+    {
+        Ids.Head(Ids.RecvTaskNew);
+        NetMsg.FormatInt(task);
+        NetMsg.FormatByte(type);
+        NetMsg.FormatByte(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg task " + task);
+    }
+
+    // SendNewComerGuidMsg.FomatMsg: m_iGuidIndex, the guides done (the client sends 1)
+    void GuideDone(Connection conn, ushort id)
+    {
+        int done = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        conn.m_Role.m_Guide = (byte)(conn.m_Role.m_Guide + done);
+        Log.Line(conn.m_Name + " <- " + id + " SendNewComerGuidMsg " + done + " done, guide step " + conn.m_Role.m_Guide);
+    }
+
+    // The living monsters (type 1) of the role's map.
+    System.Collections.Generic.List<long> LiveMonsters(Role role)
+    {
+        System.Collections.Generic.List<long> live = new System.Collections.Generic.List<long>();
+        string[] npcs = Npcs(role.m_MapId);
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            int hp;
+            if (npcs[i].Split(',')[1] == "1" && State.m_NpcHp.TryGetValue(NpcGuid(role.m_MapId, i), out hp) && hp > 0)
+            {
+                live.Add(NpcGuid(role.m_MapId, i));
+            }
+        }
+        return live;
+    }
+
+    void Cleared(Connection conn)
+    {
+        Role role = conn.m_Role;
+        if (MapInt(role.m_MapId, "maptype") != 2 || role.m_Cleared.Contains(role.m_MapId) || LiveMonsters(role).Count > 0)
+        {
+            return;
+        }
+        role.m_Cleared.Add(role.m_MapId);
+        Log.Line(conn.m_Name + " map " + role.m_MapId + " cleared");
+        SendValidMaps(conn);
+    }
+
+    // RecvKuaiSuWanChengMsg.FomatMsg: m_err (0); the reply's m_err 1: short of yuanbao.
+    void QuickFinish(Connection conn, ushort id)
+    {
+        NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int cost = int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("skipFbCost", "Value"), "0"));
+        bool cleared = role.m_Cleared.Contains(role.m_MapId);
+        Log.Line(conn.m_Name + " <- " + id + " RecvKuaiSuWanChengMsg map " + role.m_MapId + (cleared ? ", cost " + cost + " of " + role.m_YuanBao + " yuanbao" : ", not a cleared dungeon, not served"));
+        if (!cleared)
+        {
+            return;
+        }
+        if (role.m_YuanBao < cost)
+        {
+            Ids.Head(id);
+            NetMsg.FormatByte(1);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + id + " RecvKuaiSuWanChengMsg err 1");
+            return;
+        }
+        role.m_YuanBao -= cost;
+        // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, zhengqi, cense, the money paid in,
+        // yuanqi, showTip (1: tell the change), fame
+        ushort money = new RecvChangeMoneyMsg().m_ID;
+        Ids.Head(money);
+        NetMsg.FormatInt(role.m_Gold);
+        NetMsg.FormatInt(role.m_YuanBao);
+        for (int i = 0; i < 5; i++)
+        {
+            NetMsg.FormatInt(0);
+        }
+        NetMsg.FormatByte(1);
+        NetMsg.FormatInt(role.m_Fame);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + money + " RecvChangeMoneyMsg yuanbao " + role.m_YuanBao);
+        System.Collections.Generic.List<Connection> all = Others(conn.m_InViewMap, role).ConvertAll(r => r.m_Gateway);
+        all.Add(conn);
+        foreach (long npc in LiveMonsters(role))
+        {
+            State.m_NpcHp[npc] = 0;
+            Fight(conn, all, npc, 0);
+        }
+        Ids.Head(id);
+        NetMsg.FormatByte(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvKuaiSuWanChengMsg err 0");
+    }
+}

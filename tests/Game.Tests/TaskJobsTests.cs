@@ -1,0 +1,136 @@
+using Xunit;
+
+/// <summary>
+/// Task jobs of issue 20 (T1-T6: tasks, loop and sky tasks, guide, helper, unlock notices), through the
+/// player and the server stand-in.
+/// </summary>
+public class TaskJobsTests : PlayerSession
+{
+    const string Dialog = A + "NPCDialogBroad(Clone)";
+    const string Tracker = A + "ZhuizongNewBroad(Clone)";
+
+    // On map 1001 (the scene's corner at -32,-32) NPC 11 stands at 4,0: talking to it hands in task 17,
+    // and the server gives the next main-line task, 18.
+    [Fact]
+    public void TaskSeventeenIsHandedInAtNpcElevenAndTheNextTaken()
+    {
+        string output = Play(EnterGame("task1", "show " + Tracker, "tap 4 0", "wait 3s",
+            "touch " + Dialog + "/buttomLabel/ButtomLabel", "wait 1s", "show " + Tracker, "quit"));
+
+        Assert.Contains("Content label: Talk to Npc 11(0/1)", output);
+        Assert.Contains("Title Label label: Task 18", output);
+        Assert.Contains("Content label: Beat Npc 1(0/1)", output);
+        Assert.Contains("RecvTaskOverMsg task 17", ServerLog);
+    }
+
+    // The helper's stage goals: six zhuiqiu rows on two pages; past the last page the next-page button
+    // takes no touch; a goal picked shows its text.
+    [Fact]
+    public void StageGoalsArePaged()
+    {
+        const string Goals = A + "NewComerHelperBroad(Clone)/jieduanzhuiqiu";
+        string output = Play(EnterGame("goal1", "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Up/UpPlane/But(9set)\"",
+            "wait " + Goals, "wait 10", "show " + Goals, "touch \"" + Goals + "/Sprite (xiayiye)\"", "wait 10",
+            "touch \"" + Goals + "/Sprite (xiayiye)\"", "touch " + Goals + "/zhuiqiu2", "wait 5", "show " + Goals, "quit"));
+
+        Assert.Contains("PageLabel label: 1/2", output);
+        Assert.Contains("zhuiqiu1/Label1 label: Sky tasks", output);
+        Assert.Contains("PageLabel label: 2/2", output);
+        Assert.Contains("no collider takes the touch", output);
+        Assert.Contains("Content/item/Label label: Recruit partners and send them into battle.", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // A role at guide 41 (the world-map guide) is shown its first step at the main screen's map button;
+    // its tap opens the world map, where the guide moves on to its second step. A guide done moves the
+    // role's guide step on at the server.
+    [Fact]
+    public void TheGuideMovesOnFromItsFirstStepToItsSecond()
+    {
+        const string Map = A + "MainBroad(Clone)/M_top/Map/icon/Button(map)";
+        StartServerWithRole("guide=41", "");
+        string output = Play(EnterGame("guide1", "wait " + Map + "/NewComerGuideBroad(Clone)", "wait 5", "show " + Map,
+            "touch \"" + Map + "/NewComerGuideBroad(Clone)/yuanquan/SlicedSprite (diceng)\"", "wait 2s", "show " + A + "WorldMapBroad(Clone)", "quit"));
+
+        Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Open the world map here", output);
+        Assert.Contains("NewComerGuideBroad(Clone)/font/Label(content) label: Pick a map to enter", output);
+        Assert.Contains("RecvNewComerGuidMsg step 41", ServerLog);
+
+        // The charge guide (21) is done with its one step, at the first-charge button: the role's step moves on.
+        const string Charge = A + "MainBroad(Clone)/M_top/Top/top/But(ShouChong)/NewComerGuideBroad(Clone)";
+        m_Server.Kill();
+        m_Server.WaitForExit();
+        System.IO.Directory.Delete(System.IO.Path.Combine(m_Root, "run"), true);
+        StartServerWithRole("guide=21\n[uiswitch]\nvipandleichong=1", "");
+        Play(EnterGame("guide2", "wait " + Charge, "wait 5", "touch \"" + Charge + "/yuanquan/SlicedSprite (diceng)\"", "wait 2s", "quit"));
+        Assert.Contains("SendNewComerGuidMsg 1 done, guide step 22", ServerLog);
+    }
+
+    // In the main town 8100 the sky guard (script 56) stands at 10,0: talking to it opens the sky task
+    // board, whose three tasks the client numbers from the sky tasks done that the server tells it.
+    [Fact]
+    public void TheSkyGuardShowsTheSkyTasksOnOffer()
+    {
+        const string Sky = A + "SkyTaskBoard(Clone)";
+        StartServer(" --firstmap 8100");
+        string output = Play(EnterGame("sky1", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky, "quit"));
+
+        Assert.Contains("Background/Finish label: 0/10", output);
+        Assert.Contains("Details/Detail1/Name label: Sky task, green", output);
+        Assert.Contains("Details/Detail3/Goal label: Beat Npc 1(0/3)", output);
+        Assert.Contains("RecvSkyTaskCountMsg 0 sky tasks done", ServerLog);
+    }
+
+    // In the main town the loop-task giver stands at -10,0: talking to it at level 20 opens the four loop
+    // tasks the server offers; the second is taken, and a third is refused while one is held.
+    [Fact]
+    public void TheLoopTaskGiverOffersLoopTasksAndOneIsTaken()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)";
+        StartServerWithRole("level=20", " --firstmap 8100");
+        string output = Play(EnterGame("loop1", "tap -10 0", "wait " + Loop, "wait 10",
+            "touch \"" + Loop + "/Details/Detail2/Sprite (accept)\"", "wait 10", "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"",
+            "wait 5", "show " + Loop + "/Details", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("Detail1/Name label: Loop task, green", output);
+        Assert.Contains("Detail2/Gold label: 150", output);
+        Assert.Contains("Detail2/Sprite (accept)/Label label: Under way", output);
+        Assert.Contains("Detail3/Sprite (accept)/Label label: Accept", output);
+        Assert.Contains("label: You hold all the loop tasks you can", output);
+        Assert.Contains("RecvTaskNewMsg loop task 5000202", ServerLog);
+    }
+
+    // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
+    // the next function's hint comes on the top bar; a touch tells which function opens at which level.
+    [Fact]
+    public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
+    {
+        const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
+        StartServerWithRole("level=4", " --firstmap 9101");
+        string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
+            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 5", ServerLog);
+        Assert.Contains("Sprite(icon) sprite: huoban", output);
+        Assert.Contains("label: [ff0000][ff0000]Partners open at Lv.[-]8.[-]", output);
+    }
+
+    // A VIP role with 10 yuanbao clears the dungeon 9101; entering it again, its quick finish (10
+    // yuanbao, globalconf skipFbCost) kills the monster; a second is refused for want of yuanbao.
+    [Fact]
+    public void AClearedDungeonIsQuicklyFinishedOnceForItsYuanbao()
+    {
+        const string Quick = A + "MainBroad(Clone)/M_top/Top/But(7kuaisuwancheng)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
+        StartServerWithRole("vip=1\nyuanbao=10", " --firstmap 9101");
+        Play(EnterGame("quick1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 12s", "quit"));
+        string output = Play(Then(LogIn("quick1", "secret"), "wait " + A + "MainBroad(Clone)", "wait " + Quick, "touch " + Quick, "wait " + Ok, "wait 5",
+            "touch " + Ok, "wait 10", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Quick, "wait " + Ok, "wait 5", "touch " + Ok, "wait 10",
+            "show " + A, "quit"));
+
+        Assert.Contains("map 9101 cleared", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg yuanbao 0", ServerLog);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 3", ServerLog);
+        Assert.Contains("label: Yuanbao -10", output);
+        Assert.Contains("ScreenFlowWord label: Not enough yuanbao", output);
+    }
+}
