@@ -85,4 +85,26 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("RecvSeeOtherMsg role", ServerLog);
         Assert.Contains("Heroc2seen level 1 partners 101", ServerLog);
     }
+
+    // B's line of the general chat, seen by A in his chat board, links to B: A taps it, and B's
+    // detail opens, whose View button shows B's role view.
+    [Fact]
+    public void AChatLineLinksToItsSpeakersDetail()
+    {
+        const string Chat = A + "MChatBroad(Clone)/Anchor/", Button = "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/Chat/Button(Chat)\"";
+        string root = System.IO.Path.Combine(m_Root, "other"), script = System.IO.Path.Combine(root, "script.txt");
+        System.IO.Directory.CreateDirectory(root);
+        System.IO.Directory.CreateSymbolicLink(System.IO.Path.Combine(root, "Assets"), System.IO.Path.Combine(GameWorld.Root, "Assets"));
+        System.IO.File.WriteAllLines(script, EnterGame("c2talk", Button, "wait ObjOther", "wait 2s", "type " + Chat + "Input hello",
+            "touch \"" + Chat + "Send Button\"", "wait 10s", "quit"));
+        System.Diagnostics.Process other = Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", new System.Text.StringBuilder());
+        const string Detail = A + "OtherDetailBroad(Clone)", View = A + "RoleOtherBroad(Clone)";
+        string output = Play(EnterGame("c2read", Button, "wait " + Chat + "All/Table/Label", "wait 10", "touch " + Chat + "All/Table/Label",
+            "wait " + Detail, "wait 10", "touch \"" + Detail + "/Anchor/View Button\"", "wait " + View, "wait 10", "show " + View, "quit"));
+        Finish(other);
+
+        Assert.Contains("Label(name) label: Heroc2talk", output);
+        Assert.Contains(" Heroc2talk level 1 partners", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
 }
