@@ -474,9 +474,8 @@ public class Item
             item.attribute_normal.canSell = true; 
             item.attribute_normal.msg = table.GetIniData(idkey, "DevCode");
         }
-        // Slots from weapon to eye collapse to ITEM_EQUEU; magic keys keep their own type and are
-        // given no stat list.
-        if ((int)item.attribute_normal.itemType <= (int)eITEMTYPE.ITEM_EQU_EYE && (int)item.attribute_normal.itemType >= (int)eITEMTYPE.ITEM_EQU_WEAPON)
+        // Slots from weapon to magic key collapse to ITEM_EQUEU, the slot kept in attr_type below.
+        if ((int)item.attribute_normal.itemType <= (int)eITEMTYPE.ITEM_EQU_MAGICKEY && (int)item.attribute_normal.itemType >= (int)eITEMTYPE.ITEM_EQU_WEAPON)
         {
             item.attribute_normal.itemType = eITEMTYPE.ITEM_EQUEU;
         }

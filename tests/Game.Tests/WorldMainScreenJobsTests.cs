@@ -62,29 +62,39 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.DoesNotContain("! no active object", output);
     }
 
-    // With the fabao open ([role] fabaoopen) the fabao button lists the role's two fabaos, one in
-    // the bag and one worn (the fifth worn item): the upgrade target asks for a selected fabao
-    // first, then each picked fabao shows as the selected one; the role board offers to change
-    // the worn fabao.
+    // With the fabao open ([role] fabaoopen) the fabao button lists the role's two fabaos, the
+    // worn one (the fifth worn item) first, then the one in the bag: the upgrade target asks for a
+    // selected fabao first, then each picked fabao shows as the selected one; the role board offers
+    // to change the worn fabao, whose picker lists the bag's fabao: its confirm asks for one picked
+    // first, then the picked one is worn in the fabao's place.
     [Fact]
-    public void TheFabaoButtonListsTheRolesFabaos()
+    public void TheFabaoButtonListsTheRolesFabaosAndOneIsWorn()
     {
         const string Board = A + "FaBaoBroad(Clone)/", Left = Main + "M_center/bottom/plane/b_but/Left/LeftPlane/";
+        const string Change = "touch \"" + A + "RoleBroad(Clone)/Equip/Button(fabao)\"", Pick = A + "FaBaoSelectBroad(Clone)/";
         StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000205:1\nequip=11000101;11000102;11000103;11000104;11000105", "");
         string output = Play(EnterGame("fabao", "touch \"" + Left + "But(8fabao)\"", "wait " + Board + "MainFaBao", "wait 10",
             "show " + Board + "MainFaBao/FaBaoList", "touch " + Board + "MainFaBao/DestFaBao", "wait 5", "show " + Board + "UpDirection",
             "touch " + Board + "MainFaBao/FaBaoList/FaBao0", "wait 5", "show " + Board + "MainFaBao/ProtectFaBao",
             "touch " + Board + "MainFaBao/FaBaoList/FaBao1", "wait 5", "show " + Board + "MainFaBao/ProtectFaBao",
             "touch \"" + Board + "Close Button\"", "wait 5", "touch \"" + Left + "But(1role)\"", "wait " + A + "RoleBroad(Clone)", "wait 10",
-            "show \"" + A + "RoleBroad(Clone)/Equip/Button(fabao)\"", "quit"));
+            "show \"" + A + "RoleBroad(Clone)/Equip/Button(fabao)\"", Change, "wait " + Pick + "ContentPanel", "wait 10",
+            "show " + Pick + "ContentPanel", "touch " + Pick + "SureButton", "wait 5", "show " + A + "ScreenFlowWord", Change,
+            "wait " + Pick + "ContentPanel", "wait 10", "touch " + Pick + "ContentPanel/0", "wait 5", "touch " + Pick + "SureButton", "wait 1s",
+            "show " + A + "RoleBroad(Clone)/Equip/item4", "quit"));
 
         string[] shown = output.Split("> show ");
-        Assert.Contains("FaBao0/Name label: [00EA00]Bronze Bell", shown[1]);
-        Assert.Contains("FaBao1/Name label: [FFFFFF]Jade Seal", shown[1]);
+        Assert.Contains("FaBao0/Name label: [FFFFFF]Jade Seal", shown[1]);
+        Assert.Contains("FaBao1/Name label: [00EA00]Bronze Bell", shown[1]);
         Assert.Contains("! no active object", shown[2]);
-        Assert.Contains("Name label: [00EA00]Bronze Bell", shown[3]);
-        Assert.Contains("Name label: [FFFFFF]Jade Seal", shown[4]);
+        Assert.Contains("Name label: [FFFFFF]Jade Seal", shown[3]);
+        Assert.Contains("Name label: [00EA00]Bronze Bell", shown[4]);
         Assert.Contains("Change the fabao", shown[5]);
+        Assert.Contains("0/SlicedSprite sprite: lv", shown[6]);
+        Assert.DoesNotContain("1/SlicedSprite", shown[6]);
+        Assert.Contains("label: Pick a treasure first (two to combine)", shown[7]);
+        Assert.Contains("SlicedSprite sprite: lv", shown[8]);
+        Assert.Contains("SendNM_GS_CL_DEPOSIT_ITEM from 2:0 to 1:5", ServerLog);
         Assert.Contains("GetFaBaoListMsg 11000205,11000105", ServerLog);
     }
 
