@@ -11,6 +11,8 @@
 //                       (a path or text with spaces goes in double quotes)
 //   drag PATH DX DY [N] a finger put on the object at PATH as touch does, moved DX DY pixels, held N
 //                       frames (1), lifted: Input's touch, and NGUI's OnPress, OnDrag to what it hit
+//   drag PATH TO [N]    the same, moved to the spot of the object at TO and lifted there: what a touch
+//                       there takes gets OnDrop(the object pressed), as NGUI's UICamera sends it
 //   drag X Y DX DY [N]  the same with the finger put on the screen at pixel X Y (the joystick)
 //   tap PATH | tap X Z  the mouse pressed and released on the screen point, seen by Camera.main, of the
 //                       world object at PATH or of the ground point X 0 Z
@@ -189,6 +191,8 @@ static class Program
                 float x;
                 if (parts.Length > 4 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x))
                     Drag(null, new Vector2(x, Number(parts[2])), new Vector2(Number(parts[3]), Number(parts[4])), parts.Length > 5 ? (int)Number(parts[5]) : 1);
+                else if (!float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out x))
+                    Drag(Find(parts[1]), new Vector2(0, 0), new Vector2(0, 0), parts.Length > 3 ? (int)Number(parts[3]) : 1, Find(parts[2]));
                 else
                     Drag(Find(parts[1]), new Vector2(0, 0), new Vector2(Number(parts[2]), Number(parts[3])), parts.Length > 4 ? (int)Number(parts[4]) : 1);
                 break;
@@ -251,11 +255,19 @@ static class Program
 
     // A finger put down (on the UI object aimed at, or at a screen point), moved by delta in the next
     // frame, held, then lifted: Input reports it as a touch, and what NGUI's ray met gets OnPress and
-    // OnDrag (no OnClick after a drag).
-    static void Drag(GameObject aimed, Vector2 at, Vector2 delta, int frames)
+    // OnDrag (no OnClick after a drag). Moved to the spot of the object dropOn instead, the finger is
+    // lifted over it: as NGUI's UICamera, the collider that a touch there takes, if not the one
+    // pressed, gets OnDrop(the pressed object).
+    static void Drag(GameObject aimed, Vector2 at, Vector2 delta, int frames, GameObject dropOn = null)
     {
         GameObject ui = aimed != null ? Press(aimed) : null;
         if (aimed != null) at = UICamera.lastTouchPosition;
+        RaycastHit over = new RaycastHit();
+        if (dropOn != null && ui != null && UICamera.Raycast(dropOn, out over))
+        {
+            Vector3 spot = UICamera.currentCamera.WorldToScreenPoint(over.point);
+            delta = new Vector2(spot.x - at.x, spot.y - at.y);
+        }
         Input.SetTouch(0, TouchPhase.Began, at);
         Vector2 to = new Vector2(at.x + delta.x, at.y + delta.y);
         s_Steps.Enqueue(() =>
@@ -271,6 +283,12 @@ static class Program
             Input.SetTouch(0, TouchPhase.Ended, to);
             if (ui == null) return;
             UICamera.Notify(ui, "OnPress", false);
+            if (over.collider != null && over.collider.gameObject != ui)
+            {
+                UICamera.lastHit = over;
+                UICamera.hoveredObject = over.collider.gameObject;
+                UICamera.Notify(over.collider.gameObject, "OnDrop", ui);
+            }
             UICamera.hoveredObject = null;
         });
     }

@@ -98,6 +98,23 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("GetFaBaoListMsg 11000205,11000105", ServerLog);
     }
 
+    // On the fabao board's compose page a fabao of the bag dragged onto the first slot goes into it
+    // (the slot's OnDrop); the second, of another quality, dragged onto the second slot is refused.
+    [Fact]
+    public void AFabaoIsDraggedOntoTheComposeSlot()
+    {
+        const string Compose = A + "FaBaoBroad(Clone)/FaBaoCompose/";
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000205:1;11000105:1", "");
+        string output = Play(EnterGame("fabc", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"",
+            "wait " + A + "FaBaoBroad(Clone)/MainFaBao", "wait 10", "touch " + A + "FaBaoBroad(Clone)/FaBaoComposeTagButton", "wait 10",
+            "drag " + Compose + "ComposeList/FaBao0 " + Compose + "ComposeA", "wait 10", "show " + Compose + "ComposeA",
+            "drag " + Compose + "ComposeList/FaBao1 " + Compose + "ComposeB", "wait 10", "show " + A + "ScreenFlowWord", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Name label: [00EA00]Bronze Bell", shown[1]);
+        Assert.Contains("label: Pick a treasure of the same quality", shown[2]);
+    }
+
     // W2: the world map enters dungeon 9101 from the main town twice, on its one free entry
     // ([map] entertimes 1), then paying its 10 yuanbao; the third time, with neither left, the
     // entry is refused.
