@@ -596,7 +596,7 @@ public enum bagualuStata
 /// </summary>
 public enum NM_ChallengeCmd
 {
-    CHALLENGE_GAMEOVER = 0,
+    CHALLENGE_GAMEOVER = 10,
 };
 /// <summary>
 /// The answer byte of SendAcceptChallengeMsg.

@@ -160,6 +160,7 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendChallengeUnfreezeMsg partner " + guid);
             Summon(conn, conn.m_Role, guid);
+            DuelSummon(conn.m_Role, guid);
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
@@ -247,6 +248,22 @@ public partial class Gateway : TcpService
         else if (head.m_ID == s_HellJoin && conn.m_Role != null)
         {
             HellJoin(conn);
+        }
+        else if (head.m_ID == s_ApplyChallenge && conn.m_Role != null)
+        {
+            ApplyChallenge(conn);
+        }
+        else if (head.m_ID == s_AcceptChallenge && conn.m_Role != null)
+        {
+            AcceptChallenge(conn);
+        }
+        else if (head.m_ID == s_RejectToday && conn.m_Role != null)
+        {
+            RejectToday(conn);
+        }
+        else if (head.m_ID == s_ChallengeExit && conn.m_Role != null)
+        {
+            ChallengeExit(conn);
         }
         else
         {

@@ -94,6 +94,15 @@ public class Role
     public long m_HelperMaster;
     [JsonIgnore]
     public int m_HelperPartner;
+    // Duels: the day the role refused challenges for (yyyy-MM-dd), the duel it is in and the map
+    // it came to the arena from (0 none).
+    public string m_RejectDay = string.Empty;
+    [JsonIgnore]
+    public Duel m_Duel;
+    [JsonIgnore]
+    public int m_DuelFrom;
+    // Athletics: the yuanqi (the arena's money).
+    public int m_YuanQi;
 }
 
 public class RoleItem
