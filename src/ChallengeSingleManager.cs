@@ -188,7 +188,8 @@ public class ChallengeSingleManager : UIBase
 	{
 		m_cd = cd;
 		// The countdown runs through a deferred load command. LoadTZZhaoHuan returns false until
-		// the board is active and the summon panel exists.
+		// the board is active and the summon panel exists, which showing the summon panel sees to.
+		ShowTZhaoHuan(true);
 		new LoadCommond(new LoadFunc(LoadTZZhaoHuan));
 	}
 

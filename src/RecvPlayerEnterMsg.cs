@@ -27,6 +27,12 @@ public class RecvPlayerEnterMsg : NetMsg
     public override void Execute(byte[] Data, int Index, int Cnt)
     {
         UnFomatMsg(Data, Index, Cnt);
+        // In the offline arena the player who enters is the rival whose panel
+        // (LiXiangJinJiDiRenBoard) the fight shows.
+        if (GameMain.m_sGameMain.m_CurMapType == BP_MAP_TYPE.MAP_TYPE_OFFLINEBATTLEGROUND)
+        {
+            LiXiangJinJiDiRenManager.Get().m_data = m_Data;
+        }
         ObjOther obj = ObjManager.Get().GetObjByGUID(m_Data.m_GUID) as ObjOther;
         if (obj != null)
         {

@@ -187,6 +187,7 @@ public class GameLogin : TcpService
                 role.m_Tasks[int.Parse(idType[0])] = byte.Parse(idType[1]);
             }
             role.m_Lingqi = m_Settings.GetInt("role", "lingqi", 0);
+            role.m_YuanQi = m_Settings.GetInt("role", "yuanqi", 0);
         }
         // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
         Ids.Head(Ids.RecvCreateRole);

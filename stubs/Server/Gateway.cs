@@ -265,6 +265,18 @@ public partial class Gateway : TcpService
         {
             ChallengeExit(conn);
         }
+        else if (head.m_ID == s_BuyGoods && conn.m_Role != null)
+        {
+            BuyYuanqiGoods(conn);
+        }
+        else if (head.m_ID == s_OfflineChallenge && conn.m_Role != null)
+        {
+            OfflineChallenge(conn);
+        }
+        else if (head.m_ID == s_QueryRefreshTime && conn.m_Role != null)
+        {
+            QueryRefreshTime(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -332,6 +344,7 @@ public partial class Gateway : TcpService
         EnterMap(conn, role, 0);
         SendValidMaps(conn);
         EnterCharacterHelper(conn, role);
+        EnterArena(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }
@@ -558,7 +571,7 @@ public partial class Gateway : TcpService
             SendPlayer(other.m_Gateway, role);
         }
         conn.m_InViewMap = id;
-        role.m_Hp = m_Settings.GetInt("role", "hp", 100);
+        role.m_Hp = m_Settings.GetInt("role", "hp", 100);        EnterAthleticsBase(conn, role);
     }
 
     // The role runs to a point, reaches a point of its path or stops there: the stand-in keeps the

@@ -9,7 +9,14 @@
 // (RecvChallengeOverMsg, the winner with [duel] money of gold, RecvChangeMoneyMsg), and the server
 // is told of the challenge and its result (RecvChallengeNoticeMsg). Leaving the result
 // (SendChallengeExitMsg) goes back to the map the role came from; SendRejectTodayChallengeMsg
-// refuses challenges for the rest of the day.
+// refuses challenges for the rest of the day. Athletics: on a map whose client scene is an
+// athletics base (globalconf baseList) the client is told the wait to its next challenge
+// (RecvAthleticRemainTime), the ranking (RecvAthleticRankListMsg) and the first three
+// (RecvAthleticModelDataMsg); a challenge of a player ranked above (SendNM_APPLY_CHALLENGEOFFLINE)
+// is fought offline in [athletics] map with the rival there (RecvPlayerEnterMsg): the bigger
+// lineup wins, and the winner takes the better rank; SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg
+// ends the wait for gold. The yuanqi shop (SendBuyShopGoodsMsg of a shop row of tag 8) sells for
+// the role's yuanqi (RecvBuyShopGoodsMsg, RecvChangeMoneyMsg, told on entering too).
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +28,8 @@ public class Duel
     public Role m_Challenger;
     public Role m_Challenged;
     public byte m_Type;
+    // An athletics fight: the challenged role fights offline with its lineup.
+    public bool m_Offline;
     public List<long> m_Summoned = new List<long>();
     public System.Threading.Timer m_Timer;
 }
@@ -31,6 +40,9 @@ public partial class Gateway
     static readonly ushort s_AcceptChallenge = new SendAcceptChallengeMsg().m_ID;
     static readonly ushort s_RejectToday = new SendRejectTodayChallengeMsg().m_ID;
     static readonly ushort s_ChallengeExit = new SendChallengeExitMsg().m_ID;
+    static readonly ushort s_BuyGoods = new SendBuyShopGoodsMsg().m_ID;
+    static readonly ushort s_OfflineChallenge = new SendNM_APPLY_CHALLENGEOFFLINE().m_ID;
+    static readonly ushort s_QueryRefreshTime = new SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg().m_ID;
 
     // The challenges asked and not yet answered: the challenger's role id to the challenge.
     static Dictionary<long, Duel> s_Challenges = new Dictionary<long, Duel>();
@@ -147,13 +159,35 @@ public partial class Gateway
     void DuelOver(Duel duel)
     {
         Role a = duel.m_Challenger, b = duel.m_Challenged;
-        int fightersA = 1 + duel.m_Summoned.FindAll(g => g / 1000 == a.m_Id).Count;
-        int fightersB = 1 + duel.m_Summoned.FindAll(g => g / 1000 == b.m_Id).Count;
+        // Offline, each side's lineup fights for it.
+        int fightersA = 1 + (duel.m_Offline ? Math.Min(4, a.m_Partners.Count) : duel.m_Summoned.FindAll(g => g / 1000 == a.m_Id).Count);
+        int fightersB = 1 + (duel.m_Offline ? Math.Min(4, b.m_Partners.Count) : duel.m_Summoned.FindAll(g => g / 1000 == b.m_Id).Count);
         Role winner = fightersA > fightersB || (fightersA == fightersB && a.m_Level > b.m_Level) ? a : b;
-        int money = m_Settings.GetInt("duel", "money", 100);
+        int money = duel.m_Offline ? 0 : m_Settings.GetInt("duel", "money", 100);
         winner.m_Gold += money;
+        if (duel.m_Offline)
+        {
+            // The winner of an athletics fight takes the better rank; the challenger waits
+            // [athletics] cooldown seconds for its next one.
+            if (winner == a)
+            {
+                int rank = a.m_AthleticsRank;
+                a.m_AthleticsRank = b.m_AthleticsRank;
+                b.m_AthleticsRank = rank;
+            }
+            a.m_AthleticsReady = DateTime.Now.AddSeconds(m_Settings.GetInt("athletics", "cooldown", 60)).Ticks;
+            Log.Line("gateway athletics " + a.m_Name + (winner == a ? " beat " : " lost to ") + b.m_Name + ", fighters " + fightersA + " to " + fightersB + ", rank " + a.m_AthleticsRank);
+        }
+        if (duel.m_Offline && a.m_Gateway != null)
+        {
+            SendAthletics(a.m_Gateway, a);
+        }
         foreach (Role fighter in new Role[] { a, b })
         {
+            if (duel.m_Offline && fighter == b)
+            {
+                continue;
+            }
             fighter.m_Duel = null;
             if (fighter.m_Gateway == null)
             {
@@ -165,11 +199,165 @@ public partial class Gateway
             fighter.m_Gateway.Send(NetMsg.EndFormat());
             Log.Line(fighter.m_Gateway.m_Name + " -> " + new RecvChallengeOverMsg().m_ID + " RecvChallengeOverMsg " + (fighter == winner ? "won" : "lost") + ", fighters " + fightersA + " to " + fightersB + ", gold " + (fighter == winner ? money : 0));
         }
+        if (duel.m_Offline)
+        {
+            return;
+        }
         if (winner.m_Gateway != null)
         {
-            SendMoney(winner.m_Gateway, winner);
+            SendMoney(winner.m_Gateway, winner, 1);
         }
         ChallengeNotice(b, (byte)(winner == a ? 1 : 2), duel);
+    }
+
+    // The athletics ranking of the role's server, the first first; a role not ranked yet takes the
+    // place after the last.
+    static List<Role> Ranking(Role role)
+    {
+        List<Role> ranked = State.m_Roles.FindAll(r => r.m_ServerId == role.m_ServerId);
+        foreach (Role r in ranked)
+        {
+            if (r.m_AthleticsRank == 0)
+            {
+                r.m_AthleticsRank = 1 + ranked.ConvertAll(x => x.m_AthleticsRank).FindAll(x => x > 0).Count;
+            }
+        }
+        ranked.Sort((x, y) => x.m_AthleticsRank.CompareTo(y.m_AthleticsRank));
+        return ranked;
+    }
+
+    // On a map whose client scene is an athletics base (globalconf baseList), the client is told
+    // the time to its next challenge, the ranking and the first three's models.
+    void EnterAthleticsBase(Connection conn, Role role)
+    {
+        int scene = MapInt(role.m_MapId, "instance") != 0 ? MapInt(role.m_MapId, "instance") : role.m_MapId;
+        if (Array.IndexOf(m_Settings.ReadTable("globalconf").GetIniData("baseList", "Value").Split(';'), scene.ToString()) >= 0)
+        {
+            SendAthletics(conn, role);
+        }
+    }
+
+    // RecvAthleticRemainTime.UnFomatMsg: the seconds to the next challenge. RecvAthleticRankListMsg:
+    // the count; each player's guid, name, profession, level, partners (count, general ids), fight
+    // power, grade (its rank) and type (AthleticsPlayerType: OWN the role, CAN_FIGHT one ranked
+    // above it, CANNOT_FIGHT one below). RecvAthleticModelDataMsg: the count; each of the first three
+    // its guid, profession, gender, type (UNUSE: the client decides), grade, name, no equipment,
+    // the players it fought (none), its wing (none).
+    void SendAthletics(Connection conn, Role role)
+    {
+        int remain = (int)Math.Max(0, Math.Ceiling((role.m_AthleticsReady - DateTime.Now.Ticks) / (double)TimeSpan.TicksPerSecond));
+        ushort id = new RecvAthleticRemainTime().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatInt(remain);
+        conn.Send(NetMsg.EndFormat());
+        List<Role> ranked = Ranking(role);
+        ranked = ranked.GetRange(0, Math.Min(255, ranked.Count));
+        id = new RecvAthleticRankListMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte((byte)ranked.Count);
+        foreach (Role r in ranked)
+        {
+            NetMsg.FormatInt64(r.m_Id);
+            NetMsg.FormatString(r.m_Name);
+            NetMsg.FormatByte((byte)r.m_Prof);
+            NetMsg.FormatInt(r.m_Level);
+            // The row's partners are items of the general range (710001..719999) that the
+            // client shows; the stand-in's partners are outside it, so none is listed.
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt(m_Settings.GetInt("role", "power", 0));
+            NetMsg.FormatShort((short)r.m_AthleticsRank);
+            NetMsg.FormatByte((byte)(r == role ? AthleticsPlayerType.OWN : r.m_AthleticsRank < role.m_AthleticsRank ? AthleticsPlayerType.CAN_FIGHT : AthleticsPlayerType.CANNOT_FIGHT));
+        }
+        conn.Send(NetMsg.EndFormat());
+        List<Role> top = ranked.GetRange(0, Math.Min(3, ranked.Count));
+        ushort models = new RecvAthleticModelDataMsg().m_ID;
+        Ids.Head(models);
+        NetMsg.FormatByte((byte)top.Count);
+        foreach (Role r in top)
+        {
+            NetMsg.FormatInt64(r.m_Id);
+            NetMsg.FormatByte((byte)r.m_Prof);
+            NetMsg.FormatByte((byte)r.m_Sex);
+            NetMsg.FormatInt((int)AthleticsPlayerType.UNUSE);
+            NetMsg.FormatShort((short)r.m_AthleticsRank);
+            NetMsg.FormatString(r.m_Name);
+            NetMsg.FormatShort(0);
+            NetMsg.FormatString(string.Empty);
+            NetMsg.FormatInt(0);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvAthleticRemainTime().m_ID + " RecvAthleticRemainTime " + remain + ", " + id + " RecvAthleticRankListMsg "
+            + string.Join(", ", ranked.ConvertAll(r => r.m_AthleticsRank + " " + r.m_Name)) + ", " + models + " RecvAthleticModelDataMsg " + top.Count);
+    }
+
+    // SendNM_APPLY_CHALLENGEOFFLINE.FomatMsg: the guid of a player ranked above the role, fought
+    // offline in the athletics arena ([athletics] map) once the role's wait is over.
+    void OfflineChallenge(Connection conn)
+    {
+        long guid = NetMsg.UnFormatInt64();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        Role target = Ranking(role).Find(r => r.m_Id == guid);
+        string refused = target == null || target == role ? "no such player in the ranking"
+            : target.m_AthleticsRank > role.m_AthleticsRank ? "ranked below the role"
+            : role.m_AthleticsReady > DateTime.Now.Ticks ? "the role's wait is not over"
+            : role.m_Duel != null ? "the role is in a fight" : null;
+        Log.Line(conn.m_Name + " <- " + s_OfflineChallenge + " SendNM_APPLY_CHALLENGEOFFLINE " + guid + (refused != null ? ", " + refused + ", not served" : string.Empty));
+        if (refused != null)
+        {
+            return;
+        }
+        Duel duel = new Duel();
+        duel.m_Challenger = role;
+        duel.m_Challenged = target;
+        duel.m_Offline = true;
+        role.m_Duel = duel;
+        role.m_DuelFrom = role.m_MapId;
+        role.m_MapId = m_Settings.GetInt("athletics", "map", 9202);
+        EnterMap(conn, role, 0);
+        // the rival, fighting offline
+        SendPlayer(conn, target);
+        int cd = m_Settings.GetInt("duel", "cd", 3);
+        Ids.Head(new RecvChallengeEnterCDMsg().m_ID);
+        NetMsg.FormatInt(cd);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvChallengeEnterCDMsg().m_ID + " RecvChallengeEnterCDMsg cd " + cd);
+        duel.m_Timer = new System.Threading.Timer(x => { lock (State.m_Lock) DuelOver(duel); }, null, (cd + m_Settings.GetInt("athletics", "time", 3)) * 1000, System.Threading.Timeout.Infinite);
+    }
+
+    // SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg: the role's wait for its next challenge is
+    // ended for one item of globalconf LiXianLengQue's Description, or else its Value of gold.
+    void QueryRefreshTime(Connection conn)
+    {
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        GCGame.Table.Table conf = m_Settings.ReadTable("globalconf");
+        int item = int.Parse(Or(conf.GetIniData("LiXianLengQue", "Description"), "0"));
+        int cost = int.Parse(Or(conf.GetIniData("LiXianLengQue", "Value"), "0"));
+        RoleItem held = role.m_Bag.Find(i => i.m_Id == item && item != 0);
+        string refused = role.m_AthleticsReady <= DateTime.Now.Ticks ? "no wait to end"
+            : held == null && role.m_Gold < cost ? "not enough gold" : null;
+        Log.Line(conn.m_Name + " <- " + s_QueryRefreshTime + " SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg" + (refused != null ? ", " + refused + ", not served" : held != null ? ", one item " + item : ", " + cost + " gold"));
+        if (refused != null)
+        {
+            return;
+        }
+        if (held != null)
+        {
+            held.m_Count--;
+            if (held.m_Count == 0)
+            {
+                role.m_Bag.Remove(held);
+            }
+            SendItem(conn, eBroadType.WHERE_CARRY, held);
+        }
+        else
+        {
+            role.m_Gold -= cost;
+            SendMoney(conn, role, 1);
+        }
+        role.m_AthleticsReady = 0;
+        SendAthletics(conn, role);
     }
 
     // RecvChallengeNoticeMsg.UnFomatMsg: type (0 challenged, 1 the challenger won, 2 it lost), the
@@ -211,9 +399,50 @@ public partial class Gateway
         Log.Line(conn.m_Name + " <- " + s_RejectToday + " SendRejectTodayChallengeMsg " + guid + ", challenges refused today");
     }
 
+    // What the gateway sends of these jobs on entering: the role's money with its yuanqi.
+    void EnterArena(Connection conn, Role role)
+    {
+        SendMoney(conn, role, 0);
+    }
+
+    // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods id, the number. A row of the
+    // yuanqi shop (tag 8) is bought with the role's yuanqi: the goods go into the bag
+    // (RecvItemChangeMsg), the yuanqi is told (RecvChangeMoneyMsg). RecvBuyShopGoodsMsg.UnFomatMsg:
+    // err (0 bought, 14 the bag is full, 1 not enough yuanqi or no such goods).
+    void BuyYuanqiGoods(Connection conn)
+    {
+        int index = NetMsg.UnFormatInt();
+        int goods = NetMsg.UnFormatInt();
+        int num = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        GCGame.Table.Table shop = m_Settings.ReadTable("shop");
+        string row = index.ToString();
+        int price = int.Parse(Or(shop.GetIniData(row, "price"), "0"));
+        bool yuanqiShop = shop.GetIniData(row, "tag") == ((int)EMSHOPTAGTYPE.SHOPTAG_YUANQI).ToString() && shop.GetIniData(row, "goodsid") == goods.ToString();
+        bool inBag = role.m_Bag.Exists(i => i.m_Id == goods);
+        byte err = (byte)(!yuanqiShop || num < 1 || (long)price * num > role.m_YuanQi ? 1
+            : !inBag && role.m_Bag.Count >= m_Settings.GetInt("role", "bag", 36) ? 14 : 0);
+        Log.Line(conn.m_Name + " <- " + s_BuyGoods + " SendBuyShopGoodsMsg row " + index + " goods " + goods + " x" + num
+            + (!yuanqiShop ? ", not goods of the yuanqi shop" : err == 1 ? ", " + price * num + " yuanqi, the role has " + role.m_YuanQi : string.Empty));
+        if (err == 0)
+        {
+            role.m_YuanQi -= price * num;
+            RoleItem item = role.m_Bag.Find(i => i.m_Id == goods) ?? State.AddItem(role.m_Bag, goods, 0);
+            item.m_Count += num;
+            SendItem(conn, eBroadType.WHERE_CARRY, item);
+            SendMoney(conn, role, 1);
+        }
+        ushort id = new RecvBuyShopGoodsMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvBuyShopGoodsMsg err " + err + ", yuanqi " + role.m_YuanQi);
+    }
+
     // RecvChangeMoneyMsg.UnFomatMsg: gold, yuanbao, credits, zhengqi, cense, the recharged money,
-    // yuanqi, show the change (1), fame.
-    static void SendMoney(Connection conn, Role role)
+    // yuanqi, show the change (1) or not (0), fame.
+    static void SendMoney(Connection conn, Role role, byte show)
     {
         ushort id = new RecvChangeMoneyMsg().m_ID;
         Ids.Head(id);
@@ -224,7 +453,7 @@ public partial class Gateway
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(role.m_YuanQi);
-        NetMsg.FormatByte(1);
+        NetMsg.FormatByte(show);
         NetMsg.FormatInt(role.m_Fame);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " yuanqi " + role.m_YuanQi);

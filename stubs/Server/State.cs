@@ -101,8 +101,11 @@ public class Role
     public Duel m_Duel;
     [JsonIgnore]
     public int m_DuelFrom;
-    // Athletics: the yuanqi (the arena's money).
+    // Athletics: the yuanqi (the arena's money), the rank (1 the first, 0 not ranked yet) and when
+    // the next challenge may be made (DateTime ticks).
     public int m_YuanQi;
+    public int m_AthleticsRank;
+    public long m_AthleticsReady;
 }
 
 public class RoleItem

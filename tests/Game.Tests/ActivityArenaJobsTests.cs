@@ -52,4 +52,38 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.Contains("  Label label: 100", shownB[2]);
         Assert.Matches("SendChallengeExitMsg\\s+\\S+ gateway#\\d -> 71 RecvEnterMapMsg map 8100", ServerLog);
     }
+
+    // In the athletics town a role of three partners opens the athletics board: its own row cannot
+    // be challenged; the role ranked first, of one partner, is fought and beaten, which gives the
+    // first rank. The yuanqi shop refuses goods dearer than the role's 150 yuanqi and sells the
+    // other for 100.
+    [Fact]
+    public void AnAthleticsFightIsWonAndYuanqiGoodsBought()
+    {
+        const string Board = A + "AthleticsHonourBroad(Clone)/", List = Board + "HonourScrollPanel/", Shop = Board + "YuanqiPanel/";
+        const string Button = Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(6lixianJingji)";
+        StartServerWithRole("level=30\nguide=44\npartners=101", " --firstmap 8100");
+        Finish(StartOther("athd", new StringBuilder(), "quit"));
+        StartServerWithRole("level=30\nguide=44\npartners=101;104;105\nyuanqi=150", " --firstmap 8100");
+        string output = Play(EnterGame("atha", "touch " + Button, "wait " + Board + "HonourScrollPanel", "wait 10", "show " + List + "ScrollPanel",
+            "touch " + List + "MyselfCell/ChallengeButton", "wait 5", "show " + A + "ScreenFlowWord",
+            "touch " + List + "ScrollPanel/GameObject/Cell_0/ChallengeButton", "wait 2s", "show " + A + "LiXiangJinJiDiRenBoard(Clone)", "wait 6s", "show " + A + "ChallengeSingleBoard(Clone)/Over",
+            "touch " + A + "ChallengeSingleBoard(Clone)/Over/Button(queding)", "wait 3s", "touch " + Button, "wait 1s",
+            "touch " + Board + "BgPanel/Tag/yuanqishangcheng", "wait 10", "touch " + Shop + "Item/1/item1/Button", "wait 5", "show " + A + "ScreenFlowWord",
+            "touch " + Shop + "Item/1/item0/Button", "wait 10", "touch " + Shop + "DealPanel/Button(xiaobuy)", "wait 1s", "show " + Shop + "Label(yuanbaoNum)", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Cell_0/PlayerName label: Heroathd", shown[1]);
+        Assert.Contains("Cell_0/HonourGrade label: 1", shown[1]);
+        Assert.Contains("label: You cannot challenge yourself", shown[2]);
+        Assert.Contains("Heroathd", shown[3]);
+        Assert.Contains("Sprite(shengli) sprite: shengli", shown[4]);
+        Assert.Contains("Label_1 label: Honour rank: 1", shown[4]);
+        Assert.Contains("Heroatha beat Heroathd, fighters 4 to 2, rank 1", ServerLog);
+        Assert.Contains("label: Not enough spirit", shown[5]);
+        Assert.Contains("label: 50", shown[6]);
+        Assert.DoesNotContain("Exception", output);
+        Assert.Contains("RecvBuyShopGoodsMsg err 0, yuanqi 50", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "SendBuyShopGoodsMsg"));
+    }
 }
