@@ -188,6 +188,7 @@ public class GameLogin : TcpService
             }
             role.m_Lingqi = m_Settings.GetInt("role", "lingqi", 0);
             role.m_YuanQi = m_Settings.GetInt("role", "yuanqi", 0);
+            role.m_DanPass = m_Settings.GetInt("role", "danpass", 0);
         }
         // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
         Ids.Head(Ids.RecvCreateRole);

@@ -59,6 +59,10 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+            if (conn.m_Role != null)
+            {
+                LoadedArena(conn, conn.m_Role);
+            }
         }
         else if (head.m_ID == Ids.ChangeScene)
         {
@@ -276,6 +280,10 @@ public partial class Gateway : TcpService
         else if (head.m_ID == s_QueryRefreshTime && conn.m_Role != null)
         {
             QueryRefreshTime(conn);
+        }
+        else if ((head.m_ID == s_DanBuff || head.m_ID == s_DanSweep || head.m_ID == s_DanFinish || head.m_ID == s_DanAward) && conn.m_Role != null)
+        {
+            DanGuard(conn, head.m_ID);
         }
         else
         {

@@ -16,7 +16,11 @@
 // is fought offline in [athletics] map with the rival there (RecvPlayerEnterMsg): the bigger
 // lineup wins, and the winner takes the better rank; SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg
 // ends the wait for gold. The yuanqi shop (SendBuyShopGoodsMsg of a shop row of tag 8) sells for
-// the role's yuanqi (RecvBuyShopGoodsMsg, RecvChangeMoneyMsg, told on entering too).
+// the role's yuanqi (RecvBuyShopGoodsMsg, RecvChangeMoneyMsg, told on entering too). The dan-house
+// guard: once a scene is loaded, its state (RecvDanGuardStateMsg: tries, stages, buff, sweep); the
+// double award (SeReDanGuardBuffMsg), a sweep (SeReDanGuardSweepMsg, the state again when its time
+// is over), finishing it at once (SeReDanGuardFinishSweepMsg) and its prize
+// (SeReDanGuardSweepAwardMsg), each answered with its result and the state.
 using System;
 using System.Collections.Generic;
 
@@ -42,10 +46,16 @@ public partial class Gateway
     static readonly ushort s_ChallengeExit = new SendChallengeExitMsg().m_ID;
     static readonly ushort s_BuyGoods = new SendBuyShopGoodsMsg().m_ID;
     static readonly ushort s_OfflineChallenge = new SendNM_APPLY_CHALLENGEOFFLINE().m_ID;
+    static readonly ushort s_DanBuff = new SeReDanGuardBuffMsg().m_ID;
+    static readonly ushort s_DanSweep = new SeReDanGuardSweepMsg().m_ID;
+    static readonly ushort s_DanFinish = new SeReDanGuardFinishSweepMsg().m_ID;
+    static readonly ushort s_DanAward = new SeReDanGuardSweepAwardMsg().m_ID;
     static readonly ushort s_QueryRefreshTime = new SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg().m_ID;
 
     // The challenges asked and not yet answered: the challenger's role id to the challenge.
     static Dictionary<long, Duel> s_Challenges = new Dictionary<long, Duel>();
+    // The timer of each role's dan-house sweep, kept while it runs.
+    static Dictionary<long, System.Threading.Timer> s_SweepTimers = new Dictionary<long, System.Threading.Timer>();
 
     // SendApplyChallengeMsg.FomatMsg: type (1 a player, 0 the server), guid, name. A player is
     // found by guid, else by name, among the roles in the game on the challenger's server.
@@ -403,6 +413,150 @@ public partial class Gateway
     void EnterArena(Connection conn, Role role)
     {
         SendMoney(conn, role, 0);
+    }
+
+    // What the gateway sends of these jobs once the client has loaded a map's scene: the
+    // dan-house guard's state (its board, made on it, makes the render camera that the scene's
+    // load would take away).
+    void LoadedArena(Connection conn, Role role)
+    {
+        SendDanGuard(conn, role);
+    }
+
+    // The dan-house guard's tries left today ([danguard] times, counted again each day).
+    int DanTimes(Role role)
+    {
+        if (role.m_DanDay != DateTime.Now.ToString("yyyy-MM-dd"))
+        {
+            role.m_DanDay = DateTime.Now.ToString("yyyy-MM-dd");
+            role.m_DanUsed = 0;
+        }
+        return Math.Max(0, m_Settings.GetInt("danguard", "times", 3) - role.m_DanUsed);
+    }
+
+    // RecvDanGuardStateMsg: tries left, best stage of the last run, the stage that can be swept
+    // (as the history best), the stage state (0, a run from stage 1), the event's level (globalconf
+    // DanLuShouWeiLvLimit), the current stage, the stage that can be swept, a stage's finishing
+    // cost, the buff's cost, the VIP level of a free finish, the buff, the sweep's state, its first
+    // and last stage, its seconds left and in all. A sweep whose time is over is done.
+    void SendDanGuard(Connection conn, Role role)
+    {
+        if (role.m_DanSweep == 1 && role.m_DanSweepDone <= DateTime.Now.Ticks)
+        {
+            role.m_DanSweep = 2;
+        }
+        int stageTime = m_Settings.GetInt("danguard", "stagetime", 30);
+        int remain = role.m_DanSweep == 1 ? (int)Math.Ceiling((role.m_DanSweepDone - DateTime.Now.Ticks) / (double)TimeSpan.TicksPerSecond) : 0;
+        ushort id = new RecvDanGuardStateMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatInt(DanTimes(role));
+        NetMsg.FormatInt(role.m_DanBest);
+        NetMsg.FormatInt(role.m_DanPass);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("DanLuShouWeiLvLimit", "Value"), "0")));
+        NetMsg.FormatInt(1);
+        NetMsg.FormatInt(role.m_DanPass);
+        NetMsg.FormatInt(m_Settings.GetInt("danguard", "passcost", 5));
+        NetMsg.FormatInt(m_Settings.GetInt("danguard", "buffcost", 20));
+        NetMsg.FormatInt(m_Settings.GetInt("danguard", "vippass", 5));
+        NetMsg.FormatByte((byte)(role.m_DanBuff ? 1 : 0));
+        NetMsg.FormatByte(role.m_DanSweep);
+        NetMsg.FormatInt(1);
+        NetMsg.FormatInt(role.m_DanSweep != 0 ? role.m_DanSweepEnd : role.m_DanPass);
+        NetMsg.FormatInt(remain);
+        NetMsg.FormatInt(role.m_DanSweep != 0 ? role.m_DanSweepEnd * stageTime : 0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvDanGuardStateMsg tries " + DanTimes(role) + " pass " + role.m_DanPass + " best " + role.m_DanBest + " buff " + role.m_DanBuff + " sweep " + role.m_DanSweep + " left " + remain + "s");
+    }
+
+    // The dan-house guard's requests, each its own reply (a result byte). The buff
+    // (SeReDanGuardBuffMsg: 0 bought, 1 short of yuanbao, 2 had) costs [danguard] buffcost. A sweep
+    // (SeReDanGuardSweepMsg: 0 begun, 1 no tries, 2 no stage to sweep) takes a try and sweeps the
+    // stages to the one that can be swept, [danguard] stagetime each. Finishing it now
+    // (SeReDanGuardFinishSweepMsg: 0 done, 1 short of yuanbao, 2 not sweeping) costs [danguard]
+    // passcost a stage, nothing from VIP [danguard] vippass. The prize of a done sweep
+    // (SeReDanGuardSweepAwardMsg: 0 taken, 2 no sweep done) is [danguard] prize for each stage,
+    // doubled by the buff, which it uses up. After each, the state (RecvDanGuardStateMsg).
+    void DanGuard(Connection conn, ushort id)
+    {
+        NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        if (role.m_DanSweep == 1 && role.m_DanSweepDone <= DateTime.Now.Ticks)
+        {
+            role.m_DanSweep = 2;
+        }
+        byte err;
+        string name, done;
+        if (id == s_DanBuff)
+        {
+            name = "SeReDanGuardBuffMsg";
+            int cost = m_Settings.GetInt("danguard", "buffcost", 20);
+            err = (byte)(role.m_DanBuff ? 2 : role.m_YuanBao < cost ? 1 : 0);
+            done = err == 0 ? "bought for " + cost + " yuanbao" : "refused";
+            if (err == 0)
+            {
+                role.m_YuanBao -= cost;
+                role.m_DanBuff = true;
+            }
+        }
+        else if (id == s_DanSweep)
+        {
+            name = "SeReDanGuardSweepMsg";
+            err = (byte)(DanTimes(role) <= 0 || role.m_DanSweep != 0 ? 1 : role.m_DanPass <= 0 ? 2 : 0);
+            done = err == 0 ? "stages 1 to " + role.m_DanPass : "refused";
+            if (err == 0)
+            {
+                role.m_DanUsed++;
+                role.m_DanSweep = 1;
+                role.m_DanSweepEnd = role.m_DanPass;
+                role.m_DanSweepDone = DateTime.Now.AddSeconds(role.m_DanPass * m_Settings.GetInt("danguard", "stagetime", 30)).Ticks;
+                // once the sweep is done, the client is told
+                long at = role.m_DanSweepDone;
+                s_SweepTimers[role.m_Id] = new System.Threading.Timer(x => { lock (State.m_Lock) if (role.m_DanSweep == 1 && role.m_DanSweepDone == at && role.m_Gateway != null) SendDanGuard(role.m_Gateway, role); },
+                    null, role.m_DanPass * m_Settings.GetInt("danguard", "stagetime", 30) * 1000 + 100, System.Threading.Timeout.Infinite);
+            }
+        }
+        else if (id == s_DanFinish)
+        {
+            name = "SeReDanGuardFinishSweepMsg";
+            int cost = role.m_Vip >= m_Settings.GetInt("danguard", "vippass", 5) ? 0 : role.m_DanSweepEnd * m_Settings.GetInt("danguard", "passcost", 5);
+            err = (byte)(role.m_DanSweep != 1 ? 2 : role.m_YuanBao < cost ? 1 : 0);
+            done = err == 0 ? "for " + cost + " yuanbao" : "refused";
+            if (err == 0)
+            {
+                role.m_YuanBao -= cost;
+                role.m_DanSweep = 2;
+            }
+        }
+        else
+        {
+            name = "SeReDanGuardSweepAwardMsg";
+            err = (byte)(role.m_DanSweep != 2 ? 2 : 0);
+            done = "refused";
+            if (err == 0)
+            {
+                string[] prize = m_Settings.Get("danguard", "prize").Split(':');
+                int count = int.Parse(prize[1]) * role.m_DanSweepEnd * (role.m_DanBuff ? 2 : 1);
+                RoleItem item = role.m_Bag.Find(i => i.m_Id == int.Parse(prize[0])) ?? State.AddItem(role.m_Bag, int.Parse(prize[0]), 0);
+                item.m_Count += count;
+                SendItem(conn, eBroadType.WHERE_CARRY, item);
+                done = "item " + prize[0] + " x" + count + " for stages 1 to " + role.m_DanSweepEnd;
+                role.m_DanBest = role.m_DanSweepEnd;
+                role.m_DanSweep = 0;
+                role.m_DanBuff = false;
+            }
+        }
+        Log.Line(conn.m_Name + " <- " + id + " " + name + ", " + done);
+        if (err == 0 && id != s_DanSweep && id != s_DanAward)
+        {
+            SendMoney(conn, role, 1);
+        }
+        SendDanGuard(conn, role);
+        Ids.Head(id);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " " + name + " err " + err);
     }
 
     // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods id, the number. A row of the

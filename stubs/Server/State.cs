@@ -106,6 +106,18 @@ public class Role
     public int m_YuanQi;
     public int m_AthleticsRank;
     public long m_AthleticsReady;
+    // The dan-house guard: the day its tries were counted for (yyyy-MM-dd) and the tries used
+    // then, the stage that can be swept ([role] danpass, then the best reached), the best stage of
+    // the last run, the double-award buff, and a sweep: its state (0 none, 1 sweeping, 2 done), its
+    // last stage and when it is done (DateTime ticks).
+    public string m_DanDay = string.Empty;
+    public int m_DanUsed;
+    public int m_DanPass;
+    public int m_DanBest;
+    public bool m_DanBuff;
+    public byte m_DanSweep;
+    public int m_DanSweepEnd;
+    public long m_DanSweepDone;
 }
 
 public class RoleItem

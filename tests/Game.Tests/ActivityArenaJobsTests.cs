@@ -86,4 +86,33 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.Contains("RecvBuyShopGoodsMsg err 0, yuanqi 50", ServerLog);
         Assert.Equal(1, Count(ServerLog, "SendBuyShopGoodsMsg"));
     }
+
+    // The hub's DanLu tab docks the DanGuard board with the state the server sends: three tries,
+    // five stages to sweep. The double award is bought for 20 of the 30 yuanbao; a sweep of the
+    // five stages begins, finishing it at once for 25 yuanbao is refused for want of them, and
+    // once swept its prize comes doubled.
+    [Fact]
+    public void ADanGuardSweepPassesItsStagesAndGivesThePrize()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Pop = A + "Popbox2Broad(Clone)";
+        StartServerWithRole("level=30\nguide=44\nyuanbao=30\ndanpass=5\n[danguard]\nstagetime=2", "");
+        string output = Play(EnterGame("dang", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "show " + Board + "Cover0",
+            "touch \"" + Board + "Buff Button\"", "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 1s", "show \"" + Board + "Buff Button\"",
+            "touch " + Board + "Cover1/PassButton", "wait 1s", "show " + Board + "Cover2",
+            "touch \"" + Board + "Cover2/Finish Button\"", "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 5", "show UIRoot/Camera/Anchor",
+            "wait \"" + Board + "Cover3/GetPrize Button\"", "touch \"" + Board + "Cover3/GetPrize Button\"", "wait 1s", "show " + Board + "Cover4", "show " + A + "ScreenFlowWord", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(remain) label:   3", shown[1]);
+        Assert.Contains("Label(pass) label: 5", shown[1]);
+        Assert.Contains("Background sprite: yikaiqi", shown[2]);
+        Assert.Contains("Label label: Stage 1 of 5", shown[3]);
+        Assert.Contains("ScreenFlowWord label: Not enough yuanbao", shown[4]);
+        Assert.Equal(0, Count(ServerLog, "SeReDanGuardFinishSweepMsg"));
+        Assert.Contains("Label label: Reward: 5", shown[5]);
+        Assert.Contains("label: Claimed", shown[6]);
+        Assert.Contains("SeReDanGuardSweepAwardMsg, item 2300000 x100 for stages 1 to 5", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
 }
