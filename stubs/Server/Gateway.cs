@@ -285,6 +285,10 @@ public partial class Gateway : TcpService
         {
             DanGuard(conn, head.m_ID);
         }
+        else if (head.m_ID == s_SeaBuy && conn.m_Role != null)
+        {
+            SeaMarketBuy(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();

@@ -21,6 +21,9 @@
 // double award (SeReDanGuardBuffMsg), a sweep (SeReDanGuardSweepMsg, the state again when its time
 // is over), finishing it at once (SeReDanGuardFinishSweepMsg) and its prize
 // (SeReDanGuardSweepAwardMsg), each answered with its result and the state.
+// The sea market: once a scene is loaded, the day's sign-in to each activity (its reward to the
+// bag), the activities (RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg) and their state
+// (RecvNM_PLAYER_SEAMARKETACTIVITYSTATE); a make-up day (SeRecvNM_ASKBUY_SEAMARKETACTIVITY).
 using System;
 using System.Collections.Generic;
 
@@ -50,6 +53,7 @@ public partial class Gateway
     static readonly ushort s_DanSweep = new SeReDanGuardSweepMsg().m_ID;
     static readonly ushort s_DanFinish = new SeReDanGuardFinishSweepMsg().m_ID;
     static readonly ushort s_DanAward = new SeReDanGuardSweepAwardMsg().m_ID;
+    static readonly ushort s_SeaBuy = new SeRecvNM_ASKBUY_SEAMARKETACTIVITY().m_ID;
     static readonly ushort s_QueryRefreshTime = new SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg().m_ID;
 
     // The challenges asked and not yet answered: the challenger's role id to the challenge.
@@ -421,6 +425,124 @@ public partial class Gateway
     void LoadedArena(Connection conn, Role role)
     {
         SendDanGuard(conn, role);
+        SeaMarket(conn, role);
+    }
+
+    // The sea market's activities ([seamarket] activities: the dictionary rows of their titles).
+    string[] SeaActivities()
+    {
+        string[] rows = m_Settings.Get("seamarket", "activities").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        return rows.Length > 3 ? new string[] { rows[0], rows[1], rows[2] } : rows;
+    }
+
+    // The next sign-in day of an activity gives its reward ([seamarket] awards).
+    void SeaSign(Connection conn, Role role, int index)
+    {
+        string[] days = m_Settings.Get("seamarket", "awards").Split('|');
+        string[] pairs = days[role.m_SeaSigned[index]].Split(new char[] { '-', ';' }, StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i + 1 < pairs.Length; i += 2)
+        {
+            int id = int.Parse(pairs[i]);
+            RoleItem item = role.m_Bag.Find(x => x.m_Id == id) ?? State.AddItem(role.m_Bag, id, 0);
+            item.m_Count += int.Parse(pairs[i + 1]);
+            SendItem(conn, eBroadType.WHERE_CARRY, item);
+        }
+        role.m_SeaSigned[index]++;
+        Log.Line(conn.m_Name + " sea market activity " + index + " day " + role.m_SeaSigned[index] + " signed: " + days[role.m_SeaSigned[index] - 1]);
+    }
+
+    // Once a day the role is signed in to each sea-market activity; then the client is told the
+    // activities (RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg: the count; each its id, type, index, price
+    // id, title, dates, text, the five days' rewards and a sixth, the make-up cost, a label) and
+    // their state (RecvNM_PLAYER_SEAMARKETACTIVITYSTATE: the count; each its id, the make-up day
+    // bought (1), the count of days, the five days signed (1) and a sixth).
+    void SeaMarket(Connection conn, Role role)
+    {
+        string[] activities = SeaActivities();
+        if (activities.Length == 0)
+        {
+            return;
+        }
+        if (role.m_SeaDay != DateTime.Now.ToString("yyyy-MM-dd"))
+        {
+            role.m_SeaDay = DateTime.Now.ToString("yyyy-MM-dd");
+            for (int i = 0; i < activities.Length; i++)
+            {
+                if (role.m_SeaSigned[i] < 5)
+                {
+                    SeaSign(conn, role, i);
+                }
+            }
+        }
+        GCGame.Table.Table dictionary = m_Settings.ReadTable("dictionary");
+        string[] days = m_Settings.Get("seamarket", "awards").Split('|');
+        ushort id = new RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatInt(activities.Length);
+        for (int i = 0; i < activities.Length; i++)
+        {
+            NetMsg.FormatInt(i + 1);
+            NetMsg.FormatInt(1);
+            NetMsg.FormatInt(i);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatString(dictionary.GetIniData(activities[i], "string"));
+            NetMsg.FormatString(m_Settings.Get("seamarket", "begin"));
+            NetMsg.FormatString(m_Settings.Get("seamarket", "end"));
+            NetMsg.FormatString(m_Settings.Get("seamarket", "text"));
+            for (int j = 0; j < 6; j++)
+            {
+                NetMsg.FormatString(j < 5 && j < days.Length ? days[j] : string.Empty);
+                NetMsg.FormatString(string.Empty);
+            }
+            NetMsg.FormatString(m_Settings.Get("seamarket", "cost"));
+            NetMsg.FormatString(string.Empty);
+        }
+        conn.Send(NetMsg.EndFormat());
+        SeaMarketState(conn, role);
+        Log.Line(conn.m_Name + " -> " + id + " RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg " + activities.Length + " activities, signed " + string.Join(",", role.m_SeaSigned));
+    }
+
+    void SeaMarketState(Connection conn, Role role)
+    {
+        string[] activities = SeaActivities();
+        Ids.Head(new RecvNM_PLAYER_SEAMARKETACTIVITYSTATE().m_ID);
+        NetMsg.FormatInt(activities.Length);
+        for (int i = 0; i < activities.Length; i++)
+        {
+            NetMsg.FormatInt(i + 1);
+            NetMsg.FormatInt(role.m_SeaNeedle[i] ? 1 : 0);
+            NetMsg.FormatInt(5);
+            for (int j = 0; j < 6; j++)
+            {
+                NetMsg.FormatByte((byte)(j < role.m_SeaSigned[i] ? 1 : 0));
+            }
+        }
+        conn.Send(NetMsg.EndFormat());
+    }
+
+    // SeRecvNM_ASKBUY_SEAMARKETACTIVITY.FomatMsg: the activity's index. A make-up day (the needle)
+    // signs the next day of the activity for [seamarket] cost yuanbao, once. The reply: 0 bought, 1
+    // short of yuanbao, 2 bought already or all days signed, 3 no such activity; then the state.
+    void SeaMarketBuy(Connection conn)
+    {
+        byte index = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int cost = m_Settings.GetInt("seamarket", "cost", 0);
+        byte err = (byte)(index >= SeaActivities().Length ? 3 : role.m_SeaNeedle[index] || role.m_SeaSigned[index] >= 5 ? 2 : role.m_YuanBao < cost ? 1 : 0);
+        Log.Line(conn.m_Name + " <- " + s_SeaBuy + " SeRecvNM_ASKBUY_SEAMARKETACTIVITY activity " + index + (err == 0 ? ", bought for " + cost + " yuanbao" : ", refused " + err));
+        if (err == 0)
+        {
+            role.m_YuanBao -= cost;
+            role.m_SeaNeedle[index] = true;
+            SeaSign(conn, role, index);
+            SendMoney(conn, role, 1);
+            SeaMarketState(conn, role);
+        }
+        Ids.Head(s_SeaBuy);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_SeaBuy + " SeRecvNM_ASKBUY_SEAMARKETACTIVITY err " + err);
     }
 
     // The dan-house guard's tries left today ([danguard] times, counted again each day).

@@ -118,6 +118,11 @@ public class Role
     public byte m_DanSweep;
     public int m_DanSweepEnd;
     public long m_DanSweepDone;
+    // The sea market (DingHaiShenZhen): the day of the last sign-in (yyyy-MM-dd), and for each of
+    // its activities the days signed and whether the make-up day (the needle) was bought.
+    public string m_SeaDay = string.Empty;
+    public int[] m_SeaSigned = new int[3];
+    public bool[] m_SeaNeedle = new bool[3];
 }
 
 public class RoleItem

@@ -115,4 +115,28 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.Contains("SeReDanGuardSweepAwardMsg, item 2300000 x100 for stages 1 to 5", ServerLog);
         Assert.DoesNotContain("Exception", output);
     }
+
+    // In the east town the sea-market button shows once the server has told the activities, and
+    // the day's entry has signed the role in to both. The first activity's make-up day is bought
+    // for 10 of the 15 yuanbao, which signs its second day; the second's is refused for want of
+    // yuanbao.
+    [Fact]
+    public void TheSeaMarketSignsInAndSellsAMakeUpDay()
+    {
+        const string Board = A + "DingHaiShenZhenBroad(Clone)";
+        StartServerWithRole("level=30\nguide=44\nyuanbao=15", " --firstmap 8100");
+        string output = Play(EnterGame("seamkt", "touch " + Main + "M_top/Top/But(dinghaishenzhen)", "wait " + Board, "wait 10", "show " + Board,
+            "touch \"" + Board + "/Needle Button\"", "wait 1s", "touch " + Board + "/Tags/Tag1", "wait 5", "show " + Board + "/Label(title)",
+            "touch \"" + Board + "/Needle Button\"", "wait 5", "show UIRoot/Camera/Anchor", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(title) label: Sea market", shown[1]);
+        Assert.Contains("Awards/Day1/Item0/Count label: 20", shown[1]);
+        Assert.Contains("label: Sea sale", shown[2]);
+        Assert.Contains("sea market activity 1 day 1 signed", ServerLog);
+        Assert.Contains("sea market activity 0 day 2 signed", ServerLog);
+        Assert.Contains("ScreenFlowWord label: Bought", shown[3]);
+        Assert.Contains("ScreenFlowWord label: Not enough yuanbao", shown[3]);
+        Assert.Contains("SeRecvNM_ASKBUY_SEAMARKETACTIVITY activity 1, refused 1", ServerLog);
+    }
 }
