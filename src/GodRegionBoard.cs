@@ -57,7 +57,6 @@ public class GodRegionBoard : MonoBehaviour
 	
 	void Awake()
 	{
-		GodRegionManager.Get().m_Broad = this;
 		GameUI.Get().m_GameList.Add(GodRegionManager.Get());
 		
 		m_Table = TableManager.Get().GetTableFrom("xianyuanniu");
@@ -89,6 +88,9 @@ public class GodRegionBoard : MonoBehaviour
 	/// </summary>
 	void Start()
 	{
+		// The manager reaches the board (CheckOpen, the tabs) only once Start has made the tabs
+		// and their guide labels.
+		GodRegionManager.Get().m_Broad = this;
 		// Nine checkboxes, Check0..Check8, one per EMGODREGIONTAG value from 0 to 8; adding a tag
 		// means raising this count.
 		for(int i=0;i<9;i++) 

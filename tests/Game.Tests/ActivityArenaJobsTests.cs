@@ -139,4 +139,33 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.Contains("ScreenFlowWord label: Not enough yuanbao", shown[3]);
         Assert.Contains("SeRecvNM_ASKBUY_SEAMARKETACTIVITY activity 1, refused 1", ServerLog);
     }
+
+    // Each tab of the hub docks its board under Play (the ranking tab's case is empty), the DanLu
+    // tab's with the state the server sent. The DouFaChang page challenges the whole server: the
+    // second player's HUD shows the challenge button, whose popup accepts, and both enter the arena.
+    [Fact]
+    public void EveryHubTabDocksItsBoardAndAServerChallengeIsAccepted()
+    {
+        const string Pop = A + "Popbox2Broad(Clone)", Button = Main + "M_top/ActivityTiShi/Button(challenge)";
+        StartServerWithRole("level=40\nguide=44\ndanpass=3", " --firstmap 8100");
+        StringBuilder other = new StringBuilder();
+        Process b = StartOther("hubb", other, "wait " + Button, "touch " + Button, "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 3s", "quit");
+        var lines = new System.Collections.Generic.List<string> { "wait 5s", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10" };
+        for (int i = 0; i < 9; i++) lines.AddRange(new[] { "touch " + Hub + "Tag/Item/Check" + i, "wait 1s", "show " + Hub + "Play" });
+        lines.AddRange(new[] { "touch " + Hub + "Tag/Item/Check1", "wait 10", "touch " + Hub + "Play/ChallengeBoard(Clone)/ServerButton", "wait 3s", "quit" });
+        string output = Play(EnterGame("huba", lines.ToArray()));
+        Finish(b);
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("SkyActivityCoverBoard(Clone)", shown[1]);
+        Assert.Contains("DanGuardCoverBoard(Clone)/Cover0/Label(pass) label: 3", shown[3]);
+        Assert.Contains("HellHuoDongBoard(Clone)", shown[4]);
+        Assert.Contains("GuardWarBroad(Clone)", shown[5]);
+        Assert.Contains("LunHuiShiLianBoard(Clone)", shown[9]);
+        Assert.DoesNotContain("Exception", output);
+        Assert.DoesNotContain("! no active object", other.ToString());
+        Assert.Contains("RecvNewChallengeMsg type 0 from Herohuba", ServerLog);
+        Assert.Matches("SendAcceptChallengeMsg type 0 from 10000. accepted", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "RecvEnterMapMsg map 9201"));
+    }
 }
