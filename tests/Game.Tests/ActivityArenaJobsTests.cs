@@ -124,7 +124,7 @@ public class ActivityArenaJobsTests : PlayerSession
     public void TheSeaMarketSignsInAndSellsAMakeUpDay()
     {
         const string Board = A + "DingHaiShenZhenBroad(Clone)";
-        StartServerWithRole("level=30\nguide=44\nyuanbao=15", " --firstmap 8100");
+        StartServerWithRole("level=30\nguide=44\nyuanbao=15\n[seamarket]\nactivities=10591;10592", " --firstmap 8100");
         string output = Play(EnterGame("seamkt", "touch " + Main + "M_top/Top/But(dinghaishenzhen)", "wait " + Board, "wait 10", "show " + Board,
             "touch \"" + Board + "/Needle Button\"", "wait 1s", "touch " + Board + "/Tags/Tag1", "wait 5", "show " + Board + "/Label(title)",
             "touch \"" + Board + "/Needle Button\"", "wait 5", "show UIRoot/Camera/Anchor", "quit"));
