@@ -199,6 +199,8 @@ public class GameLogin : TcpService
             role.m_Lingqi = m_Settings.GetInt("role", "lingqi", 0);
             role.m_Recharge = m_Settings.GetInt("role", "recharge", 0);
             role.m_LoginDays = m_Settings.GetInt("role", "logindays", 0);
+            role.m_YuanQi = m_Settings.GetInt("role", "yuanqi", 0);
+            role.m_DanPass = m_Settings.GetInt("role", "danpass", 0);
         }
         // RecvCreateRoleMsg.UnFomatMsg: errorcode, roleid, mapId, rolename
         Ids.Head(Ids.RecvCreateRole);

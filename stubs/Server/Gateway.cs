@@ -67,6 +67,7 @@ public partial class Gateway : TcpService
             if (conn.m_Role != null)
             {
                 SendTitle(conn, conn.m_Role);
+                LoadedArena(conn, conn.m_Role);
             }
         }
         else if (head.m_ID == Ids.ChangeScene)
@@ -171,6 +172,7 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendChallengeUnfreezeMsg partner " + guid);
             Summon(conn, conn.m_Role, guid);
+            DuelSummon(conn.m_Role, guid);
         }
         else if (head.m_ID == Ids.TaskGetPrise && conn.m_Role != null)
         {
@@ -489,6 +491,38 @@ public partial class Gateway : TcpService
         {
             ClaimPrize(conn, head.m_ID);
         }
+        else if (head.m_ID == s_ApplyChallenge && conn.m_Role != null)
+        {
+            ApplyChallenge(conn);
+        }
+        else if (head.m_ID == s_AcceptChallenge && conn.m_Role != null)
+        {
+            AcceptChallenge(conn);
+        }
+        else if (head.m_ID == s_RejectToday && conn.m_Role != null)
+        {
+            RejectToday(conn);
+        }
+        else if (head.m_ID == s_ChallengeExit && conn.m_Role != null)
+        {
+            ChallengeExit(conn);
+        }
+        else if (head.m_ID == s_OfflineChallenge && conn.m_Role != null)
+        {
+            OfflineChallenge(conn);
+        }
+        else if (head.m_ID == s_QueryRefreshTime && conn.m_Role != null)
+        {
+            QueryRefreshTime(conn);
+        }
+        else if ((head.m_ID == s_DanBuff || head.m_ID == s_DanSweep || head.m_ID == s_DanFinish || head.m_ID == s_DanAward) && conn.m_Role != null)
+        {
+            DanGuard(conn, head.m_ID);
+        }
+        else if (head.m_ID == s_SeaBuy && conn.m_Role != null)
+        {
+            SeaMarketBuy(conn);
+        }
         else
         {
             NetMsg.EndUnFormat();
@@ -567,6 +601,7 @@ public partial class Gateway : TcpService
         EnterOnlineAward(conn, role);
         EnterEconomy(conn, role);
         EnterPrizes(conn, role);
+        EnterArena(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }
@@ -822,6 +857,7 @@ public partial class Gateway : TcpService
         }
         conn.m_InViewMap = id;
         role.m_Hp = m_Settings.GetInt("role", "hp", 100);
+        EnterAthleticsBase(conn, role);
     }
 
     // The role runs to a point, reaches a point of its path or stops there: the stand-in keeps the

@@ -121,11 +121,11 @@ public partial class Gateway
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(role.m_Recharge);
-        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(role.m_YuanQi);
         NetMsg.FormatByte(showTip);
         NetMsg.FormatInt(role.m_Fame);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + RecvChangeMoneyId + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " recharged " + role.m_Recharge);
+        Log.Line(conn.m_Name + " -> " + RecvChangeMoneyId + " RecvChangeMoneyMsg gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " recharged " + role.m_Recharge + " yuanqi " + role.m_YuanQi);
     }
 
     // SendChangeNameMsg.FomatMsg: the new name. RecvChangeNameMsg: result (ChangeNameRes: 0 done, 2

@@ -195,6 +195,35 @@ public class Role
     // The wish pool: the lingqi of the wishes (0..100), and when the ten wishes are free again.
     public int m_WishLingqi;
     public DateTime m_TenWishFree;
+    // Duels: the day the role refused challenges for (yyyy-MM-dd), the duel it is in and the map
+    // it came to the arena from (0 none).
+    public string m_RejectDay = string.Empty;
+    [JsonIgnore]
+    public Duel m_Duel;
+    [JsonIgnore]
+    public int m_DuelFrom;
+    // Athletics: the yuanqi (the arena's money), the rank (1 the first, 0 not ranked yet) and when
+    // the next challenge may be made (DateTime ticks).
+    public int m_YuanQi;
+    public int m_AthleticsRank;
+    public long m_AthleticsReady;
+    // The dan-house guard: the day its tries were counted for (yyyy-MM-dd) and the tries used
+    // then, the stage that can be swept ([role] danpass, then the best reached), the best stage of
+    // the last run, the double-award buff, and a sweep: its state (0 none, 1 sweeping, 2 done), its
+    // last stage and when it is done (DateTime ticks).
+    public string m_DanDay = string.Empty;
+    public int m_DanUsed;
+    public int m_DanPass;
+    public int m_DanBest;
+    public bool m_DanBuff;
+    public byte m_DanSweep;
+    public int m_DanSweepEnd;
+    public long m_DanSweepDone;
+    // The sea market (DingHaiShenZhen): the day of the last sign-in (yyyy-MM-dd), and for each of
+    // its activities the days signed and whether the make-up day (the needle) was bought.
+    public string m_SeaDay = string.Empty;
+    public int[] m_SeaSigned = new int[3];
+    public bool[] m_SeaNeedle = new bool[3];
 }
 
 public class RoleMail
