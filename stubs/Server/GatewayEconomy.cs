@@ -39,7 +39,8 @@ public partial class Gateway
 
     // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods' item id, the number. The goods
     // cost price * n + priceadd * n(n-1)/2 yuanbao (ShopBroad.TotalMoney); a role that cannot pay
-    // is not served. RecvBuyShopGoodsMsg: err (0 bought, 14 the bag is full).
+    // is not served. RecvBuyShopGoodsMsg: err (0 bought, 14 the bag is full). A row of the yuanqi
+    // shop (tag 8) is bought with yuanqi (GatewayArena.cs).
     void BuyShopGoods(Connection conn)
     {
         int index = NetMsg.UnFormatInt();
@@ -49,6 +50,11 @@ public partial class Gateway
         Role role = conn.m_Role;
         GCGame.Table.Table shop = m_Settings.ReadTable("shop");
         string row = index.ToString();
+        if (shop.GetIniData(row, "tag") == ((int)EMSHOPTAGTYPE.SHOPTAG_YUANQI).ToString())
+        {
+            BuyYuanqiGoods(conn, index, id, num);
+            return;
+        }
         long price = long.Parse(Or(shop.GetIniData(row, "price"), "0"));
         long add = long.Parse(Or(shop.GetIniData(row, "priceadd"), "0"));
         long cost = price * num + (long)num * (num - 1) * add / 2;
