@@ -601,7 +601,6 @@ public partial class Gateway : TcpService
         EnterOnlineAward(conn, role);
         EnterEconomy(conn, role);
         EnterPrizes(conn, role);
-        EnterArena(conn, role);
         role.m_Dispatched = true;
         role.m_LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
     }

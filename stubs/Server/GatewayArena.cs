@@ -413,12 +413,6 @@ public partial class Gateway
         Log.Line(conn.m_Name + " <- " + s_RejectToday + " SendRejectTodayChallengeMsg " + guid + ", challenges refused today");
     }
 
-    // What the gateway sends of these jobs on entering: the role's money with its yuanqi.
-    void EnterArena(Connection conn, Role role)
-    {
-        SendMoney(conn, role, 0);
-    }
-
     // What the gateway sends of these jobs once the client has loaded a map's scene: the
     // dan-house guard's state (its board, made on it, makes the render camera that the scene's
     // load would take away).

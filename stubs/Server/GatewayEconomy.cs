@@ -109,7 +109,8 @@ public partial class Gateway
         Log.Line(conn.m_Name + " <- " + RechargeLogId + " RechargeLogMsg, logged");
     }
 
-    // What the economy tells on entering: the money with the sum recharged, untold (show-tip 0).
+    // What the economy tells on entering: the money with the sum recharged and the yuanqi, untold
+    // (show-tip 0).
     // A day's first entry counts one more login day; RecvLeiJiLoginPushMsg: the days left of
     // globalconf huodongchixushijian, the login days, the awards taken.
     void EnterEconomy(Connection conn, Role role)
