@@ -34,8 +34,10 @@ public class ActivityArenaJobsTests : PlayerSession
         Process b = StartOther("duelb", other, "wait " + Single + "ChallengeTiShi", "show " + Single + "ChallengeTiShi", "touch " + Single + "ChallengeTiShi/Button(yes)",
             "wait 5s", "touch " + A + "MusterBroad(Clone)/Item/item0", "wait 5s", "show " + Single + "Over",
             "touch " + Single + "Over/Button(queding)", "wait 2s", "quit");
-        string output = Play(EnterGame("duela", "wait 5s", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub, "wait 10",
-            "touch " + Hub + "Tag/Item/Check1", "wait 1s", "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge",
+        string output = Play(EnterGame("duela", "wait 5s", "wait " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)",
+            "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub, "wait 10",
+            "touch " + Hub + "Tag/Item/Check1", "wait " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait 1s",
+            "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge",
             "type " + Single + "DingXiangChallenge/Input Nobody", "touch " + Single + "DingXiangChallenge/Button(ok)", "wait 1s",
             "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge",
             "type " + Single + "DingXiangChallenge/Input Heroduelb", "touch " + Single + "DingXiangChallenge/Button(ok)",
