@@ -57,6 +57,8 @@ public class SystemJobsTests : PlayerSession
         Assert.Contains("the touch goes to Popbox2Broad(Clone)", shown[1]);
         Assert.DoesNotContain("  NewComerHelperBroad(Clone)/", shown[2]);
         Assert.Equal(4, shown.Length);
+        // The server sees the quit player's connection go a moment after the player ends.
+        System.Threading.SpinWait.SpinUntil(() => ServerLog.Contains("gateway#1 closed"), 5000);
         Assert.Contains("gateway#1 closed", ServerLog);
     }
 
@@ -80,6 +82,8 @@ public class SystemJobsTests : PlayerSession
         Assert.Contains("label: Map 1001", shown[2]);
         Assert.Equal(3, shown.Length);
         Assert.Contains("Application.Quit", shown[2]);
+        // The server sees the quit player's connection go a moment after the player ends.
+        System.Threading.SpinWait.SpinUntil(() => ServerLog.Contains("gateway#1 closed"), 5000);
         Assert.Contains("gateway#1 closed", ServerLog);
     }
 
