@@ -2,7 +2,7 @@ using Xunit;
 
 /// <summary>
 /// The role panel with the worn equipment and its set effect (C1), another player's detail (C2),
-/// and strengthening and refining an item (C3), as a player reaches them from the main screen.
+/// strengthening and refining an item (C3) and the smith (C4), as a player reaches them.
 /// </summary>
 public class CharacterEquipJobsTests : PlayerSession
 {
@@ -59,6 +59,23 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "RecvRefineEquipMsg result 0"));
         Assert.Contains("RecvRefineEquipMsg result 0 item 2 id 11000301 star 2", ServerLog);
         Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
+    }
+
+    // C4: the smith of the main town (at -4,0) opens the upgrade board; the robe is picked for
+    // strengthening (life +20, +22 the next level, for 100 gold), then the gem tab is opened.
+    [Fact]
+    public void TheSmithPicksAnItemAndOpensItsGemTab()
+    {
+        const string Board = A + "ItemIntensifyBroad(Clone)/";
+        StartServerWithRole("level=40\nguide=44\nequip=11000301;11000302;11000303;11000304", " --firstmap 8100");
+        string output = Play(EnterGame("c4smith", "tap -4 0", "wait 3s", "touch \"" + A + "NPCDialogBroad(Clone)/Item/item0/Label(0)\"",
+            "wait " + Board + "Equip", "wait 20", "touch " + Board + "Equip/1", "wait 10", "show " + Board + "QiangHua",
+            "touch " + Board + "Sign/Tab1", "wait " + Board + "XiangQian", "wait 10", "show " + Board + "Sign", "quit"));
+
+        Assert.DoesNotContain("the touch goes to", output);
+        Assert.Contains("AddAttr label: [FFFFFF]Life[00FF00]+22\n  Cost label: 100", output.Replace("\r", ""));
+        Assert.Contains("Tab1/Background sprite: xiangqian2", output);
+        Assert.DoesNotContain("! no active object " + Board + "XiangQian", output);
     }
 
     // A player taps another one (with partner 101) in dungeon 9101: the target panel, then its
