@@ -12,10 +12,11 @@
 // next dungeon (RecvHelpfulPartnerChooseResMsg), and a hell joined (GatewayEvents.cs) brings it
 // along (RecvHelpfulPartnerInfoMsg). The seven stars: on entering
 // (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
-// refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
-// of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
+// refreshed (SeReBeiDouQiXingRefreshPartnerMsg) for its price (StarPrice) is answered with the
+// star's exclusive partner, one of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
 // (SeReBeiDouQiXingChangePartnerMsg), with the partner now on it.
 using System;
+using GCGame.Table;
 
 public partial class Gateway
 {
@@ -83,6 +84,11 @@ public partial class Gateway
         {
             return;
         }
+        if (!StarPrice(conn, role, unlock, pos))
+        {
+            Log.Line(conn.m_Name + " -> " + id + " " + name + " star " + pos + ": too few items and yuanbao, not served");
+            return;
+        }
         int next = unlock ? pos : role.m_Partners.IndexOf(role.m_StarExclusive[pos]) + 1;
         role.m_StarExclusive[pos] = role.m_Partners[next % role.m_Partners.Count];
         Ids.Head(id);
@@ -90,6 +96,36 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_StarExclusive[pos]);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + " " + name + " star " + pos + " exclusive partner " + role.m_StarExclusive[pos]);
+    }
+
+    // Takes the price of a star, as BeiDouQiXingManager checks it: unlocked, position_info's open_item
+    // of globalconf beidoukaiqi's item, or else the items held and the rest of open_cost in yuanbao
+    // (an item held counts the globalconf row of its id's yuanbao); refreshed, one of beidoushuaxin's
+    // item, or else the yuanbao of its id's globalconf row. The items go from the bag
+    // (RecvItemChangeMsg), the yuanbao are told (RecvChangeMoneyMsg); false, and nothing taken, when
+    // the role has too little.
+    bool StarPrice(Connection conn, Role role, bool unlock, int pos)
+    {
+        Table stars = m_Settings.ReadTable("position_info");
+        int item = Convert.ToInt32(GlobalValue(unlock ? "beidoukaiqi" : "beidoushuaxin"));
+        int need = unlock ? Convert.ToInt32(stars.GetIniData(pos.ToString(), "open_item")) : 1;
+        int cost = Convert.ToInt32(unlock ? stars.GetIniData(pos.ToString(), "open_cost") : GlobalValue(item.ToString()));
+        int worth = unlock ? Convert.ToInt32(GlobalValue(item.ToString())) : 0;
+        int held = 0;
+        role.m_Bag.FindAll(i => i.m_Id == item).ForEach(i => held += i.m_Count);
+        if (held >= need)
+        {
+            return TakeItems(conn, role, item, need);
+        }
+        int yuanbao = Math.Max(0, cost - worth * held);
+        if (role.m_YuanBao < yuanbao)
+        {
+            return false;
+        }
+        TakeItems(conn, role, item, held);
+        role.m_YuanBao -= yuanbao;
+        SendMoney(conn, role);
+        return true;
     }
 
     // SeReBeiDouQiXingChangePartnerMsg.FomatMsg: posid, partnerid (0 takes the partner off). A

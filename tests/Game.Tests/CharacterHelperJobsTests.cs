@@ -11,28 +11,36 @@ public class CharacterHelperJobsTests : PlayerSession
     const string Main = A + "MainBroad(Clone)/";
 
     // At level 30 the roster's seven-star button opens the board: the second star is refused
-    // while the first is locked; the first is unlocked through its popup, with the role's first
-    // partner as its exclusive one, and a refresh gives it the next partner. Of the roster, a
-    // partner of the lineup is refused for the star; 103, in none, goes on it and its head shows.
+    // while the first is locked; the first is unlocked through its popup for 50 of the 55 yuanbao
+    // (no key held), with the role's first partner as its exclusive one, and a refresh for the
+    // dice held gives it the next partner. Of the roster, a partner of the lineup is refused for
+    // the star; 103, in none, goes on it and its head shows. The second star's unlock, 2 keys or
+    // 100 yuanbao, is then refused with 5 left.
     [Fact]
     public void ASevenStarIsUnlockedAndRefreshedAndTakesAPartner()
     {
         const string Board = A + "BeiDouQiXingBoard(Clone)/", General = A + "GeneralBroad(Clone)/";
-        StartServerWithRole("level=30\nguide=44\nyuanbao=100\npartners=101;104;105;102;103", "");
+        StartServerWithRole("level=30\nguide=44\nyuanbao=55\nitems=2900002:1\npartners=101;104;105;102;103", "");
         string output = Play(EnterGame("star", "touch " + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(4lead)",
             "wait " + A + "GeneralBroad(Clone)", "wait 10", "touch " + A + "GeneralBroad(Clone)/MainTag/Info/Hide/Button(beidouqixing)",
             "wait " + Board, "wait 10", "touch " + Board + "Stars/Star1", "wait 5", "show " + A + "ScreenFlowWord",
-            "touch " + Board + "Stars/Star0", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "touch " + A + "Popbox2Broad(Clone)/Button(cancel)", "wait 1s",
+            "touch " + Board + "Stars/Star0", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "show " + A + "Popbox2Broad(Clone)", "touch " + A + "Popbox2Broad(Clone)/Button(cancel)", "wait 1s",
             "touch \"" + Board + "Current/YBRefresh Button\"", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "touch " + A + "Popbox2Broad(Clone)/Button(cancel)",
             "wait 1s", "show " + Board + "Current", "touch \"" + Board + "Current/ChangePartner Button\"", "wait " + General, "wait 1s",
             "touch " + General + "Rank/Item/item1", "wait 5", "touch " + General + "MainTag/Info/Button(ShangWei)", "wait 5", "show " + A + "ScreenFlowWord",
-            "touch " + General + "Rank/Item/item5", "wait 5", "touch " + General + "MainTag/Info/Button(ShangWei)", "wait 1s", "show " + Board + "Stars/Star0", "quit"));
+            "touch " + General + "Rank/Item/item5", "wait 5", "touch " + General + "MainTag/Info/Button(ShangWei)", "wait 1s", "show " + Board + "Stars/Star0",
+            "touch " + Board + "Stars/Star1", "wait " + A + "Popbox2Broad(Clone)", "wait 5", "touch " + A + "Popbox2Broad(Clone)/Button(cancel)", "wait 5",
+            "show " + A + "ScreenFlowWord", "quit"));
 
         string[] shown = output.Split("> show ");
         Assert.Contains("label: Not yet unlocked", shown[1]);
-        Assert.Contains("Label(partner) label: Partner 104", shown[2]);
-        Assert.Contains("label: That partner is busy already", shown[3]);
-        Assert.Contains("Head Sprite sprite: 0", shown[4]);
+        Assert.Contains("Label(noticeCenter) label: Unlock for 1 Star key or 50 yuanbao?", shown[2]);
+        Assert.Contains("Label(partner) label: Partner 104", shown[3]);
+        Assert.Contains("label: That partner is busy already", shown[4]);
+        Assert.Contains("Head Sprite sprite: 0", shown[5]);
+        Assert.Contains("label: No entries left and not enough yuanbao", shown[6]);
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 5 ", ServerLog);
+        Assert.Contains("RecvItemChangeMsg bag grid 0 item 1 id 2900002 count 0", ServerLog);
         Assert.Equal(1, Count(ServerLog, "<- 3011 "));
         Assert.Contains("SeReBeiDouQiXingChangePartnerMsg star 0 partner 103", ServerLog);
         Assert.Contains("SeReBeiDouQiXingUnlockMsg star 0 exclusive partner 101", ServerLog);
