@@ -720,9 +720,16 @@ public partial class Gateway : TcpService
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
     // total time, time left, an int, low count, four YuHua partner ids, a string, a byte. No
-    // timer yet.
+    // timer yet. A role without a wing is given the first at level 1 (the wing board counts its
+    // ranks from 1000001001, WingBoard.cs:169, and reads wing_upgrade from level 1), once its
+    // newcomer guide has reached the wing's step (36, MainBroad.cs:1433), which opens the wing button.
     static void SendWing(Connection conn, Role role)
     {
+        if (role.m_WingId == 0 && role.m_Guide >= 36)
+        {
+            role.m_WingId = 1000001001;
+            role.m_WingLevel = 1;
+        }
         Ids.Head(Ids.RecvWingLoginPush);
         NetMsg.FormatInt64(role.m_Id);
         NetMsg.FormatInt(role.m_WingId);

@@ -4,7 +4,8 @@
 // (Type 6) handed in are counted and told on entering and after each (RecvSkyTaskCountMsg). The tracker's
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
-// (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
+// (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back but
+// the first wing at the wing's step (SendWing).
 // A dungeon (maptype 2) whose monsters the role has all killed is cleared (its score in
 // RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
 // costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
@@ -93,6 +94,10 @@ public partial class Gateway
         NetMsg.EndUnFormat();
         conn.m_Role.m_Guide = (byte)(conn.m_Role.m_Guide + done);
         Log.Line(conn.m_Name + " <- " + id + " SendNewComerGuidMsg " + done + " done, guide step " + conn.m_Role.m_Guide);
+        if (conn.m_Role.m_WingId == 0 && conn.m_Role.m_Guide >= 36)
+        {
+            SendWing(conn, conn.m_Role);
+        }
     }
 
     // The living monsters (type 1) of the role's map.

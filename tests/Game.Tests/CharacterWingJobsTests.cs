@@ -9,13 +9,14 @@ public class CharacterWingJobsTests : PlayerSession
     const string Left = A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/";
     const string Flow = A + "ScreenFlowWord";
 
-    // C11: one rank dan gives half the blessing, ten are refused with two in the bag, and a rank-up
-    // with yuanbao reaches the next wing; the second has too little yuanbao left.
+    // C11: a role without a wing, past the wing's guide step, opens the board on the first wing it
+    // is given; one rank dan gives half the blessing, ten are refused with two in the bag, and a
+    // rank-up with yuanbao reaches the next wing; the second has too little yuanbao left.
     [Fact]
     public void WingRankedWithADanAndWithYuanbao()
     {
         const string Wing = A + "WingBoard(Clone)/Rank/";
-        StartServerWithRole("level=40\nguide=44\nwing=1000001001:1\nyuanbao=15\nitems=2700104:3", "");
+        StartServerWithRole("level=40\nguide=44\nyuanbao=15\nitems=2700104:3", "");
         string output = Play(EnterGame("wing11", "touch \"" + Left + "But(5chibang)\"", "wait " + Wing, "wait 10",
             "touch \"" + Wing + "Dan/Button(StartRank)\"", "wait 1s", "show " + Wing,
             "touch \"" + Wing + "Dan/item0/Button(ten)\"", "touch \"" + Wing + "Dan/Button(StartRank)\"", "wait 10", "show " + Flow,
