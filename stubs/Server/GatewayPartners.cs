@@ -2,7 +2,8 @@
 // partner souls, recruiting, the lineup, transmission, training. The title ([role] title) is told
 // (RecvChenghaoMsg) to the role's client once its scene is loaded and to the players who see it. On entering, the role's partner souls ([role] souls) come as
 // RecvPartnerOpenCntMsg of type 0. A recruit (SendPartnerZhaoMuMsg) with general_main lv2cost of
-// the partner's souls takes them and answers with the souls left and the new partner (type 1); a
+// the partner's souls takes them and answers with the souls left and the new partner (type 1), one
+// short of them (or of a partner recruited) with the souls the role holds; a
 // partner put into the lineup or taken out (SendDispatchSoldiersMsg) is answered with the lineup
 // (RecvDispatchSoldiersMsg); SendPartnerInfoMsg with the partner's details (RecvPartnerInfoMsg,
 // the values of [role] at the partner's level over the role's). A recruited partner starts at
@@ -254,9 +255,12 @@ public partial class Gateway
             int cost = int.Parse(Or(m_Settings.ReadTable("general_main").GetIniData(partner.ToString(), "lv2cost"), "0"));
             bool can = cost > 0 && souls >= cost && !role.m_Partners.Contains(partner);
             Log.Line(conn.m_Name + " <- " + id + " SendPartnerZhaoMuMsg partner " + partner + " souls " + souls + " of " + cost
-                + (can ? string.Empty : ", not enough souls or recruited, not served"));
+                + (can ? string.Empty : ", not enough souls or recruited"));
             if (!can)
             {
+                // Refused: the souls the role holds, from which the board tells how many more the
+                // recruit needs.
+                SendGeneral(conn, role, 0, partner);
                 return;
             }
             role.m_Souls[partner] = souls - cost;
