@@ -108,6 +108,11 @@ public class GameUI
     public UIAtlas GetAtlasByName(string name)
     {
         UIAtlas atlas;
+        // A blank Item (an empty slot of a worn list) names no atlas, and has no icon to draw.
+        if (name == null)
+        {
+            return null;
+        }
         if (!m_Atlases.TryGetValue(name ?? string.Empty, out atlas))
         {
             GameObject go = new GameObject(name);

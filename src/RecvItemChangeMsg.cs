@@ -65,6 +65,33 @@ public class RecvItemChangeMsg : NetMsg
                 AutoDressManager.Get().Show(true);
             }
         }
+        if (m_Where == (short)eBroadType.WHERE_EQUIP)
+        {
+            // The worn list holds its items in slot order, the four slots that the team points and
+            // the set effect read always there: an empty one holds a blank Item, as a partner's
+            // m_EquipList does (SeReNM_EQUIP_INFO).
+            ArrayList slots = new ArrayList();
+            for (int slot = 0; slot < 5; slot++)
+            {
+                bool held = false;
+                foreach (Item it in items)
+                {
+                    if (it.index == slot && it.attribute_normal.itemNumber != 0)
+                    {
+                        slots.Add(it);
+                        held = true;
+                    }
+                }
+                if (!held && slot < 4)
+                {
+                    Item blank = Item.GetItem(0);
+                    blank.index = slot;
+                    slots.Add(blank);
+                }
+            }
+            items.Clear();
+            items.AddRange(slots);
+        }
         GameMain.m_sGameMain.m_Me.SendBroadChangeMSG((eBroadType)m_Where);
     }
 

@@ -1,7 +1,8 @@
 /// <summary>
 /// The details of a partner (type 1) or of a partner's souls (type 0) that SendPartnerInfoMsg asked
 /// for: profession (general_main type), life, attack, defence, roar, experience and what the next
-/// level needs, potential. The partner board, showing that partner, then fills its panel.
+/// level needs, potential. The partner board, showing that partner, then fills its panel; the role
+/// panel, open, shows it (its head touched there asked for it).
 /// </summary>
 public class RecvPartnerInfoMsg : NetMsg
 {
@@ -36,6 +37,11 @@ public class RecvPartnerInfoMsg : NetMsg
         if (GeneralManager.Get().m_Broad != null && GeneralManager.Get().m_Broad.gameObject.active && GeneralBroad.s_iCurSelId == m_iPartnerId)
         {
             GeneralManager.Get().m_Broad.SetSelectData(m_iPartnerId);
+        }
+        // The role panel asked for the partner whose head was touched, and shows it now.
+        if (m_type == 1 && RoleManager.Get().m_Broad != null && RoleManager.Get().m_Broad.gameObject.active)
+        {
+            RoleManager.Get().m_Broad.SetSelectData(m_iPartnerId);
         }
     }
 

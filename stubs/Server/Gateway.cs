@@ -622,7 +622,8 @@ public partial class Gateway : TcpService
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen). Full life, no rage yet.
+    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen), the rank ([role] rank, 1
+    // when unset). Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -644,6 +645,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(role.m_Fame);
         NetMsg.FormatInt(role.m_Stamina);
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "fabaoopen", 0));
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "rank", 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
     }

@@ -148,6 +148,7 @@ public class Jobs07Tests
             NetMsg.FormatInt(7);
             NetMsg.FormatInt(80);
             NetMsg.FormatByte(0);
+            NetMsg.FormatByte(1);
         });
 
         Run(new RecvSpcInfoMsg(), msg);
