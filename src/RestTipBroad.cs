@@ -106,7 +106,7 @@ public class RestTipBroad : MonoBehaviour
                     }
                     break;
             }
-        // The message is built with no fields set here, so the chosen tier is not carried in it.
+        // The message carries the tier chosen here (m_RewardType).
         SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg send_msg = new SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg();
         send_msg.Send();
 	}

@@ -1,5 +1,6 @@
 /// <summary>
-/// Takes the offline meditation award; the chosen tier is not in the message.
+/// Takes the offline meditation award at the tier chosen on the rest-reward board, which sends it
+/// (ZazenAwardType, a byte).
 /// </summary>
 public class SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg : NetMsg
 {
@@ -14,6 +15,7 @@ public class SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg : NetMsg
 	{
 		NetMsg.BeginFormat();
 		FormatHead();
+		NetMsg.FormatByte((byte)RestTipManager.Get().m_Broad.m_RewardType);
 		return NetMsg.EndFormat();
 	}
 

@@ -370,6 +370,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SeReZazenBeginMsg");
             ZazenBegin(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg().m_ID && conn.m_Role != null)
+        {
+            // SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg.FomatMsg: the tier (ZazenAwardType)
+            byte tier = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg tier " + tier);
+            ZazenChoose(conn, conn.m_Role, tier);
+        }
         else if (head.m_ID == new RecvHellHuoDongTimeMsg().m_ID && conn.m_Role != null)
         {
             Log.Line(conn.m_Name + " <- " + head.m_ID + " RecvHellHuoDongTimeMsg (the hell's times asked)");

@@ -269,8 +269,9 @@ public partial class Gateway
     }
 
     // On entering, a role that was meditating stops, and its reward is offered
-    // (RecvZazenOfflineAwardMsg: the amount): the exp of the minutes meditated, at the rate that
-    // the meditation notice gives (globalconf zazenexponline, times 5 a minute), at least 1.
+    // (RecvZazenOfflineAwardMsg: the amount) and given (the free tier, RecvSPCExpMsg): the exp of the
+    // minutes meditated, at the rate that the meditation notice gives (globalconf zazenexponline,
+    // times 5 a minute), at least 1.
     void SendZazenAward(Connection conn, Role role)
     {
         if (role.m_ZazenSince == DateTime.MinValue)
@@ -284,5 +285,42 @@ public partial class Gateway
         NetMsg.FormatInt(amount);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvZazenOfflineAwardMsg().m_ID + " RecvZazenOfflineAwardMsg " + amount + " for " + minutes.ToString("0.00") + " minutes");
+        role.m_ZazenAward = amount;
+        SendExp(conn, role, amount);
+    }
+
+    // A paid tier of the rest reward (1, 2) brings the exp to the tier's amount, as the board
+    // shows it (globalconf offlineyuanqiNgot times the reward), for its yuanbao (offlineyuanqiNcost
+    // a thousand of it, at least 1): RecvChangeMoneyMsg and RecvSPCExpMsg. Once a reward; without
+    // the yuanbao refused.
+    void ZazenChoose(Connection conn, Role role, byte tier)
+    {
+        if (role.m_ZazenAward == 0 || tier < 1 || tier > 2)
+        {
+            Log.Line(conn.m_Name + " no rest reward on offer or no paid tier, not served");
+            return;
+        }
+        int amount = Math.Max(1, (int)(role.m_ZazenAward * float.Parse(GlobalValue("offlineyuanqi" + tier + "got"))));
+        int cost = Math.Max(1, (int)(amount * float.Parse(GlobalValue("offlineyuanqi" + tier + "cost")) / 1000));
+        if (role.m_YuanBao < cost)
+        {
+            Log.Line(conn.m_Name + " rest reward tier " + tier + " costs " + cost + " yuanbao, the role has " + role.m_YuanBao + ", refused");
+            return;
+        }
+        role.m_YuanBao -= cost;
+        SendMoney(conn, role);
+        SendExp(conn, role, amount - role.m_ZazenAward);
+        role.m_ZazenAward = 0;
+    }
+
+    // RecvSPCExpMsg.UnFomatMsg: the exp gained, its kind (0).
+    static void SendExp(Connection conn, Role role, int exp)
+    {
+        role.m_Exp += exp;
+        Ids.Head(Ids.RecvSPCExp);
+        NetMsg.FormatInt(exp);
+        NetMsg.FormatByte(0);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSPCExp + " RecvSPCExpMsg exp " + exp + ", " + role.m_Exp + " in all");
     }
 }

@@ -147,6 +147,8 @@ public class Role
     public int m_CultiTimes;
     // Since when the role meditates (DateTime.MinValue: it does not).
     public DateTime m_ZazenSince = DateTime.MinValue;
+    // The exp of the rest reward offered on entering, until a paid tier is taken (0: none).
+    public int m_ZazenAward;
     // The hell: the tries made today, when the role last joined, the stages it passed and the
     // seconds it took.
     public short m_HellCnt;

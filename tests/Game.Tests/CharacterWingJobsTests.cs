@@ -95,16 +95,18 @@ public class CharacterWingJobsTests : PlayerSession
     }
 
     // C16: in the main town, meditation is refused beside the NPCs, begun away from them; on the
-    // next login the meditation's reward is offered: the paid tier is refused for want of yuanbao,
-    // the free one taken.
+    // next login the meditation's reward is offered and its exp given: the dearer tier is taken for
+    // the role's one yuanbao (twice the exp), the other paid tier is then refused for want of
+    // yuanbao, and the free one closes the board.
     [Fact]
     public void MeditationBegunAndItsRewardOfferedOnTheNextLogin()
     {
         const string Dazuo = "touch \"" + A + "MainBroad(Clone)/M_Left/But(3dazuo)\"", Board = A + "RestTipBroad(Clone)";
-        StartServerWithRole("level=20\nguide=44", " --firstmap 8100");
+        StartServerWithRole("level=20\nguide=44\nyuanbao=1", " --firstmap 8100");
         string first = Play(EnterGame("zazen16", Dazuo, "wait 10", "show " + Flow, "tap -15 15", "wait 5s", Dazuo, "wait 1s", "quit"));
         string output = Play(Then(LogIn("zazen16", "secret"), "wait " + Board, "wait 10", "show " + Board, "touch " + Board + "/Choice2",
-            "touch " + Board + "/SureButton", "wait 10", "show " + Flow, "touch " + Board + "/Choice0", "touch " + Board + "/SureButton",
+            "touch " + Board + "/SureButton", "wait 3s", "touch " + Board + "/Choice1", "touch " + Board + "/SureButton", "wait 10", "show " + Flow,
+            "touch " + Board + "/Choice0", "touch " + Board + "/SureButton",
             "wait 10", "show " + Board, "quit"));
 
         Assert.Contains("label: You cannot meditate here", first);
@@ -112,5 +114,11 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Matches("Labels/Label3 label: .*Rest reward: .*[1-9]", output);
         Assert.Contains("label: Not enough yuanbao", output);
         Assert.Contains("! no active object " + Board, output);
+        System.Text.RegularExpressions.Match award = System.Text.RegularExpressions.Regex.Match(ServerLog, @"RecvZazenOfflineAwardMsg (\d+) ");
+        int exp = int.Parse(award.Groups[1].Value);
+        Assert.Contains("RecvSPCExpMsg exp " + exp + ", " + exp + " in all", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg tier 2"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+        Assert.Contains(", " + exp * 2 + " in all", ServerLog);
     }
 }
