@@ -146,8 +146,9 @@ public class CultivateManager : UIBase
     }
 
     /// <summary>
-    /// Takes the reward of a finished cultivation; with showBox the open box shows for a while
-    /// before the board returns to its begin state with the first partner.
+    /// Takes the reward of a finished cultivation (the server gives the partner's prize); with
+    /// showBox the open box shows for a while before the board returns to its begin state with the
+    /// first partner.
     /// </summary>
     public void GetPrize(bool showBox)
     {
@@ -155,6 +156,9 @@ public class CultivateManager : UIBase
         {
             return;
         }
+        SendCultivatePrizeMsg msg = new SendCultivatePrizeMsg();
+        msg.m_iCultivateId = m_CultiData.m_cultivateID;
+        msg.Send();
         m_CultiData.m_cultiState = 0;
         m_CultiData.m_cultivateID = 1;
         m_CultiData.m_refreshtimes = 0;

@@ -362,6 +362,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " CultiBeginMsg, rounds left " + conn.m_Role.m_CultiTimes);
             CultivateBegin(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendCultivatePrizeMsg().m_ID && conn.m_Role != null)
+        {
+            // SendCultivatePrizeMsg.FomatMsg: the partner (cultivateID)
+            int partner = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendCultivatePrizeMsg partner " + partner);
+            CultivatePrize(conn, conn.m_Role, partner);
+        }
         else if (head.m_ID == new SeReZazenBeginMsg().m_ID && conn.m_Role != null)
         {
             // SeReZazenBeginMsg.FomatMsg: an int (0)

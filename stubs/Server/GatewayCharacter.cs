@@ -237,6 +237,7 @@ public partial class Gateway
         if (err == 0)
         {
             role.m_CultiTimes--;
+            role.m_CultiPrize = true;
         }
         Ids.Head(new CultiBeginMsg().m_ID);
         NetMsg.FormatByte(err);
@@ -246,6 +247,20 @@ public partial class Gateway
         {
             SendCultivateTimes(conn, role);
         }
+    }
+
+    // The reward box of a round begun (SendCultivatePrizeMsg: the partner, cultivateID) gives the
+    // exp of the partner's cultivateinfo row (RecvSPCExpMsg), once a round.
+    void CultivatePrize(Connection conn, Role role, int partner)
+    {
+        int exp = Convert.ToInt32(Or(m_Settings.ReadTable("cultivateinfo").GetIniData(partner.ToString(), "exp"), "0"));
+        if (!role.m_CultiPrize || exp == 0)
+        {
+            Log.Line(conn.m_Name + " no round begun or no prize of partner " + partner + ", not served");
+            return;
+        }
+        role.m_CultiPrize = false;
+        SendExp(conn, role, exp);
     }
 
     // RecvCultivateTimesMsg.UnFomatMsg: the rounds left.

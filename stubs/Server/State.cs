@@ -143,8 +143,9 @@ public class Role
     public List<string> m_Rides = new List<string>();
     [JsonIgnore]
     public int m_Riding;
-    // The cultivation rounds left.
+    // The cultivation rounds left, and whether the round begun has yet to give its prize.
     public int m_CultiTimes;
+    public bool m_CultiPrize;
     // Since when the role meditates (DateTime.MinValue: it does not).
     public DateTime m_ZazenSince = DateTime.MinValue;
     // The exp of the rest reward offered on entering, until a paid tier is taken (0: none).

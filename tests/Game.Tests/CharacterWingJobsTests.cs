@@ -72,7 +72,8 @@ public class CharacterWingJobsTests : PlayerSession
 
     // C15: the cultivation NPC of the main town (T40ShuangXiu at 32,26) opens the board; a round
     // with the first partner and one with the next (a free refresh) fill the bar with the space key
-    // and open the box; a third is refused, no rounds being left.
+    // and open the box, which gives the partner's prize (cultivateinfo exp); a third is refused, no
+    // rounds being left.
     [Fact]
     public void TwoCultivationRoundsThenNoneLeft()
     {
@@ -92,6 +93,9 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("label: No cultivation times left", output);
         Assert.Equal(2, Count(ServerLog, "CultiBeginMsg err 0"));
         Assert.Contains("RecvCultivateTimesMsg rounds 0", ServerLog);
+        Assert.Contains("SendCultivatePrizeMsg partner 1", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 10, 10 in all", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 20, 30 in all", ServerLog);
     }
 
     // C16: in the main town, meditation is refused beside the NPCs, begun away from them; on the
