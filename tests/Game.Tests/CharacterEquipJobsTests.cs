@@ -26,6 +26,28 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Equal(4, Count(ServerLog, "RecvItemChangeMsg equip"));
     }
 
+    // One item worn: the role panel shows it alone; the first touch of partner 101's head shows
+    // the partner; the partner board's team tab shows the role's points, a point a level (rank 1).
+    [Fact]
+    public void WithOneItemWornAPartnerAndTheTeamPointsShow()
+    {
+        const string General = A + "GeneralBroad(Clone)/";
+        StartServerWithRole("level=30\nguide=44\nequip=11000301\npartners=101", "");
+        string output = Play(EnterGame("c1one", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30", "show " + Role + "Equip",
+            "touch " + Role + "Heads/head1", "wait 1s", "show " + Role + "Label(name)", "touch \"" + Role + "Button(close)\"", "wait 10",
+            "touch " + Left + "But(4lead)", "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10",
+            "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("item0/SlicedSprite sprite: lan", shown[1]);
+        Assert.DoesNotContain("item1/SlicedSprite", shown[1]);
+        Assert.Contains("label: Partner 101", shown[2]);
+        Assert.Equal(1, Count(ServerLog, "SendPartnerInfoMsg partner 101"));
+        Assert.Contains("Detail/2Att/Label(lv) label: 30", shown[3]);
+        Assert.Contains("Detail/2Att/Label(total) label: 35", shown[3]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
     // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
     // first star, two for the second: +38 with two stars, two stones left); then two stones more

@@ -33,17 +33,19 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", first.ToString() + output);
     }
 
-    // On the souls tab, partner 103 has 5 of its 20 souls (the board says how many more it needs);
-    // 102 has 12 of 10 and is recruited, then put into the lineup beside 101.
+    // On the souls tab, partner 103 has 5 of its 20 souls (the board says how many more it needs),
+    // and its recruit is answered with those souls; 102 has 12 of 10 and is recruited, then put
+    // into the lineup beside 101, and its info shows its bond with 101.
     [Fact]
     public void APartnerIsRecruitedWithItsSoulsAndPutIntoTheLineup()
     {
         StartServerWithRole("level=40\nguide=44\npartners=101\nsouls=102:12;103:5", "");
         string output = Play(EnterGame("gen1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(hunpo)",
             "wait 5", "touch " + General + "Rank/Item/item1", "wait 5", "show " + General + "MainTag/Info",
-            "touch " + General + "Rank/Item/item0", "wait 5", "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s",
+            "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s", "touch " + General + "Rank/Item/item0", "wait 5", "touch " + General + "MainTag/Info/Button(zhaomu)", "wait 1s",
             "show " + General + "MainTag/Info", "touch " + General + "MainTag/Info/Button(shangzhen)", "wait 1s",
-            "show " + General + "MainTag/Info/Hide/ChuZhan", "quit"));
+            "show " + General + "MainTag/Info/Hide/ChuZhan", "touch " + General + "MainTag/Info/Model", "wait " + A + "ParterInfoBoard(Clone)",
+            "wait 10", "show " + A + "ParterInfoBoard(Clone)/yuan", "quit"));
 
         Assert.Contains("Label(name) label: Partner 103", output);
         Assert.Contains("SoulNum/Label label: 15 more souls needed", output);
@@ -51,6 +53,10 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.Contains("Label(name) label: Partner 102", output);
         Assert.Contains("RecvDispatchSoldiersMsg lineup 101,102,0,0", ServerLog);
         Assert.Contains("Item1/Sprite (pinjie) sprite: C", output);
+        Assert.Contains("SendPartnerZhaoMuMsg partner 103 souls 5 of 20, not enough souls", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "RecvPartnerOpenCntMsg souls of 103: 5"));
+        Assert.Contains("Label1 label: Sworn pair:Attack +10%", output);
+        Assert.Contains("detail/Label1 label: With Partner 101", output);
         Assert.DoesNotContain("Exception", output);
     }
 
