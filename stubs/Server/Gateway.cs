@@ -362,6 +362,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " CultiBeginMsg, rounds left " + conn.m_Role.m_CultiTimes);
             CultivateBegin(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendCultivatePrizeMsg().m_ID && conn.m_Role != null)
+        {
+            // SendCultivatePrizeMsg.FomatMsg: the partner (cultivateID)
+            int partner = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendCultivatePrizeMsg partner " + partner);
+            CultivatePrize(conn, conn.m_Role, partner);
+        }
         else if (head.m_ID == new SeReZazenBeginMsg().m_ID && conn.m_Role != null)
         {
             // SeReZazenBeginMsg.FomatMsg: an int (0)
@@ -369,6 +377,14 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SeReZazenBeginMsg");
             ZazenBegin(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg().m_ID && conn.m_Role != null)
+        {
+            // SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg.FomatMsg: the tier (ZazenAwardType)
+            byte tier = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg tier " + tier);
+            ZazenChoose(conn, conn.m_Role, tier);
         }
         else if (head.m_ID == new RecvHellHuoDongTimeMsg().m_ID && conn.m_Role != null)
         {
@@ -622,7 +638,8 @@ public partial class Gateway : TcpService
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen). Full life, no rage yet.
+    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen), the rank ([role] rank, 1
+    // when unset). Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -644,6 +661,7 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(role.m_Fame);
         NetMsg.FormatInt(role.m_Stamina);
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "fabaoopen", 0));
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "rank", 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
     }

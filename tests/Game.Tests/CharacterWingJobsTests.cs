@@ -73,7 +73,8 @@ public class CharacterWingJobsTests : PlayerSession
 
     // C15: the cultivation NPC of the main town (T40ShuangXiu at 32,26) opens the board; a round
     // with the first partner and one with the next (a free refresh) fill the bar with the space key
-    // and open the box; a third is refused, no rounds being left.
+    // and open the box, which gives the partner's prize (cultivateinfo exp); a third is refused, no
+    // rounds being left.
     [Fact]
     public void TwoCultivationRoundsThenNoneLeft()
     {
@@ -93,19 +94,24 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("label: No cultivation times left", output);
         Assert.Equal(2, Count(ServerLog, "CultiBeginMsg err 0"));
         Assert.Contains("RecvCultivateTimesMsg rounds 0", ServerLog);
+        Assert.Contains("SendCultivatePrizeMsg partner 1", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 10, 10 in all", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 20, 30 in all", ServerLog);
     }
 
     // C16: in the main town, meditation is refused beside the NPCs, begun away from them; on the
-    // next login the meditation's reward is offered: the paid tier is refused for want of yuanbao,
-    // the free one taken.
+    // next login the meditation's reward is offered and its exp given: the dearer tier is taken for
+    // the role's one yuanbao (twice the exp), the other paid tier is then refused for want of
+    // yuanbao, and the free one closes the board.
     [Fact]
     public void MeditationBegunAndItsRewardOfferedOnTheNextLogin()
     {
         const string Dazuo = "touch \"" + A + "MainBroad(Clone)/M_Left/But(3dazuo)\"", Board = A + "RestTipBroad(Clone)";
-        StartServerWithRole("level=20\nguide=44", " --firstmap 8100");
+        StartServerWithRole("level=20\nguide=44\nyuanbao=1", " --firstmap 8100");
         string first = Play(EnterGame("zazen16", Dazuo, "wait 10", "show " + Flow, "tap -15 15", "wait 5s", Dazuo, "wait 1s", "quit"));
         string output = Play(Then(LogIn("zazen16", "secret"), "wait " + Board, "wait 10", "show " + Board, "touch " + Board + "/Choice2",
-            "touch " + Board + "/SureButton", "wait 10", "show " + Flow, "touch " + Board + "/Choice0", "touch " + Board + "/SureButton",
+            "touch " + Board + "/SureButton", "wait 3s", "touch " + Board + "/Choice1", "touch " + Board + "/SureButton", "wait 10", "show " + Flow,
+            "touch " + Board + "/Choice0", "touch " + Board + "/SureButton",
             "wait 10", "show " + Board, "quit"));
 
         Assert.Contains("label: You cannot meditate here", first);
@@ -113,5 +119,11 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Matches("Labels/Label3 label: .*Rest reward: .*[1-9]", output);
         Assert.Contains("label: Not enough yuanbao", output);
         Assert.Contains("! no active object " + Board, output);
+        System.Text.RegularExpressions.Match award = System.Text.RegularExpressions.Regex.Match(ServerLog, @"RecvZazenOfflineAwardMsg (\d+) ");
+        int exp = int.Parse(award.Groups[1].Value);
+        Assert.Contains("RecvSPCExpMsg exp " + exp + ", " + exp + " in all", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg tier 2"));
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+        Assert.Contains(", " + exp * 2 + " in all", ServerLog);
     }
 }
