@@ -31,15 +31,17 @@ public class ActivityPrizeJobsTests : PlayerSession
     }
 
     // The open-server activities come on entering: the levels ranking shows the top three and
-    // the level-10 role, first, claims its prize; then the prizes of levels 5 and 10 of the
-    // levels activity; a prize taken is refused on the board.
+    // the level-10 role, first, claims its prize (the hidden button of ranks 2-3 takes nothing);
+    // then the prizes of levels 5 and 10 of the levels activity, each by its own button; a prize
+    // taken is refused on the board.
     [Fact]
     public void KaiFuPrizesAreClaimedOnceAndTheRankingShowsTheTopThree()
     {
         StartServerWithRole("level=10\n[kaifu]\nids=1;2\n[kaifu1]\ntype=11\nshow=1\ndays=5\nstage0=2300001-9\nparam0=1\nstage1=2300001-3\nparam1=2-3"
             + "\n[kaifu2]\ntype=1\ndays=5\ncontent=Reach the levels\nstage0=2300000-100\nparam0=5\nstage1=2300001-5;2300000-10\nparam1=10\nstage2=2300001-50\nparam2=20", "");
         string output = Play(EnterGame("kaifu13", "touch " + Main + "M_top/Top/top/Button(Kaifuhudong)", "wait " + KaiFu + "Move", "wait 1s",
-            "show " + KaiFu + "ThreePersonData", "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 1s", "touch " + KaiFu + "Tags/Tag0(Clone)", "wait 5",
+            "show " + KaiFu + "ThreePersonData", "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 1s", "touch \"" + KaiFu + "Move/Stage1/Lingqu Button\"", "wait 5",
+            "touch " + KaiFu + "Tags/Tag0(Clone)", "wait 5",
             "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 1s", "touch \"" + KaiFu + "Move/Stage1/Lingqu Button\"", "wait 3s",
             "touch \"" + KaiFu + "Move/Stage0/Lingqu Button\"", "wait 5", "show " + A + "ScreenFlowWord", "quit"));
 
@@ -50,6 +52,7 @@ public class ActivityPrizeJobsTests : PlayerSession
         Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2300000 count 10", ServerLog);
         Assert.Contains("label: Claimed already", output);
         Assert.Equal(3, Count(ServerLog, "SendOpenActivityAwardMsg"));
+        Assert.DoesNotContain("Exception", output);
     }
 
     // The operations activities come on entering; the level-10 role claims the levels activity's
@@ -76,17 +79,20 @@ public class ActivityPrizeJobsTests : PlayerSession
     }
 
     // The newcomer helper's gift-code tab: an empty code is refused on the board, a code of the
-    // stand-in's settings gives its prizes once, and an unknown one is not valid.
+    // stand-in's settings gives its prizes once, and an unknown one is not valid; on another tab,
+    // with the gift tab shown, the helper is closed.
     [Fact]
     public void AGiftCodeIsTakenOnceAndAnEmptyOneIsRefused()
     {
-        StartServerWithRole("[uiswitch]\njihuomaduihuan=1\n[giftcode]\nGIFT1=2300001:7;2300000:3", "");
+        StartServerWithRole("[giftcode]\nGIFT1=2300001:7;2300000:3", "");
         const string Helper = A + "NewComerHelperBroad(Clone)/duijiangyouli/";
         string ok = "touch \"" + Helper + "Confirm Button\"", type = "type \"" + Helper + "SlicedSprite (shurukuang)\" ";
         string word = "show " + A + "ScreenFlowWord";
         string output = Play(EnterGame("code10", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(9set)", "wait " + A + "NewComerHelperBroad(Clone)", "wait 5",
             "touch \"" + A + "NewComerHelperBroad(Clone)/duihuanyoujiang_button/Sprite (duihuanyoujiang1)\"", "wait 5", ok, "wait 5", word, "wait 3s",
-            type + "GIFT1", ok, "wait 1s", word, "wait 3s", ok, "wait 1s", word, "wait 3s", type + "GIFT9", ok, "wait 1s", word, "quit"));
+            type + "GIFT1", ok, "wait 1s", word, "wait 3s", ok, "wait 1s", word, "wait 3s", type + "GIFT9", ok, "wait 1s", word,
+            "touch \"" + A + "NewComerHelperBroad(Clone)/caozuozhinan_button/Sprite (caozuozhinan1)\"", "wait 5", "touch \"" + A + "NewComerHelperBroad(Clone)/Close Button\"",
+            "wait 5", "show " + A + "NewComerHelperBroad(Clone)", "quit"));
 
         Assert.Contains("label: Enter a code", output);
         Assert.Contains("ExchangeMsg code GIFT1, prize 2300001:7;2300000:3", ServerLog);
@@ -95,6 +101,7 @@ public class ActivityPrizeJobsTests : PlayerSession
         Assert.Contains("label: This code was used already", output);
         Assert.Contains("label: The code is not valid", output);
         Assert.Equal(3, Count(ServerLog, "<- 2013 ExchangeMsg"));
+        Assert.Contains("! no active object " + A + "NewComerHelperBroad(Clone)", output);
     }
 
     // The wish pool: a single wish and ten free wishes fill the pool's lingqi by 40 each, and each
