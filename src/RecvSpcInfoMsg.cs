@@ -4,7 +4,9 @@ using UnityEngine;
 /// 主角数据
 /// The player's own character as the server sends it on entering the game, before the map: who
 /// it is, its level, life and rage, experience, fighting values, vim, money, the sizes of the
-/// bag and storehouse, fame and stamina, and whether the fabao is open to it (1).
+/// bag and storehouse, fame and stamina, whether the fabao is open to it (1), and the VIP and
+/// total-recharge prizes it took (one bit a level, as RecvGetVipAwardMsg and
+/// RecvGetTotalPayAwardMsg tell them).
 /// The status panel and the experience bar redraw when they are open.
 /// </summary>
 public class RecvSpcInfoMsg : NetMsg
@@ -52,6 +54,8 @@ public class RecvSpcInfoMsg : NetMsg
         me.m_iFame = m_Data.m_iFame;
         me.m_iStrength = m_Data.m_iStrength;
         me.m_openFaBao = m_Data.m_openFaBao;
+        me.m_iVipFlag = m_Data.m_iVipFlag;
+        me.m_iTotalPayFlag = m_Data.m_iTotalPayFlag;
 
         if (MusterManager.Get().mbd != null)
         {
@@ -84,6 +88,8 @@ public class RecvSpcInfoMsg : NetMsg
         m_Data.m_iFame = NetMsg.UnFormatInt();
         m_Data.m_iStrength = NetMsg.UnFormatInt();
         m_Data.m_openFaBao = NetMsg.UnFormatByte();
+        m_Data.m_iVipFlag = NetMsg.UnFormatInt();
+        m_Data.m_iTotalPayFlag = NetMsg.UnFormatInt();
         NetMsg.EndUnFormat();
     }
 }

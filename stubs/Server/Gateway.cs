@@ -622,7 +622,8 @@ public partial class Gateway : TcpService
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen). Full life, no rage yet.
+    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen), the VIP and total-recharge
+    // prizes taken (a bit a level). Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -644,8 +645,11 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(role.m_Fame);
         NetMsg.FormatInt(role.m_Stamina);
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "fabaoopen", 0));
+        NetMsg.FormatInt(role.m_VipFlag);
+        NetMsg.FormatInt(role.m_TotalPayFlag);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina
+            + " prizes taken vip " + role.m_VipFlag + " total " + role.m_TotalPayFlag);
     }
 
     // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner), guid, master guid, general id,

@@ -4,7 +4,8 @@
 // (its id and the server's, which the channel's payment SDK is handed; the money comes only with a
 // paid order, which no stand-in reports); RechargeLogMsg is logged. On entering, the sum recharged
 // (RecvChangeMoneyMsg); SendGetVipAwardMsg and SendGetTotalPayAward give a reached level's award of
-// the vip and total_pay tables once (RecvGetVipAwardMsg, RecvGetTotalPayAwardMsg with the flags).
+// the vip and total_pay tables once (RecvGetVipAwardMsg, RecvGetTotalPayAwardMsg with the flags; a
+// level taken or not reached is refused with the flags).
 // The sign-in calendar: SendApplyQianDaoInfoMsg, SendQianDaoAndBuQianMsg (today's sign-in with
 // sign_everyday's item, a missed day's for globalconf PatchSignInCost yuanbao) and
 // SendGetLianQianAwardMsg (a streak tier of sign_ordinary, RecvGetLianQianAwardMsg) are answered
@@ -138,12 +139,9 @@ public partial class Gateway
         int level = NetMsg.UnFormatInt();
         NetMsg.EndUnFormat();
         Role role = conn.m_Role;
-        bool gives = level >= 1 && level <= role.m_Vip && (role.m_VipFlag & (1 << (level - 1))) == 0;
-        Log.Line(conn.m_Name + " <- " + VipAwardId + " SendGetVipAwardMsg level " + level + (gives ? string.Empty : ", above the role's VIP or taken, not served"));
-        if (gives)
-        {
-            role.m_VipFlag = Award(conn, "vip", level, new string[] { "onceItem1", "onceItem2", "onceItem3", "onceItem4", "onceItem5", "onceEquipe1" }, role.m_VipFlag, RecvVipAwardId);
-        }
+        byte err = (byte)(level < 1 || level > role.m_Vip ? 2 : (role.m_VipFlag & (1 << (level - 1))) != 0 ? 1 : 0);
+        Log.Line(conn.m_Name + " <- " + VipAwardId + " SendGetVipAwardMsg level " + level + (err == 2 ? ", above the role's VIP" : err == 1 ? ", taken already" : string.Empty));
+        role.m_VipFlag = Award(conn, "vip", level, new string[] { "onceItem1", "onceItem2", "onceItem3", "onceItem4", "onceItem5", "onceEquipe1" }, role.m_VipFlag, RecvVipAwardId, err);
     }
 
     // SendGetTotalPayAward.FomatMsg: the level. A level whose pay the sum recharged (divided by
@@ -156,17 +154,15 @@ public partial class Gateway
         Role role = conn.m_Role;
         int paid = role.m_Recharge / int.Parse(m_Settings.ReadTable("globalconf").GetIniData("yuanBaoBiLi", "Value"));
         string pay = m_Settings.ReadTable("total_pay").GetIniData(level.ToString(), "pay");
-        bool gives = pay != string.Empty && int.Parse(pay) <= paid && (role.m_TotalPayFlag & (1 << (level - 1))) == 0;
-        Log.Line(conn.m_Name + " <- " + TotalPayAwardId + " SendGetTotalPayAward level " + level + (gives ? string.Empty : ", not reached or taken, not served"));
-        if (gives)
-        {
-            role.m_TotalPayFlag = Award(conn, "total_pay", level, new string[] { "item1", "item2", "item3", "item4", "item5", "equipe" }, role.m_TotalPayFlag, RecvTotalPayAwardId);
-        }
+        byte err = (byte)(level < 1 || pay == string.Empty || int.Parse(pay) > paid ? 2 : (role.m_TotalPayFlag & (1 << (level - 1))) != 0 ? 1 : 0);
+        Log.Line(conn.m_Name + " <- " + TotalPayAwardId + " SendGetTotalPayAward level " + level + (err == 2 ? ", not reached" : err == 1 ? ", taken already" : string.Empty));
+        role.m_TotalPayFlag = Award(conn, "total_pay", level, new string[] { "item1", "item2", "item3", "item4", "item5", "equipe" }, role.m_TotalPayFlag, RecvTotalPayAwardId, err);
     }
 
-    // The award of a table's level into the bag, unless the bag has too few free grids (err 14);
-    // the reply: err, the flag with the level's bit once given. Returns the flag.
-    int Award(Connection conn, string table, int level, string[] columns, int flag, ushort replyId)
+    // The award of a table's level into the bag, unless it is refused (err 1 taken, 2 not reached)
+    // or the bag has too few free grids (err 14); the reply: err, the flag with the level's bit once
+    // given. Returns the flag.
+    int Award(Connection conn, string table, int level, string[] columns, int flag, ushort replyId, byte err)
     {
         Role role = conn.m_Role;
         GCGame.Table.Table rows = m_Settings.ReadTable(table);
@@ -179,7 +175,10 @@ public partial class Gateway
                 items.Add(cell.Split(';'));
             }
         }
-        byte err = (byte)(role.m_Bag.Count + items.Count > m_Settings.GetInt("role", "bag", 36) ? 14 : 0);
+        if (err == 0 && role.m_Bag.Count + items.Count > m_Settings.GetInt("role", "bag", 36))
+        {
+            err = 14;
+        }
         if (err == 0)
         {
             foreach (string[] idCount in items)
@@ -252,7 +251,8 @@ public partial class Gateway
     }
 
     // SendQianDaoAndBuQianMsg.FomatMsg: the day. Today signs for sign_everyday's ShowID item
-    // (id;count) of the day; an earlier unsigned day of the month for PatchSignInCost yuanbao.
+    // (id;count) of the day; an earlier unsigned day of the month for PatchSignInCost yuanbao; any
+    // other day is refused with the month's state alone.
     void QianDao(Connection conn)
     {
         int day = NetMsg.UnFormatByte();
@@ -261,9 +261,10 @@ public partial class Gateway
         DateTime today = SignToday(role);
         int cost = day < today.Day ? int.Parse(m_Settings.ReadTable("globalconf").GetIniData("PatchSignInCost", "Value")) : 0;
         bool signs = day >= 1 && day <= today.Day && (role.m_SignFlag & (1L << day)) == 0 && cost <= role.m_YuanBao;
-        Log.Line(conn.m_Name + " <- " + QianDaoId + " SendQianDaoAndBuQianMsg day " + day + (signs ? cost > 0 ? ", made up for " + cost : string.Empty : ", signed, not this month's past or too little yuanbao, not served"));
+        Log.Line(conn.m_Name + " <- " + QianDaoId + " SendQianDaoAndBuQianMsg day " + day + (signs ? cost > 0 ? ", made up for " + cost : string.Empty : ", signed, not this month's past or too little yuanbao, refused"));
         if (!signs)
         {
+            SendQianDaoInfo(conn, role);
             return;
         }
         role.m_SignFlag |= 1L << day;

@@ -58,12 +58,13 @@ public class EconomyJobsTests : PlayerSession
 
     // A VIP 2 role that recharged 1000 (100 by yuanBaoBiLi) opens the first top-up button, past
     // its guide step: it claims the VIP 1 and 2 prizes, finds VIP 3's button off, and claims the
-    // total-recharge prizes of 38 and 100.
+    // total-recharge prizes of 38 and 100. Logged in again, the muster's VIP button opens the board
+    // with VIP 1 taken, whose button leads to the limited-time shop, where a good is bought.
     [Fact]
     public void VipAndTotalRechargePrizesAreClaimed()
     {
         const string Vip = A + "VipAndLeiChongBoard(Clone)/VipBoard/", Lc = A + "VipAndLeiChongBoard(Clone)/LeiChongBoard/";
-        StartServerWithRole("guide=44\nvip=2\nrecharge=1000\n[uiswitch]\nvipandleichong=1", "");
+        StartServerWithRole("guide=44\nvip=2\nrecharge=1000\nyuanbao=30", "");
         string output = Play(EnterGame("vip1", "touch \"" + Main + "M_top/Top/top/But(ShouChong)\"", "wait " + Vip + "TakenButton", "wait 10",
             "touch " + Vip + "TakenButton", "wait 1s", "touch " + Vip + "RightButton", "wait 10", "touch " + Vip + "TakenButton", "wait 1s",
             "show " + Vip, "touch " + Vip + "RightButton", "wait 10", "touch " + Vip + "TakenButton", "wait 1s",
@@ -76,11 +77,22 @@ public class EconomyJobsTests : PlayerSession
         Assert.Contains("RecvGetTotalPayAwardMsg err 0 flag 3", ServerLog);
         Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2210011 count 1", ServerLog);
         Assert.Equal(2, Count(output, "TakenButton/Sprite (lingqu)/Label label: To the shop"));
+
+        output = Play(Then(LogIn("vip1", "secret"), "wait " + Main, "wait 30", "touch " + A + "MusterBroad(Clone)/feizhandou/vip/Button(vip)",
+            "wait " + Vip + "TakenButton", "wait 10", "touch " + Vip + "LeftButton", "wait 10", "show " + Vip, "touch " + Vip + "TakenButton",
+            "wait " + Shop + "Item", "wait 10", "show " + Shop + "Item", "touch " + Shop + "Item/1/item0/Button", "wait 1s", "quit"));
+
+        Assert.Contains("RecvSpcInfoMsg role 100001 Herovip1 level 1 vip 2 gold 1000 yuanbao 30 fame 0 stamina 100 prizes taken vip 3 total 3", ServerLog);
+        Assert.Contains("TakenButton/Sprite (lingqu)/Label label: To the shop", output);
+        Assert.Equal(2, Count(ServerLog, "SendGetVipAwardMsg"));
+        Assert.Contains("item0/Label(name) label: Refine stone", output);
+        Assert.Contains("RecvItemChangeMsg bag grid 6 item 7 id 2300100 count 1", ServerLog);
     }
 
     // On the calendar's 6/10/2014 (a Sunday first of the month), past the guide step: today is
-    // signed and the 9th made up for PatchSignInCost 10 of the 15 yuanbao; the 8th is refused for
-    // too little yuanbao; the two days' streak takes the first tier's award.
+    // signed for its item and the 9th made up for PatchSignInCost 10 of the 15 yuanbao; the 8th is
+    // refused for too little yuanbao; today signed again is answered with the month; the two days'
+    // streak takes the first tier's award.
     [Fact]
     public void TwoDaysAreSignedInAndTheStreakAwardTaken()
     {
@@ -89,11 +101,12 @@ public class EconomyJobsTests : PlayerSession
         string output = Play(EnterGame("sign1", "touch \"" + Main + "M_top/Top/But(5qiandao)\"", "wait " + Board + "Calendar", "wait 1s",
             "touch " + Board + "Calendar/line1/item2", "wait 1s", "touch " + Board + "Calendar/line1/item1", "wait 10",
             "touch \"" + Popbox + "Button(cancel)\"", "wait 3s", "touch " + Board + "Calendar/line1/item0", "wait 10",
-            "touch \"" + Popbox + "Button(cancel)\"", "wait 5", "show " + A + "ScreenFlowWord", "show " + Board,
+            "touch \"" + Popbox + "Button(cancel)\"", "wait 5", "show " + A + "ScreenFlowWord", "touch " + Board + "Calendar/line1/item2", "wait 10", "show " + Board,
             "touch " + Board + "Lianqian/Button0", "wait 10", "touch \"" + Board + "LianQianPanel/Award/DangWeiRank/DangWei0/Button(lingqu)\"", "wait 1s", "quit"));
 
         Assert.Contains("RecvItemChangeMsg bag grid 2 item 3 id 2210011 count 1", ServerLog);
         Assert.Contains("SendQianDaoAndBuQianMsg day 9, made up for 10", ServerLog);
+        Assert.Matches("day 10, signed, [^\n]*refused\r?\n[^\n]*RecvQianDaoInfoMsg 6/10/2014 signed 1536 streak 2", ServerLog);
         Assert.Contains("label: Not enough yuanbao", output);
         Assert.DoesNotContain("day 8", ServerLog);
         Assert.Contains("Label(lianxuqiandaoTianshu) label: Signed in 2 days", output);

@@ -148,6 +148,8 @@ public class Jobs07Tests
             NetMsg.FormatInt(7);
             NetMsg.FormatInt(80);
             NetMsg.FormatByte(0);
+            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(0);
         });
 
         Run(new RecvSpcInfoMsg(), msg);
