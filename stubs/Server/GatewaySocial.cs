@@ -14,14 +14,15 @@
 // (RecvFriendListMsg: roleid) is answered with a RecvFriendListMsg type 5 for each friend. A line
 // of the one-to-one chat window (ChatWindowMsg 2003: rolename, context) goes to that friend, as a
 // ChatWindowMsg from its sender, who is told of the friend (RecvChatWindowInfoMsg 112: name, level,
-// camp, guild).
+// camp, guild). The quick add (FriendFastAddMsg 2005) is told the roles in the game that are not yet
+// friends (RecvFriendFastAddMsg 110).
 // Mail: on entering, the mails of the role's box (RecvMailListMsg 3200; a new role's first entry
 // puts [role] mails there); SendNM_READ_MAIL marks one read, SendNM_GET_MAIL_FIlES gives its
 // attachments (items into the bag, RecvItemChangeMsg; gold, RecvChangeMoneyMsg; experience,
 // RecvSPCExpMsg) and answers RecvGetMailFilesMsg 3201, SeReNM_DELETE_MAIL removes it and is sent
 // back.
 // Broadcasts: on entering, the role is told the texts of [affiche] texts (RecvDynamicAfficheMsg
-// 370: priority, text), which its main screen scrolls, and the notice of the day, [affiche] notice
+// 370: priority, text), the higher priority first, which its main screen scrolls, and the notice of the day, [affiche] notice
 // (RecvAnnouncementMsg 3202), which it shows once in the game.
 // Rankings: SendHonourListMsg (3203) is answered with the three leaderboards of the server's roles
 // (RecvHonourListMsg 3204), each with the seconds left to its award, the next midnight: power, the
@@ -29,6 +30,7 @@
 // partners, how many the role has; wealth, its gold.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 public partial class Gateway
 {
@@ -129,6 +131,33 @@ public partial class Gateway
         }
     }
 
+    // FriendFastAddMsg.FomatMsg: a byte. Each role of the server in the game that is not the asker
+    // nor its friend is told (RecvFriendFastAddMsg 110: rolename, sex, prof, level, fight); with
+    // none, one with no name.
+    void FriendFastAdd(Connection conn)
+    {
+        NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        List<Role> others = State.m_Roles.FindAll(r => r.m_Gateway != null && r != role && r.m_ServerId == role.m_ServerId && !role.m_Friends.Contains(r.m_Id));
+        Log.Line(conn.m_Name + " <- " + (ushort)MSG_ID.MSG_ID_FRIEND_FAST_ADD + " FriendFastAddMsg, " + others.Count + " to add");
+        if (others.Count == 0)
+        {
+            others.Add(null);
+        }
+        foreach (Role other in others)
+        {
+            Ids.Head(110);
+            NetMsg.FormatString(other != null ? other.m_Name : string.Empty);
+            NetMsg.FormatShort(other != null ? other.m_Sex : (short)0);
+            NetMsg.FormatShort(other != null ? other.m_Prof : (short)0);
+            NetMsg.FormatShort(other != null ? (short)other.m_Level : (short)0);
+            NetMsg.FormatInt(other != null ? m_Settings.GetInt("role", "power", 0) : 0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> 110 RecvFriendFastAddMsg " + (other != null ? other.m_Name + " level " + other.m_Level : "none"));
+        }
+    }
+
     // ChatWindowMsg.FomatMsg: rolename, context
     void ChatWindow(Connection conn)
     {
@@ -219,8 +248,9 @@ public partial class Gateway
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> 3202 RecvAnnouncementMsg " + m_Settings.Get("affiche", "notice"));
         }
-        // [affiche] texts: priority:text ;-list
-        foreach (string entry in m_Settings.Get("affiche", "texts").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+        // [affiche] texts: priority:text ;-list, sent the higher priority first (the client plays
+        // the first come first), equal ones in list order
+        foreach (string entry in m_Settings.Get("affiche", "texts").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).OrderByDescending(e => byte.Parse(e.Substring(0, e.IndexOf(':')))))
         {
             int colon = entry.IndexOf(':');
             Ids.Head(370);

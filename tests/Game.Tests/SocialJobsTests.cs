@@ -113,10 +113,10 @@ public class SocialJobsTests : PlayerSession
         Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
     }
 
-    // The texts of [affiche] texts are told on entering and scroll over the main screen one after
-    // the other, each twice, the first come first: the banner hides between passes.
+    // The texts of [affiche] texts are told on entering, the higher priority first, and scroll over
+    // the main screen one after the other, each twice: the banner hides between passes.
     [Fact]
-    public void TheBroadcastsScrollOneAfterTheOther()
+    public void TheBroadcastsScrollOneAfterTheOtherByPriority()
     {
         const string Banner = A + "AfficheBroad(Clone)";
         string settings = Path.Combine(m_Root, "server.ini");
@@ -131,9 +131,9 @@ public class SocialJobsTests : PlayerSession
         string output = Play(EnterGame("affia", Then(Then(new[] { "wait " + Banner + "/Anchor/Label" }, looks), "quit")));
 
         string[] shown = output.Split("> show ");
-        Assert.Contains("Anchor/Label label: The shop opens at noon", shown[1]);
+        Assert.Contains("Anchor/Label label: Double experience tonight", shown[1]);
         int hidden = System.Array.FindIndex(shown, s => s.Contains("! no active object " + Banner));
-        int second = System.Array.FindIndex(shown, s => s.Contains("Anchor/Label label: Double experience tonight"));
+        int second = System.Array.FindIndex(shown, s => s.Contains("Anchor/Label label: The shop opens at noon"));
         Assert.True(hidden > 1 && second > hidden, output);
         Assert.Equal(2, Count(ServerLog, "RecvDynamicAfficheMsg"));
     }
