@@ -385,6 +385,15 @@ public class FriendBroad : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The one-key-add button asks the server for the players to add (RecvFriendFastAddMsg fills
+    /// the quick-add panel).
+    /// </summary>
+    void OnFastAdd()
+    {
+        new FriendFastAddMsg().Send();
+    }
+
     public void OpenRequestUI()
     {
         for (int i = 0; i < frdData.requestList.Count; i++)

@@ -299,6 +299,10 @@ public partial class Gateway : TcpService
         {
             FriendList(conn);
         }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_FRIEND_FAST_ADD && conn.m_Role != null)
+        {
+            FriendFastAdd(conn);
+        }
         else if (head.m_ID == (ushort)MSG_ID.MSG_ID_CHATWINDOW && conn.m_Role != null)
         {
             ChatWindow(conn);

@@ -50,10 +50,10 @@ public class SocialJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, " ChatMsg channel "));
     }
 
-    // A asks B to be friends from B's details; B answers the request that shows on its main
-    // screen, finds A in its list, writes to A in the friends' chat window (A sees the bubble and
-    // the line) and removes A; once B has left the game, A's next request is refused: B is not
-    // online.
+    // A's quick add on the friends board lists B, who is in the game, and asks B to be friends; B
+    // answers the request that shows on its main screen, finds A in its list, writes to A in the
+    // friends' chat window (A sees the bubble and the line) and removes A; once B has left the
+    // game, A's next request, from B's details, is refused: B is not online.
     [Fact]
     public void AFriendIsAddedListedAndRemoved()
     {
@@ -70,19 +70,22 @@ public class SocialJobsTests : PlayerSession
             "type " + Friends + "ChatWindow/Input \"hi friend\"", "touch " + Friends + "ChatWindow/Send", "wait 10",
             "touch " + Friends + "FriendPanel/content/Item/item0/Delete", "wait 10",
             "touch " + Friends + "NoticeUI(Clone)/Ok", "wait 30", "show " + Friends + "FriendPanel", "wait 4s", "quit");
-        string output = Play(EnterGame("frnda", Then(Then(Then(Then(new[] { "wait ObjOther" }, details), "touch \"" + Ask + "\"", "wait 1s",
-            "show " + A + "ScreenFlowWord", "wait " + Bubble, "show " + Bubble, "touch " + Bubble, "wait 10", "show " + Friends + "ChatWindow"), details),
+        string output = Play(EnterGame("frnda", Then(Then(new[] { "wait ObjOther", "touch \"" + Main + "M_top/t_r_but/But(6friend)\"", "wait 1s",
+            "touch \"" + Friends + "FriendPanel/Button(yijiantianjia)\"", "wait \"" + Friends + "FastAddPanel/Line List/Line1/Button\"",
+            "show " + Friends + "FastAddPanel", "touch \"" + Friends + "FastAddPanel/Line List/Line1/Button\"", "wait 1s",
+            "show " + A + "ScreenFlowWord", "wait " + Bubble, "show " + Bubble, "touch " + Bubble, "wait 10", "show " + Friends + "ChatWindow" }, details),
             "wait 8s", "touch \"" + Ask + "\"", "wait 10", "show " + A + "ScreenFlowWord", "quit")));
         Finish(other);
 
         string[] shown = output.Split("> show "), lists = seen.ToString().Split("> show ");
-        Assert.Contains("label: Friend request sent to Herofrndb", shown[1]);
-        Assert.Contains("Count label: 1", shown[2]);
-        Assert.Contains("Title label: Chat with Herofrndb", shown[3]);
-        Assert.Contains("RecordList/Record1/Label label: hi friend", shown[3]);
+        Assert.Contains("Line1/Label(name) label: Herofrndb", shown[1]);
+        Assert.Contains("label: Friend request sent to Herofrndb", shown[2]);
+        Assert.Contains("Count label: 1", shown[3]);
+        Assert.Contains("Title label: Chat with Herofrndb", shown[4]);
+        Assert.Contains("RecordList/Record1/Label label: hi friend", shown[4]);
         Assert.Contains("content/Item/item0/Name label: Herofrnda", lists[1]);
         Assert.Contains("Label(count) label: 0/100", lists[2]);
-        Assert.Contains("label: Herofrndb is not online", shown[4]);
+        Assert.Contains("label: Herofrndb is not online", shown[5]);
         Assert.Contains("RecvChatWindowInfoMsg Herofrnda level 1", ServerLog);
         Assert.Contains("FriendMsg type 6 Herofrndb errcode 2", ServerLog);
     }
