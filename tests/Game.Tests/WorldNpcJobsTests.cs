@@ -1,24 +1,39 @@
 using Xunit;
 
 /// <summary>
-/// World jobs of issue 17 (W5 NPC talk, W14 main screen), through the player and the server stand-in.
+/// World jobs of issue 17 (W5 NPC talk, W3 the town's mini-map, W14 main screen), through the player
+/// and the server stand-in.
 /// </summary>
 public class WorldNpcJobsTests : PlayerSession
 {
     const string Dialog = A + "NPCDialogBroad(Clone)";
 
-    // In the main town 8100 (the scene's corner at -32,-32), NPC 11 stands at 4,0 and the smith at -4,0.
+    // In the main town 8100 (the scene's corner at -32,-32) the mini-map marks the role and the NPCs
+    // by name; NPC 11 (4,0) talks the lines of its task, the smith (-4,0) opens the smith, the wish
+    // pool (-10,-19) the wish pool, NPC 46 (-6,-19) says it is not open, and the stairs (18,-19) take
+    // the role to map 9006.
     [Fact]
-    public void NpcElevenAndTheSmithOfTheMainTownTalk()
+    public void TheMainTownsNpcsTalkAndOpenTheirBoards()
     {
+        const string Chang = "touch \"" + A + "MainBroad(Clone)/M_Right/right/Button(Chang)\"", Wish = A + "WishPoolBroad(Clone)/PusaPanel";
         StartServerWithRole("level=1", " --firstmap 8100");
-        string output = Play(EnterGame("npc1", "tap 4 0", "wait 3s", "show " + Dialog,
+        string output = Play(EnterGame("npc1", Chang, "wait 1s", "show " + A + "MiniMapBroad(Clone)", Chang, "wait 10",
+            "tap 4 0", "wait 3s", "show " + Dialog,
             "touch " + Dialog + "/buttomLabel/ButtomLabel", "wait 10", "tap -4 0", "wait 3s", "show " + Dialog,
-            "touch \"" + Dialog + "/Item/item0/Label(0)\"", "wait " + A + "ItemIntensifyBroad(Clone)", "quit"));
+            "touch \"" + Dialog + "/Item/item0/Label(0)\"", "wait " + A + "ItemIntensifyBroad(Clone)", "touch " + A + "ItemIntensifyBroad(Clone)/Close",
+            "tap -10 -19", "wait " + Wish, "touch " + Wish + "/BgPanel/PublicBgPanel/CloseButton", "wait 10",
+            "tap -6 -19", "wait 2s", "show " + A + "ScreenFlowWord", "tap 18 -19", "wait 10s", "quit"));
 
-        Assert.Contains("Label(Title) label: Npc 11", output);
-        Assert.Contains("Item/item0/Label(0) label: ", output);
-        Assert.DoesNotContain("! no active object " + A + "ItemIntensifyBroad(Clone)", output);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Map sprite: map8100", shown[1]);
+        Assert.Contains("Map/Sprite sprite: blue_full_circle", shown[1]);
+        Assert.Contains("Map/Wish Pool label: Wish Pool", shown[1]);
+        Assert.Contains("Label(Title) label: Npc 11", shown[2]);
+        Assert.Contains("Label(info) label:     Good day, traveller.", shown[2]);
+        Assert.Contains("Item/item0/Label(0) label: ", shown[3]);
+        Assert.Contains("label: Not open yet", shown[4]);
+        Assert.DoesNotContain("! no active object", output);
+        Assert.Contains("RecvEnterMapMsg map 9006", ServerLog);
     }
 
     // A role whose guide step (44, past the last) has opened every module of the main screen, with a wing: each
