@@ -64,6 +64,7 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+            conn.m_Loading = false;
             if (conn.m_Role != null)
             {
                 SendTitle(conn, conn.m_Role);
@@ -519,6 +520,14 @@ public partial class Gateway : TcpService
         {
             DanGuard(conn, head.m_ID);
         }
+        else if (head.m_ID == s_DanChallenge && conn.m_Role != null)
+        {
+            DanChallenge(conn);
+        }
+        else if (head.m_ID == s_LoadSceneState && conn.m_Role != null)
+        {
+            LoadSceneState(conn);
+        }
         else if (head.m_ID == s_SeaBuy && conn.m_Role != null)
         {
             SeaMarketBuy(conn);
@@ -780,6 +789,7 @@ public partial class Gateway : TcpService
     void EnterMap(Connection conn, Role role, byte mode)
     {
         int id = role.m_MapId;
+        conn.m_Loading = true;
         role.m_PosX = Fixed(Map(id, "x"));
         role.m_PosZ = Fixed(Map(id, "z"));
         string scene = Map(id, "scene");

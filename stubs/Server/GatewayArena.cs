@@ -20,7 +20,9 @@
 // guard: once a scene is loaded, its state (RecvDanGuardStateMsg: tries, stages, buff, sweep); the
 // double award (SeReDanGuardBuffMsg), a sweep (SeReDanGuardSweepMsg, the state again when its time
 // is over), finishing it at once (SeReDanGuardFinishSweepMsg) and its prize
-// (SeReDanGuardSweepAwardMsg), each answered with its result and the state.
+// (SeReDanGuardSweepAwardMsg), each answered with its result and the state; a challenge
+// (SeReDanGuardChallengeMsg) enters the dan house ([danguard] map) at the run's stage, whose
+// monsters killed pass it (the state again).
 // The sea market: once a scene is loaded, the day's sign-in to each activity (its reward to the
 // bag), the activities (RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg) and their state
 // (RecvNM_PLAYER_SEAMARKETACTIVITYSTATE); a make-up day (SeRecvNM_ASKBUY_SEAMARKETACTIVITY).
@@ -53,6 +55,8 @@ public partial class Gateway
     static readonly ushort s_DanSweep = new SeReDanGuardSweepMsg().m_ID;
     static readonly ushort s_DanFinish = new SeReDanGuardFinishSweepMsg().m_ID;
     static readonly ushort s_DanAward = new SeReDanGuardSweepAwardMsg().m_ID;
+    static readonly ushort s_DanChallenge = new SeReDanGuardChallengeMsg().m_ID;
+    static readonly ushort s_LoadSceneState = new SendNM_DOWNLOAD_APP_LOADSCENESTATE().m_ID;
     static readonly ushort s_SeaBuy = new SeRecvNM_ASKBUY_SEAMARKETACTIVITY().m_ID;
     static readonly ushort s_QueryRefreshTime = new SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg().m_ID;
 
@@ -551,8 +555,8 @@ public partial class Gateway
     }
 
     // RecvDanGuardStateMsg: tries left, best stage of the last run, the stage that can be swept
-    // (as the history best), the stage state (0, a run from stage 1), the event's level (globalconf
-    // DanLuShouWeiLvLimit), the current stage, the stage that can be swept, a stage's finishing
+    // (as the history best), the stage state (0 a run from stage 1, 1 a run under way), the event's
+    // level (globalconf DanLuShouWeiLvLimit), the current stage, the stage that can be swept, a stage's finishing
     // cost, the buff's cost, the VIP level of a free finish, the buff, the sweep's state, its first
     // and last stage, its seconds left and in all. A sweep whose time is over is done.
     void SendDanGuard(Connection conn, Role role)
@@ -568,9 +572,9 @@ public partial class Gateway
         NetMsg.FormatInt(DanTimes(role));
         NetMsg.FormatInt(role.m_DanBest);
         NetMsg.FormatInt(role.m_DanPass);
-        NetMsg.FormatByte(0);
+        NetMsg.FormatByte((byte)(role.m_DanStage > 0 ? 1 : 0));
         NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("globalconf").GetIniData("DanLuShouWeiLvLimit", "Value"), "0")));
-        NetMsg.FormatInt(1);
+        NetMsg.FormatInt(Math.Max(1, role.m_DanStage));
         NetMsg.FormatInt(role.m_DanPass);
         NetMsg.FormatInt(m_Settings.GetInt("danguard", "passcost", 5));
         NetMsg.FormatInt(m_Settings.GetInt("danguard", "buffcost", 20));
@@ -673,6 +677,66 @@ public partial class Gateway
         NetMsg.FormatByte(err);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + " " + name + " err " + err);
+    }
+
+    // SeReDanGuardChallengeMsg.FomatMsg: a byte (0 from the cover, 1 from the prepare board). A run
+    // begins at stage 1 for a try of the day (1 refused: no tries left) and goes on at its stage;
+    // the reply (0) and the dan house's map ([danguard] map, its monsters the stage's), with the
+    // helper partner chosen before it (RecvHelpfulPartnerInfoMsg).
+    void DanChallenge(Connection conn)
+    {
+        byte from = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        byte err = (byte)(role.m_DanStage == 0 && DanTimes(role) <= 0 ? 1 : 0);
+        if (err == 0 && role.m_DanStage == 0)
+        {
+            role.m_DanUsed++;
+            role.m_DanStage = 1;
+        }
+        Log.Line(conn.m_Name + " <- " + s_DanChallenge + " SeReDanGuardChallengeMsg from " + (from == 0 ? "the cover" : "the prepare board") + (err == 0 ? ", stage " + role.m_DanStage : ", no tries left"));
+        Ids.Head(s_DanChallenge);
+        NetMsg.FormatByte(err);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + s_DanChallenge + " SeReDanGuardChallengeMsg err " + err);
+        if (err != 0)
+        {
+            return;
+        }
+        role.m_MapId = m_Settings.GetInt("danguard", "map", 9002);
+        EnterMap(conn, role, 0);
+        SendHelperPartner(conn, role);
+    }
+
+    // SendNM_DOWNLOAD_APP_LOADSCENESTATE.FomatMsg: the role, the level pack downloaded (1). A client
+    // sent to a map outside its packed levels (the dan house) downloads the pack before it loads
+    // the map, and the map's monsters and NPCs told meanwhile are lost with the old scene: once the
+    // pack is there, the role enters the map again.
+    void LoadSceneState(Connection conn)
+    {
+        NetMsg.UnFormatInt64();
+        byte completed = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Log.Line(conn.m_Name + " <- " + s_LoadSceneState + " SendNM_DOWNLOAD_APP_LOADSCENESTATE completed " + completed + (conn.m_Loading ? ", map " + conn.m_Role.m_MapId + " not loaded yet" : string.Empty));
+        if (completed == 1 && conn.m_Loading)
+        {
+            EnterMap(conn, conn.m_Role, 0);
+        }
+    }
+
+    // The dan house's monsters all killed, the role passed the run's stage: it is the best of the
+    // run and, beyond the stage that can be swept, that stage; the run goes on at the next (the state).
+    void DanKill(Connection conn, Role role)
+    {
+        if (role.m_DanStage == 0 || role.m_MapId != m_Settings.GetInt("danguard", "map", 9002) || MonstersLeft(role.m_MapId) > 0)
+        {
+            return;
+        }
+        role.m_DanBest = role.m_DanStage;
+        role.m_DanPass = Math.Max(role.m_DanPass, role.m_DanStage);
+        role.m_DanStage++;
+        Log.Line(conn.m_Name + " dan house stage " + role.m_DanBest + " passed");
+        SendDanGuard(conn, role);
     }
 
     // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods id, the number. A row of the

@@ -135,10 +135,11 @@ public partial class Gateway
         SendHelperPartner(conn, role);
     }
 
-    // A monster the role killed: a stage of the hell passed, or a guard war's score.
+    // A monster the role killed: a stage of the hell or the dan house passed, or a guard war's score.
     void ActivityKill(Connection conn, Role role, string[] npc)
     {
         HellKill(conn, role);
+        DanKill(conn, role);
         GuardWarKill(conn, role, npc);
     }
 

@@ -210,7 +210,7 @@ public class Role
     // The dan-house guard: the day its tries were counted for (yyyy-MM-dd) and the tries used
     // then, the stage that can be swept ([role] danpass, then the best reached), the best stage of
     // the last run, the double-award buff, and a sweep: its state (0 none, 1 sweeping, 2 done), its
-    // last stage and when it is done (DateTime ticks).
+    // last stage and when it is done (DateTime ticks), and the stage of the run under way (0 none).
     public string m_DanDay = string.Empty;
     public int m_DanUsed;
     public int m_DanPass;
@@ -219,6 +219,7 @@ public class Role
     public byte m_DanSweep;
     public int m_DanSweepEnd;
     public long m_DanSweepDone;
+    public int m_DanStage;
     // The sea market (DingHaiShenZhen): the day of the last sign-in (yyyy-MM-dd), and for each of
     // its activities the days signed and whether the make-up day (the needle) was bought.
     public string m_SeaDay = string.Empty;

@@ -22,6 +22,8 @@ public class Connection
     public Role m_Role;
     // Gateway: the map whose monsters and NPCs the client was last told of.
     public int m_InViewMap;
+    // Gateway: the client was sent a map that it has not loaded yet (no SendLoadOkSceneMsg since).
+    public bool m_Loading;
 
     public Connection(string name, TcpClient client)
     {

@@ -118,6 +118,30 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // The DanLu tab's challenge enters the dan house, map 9001, once its level is downloaded; its
+    // monster killed by auto-battle, the stage is passed, and the furnace there reopens the tab with
+    // the stage as the best, one try taken.
+    [Fact]
+    public void ADanGuardChallengeEntersTheDanHouseWhereAStageIsFought()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
+        StartServerWithRole("level=30\nguide=44", "");
+        string output = Play(EnterGame("danh", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/DownloadButton", "wait 3s", "show " + Main + "M_top/Map", "touch " + Main + "M_top/Top/Button(1guaji)", "wait 6s",
+            "tap 4 0", "wait " + Board + "Cover0", "wait 10", "show " + Board + "Cover0", "quit"));
+
+        Assert.Contains("SeReDanGuardChallengeMsg from the cover, stage 1", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
+        Assert.Contains("label: Map 9001", output);
+        Assert.Contains("RecvObjHPMsg 9002002 hp 0", ServerLog);
+        Assert.Contains("dan house stage 1 passed", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(best) label: 1", shown[2]);
+        Assert.Contains("Label(remain) label:   2", shown[2]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // In the east town the sea-market button shows once the server has told the activities, and
     // the day's entry has signed the role in to both. The first activity's make-up day is bought
     // for 10 of the 15 yuanbao, which signs its second day; the second's is refused for want of
