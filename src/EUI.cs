@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Loads a board: the bundle ui/&lt;name&gt; through a FileLoader, its prefab instantiated under
 /// UIRoot/Camera/Anchor. The board's Awake links it to its manager; then the callback runs and,
-/// when asked, the board is shown or hidden, before its Start (which some boards end by showing
-/// themselves through their manager).
+/// when asked, the board itself is shown or hidden (its panels as the callback left them), before
+/// its Start (which some boards end by showing themselves through their manager).
 /// </summary>
 public class EUI
 {
@@ -86,7 +86,7 @@ public class EUI
                 }
                 if (m_ApplyShow)
                 {
-                    m_Board.SetActiveRecursively(m_IsShow);
+                    m_Board.SetActive(m_IsShow);
                 }
             }
             m_File.ClearImmediately(false);
