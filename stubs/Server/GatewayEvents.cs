@@ -3,8 +3,9 @@
 // (SendHellJoinHuoDongMsg: RecvHellJoinHuoDongMsg, the yuanbao spent in RecvChangeMoneyMsg, the hell
 // map and its stage, RecvHellHuoDongInfoMsg), with the helper partner chosen before
 // it (GatewayCharacterHelper.cs). The team trial: its maps on entering
-// (RecvLHSLMapListInfoMsg) and the entry to one (SendLHSLEnterMapMsg: RecvLHSLEnterMapResMsg, the
-// stamina it takes, RecvSpcStrenghMsg, and the map). The guard war: the three cities' wars on
+// (RecvLHSLMapListInfoMsg), each opened by its dungeons cleared (RecvLHSLMapStateMsg), and the entry
+// to one (SendLHSLEnterMapMsg: RecvLHSLEnterMapResMsg, the stamina it takes, RecvSpcStrenghMsg, and
+// the map). The guard war: the three cities' wars on
 // entering (RecvGuardWarStateMsg), the entry to one (SendNM_ACTIVITY_ENTERGUARDWARMsg: its map and
 // RecvGuardWarSceneMsg), its end when its monsters are killed (RecvGuardWarOverMsg, with the
 // defenders' honour ranking) and the honour award (SendNM_ACTIVITY_GUARDWARAWARD:
@@ -167,8 +168,33 @@ public partial class Gateway
         SkyTime(conn);
     }
 
+    // A team trial is open to a role of its NeedLv that has cleared each map of its NeedFuben.
+    static bool TrialOpen(Role role, Table maps, string id)
+    {
+        return role.m_Level >= Convert.ToInt32(maps.GetIniData(id, "NeedLv"))
+            && Array.TrueForAll(maps.GetIniData(id, "NeedFuben").Split(';'), m => role.m_Cleared.Contains(Convert.ToInt32(m)));
+    }
+
+    // The dungeon cleared opens the team trials that needed it last (RecvLHSLMapStateMsg: the map,
+    // its state 1).
+    void TrialsOpened(Connection conn, Role role, int map)
+    {
+        Table maps = m_Settings.ReadTable("teamworkmapid");
+        foreach (string id in maps.m_File.Keys)
+        {
+            if (Array.IndexOf(maps.GetIniData(id, "NeedFuben").Split(';'), map.ToString()) >= 0 && TrialOpen(role, maps, id))
+            {
+                Ids.Head(new RecvLHSLMapStateMsg().m_ID);
+                NetMsg.FormatInt(Convert.ToInt32(id));
+                NetMsg.FormatByte(1);
+                conn.Send(NetMsg.EndFormat());
+                Log.Line(conn.m_Name + " -> " + new RecvLHSLMapStateMsg().m_ID + " RecvLHSLMapStateMsg map " + id + " open");
+            }
+        }
+    }
+
     // RecvLHSLMapListInfoMsg.UnFomatMsg: the count, the role, then each team-trial map (the
-    // teamworkmapid rows) and its state: 1 open to the role (its level at the row's NeedLv), 0 not.
+    // teamworkmapid rows) and its state: 1 open to the role (see TrialOpen), 0 not.
     void SendTrialMaps(Connection conn, Role role)
     {
         Table maps = m_Settings.ReadTable("teamworkmapid");
@@ -179,7 +205,7 @@ public partial class Gateway
         List<string> told = new List<string>();
         foreach (string id in ids)
         {
-            byte state = (byte)(role.m_Level >= Convert.ToInt32(maps.GetIniData(id, "NeedLv")) ? 1 : 0);
+            byte state = (byte)(TrialOpen(role, maps, id) ? 1 : 0);
             NetMsg.FormatInt(Convert.ToInt32(id));
             NetMsg.FormatByte(state);
             told.Add(id + ":" + state);
@@ -189,7 +215,8 @@ public partial class Gateway
     }
 
     // SendLHSLEnterMapMsg.FomatMsg: the map. RecvLHSLEnterMapResMsg: err (0 entered, 3 not
-    // stamina for the row's DuorenCost, 4 below its NeedLv; a map that is no team trial, 1). The
+    // stamina for the row's DuorenCost, 4 below its NeedLv, 2 a map of its NeedFuben not cleared;
+    // a map that is no team trial, 1). The
     // stamina taken is told (RecvSpcStrenghMsg: the stamina left), and the role enters the map.
     void TrialEnter(Connection conn, Role role)
     {
@@ -205,6 +232,10 @@ public partial class Gateway
         else if (role.m_Level < Convert.ToInt32(maps.GetIniData(map.ToString(), "NeedLv")))
         {
             err = 4;
+        }
+        else if (!TrialOpen(role, maps, map.ToString()))
+        {
+            err = 2;
         }
         else if (role.m_Stamina < Convert.ToInt32(cost))
         {

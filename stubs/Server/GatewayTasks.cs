@@ -121,6 +121,7 @@ public partial class Gateway
         role.m_Cleared.Add(role.m_MapId);
         Log.Line(conn.m_Name + " map " + role.m_MapId + " cleared");
         SendValidMaps(conn);
+        TrialsOpened(conn, role, role.m_MapId);
     }
 
     // RecvKuaiSuWanChengMsg.FomatMsg: m_err (0); the reply's m_err 1: short of yuanbao.

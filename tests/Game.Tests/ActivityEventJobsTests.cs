@@ -37,20 +37,31 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 1", output.Replace("\r", ""));
     }
 
-    // A3: the trial tab lists the two team-trial maps; the second, above the role's level, shows
-    // its condition and no enter button; the first is entered for its stamina.
+    // A3: the trial tab lists the two team-trial maps; the first, its dungeon 9101 not cleared, and
+    // the second, above the role's level, show their condition and no enter button.
+    // 9101, entered from the world map and cleared by auto-battle, opens the first, which is
+    // entered from town for its stamina.
     [Fact]
-    public void TeamTrialPagedAndTheOpenMapEntered()
+    public void TeamTrialRefusedBeforeItsDungeonIsClearedThenEntered()
     {
-        const string Trial = Hub + "Play/LunHuiShiLianBoard(Clone)";
-        StartServerWithRole("level=30\nguide=44\nstamina=100", "");
-        string output = Play(EnterGame("lhsl3", Tab(8, "show " + Trial, "touch \"" + Trial + "/Right Chong Button\"", "wait 10", "show " + Trial + "/Detail",
-            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 10", "touch \"" + Trial + "/Left Chong Button\"", "wait 10",
-            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 2s", "quit")));
+        const string Trial = Hub + "Play/LunHuiShiLianBoard(Clone)", Main = A + "MainBroad(Clone)/M_top/", Pop = A + "Popbox2Broad(Clone)";
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        StartServerWithRole("level=30\nguide=44\nstamina=100\n[map9101]\ncards=", "");
+        string output = Play(EnterGame("lhsl3", Then(Tab(8, "show " + Trial, "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 5",
+            "touch \"" + Trial + "/Right Chong Button\"", "wait 10", "show " + Trial + "/Detail", "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 10",
+            "touch " + Hub + "Close", "wait 1s", "touch " + Main + "Map/icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s",
+            "touch " + Main + "Top/Button(1guaji)", "wait 8s", "touch " + Main + "Top/Button(4chubing)", "wait " + Pop, "wait 5",
+            "touch " + Pop + "/Button(cancel)", "wait 3s"), Tab(8, "touch \"" + Trial + "/Left Chong Button\"", "wait 10",
+            "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 2s", "quit"))));
 
+        string[] shown = output.Split("> show ");
         Assert.Contains("Strength/Label label: 100/100\n  Detail/Tips label: Stamina cost: 10", output.Replace("\r", ""));
-        Assert.Contains("Condition label: Level [ff0000]40[-]", output);
-        Assert.Contains("the touch goes to Prize0", output);
+        Assert.Contains("RecvLHSLMapListInfoMsg maps 9301:0,9310:0", ServerLog);
+        Assert.Contains("Detail/Condition label: Level [00ff00]20[-], clear [ff0000]Map 9101[-] first", shown[1]);
+        Assert.Contains("Condition label: Level [ff0000]40[-]", shown[2]);
+        Assert.Equal(2, Count(output, "the touch goes to Prize0"));
+        Assert.Contains("RecvLHSLMapStateMsg map 9301 open", ServerLog);
         Assert.Equal(1, Count(ServerLog, "SendLHSLEnterMapMsg map 9301"));
         Assert.Contains("RecvSpcStrenghMsg stamina 90", ServerLog);
         Assert.Contains("RecvEnterMapMsg map 9301", ServerLog);
