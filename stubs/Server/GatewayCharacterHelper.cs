@@ -291,8 +291,10 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerChooseResMsg " + err);
     }
 
-    // A hell joined (GatewayEvents.cs: HellJoin) has the helper partner the role chose before
-    // (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id; -1 none).
+    // A hell joined (GatewayEvents.cs: HellJoin) or the dan house entered (GatewayArena.cs:
+    // DanChallenge) has the helper partner the role chose before
+    // (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id; 0 none, as
+    // -1 keeps the partner bar waiting for a helper).
     void SendHelperPartner(Connection conn, Role role)
     {
         Role helper = State.FindRole(role.m_HelperMaster);
@@ -301,7 +303,7 @@ public partial class Gateway
         Ids.Head(id);
         NetMsg.FormatInt64(index >= 0 ? helper.m_Id : 0);
         NetMsg.FormatInt64(index >= 0 ? helper.m_Id * 1000 + index + 1 : 0);
-        NetMsg.FormatInt(index >= 0 ? role.m_HelperPartner : -1);
+        NetMsg.FormatInt(index >= 0 ? role.m_HelperPartner : 0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerInfoMsg " + (index >= 0 ? "partner " + role.m_HelperPartner + " of " + helper.m_Name : "none"));
         role.m_HelperMaster = 0;
