@@ -81,19 +81,20 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvSkyTaskCountMsg 0 sky tasks done", ServerLog);
     }
 
-    // In the main town the loop-task giver stands at -10,0: talking to it at level 20 opens the four loop
-    // tasks the server offers; the second is taken, and a third is refused while one is held.
+    // In the main town the loop-task giver stands at -10,0: talking to it at level 30 opens the four loop
+    // tasks the server offers, their prizes those of the role's level; the second is taken, and a third
+    // is refused while one is held.
     [Fact]
     public void TheLoopTaskGiverOffersLoopTasksAndOneIsTaken()
     {
         const string Loop = A + "LoopTaskBroad(Clone)";
-        StartServerWithRole("level=20", " --firstmap 8100");
+        StartServerWithRole("level=30", " --firstmap 8100");
         string output = Play(EnterGame("loop1", "tap -10 0", "wait " + Loop, "wait 10",
             "touch \"" + Loop + "/Details/Detail2/Sprite (accept)\"", "wait 10", "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"",
             "wait 5", "show " + Loop + "/Details", "show " + A + "ScreenFlowWord", "quit"));
 
         Assert.Contains("Detail1/Name label: Loop task, green", output);
-        Assert.Contains("Detail2/Gold label: 150", output);
+        Assert.Contains("Detail2/Gold label: 225", output);
         Assert.Contains("Detail2/Sprite (accept)/Label label: Under way", output);
         Assert.Contains("Detail3/Sprite (accept)/Label label: Accept", output);
         Assert.Contains("label: You hold all the loop tasks you can", output);
