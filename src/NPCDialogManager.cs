@@ -55,13 +55,14 @@ public class NPCDialogManager : UIBase
     }
 
     /// <summary>
-    /// The first call only requests the board asset and passes this method as the callback, so the
-    /// body below does nothing until m_npcDialogBroad is assigned.
+    /// The first show only requests the board asset and passes this method as the callback, so the
+    /// body below does nothing until m_npcDialogBroad is assigned; a hide before it loads nothing
+    /// (a task handed in or given up away from any NPC).
     /// </summary>
     public override void Show(bool isShow)
     {
         PrioritySet(isShow);
-		if (!m_is_SendLoad)
+		if (!m_is_SendLoad && isShow)
 		{
 			m_is_SendLoad = true;
 			EUI.Get().Load(m_SrcName, new EUISectionFunc( Show ),true);

@@ -431,6 +431,18 @@ public partial class Gateway : TcpService
         {
             AcceptLoopTask(conn, head.m_ID);
         }
+        else if (head.m_ID == new SendQueryNewLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            RefreshLoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendQueryFinishLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            FinishLoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new TaskGiveUpMsg().m_ID && conn.m_Role != null)
+        {
+            GiveUp(conn, head.m_ID);
+        }
         else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
         {
             GuideDone(conn, head.m_ID);

@@ -2,6 +2,11 @@
 // answered with the four loop tasks on offer (RecvLoopTaskMsg), the loop-task rows of task_main
 // (Type 5) in id order, the n-th of quality n, each numbered row * 100 + quality, under way where the
 // role holds it; SendAcceptLoopTaskMsg gives the role the task (RecvTaskNewMsg, type 5).
+// SendQueryNewLoopTaskMsg refreshes the offer: below globalconf mianfeishuaxinfubendengji's VIP level
+// it costs RefreshCycleQuestCost yuanbao (RecvChangeMoneyMsg), and each refresh turns the qualities
+// of the four slots on by one (RecvLoopTaskMsg). SendQueryFinishLoopTaskMsg finishes the loop tasks
+// the role holds for ImmediateCompleteCycleQuestCost yuanbao each (RecvChangeMoneyMsg, then
+// RecvTaskFinishMsg for each, which the client hands in).
 using System;
 using System.Collections.Generic;
 using GCGame.Table;
@@ -14,6 +19,11 @@ public partial class Gateway
     {
         NetMsg.EndUnFormat();
         Log.Line(conn.m_Name + " <- " + id + " SendQueryLoopTaskMsg");
+        SendLoopTasks(conn);
+    }
+
+    void SendLoopTasks(Connection conn)
+    {
         Table table = m_Settings.ReadTable("task_main");
         List<int> rows = new List<int>();
         foreach (string key in table.m_File.Keys)
@@ -28,8 +38,9 @@ public partial class Gateway
         ushort reply = new RecvLoopTaskMsg().m_ID;
         Ids.Head(reply);
         List<string> offer = new List<string>();
-        for (int quality = 1; quality <= 4; quality++)
+        for (int slot = 1; slot <= 4; slot++)
         {
+            int quality = (slot - 1 + conn.m_Role.m_LoopRefresh) % 4 + 1;
             int task = rows.Count >= quality ? rows[quality - 1] * 100 + quality : 0;
             byte state = (byte)(conn.m_Role.m_Tasks.ContainsKey(task) ? 3 : 2);
             NetMsg.FormatInt(task);
@@ -54,5 +65,58 @@ public partial class Gateway
         NetMsg.FormatByte((byte)(task % 100));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg loop task " + task);
+    }
+
+    // SendQueryNewLoopTaskMsg.FomatMsg: nothing.
+    void RefreshLoopTasks(Connection conn, ushort id)
+    {
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int cost = role.m_Vip >= int.Parse(Or(GlobalValue("mianfeishuaxinfubendengji"), "0")) ? 0 : int.Parse(Or(GlobalValue("RefreshCycleQuestCost"), "0"));
+        Log.Line(conn.m_Name + " <- " + id + " SendQueryNewLoopTaskMsg, cost " + cost + " of " + role.m_YuanBao + " yuanbao" + (role.m_YuanBao < cost ? ", short, not served" : string.Empty));
+        if (role.m_YuanBao < cost)
+        {
+            return;
+        }
+        if (cost > 0)
+        {
+            role.m_YuanBao -= cost;
+            SendMoney(conn, role);
+        }
+        role.m_LoopRefresh++;
+        SendLoopTasks(conn);
+    }
+
+    // SendQueryFinishLoopTaskMsg.FomatMsg: nothing. RecvTaskFinishMsg: errID (0), taskID.
+    void FinishLoopTasks(Connection conn, ushort id)
+    {
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        List<int> held = new List<int>();
+        foreach (KeyValuePair<int, byte> task in role.m_Tasks)
+        {
+            if (task.Value == 5)
+            {
+                held.Add(task.Key);
+            }
+        }
+        int cost = held.Count * int.Parse(Or(GlobalValue("ImmediateCompleteCycleQuestCost"), "0"));
+        bool served = held.Count > 0 && role.m_YuanBao >= cost;
+        Log.Line(conn.m_Name + " <- " + id + " SendQueryFinishLoopTaskMsg, " + held.Count + " held, cost " + cost + " of " + role.m_YuanBao + " yuanbao" + (served ? string.Empty : ", not served"));
+        if (!served)
+        {
+            return;
+        }
+        role.m_YuanBao -= cost;
+        SendMoney(conn, role);
+        ushort reply = new RecvTaskFinishMsg().m_ID;
+        foreach (int task in held)
+        {
+            Ids.Head(reply);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt(task);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + reply + " RecvTaskFinishMsg task " + task);
+        }
     }
 }

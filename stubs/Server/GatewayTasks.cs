@@ -5,6 +5,7 @@
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
 // (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
+// TaskGiveUpMsg for a task of the role drops it (RecvTaskOverMsg).
 // A dungeon (maptype 2) whose monsters the role has all killed is cleared (its score in
 // RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
 // costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
@@ -62,6 +63,24 @@ public partial class Gateway
             conn.m_Role.m_Tasks[next] = 1;
             SendNewTask(conn, next, 1);
         }
+    }
+
+    // TaskGiveUpMsg.FomatMsg: taskID. RecvTaskOverMsg.UnFomatMsg: errID (0 dropped), taskID.
+    void GiveUp(Connection conn, ushort id)
+    {
+        int task = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        bool held = conn.m_Role.m_Tasks.Remove(task);
+        Log.Line(conn.m_Name + " <- " + id + " TaskGiveUpMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
+        if (!held)
+        {
+            return;
+        }
+        Ids.Head(Ids.RecvTaskOver);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(task);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task + " given up");
     }
 
     // RecvSkyTaskCountMsg.UnFomatMsg: the sky tasks handed in (a byte), from which the client numbers

@@ -164,6 +164,8 @@ public class Role
     public Dictionary<int, int> m_SkyBought = new Dictionary<int, int>();
     // The sky tasks (task_main Type 6) the role has handed in.
     public int m_SkyFinished;
+    // The loop-task refreshes the role asked for (each turns the qualities on offer on by one).
+    public int m_LoopRefresh;
     // The dungeons (maptype 2) whose monsters the role has all killed.
     public List<int> m_Cleared = new List<int>();
     // The sum recharged (RecvChangeMoneyMsg's recharge) and the VIP and total-recharge awards taken

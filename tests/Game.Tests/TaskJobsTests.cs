@@ -101,6 +101,33 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskNewMsg loop task 5000202", ServerLog);
     }
 
+    // At level 10 a loop task taken is given up (the board's YuanBao Finish), the next one taken is
+    // finished at once for 10 yuanbao (its accept button again), and the offer is refreshed for 10 more,
+    // each slot a quality on; a refresh without the yuanbao is refused.
+    [Fact]
+    public void ALoopTaskIsGivenUpAnotherFinishedForYuanbaoAndTheOfferRefreshed()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)", Confirm = "touch \"" + Loop + "/Notice/Confirm Button\"";
+        StartServerWithRole("level=10\nyuanbao=20", " --firstmap 8100");
+        string output = Play(EnterGame("loop2", "tap -10 0", "wait " + Loop, "wait 10", "show " + Loop + "/Details/Detail1",
+            "touch \"" + Loop + "/Details/Detail2/Sprite (accept)\"", "wait 10", "touch \"" + Loop + "/YuanBao Finish\"", "wait " + Ok, "wait 5",
+            "touch " + Ok, "wait 10", "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"", "wait 10",
+            "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"", "wait 5", Confirm, "wait 20", "show " + Loop + "/Details",
+            "touch \"" + Loop + "/Sprite (refresh)\"", "wait 5", Confirm, "wait 20", "show " + Loop + "/Details/Detail1", "wait 2s",
+            "touch \"" + Loop + "/Sprite (refresh)\"", "wait 5", Confirm, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("Gold label: 50", output);
+        Assert.Contains("RecvTaskOverMsg task 5000202 given up", ServerLog);
+        Assert.Contains("RecvTaskFinishMsg task 5000303", ServerLog);
+        Assert.Contains("RecvTaskOverMsg task 5000303", ServerLog);
+        Assert.Contains("Detail2/Sprite (accept)/Label label: Done", output);
+        Assert.Contains("Detail3/Sprite (accept)/Label label: Done", output);
+        Assert.Contains("RecvLoopTaskMsg 5000202:2 5000303:2 5000404:2 5000101:2", ServerLog);
+        Assert.Contains("Name label: Loop task, blue", output);
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+        Assert.Contains("label: Not enough yuanbao", output);
+    }
+
     // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
     // the next function's hint comes on the top bar; a touch tells which function opens at which level.
     [Fact]
