@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Display fields of one sky task row of SkyTaskBoard; m_skyAttr is the slot it shows.
+/// One sky task row of SkyTaskBoard; m_skyAttr is the slot it shows and its button takes.
 /// </summary>
 public class SkyTaskDetail : MonoBehaviour
 {
@@ -10,4 +10,11 @@ public class SkyTaskDetail : MonoBehaviour
     public UILabel m_CharLabel;
     public UILabel m_NoticeLabel;
     public SkyTaskAttr m_skyAttr = new SkyTaskAttr();
+
+    // The row's accept button (its UIButtonMessage) takes the row's task, as LoopTaskButton takes a
+    // loop task's.
+    void OnAccept()
+    {
+        SkyTaskManager.Get().AcceptSkyTask(m_skyAttr.m_skyTaskID);
+    }
 }

@@ -443,6 +443,10 @@ public partial class Gateway : TcpService
         {
             GiveUp(conn, head.m_ID);
         }
+        else if (head.m_ID == new SendAcceptSkyTaskMsg().m_ID && conn.m_Role != null)
+        {
+            AcceptSkyTask(conn, head.m_ID);
+        }
         else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
         {
             GuideDone(conn, head.m_ID);

@@ -5,7 +5,10 @@
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
 // (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
-// TaskGiveUpMsg for a task of the role drops it (RecvTaskOverMsg).
+// TaskGiveUpMsg for a task of the role drops it (RecvTaskOverMsg). SendAcceptSkyTaskMsg gives the
+// role the sky task of the quality asked, numbered as the client numbers it from the sky tasks
+// done (6000 + quality * 100 + done + 1), a task_main Type 6 row (RecvTaskNewMsg, type 6); with
+// globalconf TianTingTaskUpLimit done, or no such row, it is refused (RecvSkyTaskResultMsg 46).
 // A dungeon (maptype 2) whose monsters the role has all killed is cleared (its score in
 // RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
 // costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
@@ -81,6 +84,34 @@ public partial class Gateway
         NetMsg.FormatInt(task);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task + " given up");
+    }
+
+    // SendAcceptSkyTaskMsg.FomatMsg: quality (1 to 3). RecvSkyTaskResultMsg.UnFomatMsg: errorid.
+    void AcceptSkyTask(Connection conn, ushort id)
+    {
+        byte quality = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int task = 6000 + quality * 100 + role.m_SkyFinished + 1;
+        bool open = role.m_SkyFinished < int.Parse(Or(GlobalValue("TianTingTaskUpLimit"), "0"))
+            && m_Settings.ReadTable("task_main").GetIniData(task.ToString(), "Type") == "6";
+        Log.Line(conn.m_Name + " <- " + id + " SendAcceptSkyTaskMsg quality " + quality + ", task " + task + (open ? string.Empty : ", none on offer"));
+        if (!open)
+        {
+            ushort reply = new RecvSkyTaskResultMsg().m_ID;
+            Ids.Head(reply);
+            NetMsg.FormatByte(46);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + reply + " RecvSkyTaskResultMsg 46");
+            return;
+        }
+        role.m_Tasks[task] = 6;
+        Ids.Head(Ids.RecvTaskNew);
+        NetMsg.FormatInt(task);
+        NetMsg.FormatByte(6);
+        NetMsg.FormatByte(quality);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg sky task " + task);
     }
 
     // RecvSkyTaskCountMsg.UnFomatMsg: the sky tasks handed in (a byte), from which the client numbers

@@ -68,17 +68,23 @@ public class TaskJobsTests : PlayerSession
 
     // In the main town 8100 the sky guard (script 56) stands at 10,0: talking to it opens the sky task
     // board, whose three tasks the client numbers from the sky tasks done that the server tells it.
+    // The first row's accept button takes its task; a second is refused while one is held.
     [Fact]
-    public void TheSkyGuardShowsTheSkyTasksOnOffer()
+    public void TheSkyGuardShowsTheSkyTasksOnOfferAndOneIsTaken()
     {
         const string Sky = A + "SkyTaskBoard(Clone)";
         StartServer(" --firstmap 8100");
-        string output = Play(EnterGame("sky1", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky, "quit"));
+        string output = Play(EnterGame("sky1", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky,
+            "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"", "wait 10", "touch \"" + Sky + "/Details/Detail2/Sprite (accept)\"",
+            "wait 5", "show " + Sky + "/Details/Detail1", "show " + A + "ScreenFlowWord", "quit"));
 
         Assert.Contains("Background/Finish label: 0/10", output);
         Assert.Contains("Details/Detail1/Name label: Sky task, green", output);
         Assert.Contains("Details/Detail3/Goal label: Beat Npc 1(0/3)", output);
         Assert.Contains("RecvSkyTaskCountMsg 0 sky tasks done", ServerLog);
+        Assert.Contains("RecvTaskNewMsg sky task 6101", ServerLog);
+        Assert.Contains("Sprite (accept)/Char label: Under way", output);
+        Assert.Contains("label: You hold all the tasks you can", output);
     }
 
     // In the main town the loop-task giver stands at -10,0: talking to it at level 30 opens the four loop
