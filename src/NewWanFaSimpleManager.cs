@@ -32,7 +32,8 @@ public class NewWanFaSimpleManager : UIBase
     }
 
     /// <summary>
-    /// Loads the hint board the first time, then shows or hides it.
+    /// Loads the hint board the first time, then shows or hides it; shown again, it moves on to the
+    /// next function above the role's level.
     /// </summary>
     public override void Show(bool isShow)
     {
@@ -45,6 +46,10 @@ public class NewWanFaSimpleManager : UIBase
         if (m_Broad != null)
         {
             m_Broad.gameObject.SetActiveRecursively(isShow);
+            if (isShow)
+            {
+                m_Broad.Reset();
+            }
         }
     }
 

@@ -136,17 +136,20 @@ public class TaskJobsTests : PlayerSession
 
     // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
     // the next function's hint comes on the top bar; a touch tells which function opens at which level.
+    // A second monster, farther, takes the role to level 8, where the partners open: the hint moves on.
     [Fact]
     public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
     {
         const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
-        StartServerWithRole("level=4", " --firstmap 9101");
+        StartServerWithRole("level=4\n[map9101]\nnpcs=1,1,1,50,36,32,10,100;1,1,1,50,36,44,10,300\ncards=", " --firstmap 9101");
         string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
-            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "wait 15s", "show " + Hint, "quit"));
 
         Assert.Contains("RecvSpcLevelUpMsg role 100001 level 5", ServerLog);
         Assert.Contains("Sprite(icon) sprite: huoban", output);
         Assert.Contains("label: [ff0000][ff0000]Partners open at Lv.[-]8.[-]", output);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 8", ServerLog);
+        Assert.Contains("Sprite(icon) sprite: paihangbang", output);
     }
 
     // A VIP role with 10 yuanbao clears the dungeon 9101; entering it again, its quick finish (10
