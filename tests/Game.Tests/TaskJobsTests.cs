@@ -141,9 +141,9 @@ public class TaskJobsTests : PlayerSession
     public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
     {
         const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
-        StartServerWithRole("level=4\n[map9101]\nnpcs=1,1,1,50,36,32,10,100;1,1,1,50,36,44,10,300\ncards=", " --firstmap 9101");
+        StartServerWithRole("level=4\n[map9101]\nnpcs=1,1,1,50,36,32,10,100;1,1,1,50,36,60,0,300\ncards=", " --firstmap 9101");
         string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
-            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "wait 15s", "show " + Hint, "quit"));
+            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "wait 20s", "show " + Hint, "quit"));
 
         Assert.Contains("RecvSpcLevelUpMsg role 100001 level 5", ServerLog);
         Assert.Contains("Sprite(icon) sprite: huoban", output);
