@@ -68,51 +68,88 @@ public class TaskJobsTests : PlayerSession
 
     // In the main town 8100 the sky guard (script 56) stands at 10,0: talking to it opens the sky task
     // board, whose three tasks the client numbers from the sky tasks done that the server tells it.
+    // The first row's accept button takes its task; a second is refused while one is held.
     [Fact]
-    public void TheSkyGuardShowsTheSkyTasksOnOffer()
+    public void TheSkyGuardShowsTheSkyTasksOnOfferAndOneIsTaken()
     {
         const string Sky = A + "SkyTaskBoard(Clone)";
         StartServer(" --firstmap 8100");
-        string output = Play(EnterGame("sky1", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky, "quit"));
+        string output = Play(EnterGame("sky1", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky,
+            "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"", "wait 10", "touch \"" + Sky + "/Details/Detail2/Sprite (accept)\"",
+            "wait 5", "show " + Sky + "/Details/Detail1", "show " + A + "ScreenFlowWord", "quit"));
 
         Assert.Contains("Background/Finish label: 0/10", output);
         Assert.Contains("Details/Detail1/Name label: Sky task, green", output);
         Assert.Contains("Details/Detail3/Goal label: Beat Npc 1(0/3)", output);
         Assert.Contains("RecvSkyTaskCountMsg 0 sky tasks done", ServerLog);
+        Assert.Contains("RecvTaskNewMsg sky task 6101", ServerLog);
+        Assert.Contains("Sprite (accept)/Char label: Under way", output);
+        Assert.Contains("label: You hold all the tasks you can", output);
     }
 
-    // In the main town the loop-task giver stands at -10,0: talking to it at level 20 opens the four loop
-    // tasks the server offers; the second is taken, and a third is refused while one is held.
+    // In the main town the loop-task giver stands at -10,0: talking to it at level 30 opens the four loop
+    // tasks the server offers, their prizes those of the role's level; the second is taken, and a third
+    // is refused while one is held.
     [Fact]
     public void TheLoopTaskGiverOffersLoopTasksAndOneIsTaken()
     {
         const string Loop = A + "LoopTaskBroad(Clone)";
-        StartServerWithRole("level=20", " --firstmap 8100");
+        StartServerWithRole("level=30", " --firstmap 8100");
         string output = Play(EnterGame("loop1", "tap -10 0", "wait " + Loop, "wait 10",
             "touch \"" + Loop + "/Details/Detail2/Sprite (accept)\"", "wait 10", "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"",
             "wait 5", "show " + Loop + "/Details", "show " + A + "ScreenFlowWord", "quit"));
 
         Assert.Contains("Detail1/Name label: Loop task, green", output);
-        Assert.Contains("Detail2/Gold label: 150", output);
+        Assert.Contains("Detail2/Gold label: 225", output);
         Assert.Contains("Detail2/Sprite (accept)/Label label: Under way", output);
         Assert.Contains("Detail3/Sprite (accept)/Label label: Accept", output);
         Assert.Contains("label: You hold all the loop tasks you can", output);
         Assert.Contains("RecvTaskNewMsg loop task 5000202", ServerLog);
     }
 
+    // At level 10 a loop task taken is given up (the board's YuanBao Finish), the next one taken is
+    // finished at once for 10 yuanbao (its accept button again), and the offer is refreshed for 10 more,
+    // each slot a quality on; a refresh without the yuanbao is refused.
+    [Fact]
+    public void ALoopTaskIsGivenUpAnotherFinishedForYuanbaoAndTheOfferRefreshed()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)", Confirm = "touch \"" + Loop + "/Notice/Confirm Button\"";
+        StartServerWithRole("level=10\nyuanbao=20", " --firstmap 8100");
+        string output = Play(EnterGame("loop2", "tap -10 0", "wait " + Loop, "wait 10", "show " + Loop + "/Details/Detail1",
+            "touch \"" + Loop + "/Details/Detail2/Sprite (accept)\"", "wait 10", "touch \"" + Loop + "/YuanBao Finish\"", "wait " + Ok, "wait 5",
+            "touch " + Ok, "wait 10", "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"", "wait 10",
+            "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"", "wait 5", Confirm, "wait 20", "show " + Loop + "/Details",
+            "touch \"" + Loop + "/Sprite (refresh)\"", "wait 5", Confirm, "wait 20", "show " + Loop + "/Details/Detail1", "wait 2s",
+            "touch \"" + Loop + "/Sprite (refresh)\"", "wait 5", Confirm, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("Gold label: 50", output);
+        Assert.Contains("RecvTaskOverMsg task 5000202 given up", ServerLog);
+        Assert.Contains("RecvTaskFinishMsg task 5000303", ServerLog);
+        Assert.Contains("RecvTaskOverMsg task 5000303", ServerLog);
+        Assert.Contains("Detail2/Sprite (accept)/Label label: Done", output);
+        Assert.Contains("Detail3/Sprite (accept)/Label label: Done", output);
+        Assert.Contains("RecvLoopTaskMsg 5000202:2 5000303:2 5000404:2 5000101:2", ServerLog);
+        Assert.Contains("Name label: Loop task, blue", output);
+        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+        Assert.Contains("label: Not enough yuanbao", output);
+    }
+
     // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
     // the next function's hint comes on the top bar; a touch tells which function opens at which level.
+    // A second monster, farther, takes the role to level 8, where the partners open: the hint moves on.
     [Fact]
     public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
     {
         const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
-        StartServerWithRole("level=4", " --firstmap 9101");
+        StartServerWithRole("level=4\n[map9101]\nnpcs=1,1,1,50,36,32,10,100;1,1,1,50,36,60,0,300\ncards=", " --firstmap 9101");
         string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
-            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
+            "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "wait 20s", "show " + Hint, "quit"));
 
         Assert.Contains("RecvSpcLevelUpMsg role 100001 level 5", ServerLog);
         Assert.Contains("Sprite(icon) sprite: huoban", output);
         Assert.Contains("label: [ff0000][ff0000]Partners open at Lv.[-]8.[-]", output);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 8", ServerLog);
+        Assert.Contains("Sprite(icon) sprite: paihangbang", output);
     }
 
     // A VIP role with 10 yuanbao clears the dungeon 9101; entering it again, its quick finish (10
