@@ -49,10 +49,9 @@ public class ConnectWelnoRia : MonoBehaviour
         Debug.Log("------------ getUserInfo  run");
 
         // The fields in param are split on '&' and read by position, and the position depends on
-        // the login type. For any other login type token stays empty and the Split('=')[1] below
-        // throws.
+        // the login type.
         string token = string.Empty;
-        if (LoginData.m_LoginType == Login_Type.ias__qy || LoginData.m_LoginType == Login_Type.IOS__QY)
+        if (LoginData.m_LoginType == Login_Type.ias__qy || LoginData.m_LoginType == Login_Type.IOS__QY || LoginData.m_LoginType == Login_Type.IOS__Q9)
         {
             token = param.Split('&')[0];
         }
@@ -66,7 +65,7 @@ public class ConnectWelnoRia : MonoBehaviour
         LoginManager.Get().loginData.password = token.Split('=')[1];
 
         string sessionIDString = string.Empty;
-        if (LoginData.m_LoginType == Login_Type.ias__qy || LoginData.m_LoginType == Login_Type.IOS__QY)
+        if (LoginData.m_LoginType == Login_Type.ias__qy || LoginData.m_LoginType == Login_Type.IOS__QY || LoginData.m_LoginType == Login_Type.IOS__Q9)
         {
             sessionIDString = param.Split('&')[2];
         }

@@ -3,8 +3,8 @@
 // (SeReNM_CHACK_DEVICE_BILLING), connect 1 (SeReNM_CONNECT_BILLING), server list 19
 // (SeReNM_SERVER_LIST), login 2 (SeReNM_LOGINBilling), register 6 (SeReNM_REGISTER), last server
 // 245 (SeReNM_BL_SERVER_ID) and the channel login 300 (SeReNM_BL_LOGIN_WITHOUT_ACCOUNT). Accounts live
-// in State. A channel account is known by its channel's login: the session that the SDK stand-in
-// issues (stubs/Sdk/sdk.ini), which a real billing server would check with the channel's server.
+// in State. A channel account is known by its channel's login: the session (or account) that the SDK
+// stand-in issues (stubs/Sdk/sdk.ini), which a real billing server would check with the channel's server.
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
@@ -88,42 +88,52 @@ public class Billing : TcpService
         Log.Line(conn.m_Name + " -> " + id + " " + answer);
     }
 
-    // The one game server, at this server's login port (FuwuqiXuanzeBroad reads the fields).
+    // The game servers of the settings, [gameserver] then each [gameserverN], all at this server's
+    // login port (FuwuqiXuanzeBroad reads the fields), which logs in to [gameserver] alone.
     string ServerList(JsonData reply)
     {
-        JsonData server = new JsonData();
-        server["server_id"] = m_Settings.GetInt("gameserver", "server_id", 1);
-        server["server_name"] = m_Settings.Get("gameserver", "server_name");
-        server["server_ip"] = "127.0.0.1";
-        server["server_port"] = m_Settings.m_LoginPort;
-        foreach (string key in new string[] { "open", "state", "max_user", "test", "is_new", "reconnect" })
-        {
-            server[key] = m_Settings.GetInt("gameserver", key, 0);
-        }
-        // Read by the QY channels only: name "0" keeps server_name, state 1 keeps the state.
-        server["gw_server_name"] = "0";
-        server["gw_server_number"] = (int)server["server_id"];
-        server["gw_server_state"] = 1;
         JsonData list = new JsonData();
         list.SetJsonType(JsonType.Array);
-        list.Add(server);
-        reply["count"] = "1";
+        string answer = string.Empty;
+        foreach (string name in m_Settings.SectionNames())
+        {
+            if (!name.StartsWith("gameserver"))
+            {
+                continue;
+            }
+            JsonData server = new JsonData();
+            server["server_id"] = m_Settings.GetInt(name, "server_id", 1);
+            server["server_name"] = m_Settings.Get(name, "server_name");
+            server["server_ip"] = "127.0.0.1";
+            server["server_port"] = m_Settings.m_LoginPort;
+            foreach (string key in new string[] { "open", "state", "max_user", "test", "is_new", "reconnect" })
+            {
+                server[key] = m_Settings.GetInt(name, key, 0);
+            }
+            // Read by the QY channels only: name "0" keeps server_name, state 1 keeps the state.
+            server["gw_server_name"] = "0";
+            server["gw_server_number"] = (int)server["server_id"];
+            server["gw_server_state"] = 1;
+            list.Add(server);
+            answer += ", " + (int)server["server_id"] + " " + (string)server["server_name"] + " state " + (int)server["state"];
+        }
+        reply["count"] = list.Count.ToString();
         reply["s_ls"] = list;
-        return "count=1: " + (int)server["server_id"] + " " + (string)server["server_name"] + " at 127.0.0.1:" + m_Settings.m_LoginPort;
+        return "count=" + list.Count + ":" + answer.TrimStart(',') + " at 127.0.0.1:" + m_Settings.m_LoginPort;
     }
 
     // login_code 0 logs in (with gid and call_back_url); 1 is an unknown account, 3 a wrong
     // password (SeReNM_LOGINBilling shows a refusal for 1, 3, 10, 11 and 13). A channel's login
-    // (any login_type but PC___BP's) is known by its session, not registered: the session handed
-    // with it (condition) for the SDK's account (pwd), or an account that a login 300 checked.
+    // (any login_type but PC___BP's) is known by what its SDK issued, not registered: the SDK's
+    // account (pwd) with the session that the channel hands (SdkLogin), or an account that a
+    // login 300 checked.
     string Login(JsonData reply, string json, string name, string pwd)
     {
         Account account = State.FindAccount(name);
         string type = JsonForIOS.GetValue(json, "login_type");
         if (type != ((int)Login_Type.PC___BP).ToString())
         {
-            string condition = JsonForIOS.GetValue(json, "condition");
-            bool session = !string.IsNullOrEmpty(condition) && condition == SdkStandIn.Session && pwd == SdkStandIn.Account;
+            bool session = pwd == SdkStandIn.Account && SdkLogin(json, (Login_Type)int.Parse(type));
             if (!session && !m_ChannelLogins.Contains(type + " " + pwd))
             {
                 reply["login_code"] = "1";
@@ -145,6 +155,32 @@ public class Billing : TcpService
         reply["gid"] = account.m_Gid;
         reply["call_back_url"] = string.Empty;
         return "login_code=0 gid=" + account.m_Gid;
+    }
+
+    // The session as each channel hands it (SeReNM_LOGINBilling.FomatMsg): Baidu pay its sign for
+    // its uid, Oppo "<token>&&<secret>", most others as condition; the channels that hand none
+    // there are known by the SDK's account alone, which a real billing server asks their SDK's server.
+    static bool SdkLogin(string json, Login_Type type)
+    {
+        string condition = JsonForIOS.GetValue(json, "condition");
+        switch (type)
+        {
+            case Login_Type.a_sbdzf:
+                return JsonForIOS.GetValue(json, "Sign") == SdkStandIn.Session && JsonForIOS.GetValue(json, "Uid") == SdkStandIn.Account;
+            case Login_Type.a_skeke:
+                return condition == SdkStandIn.Session + "&&" + SdkStandIn.Session;
+            case Login_Type.IOS__PP:
+            case Login_Type.IOS__QY:
+            case Login_Type.IOS__Q9:
+            case Login_Type.a_s__xm:
+            case Login_Type.a_sbdyx:
+            case Login_Type.a_sipay:
+            case Login_Type.a_sip00:
+            case Login_Type.a_s0086:
+                return true;
+            default:
+                return !string.IsNullOrEmpty(condition) && condition == SdkStandIn.Session;
+        }
     }
 
     // code "0" with the channel's account (account_original), its access token (360) and nick name

@@ -43,13 +43,17 @@ public class StartupTests : PlayerSession
     }
 
     [Fact]
-    public void TheServerListShowsTheServer()
+    public void TheServerListShowsTheServersAndOneInMaintenanceCannotBePicked()
     {
+        const string Picker = A + "LoginBroad(Clone)/FuwuqiXuanze_PP/";
         string output = Play("wait " + Login + "NameInput", "wait 2s", "touch \"" + Login + "Server Button\"",
-            "wait 10", "show " + A + "LoginBroad(Clone)/FuwuqiXuanze_PP", "quit");
+            "wait 10", "touch \"" + Picker + "Pivot TopLeft/Server0_1\"", "wait 10", "show " + Picker, "quit");
 
-        Assert.Contains("-> 19 count=1", ServerLog);
-        Assert.Contains("label: Stand-in", output);
+        Assert.Contains("-> 19 count=2", ServerLog);
+        Assert.Contains("Server0_0/Label label: Stand-in", output);
+        Assert.Contains("Server0_1/Label label: Second", output);
+        Assert.Contains("Server0_1/state_sprite sprite: weihu", output);
+        Assert.Contains("Tuijian Button/Label label: Stand-in", output);
     }
 
     [Fact]
@@ -181,6 +185,53 @@ public class StartupTests : PlayerSession
         Assert.Contains("HeroIOS__91 account=IOS__91sdkplayer1 map 1001", ServerLog);
         Assert.Contains("Heroa_s360_ account=a_s360_sdkplayer1 map 1001", ServerLog);
         Assert.Equal(2, Count(ServerLog, "SendLoadOkSceneMsg role"));
+    }
+
+    [Theory]
+    [InlineData("IOS__PP")]
+    [InlineData("IOS__QY")]
+    [InlineData("IOS__Q9")]
+    [InlineData("a_s__xm")]
+    [InlineData("a_sbdyx")]
+    [InlineData("a_sbdzf")]
+    [InlineData("a_skeke")]
+    [InlineData("a_sipay")]
+    [InlineData("a_sip00")]
+    [InlineData("a_s0086")]
+    public void AChannelLogsInWithWhatItsSdkIssuedAndReachesTheCreateRoleBoard(string channel)
+    {
+        m_Channel = channel;
+        if (channel == "a_s0086")
+        {
+            // The first start of this channel downloads its expansion file and quits.
+            Play("wait " + A + "CheckObb/ObbTishiBoard/OkButton", "touch " + A + "CheckObb/ObbTishiBoard/OkButton", "wait 10");
+        }
+        string output = Play("wait " + Create + "Cards", "quit");
+
+        Assert.Contains("account=" + channel + "sdkplayer1 ostype", ServerLog);
+        Assert.Contains("-> 2 login_code=0", ServerLog);
+        Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void AChannelLoginWithAForgedSessionOrAnotherAccountIsRefused()
+    {
+        foreach (string channel in new[] { "a_sbdzf", "a_skeke", "IOS__PP" })
+        {
+            m_Channel = channel;
+            Environment.SetEnvironmentVariable(channel == "IOS__PP" ? "SDK_ACCOUNT" : "SDK_SESSION", "forged");
+            try
+            {
+                Play("wait " + A + "ScreenFlowWord", "quit");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(channel == "IOS__PP" ? "SDK_ACCOUNT" : "SDK_SESSION", null);
+            }
+        }
+
+        Assert.Equal(3, Count(ServerLog, "-> 2 login_code=1 (channel session not known)"));
+        Assert.DoesNotContain("login_code=0", ServerLog);
     }
 
     [Fact]
