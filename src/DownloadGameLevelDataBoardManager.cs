@@ -56,6 +56,12 @@ public class DownloadGameLevelDataBoardManager : UIBase
             // it has run, so setByShowType must not be called before it.
             EUI.Get().Load(m_SrcName, initBoard, isShow);
         }
+        // The prompt waits for the user: a waiting popup (the login's) gives way to it, as to the
+        // create-role board.
+        if (isShow && Popbox1Manager.Get().m_broad != null && Popbox1Manager.Get().m_broad.gameObject.active)
+        {
+            Popbox1Manager.Get().Show(false);
+        }
 
         if(this.m_Board != null)
         {

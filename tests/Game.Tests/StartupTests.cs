@@ -172,6 +172,24 @@ public class StartupTests : PlayerSession
     }
 
     [Fact]
+    public void TheLevelPackPromptOfARoleLoggingInOnAnUnpackedMapIsInFrontOfTheLoginsWaitAndDownloads()
+    {
+        const string Board = A + "DownloadGameLevelDataBoard(Clone)";
+        StartServer(" --firstmap 1002");
+        Play(Then(Register("player9", "secret9"), "wait " + Create + "Cards", "wait 1s",
+            "type " + Create + "bottom/InputPanel/NameInput Hero9",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + Board, "wait 10",
+            "touch " + Board + "/Common/Close", "wait 10", "quit"));
+
+        string output = Play(Then(LogIn("player9", "secret9"), "wait " + Board, "wait 10",
+            "touch " + Board + "/DownloadButton", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "show " + A + "MainBroad(Clone)/M_top/Map", "quit"));
+        Assert.DoesNotContain("the touch goes to", output);
+        Assert.Contains("level/level.pack -> 206 pack of", ServerLog);
+        Assert.Contains("label: Map 1002", output);
+    }
+
+    [Fact]
     public void AnIosAndAnAndroidChannelLogInThroughTheirSdkAndEnterTheFirstMap()
     {
         foreach (string channel in new[] { "IOS__91", "a_s360_" })
