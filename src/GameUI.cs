@@ -171,11 +171,21 @@ public class GameUI
     }
 
     /// <summary>
-    /// The UI of the state just entered. Each state shows its own boards; once the game state is
-    /// in, the loading board (shown on a scene change) and the login's waiting popup are closed.
+    /// The UI of the state just entered. Each state shows its own boards: back at the start from the
+    /// game (GameMain.ChangeAccount sets Flag), the game's screen that CreateRoleManager.EnterScene
+    /// showed gives way to the login; once the game state is in, the loading board (shown on a scene
+    /// change) and the login's waiting popup are closed.
     /// </summary>
     public void DrawUI()
     {
+        if (GameMain.m_sGameMain.m_State == GAME_STATE.GAME_STATE_START && Flag)
+        {
+            Flag = false;
+            ShortcutManager.Get().Show(false);
+            MainManager.Get().Show(false);
+            MusterManager.Get().Show(false);
+            ZhuizongManager.Get().Show(false);
+        }
         if (GameMain.m_sGameMain.m_State != GAME_STATE.GAME_STATE_GAME)
         {
             return;

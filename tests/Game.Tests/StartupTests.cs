@@ -305,6 +305,33 @@ public class StartupTests : PlayerSession
     }
 
     [Fact]
+    public void AReconnectWhileTheServerIsDownIsToldOverTheLoginAndAStartOnceItIsUpEntersTheGame()
+    {
+        const string Popbox = A + "Popbox1Broad(Clone)";
+        StringBuilder output = new StringBuilder();
+        Process player = StartPlayer(output, EnterGame("player9", "wait " + Popbox, "wait 10",
+            "touch " + Popbox + "/Button(center)", "wait 12s", "show " + A, "touch " + Popbox + "/Button(center)", "wait 8s",
+            "touch \"" + Login + "Start Button\"", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "show " + A + "MainBroad(Clone)/M_top/Map", "quit"));
+        for (int i = 0; i < 600 && !ServerLog.Contains("SendLoadOkSceneMsg"); i++) System.Threading.Thread.Sleep(100);
+        m_Server.Kill();
+        for (int i = 0; i < 600 && !Shown(output).Contains("No answer from the server"); i++) System.Threading.Thread.Sleep(100);
+        StartServer(string.Empty);
+        Finish(player);
+
+        string[] shown = Shown(output).Split("> show ");
+        Assert.Contains("Popbox1Broad(Clone)/Label(noticeCenter) label: No answer from the server", shown[1]);
+        Assert.DoesNotContain("MainBroad(Clone)/M_", shown[1]);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 1001", ServerLog);
+        Assert.Contains("Label label: Map 1001", shown[2]);
+    }
+
+    static string Shown(StringBuilder output)
+    {
+        lock (output) return output.ToString();
+    }
+
+    [Fact]
     public void AnObbChannelDownloadsTheObbAndASecondStartFindsItCompleteAndStartsTheGame()
     {
         m_Channel = "agsqytw";
