@@ -43,13 +43,17 @@ public class StartupTests : PlayerSession
     }
 
     [Fact]
-    public void TheServerListShowsTheServer()
+    public void TheServerListShowsTheServersAndOneInMaintenanceCannotBePicked()
     {
+        const string Picker = A + "LoginBroad(Clone)/FuwuqiXuanze_PP/";
         string output = Play("wait " + Login + "NameInput", "wait 2s", "touch \"" + Login + "Server Button\"",
-            "wait 10", "show " + A + "LoginBroad(Clone)/FuwuqiXuanze_PP", "quit");
+            "wait 10", "touch \"" + Picker + "Pivot TopLeft/Server0_1\"", "wait 10", "show " + Picker, "quit");
 
-        Assert.Contains("-> 19 count=1", ServerLog);
-        Assert.Contains("label: Stand-in", output);
+        Assert.Contains("-> 19 count=2", ServerLog);
+        Assert.Contains("Server0_0/Label label: Stand-in", output);
+        Assert.Contains("Server0_1/Label label: Second", output);
+        Assert.Contains("Server0_1/state_sprite sprite: weihu", output);
+        Assert.Contains("Tuijian Button/Label label: Stand-in", output);
     }
 
     [Fact]
@@ -168,6 +172,24 @@ public class StartupTests : PlayerSession
     }
 
     [Fact]
+    public void TheLevelPackPromptOfARoleLoggingInOnAnUnpackedMapIsInFrontOfTheLoginsWaitAndDownloads()
+    {
+        const string Board = A + "DownloadGameLevelDataBoard(Clone)";
+        StartServer(" --firstmap 1002");
+        Play(Then(Register("player9", "secret9"), "wait " + Create + "Cards", "wait 1s",
+            "type " + Create + "bottom/InputPanel/NameInput Hero9",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + Board, "wait 10",
+            "touch " + Board + "/Common/Close", "wait 10", "quit"));
+
+        string output = Play(Then(LogIn("player9", "secret9"), "wait " + Board, "wait 10",
+            "touch " + Board + "/DownloadButton", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "show " + A + "MainBroad(Clone)/M_top/Map", "quit"));
+        Assert.DoesNotContain("the touch goes to", output);
+        Assert.Contains("level/level.pack -> 206 pack of", ServerLog);
+        Assert.Contains("label: Map 1002", output);
+    }
+
+    [Fact]
     public void AnIosAndAnAndroidChannelLogInThroughTheirSdkAndEnterTheFirstMap()
     {
         foreach (string channel in new[] { "IOS__91", "a_s360_" })
@@ -181,6 +203,53 @@ public class StartupTests : PlayerSession
         Assert.Contains("HeroIOS__91 account=IOS__91sdkplayer1 map 1001", ServerLog);
         Assert.Contains("Heroa_s360_ account=a_s360_sdkplayer1 map 1001", ServerLog);
         Assert.Equal(2, Count(ServerLog, "SendLoadOkSceneMsg role"));
+    }
+
+    [Theory]
+    [InlineData("IOS__PP")]
+    [InlineData("IOS__QY")]
+    [InlineData("IOS__Q9")]
+    [InlineData("a_s__xm")]
+    [InlineData("a_sbdyx")]
+    [InlineData("a_sbdzf")]
+    [InlineData("a_skeke")]
+    [InlineData("a_sipay")]
+    [InlineData("a_sip00")]
+    [InlineData("a_s0086")]
+    public void AChannelLogsInWithWhatItsSdkIssuedAndReachesTheCreateRoleBoard(string channel)
+    {
+        m_Channel = channel;
+        if (channel == "a_s0086")
+        {
+            // The first start of this channel downloads its expansion file and quits.
+            Play("wait " + A + "CheckObb/ObbTishiBoard/OkButton", "touch " + A + "CheckObb/ObbTishiBoard/OkButton", "wait 10");
+        }
+        string output = Play("wait " + Create + "Cards", "quit");
+
+        Assert.Contains("account=" + channel + "sdkplayer1 ostype", ServerLog);
+        Assert.Contains("-> 2 login_code=0", ServerLog);
+        Assert.DoesNotContain("! no active object", output);
+    }
+
+    [Fact]
+    public void AChannelLoginWithAForgedSessionOrAnotherAccountIsRefused()
+    {
+        foreach (string channel in new[] { "a_sbdzf", "a_skeke", "IOS__PP" })
+        {
+            m_Channel = channel;
+            Environment.SetEnvironmentVariable(channel == "IOS__PP" ? "SDK_ACCOUNT" : "SDK_SESSION", "forged");
+            try
+            {
+                Play("wait " + A + "ScreenFlowWord", "quit");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(channel == "IOS__PP" ? "SDK_ACCOUNT" : "SDK_SESSION", null);
+            }
+        }
+
+        Assert.Equal(3, Count(ServerLog, "-> 2 login_code=1 (channel session not known)"));
+        Assert.DoesNotContain("login_code=0", ServerLog);
     }
 
     [Fact]
@@ -233,6 +302,33 @@ public class StartupTests : PlayerSession
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 1001", ServerLog);
         Assert.Contains("MainBroad(Clone)/M_top/Map/Label label: Map 1001", shown[2]);
         Assert.DoesNotContain("LoginBroad(Clone)", shown[2]);
+    }
+
+    [Fact]
+    public void AReconnectWhileTheServerIsDownIsToldOverTheLoginAndAStartOnceItIsUpEntersTheGame()
+    {
+        const string Popbox = A + "Popbox1Broad(Clone)";
+        StringBuilder output = new StringBuilder();
+        Process player = StartPlayer(output, EnterGame("player9", "wait " + Popbox, "wait 10",
+            "touch " + Popbox + "/Button(center)", "wait 12s", "show " + A, "touch " + Popbox + "/Button(center)", "wait 8s",
+            "touch \"" + Login + "Start Button\"", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "show " + A + "MainBroad(Clone)/M_top/Map", "quit"));
+        for (int i = 0; i < 600 && !ServerLog.Contains("SendLoadOkSceneMsg"); i++) System.Threading.Thread.Sleep(100);
+        m_Server.Kill();
+        for (int i = 0; i < 600 && !Shown(output).Contains("No answer from the server"); i++) System.Threading.Thread.Sleep(100);
+        StartServer(string.Empty);
+        Finish(player);
+
+        string[] shown = Shown(output).Split("> show ");
+        Assert.Contains("Popbox1Broad(Clone)/Label(noticeCenter) label: No answer from the server", shown[1]);
+        Assert.DoesNotContain("MainBroad(Clone)/M_", shown[1]);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 1001", ServerLog);
+        Assert.Contains("Label label: Map 1001", shown[2]);
+    }
+
+    static string Shown(StringBuilder output)
+    {
+        lock (output) return output.ToString();
     }
 
     [Fact]
