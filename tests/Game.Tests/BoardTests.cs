@@ -62,6 +62,11 @@ public class BoardTests
         Assert.False(string.IsNullOrEmpty(ui.m_SrcName), manager + " names no board");
         int errors = PlayerLoop.ExceptionCount;
 
+        if (manager == "WishPoolManager")
+        {
+            // The server names the pool's partner on entering (RecvWishPartnerMsg).
+            WishPoolManager.Get().SetPartner(710001);
+        }
         if (manager == "FaBaoSelectManager")
         {
             // Opened from the role board.
