@@ -16,6 +16,10 @@ public class ObjManager
     // 打坐时周围不能有怪物和NPC的距离
     float m_fDaZuoDistance = 5f;
 
+    // Where the player stood and how many objects there were at the last tick.
+    Vector3 m_MePos;
+    int m_ObjCount;
+
     public static ObjManager Get()
     {
         if (m_Instance == null)
@@ -44,7 +48,8 @@ public class ObjManager
     }
 
     /// <summary>
-    /// Objects made or destroyed during the tick are seen from the next one.
+    /// Objects made or destroyed during the tick are seen from the next one. Once the player has
+    /// moved, or objects came or went, the monster arrow sorts its lists again.
     /// </summary>
     public void Tick()
     {
@@ -54,6 +59,13 @@ public class ObjManager
             {
                 obj.Tick();
             }
+        }
+        ObjMe me = GameMain.m_sGameMain.m_Me;
+        if (me != null && (me.GetPosition() != m_MePos || m_ObjArray.Count != m_ObjCount))
+        {
+            m_MePos = me.GetPosition();
+            m_ObjCount = m_ObjArray.Count;
+            MonsterDirGuideManger.Get().m_bIsNeedSort = true;
         }
     }
 
