@@ -1,5 +1,6 @@
 /// <summary>
-/// The server took the skill out of a shortcut slot (the reply to SkillDelSlotMsg).
+/// The server took the skill out of a shortcut slot (the reply to SkillDelSlotMsg): the slot is
+/// emptied and drawn empty.
 /// </summary>
 public class RecvSkillDelSlotMsg : NetMsg
 {
@@ -23,6 +24,7 @@ public class RecvSkillDelSlotMsg : NetMsg
 		if (ShortcutManager.Get().m_shortcutBroad != null)
 		{
 			ShortcutManager.Get().m_shortcutBroad.RecvDelShortcut(slotPos);
+			ShortcutManager.Get().m_shortcutBroad.ShowShortcut(ShortcutManager.Get().m_shortcutBroad.m_shortcutInfoList[slotPos]);
 		}
 		if (SkillManager.Get().m_skillBroad != null)
 		{

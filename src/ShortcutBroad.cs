@@ -171,7 +171,7 @@ public class ShortcutBroad : MonoBehaviour
     public void RecvDelShortcut(int slotid)
     {
         this.m_shortcutInfoList[slotid].m_cdSprite.fillAmount = 0f;
-        // Only the data id is cleared here; the icon stays until ShowShortcut runs for the slot.
+        // Only the data id is cleared here; the caller draws the slot again (ShowShortcut).
         this.m_shortcutInfoList[slotid].m_shortcutdata.m_shortcutID = 0;
     }
 

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// In NGUI this component turns touches into messages on the touched object: OnPress(true),
-/// OnSelect(true), OnPress(false), then OnClick, OnDrag(Vector2) while moving, OnInput(string) to
-/// the selected object. Here there is no touch screen: whoever acts for a finger finds the collider
-/// that takes it (Raycast), sets lastHit, lastTouchPosition, currentCamera and hoveredObject, sends
-/// those messages (Notify) and sets selectedObject, which tells the old and the new object
-/// OnSelect(false) and OnSelect(true) as NGUI does.
+/// In NGUI this component turns touches into messages on the touched object: OnPress(true) (and
+/// OnSelect(false) to the selected object, if another), OnDrag(Vector2) while moving, then
+/// OnPress(false), OnSelect(true) and OnClick when lifted on it (OnDrop to the object it is lifted
+/// over after a drag), OnInput(string) to the selected object. Here there is no touch screen:
+/// whoever acts for a finger finds the collider that takes it (Raycast), sets lastHit,
+/// lastTouchPosition, currentCamera and hoveredObject, sends those messages (Notify) and sets
+/// selectedObject, which tells the old and the new object OnSelect(false) and OnSelect(true) as
+/// NGUI does.
 /// </summary>
 public class UICamera : MonoBehaviour
 {

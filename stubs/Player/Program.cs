@@ -19,7 +19,8 @@
 //   key NAME            a key (KeyCode name, e.g. Tab) pressed and released
 //   type PATH TEXT      put TEXT into the input at PATH
 //   wait N | Ns | PATH  wait N frames, N seconds, or until the object at PATH is active (30 s at most)
-//   show PATH           print the active labels and sprites under PATH (a turned sprite with its angle; a widget asked for, its local position)
+//   show PATH           print the active labels and sprites under PATH (a turned sprite with its angle, a clear one marked;
+//                       a widget asked for, its local position)
 //   quit
 using System;
 using System.Globalization;
@@ -183,6 +184,7 @@ static class Program
                 if (go != null)
                 {
                     UICamera.Notify(go, "OnPress", false);
+                    UICamera.selectedObject = go;
                     UICamera.Notify(go, "OnClick", null);
                     UICamera.hoveredObject = null;
                 }
@@ -233,6 +235,8 @@ static class Program
 
     // A finger put down as NGUI's UICamera takes it: on the collider that its ray from the UI camera
     // meets at the spot of the object aimed at, with the camera's state set; null when none does.
+    // As NGUI 2.x, a press on another object than the selected one deselects that (OnSelect(false));
+    // the pressed object is selected when the finger is lifted on it (OnSelect(true)).
     static GameObject Press(GameObject aimed)
     {
         RaycastHit hit;
@@ -249,15 +253,15 @@ static class Program
         UICamera.lastTouchPosition = new Vector2(screen.x, screen.y);
         UICamera.hoveredObject = go;
         UICamera.Notify(go, "OnPress", true);
-        UICamera.selectedObject = go;
+        if (go != UICamera.selectedObject) UICamera.selectedObject = null;
         return go;
     }
 
     // A finger put down (on the UI object aimed at, or at a screen point), moved by delta in the next
     // frame, held, then lifted: Input reports it as a touch, and what NGUI's ray met gets OnPress and
-    // OnDrag (no OnClick after a drag). Moved to the spot of the object dropOn instead, the finger is
-    // lifted over it: as NGUI's UICamera, the collider that a touch there takes, if not the one
-    // pressed, gets OnDrop(the pressed object).
+    // OnDrag (no OnClick after a drag), and is selected if the finger is lifted still on it. Moved to
+    // the spot of the object dropOn instead, the finger is lifted over it: as NGUI's UICamera, the
+    // collider that a touch there takes, if not the one pressed, gets OnDrop(the pressed object).
     static void Drag(GameObject aimed, Vector2 at, Vector2 delta, int frames, GameObject dropOn = null)
     {
         GameObject ui = aimed != null ? Press(aimed) : null;
@@ -289,8 +293,20 @@ static class Program
                 UICamera.hoveredObject = over.collider.gameObject;
                 UICamera.Notify(over.collider.gameObject, "OnDrop", ui);
             }
+            else if (dropOn == null && Within(ui, to))
+            {
+                UICamera.selectedObject = ui;
+            }
             UICamera.hoveredObject = null;
         });
+    }
+
+    // Whether the screen pixel lies on the object's collider, as the UI camera sees it.
+    static bool Within(GameObject go, Vector2 at)
+    {
+        Bounds b = go.GetComponent<Collider>().bounds;
+        Vector3 lo = UICamera.currentCamera.WorldToScreenPoint(b.min), hi = UICamera.currentCamera.WorldToScreenPoint(b.max);
+        return at.x >= Math.Min(lo.x, hi.x) && at.x <= Math.Max(lo.x, hi.x) && at.y >= Math.Min(lo.y, hi.y) && at.y <= Math.Max(lo.y, hi.y);
     }
 
     // Words separated by spaces; "..." keeps a path or text with spaces together.
@@ -319,7 +335,7 @@ static class Program
         UILabel label = t.GetComponent<UILabel>();
         if (label != null && label.enabled && label.text.Length > 0) Console.WriteLine("  " + path + " label: " + label.text);
         UISprite sprite = t.GetComponent<UISprite>();
-        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) Console.WriteLine("  " + path + " sprite: " + sprite.spriteName + (Math.Round(t.eulerAngles.z) % 360 != 0 ? " turned " + Math.Round(t.eulerAngles.z) : string.Empty));
+        if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) Console.WriteLine("  " + path + " sprite: " + sprite.spriteName + (Math.Round(t.eulerAngles.z) % 360 != 0 ? " turned " + Math.Round(t.eulerAngles.z) : string.Empty) + (sprite.alpha == 0f ? ", clear" : string.Empty));
         for (int i = 0; i < t.childCount; i++)
         {
             Transform c = t.GetChild(i);

@@ -135,4 +135,28 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "SendChangeSceneMsg scene 9101"));
         Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
     }
+
+    // W8: a skill moved to another slot of the skill board's bar, or dragged out of it, leaves its
+    // slot on the main screen's bar empty (drawn clear, no skill), and the next touch elsewhere
+    // does not put it back.
+    [Fact]
+    public void ASkillDraggedOutOfTheBarLeavesItsSlotEmpty()
+    {
+        const string Fali = A + "SkillBroad(Clone)/Fali Panel/", Bar = A + "ShortcutBroad(Clone)/Shortcuts/";
+        StartServerWithRole("skills=21101:-1;21201:-1\nguide=30", string.Empty);
+        string output = Play(EnterGame("takeout", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(3skill)\"",
+            "wait " + A + "SkillBroad(Clone)", "wait 10",
+            "touch \"" + Fali + "Pivot/1_1Skill 21121101\"", "touch \"" + Fali + "ShortCutBtn1\"",
+            "touch \"" + Fali + "Pivot/1_2Skill 21221201\"", "touch \"" + Fali + "ShortCutBtn2\"", "wait 10",
+            "touch \"" + Fali + "Pivot/1_1Skill 21121101\"", "touch \"" + Fali + "ShortCutBtn3\"", "wait 10",
+            "drag \"" + Fali + "ShortCutBtn2\" 0 -300", "wait 10", "touch \"" + Fali + "Pivot/1_1Skill 21121101\"", "wait 10",
+            "touch \"" + Fali + "Close Button\"", "wait 10", "show " + Bar, "quit"));
+
+        Assert.Contains("RecvSkillDelSlotMsg slot 0", ServerLog);
+        Assert.Contains("RecvSkillDelSlotMsg slot 1", ServerLog);
+        Assert.Equal(1, Count(ServerLog, " SkillAddSlotMsg skill 21201"));
+        Assert.Contains("Shortcut1/Icon sprite: 211, clear", output);
+        Assert.Contains("Shortcut2/Icon sprite: 212, clear", output);
+        Assert.Contains("Shortcut3/Icon sprite: 211\n", output.Replace("\r", string.Empty));
+    }
 }
