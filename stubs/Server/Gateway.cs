@@ -14,7 +14,8 @@
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg) and the next main-line task (GatewayTasks.cs), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
 // with the role alive again (RecvMeReliveMsg); in an arena the lineup's partners stand on the map
-// (RecvSoldierEnterMsg), each unfrozen by SendChallengeUnfreezeMsg; SendLoadOkSceneMsg is noted. A role that enters from a second
+// (RecvSoldierEnterMsg), each unfrozen by SendChallengeUnfreezeMsg; SendLoadOkSceneMsg is answered
+// with the role's title and its own buffs. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
 // A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
@@ -67,6 +68,7 @@ public partial class Gateway : TcpService
             if (conn.m_Role != null)
             {
                 SendTitle(conn, conn.m_Role);
+                SendBuffs(conn, conn.m_Role.m_Id);
                 LoadedArena(conn, conn.m_Role);
             }
         }
