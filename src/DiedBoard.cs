@@ -18,6 +18,12 @@ public class DiedBoard : MonoBehaviour
         GameUI.Get().m_GameList.Add(DiedReliveManager.Get());
     }
 
+    // Shown for the first time, the board came after the manager's Show: it counts down from here.
+    void Start()
+    {
+        Reset();
+    }
+
     void Update()
     {
         if (m_TimeLeft > 0 && m_Timer.TimePass(1f))
@@ -95,7 +101,6 @@ public class DiedBoard : MonoBehaviour
 
     void Relive(byte type, byte cost)
     {
-        m_Timer.Stop();
         SendMeReliveMsg msg = new SendMeReliveMsg();
         msg.m_type = type;
         msg.m_Cost = cost;

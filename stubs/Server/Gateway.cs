@@ -160,11 +160,23 @@ public partial class Gateway : TcpService
         }
         else if (head.m_ID == Ids.MeRelive && conn.m_Role != null)
         {
-            // SendMeReliveMsg.FomatMsg: type (0 in place, 1 back to the main town), cost
+            // SendMeReliveMsg.FomatMsg: type (0 in place, 1 back to the main town), cost. In place it
+            // takes the revive item 2200025 (cost 0, RecvItemChangeMsg) or cost yuanbao
+            // (RecvChangeMoneyMsg), and without them it is refused.
             byte type = NetMsg.UnFormatByte();
             byte cost = NetMsg.UnFormatByte();
             NetMsg.EndUnFormat();
-            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendMeReliveMsg type " + type + " cost " + cost);
+            bool paid = type != 0 || (cost == 0 ? TakeItems(conn, conn.m_Role, 2200025, 1) : conn.m_Role.m_YuanBao >= cost);
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendMeReliveMsg type " + type + " cost " + cost + (paid ? string.Empty : ", without the revive item or the yuanbao, not served"));
+            if (!paid)
+            {
+                return;
+            }
+            if (type == 0 && cost > 0)
+            {
+                conn.m_Role.m_YuanBao -= cost;
+                SendMoney(conn, conn.m_Role);
+            }
             Relive(conn, conn.m_Role, type);
         }
         else if (head.m_ID == Ids.ChallengeUnfreeze && conn.m_Role != null)

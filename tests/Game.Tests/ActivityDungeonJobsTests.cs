@@ -10,11 +10,12 @@ public class ActivityDungeonJobsTests : PlayerSession
 
     // Dungeon 9101's last kill brings its grade award; two cards are picked for globalconf
     // choosecard1 and choosecard2 (10 and 20 yuanbao of 30), a third is refused for want of
-    // yuanbao, and leaving goes back to town.
+    // yuanbao, and leaving goes back to town. The role outlasts the monster and loses a third of
+    // its life (grade 1).
     [Fact]
     public void TheLastKillOfADungeonShowsTheRewardCardsAndTwoArePicked()
     {
-        StartServerWithRole("yuanbao=30", " --firstmap 9101");
+        StartServerWithRole("yuanbao=30\nhp=300", " --firstmap 9101");
         string output = Play(EnterGame("card15", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Reward + "ChouJiangPanel", "wait 8s",
             "show " + Reward, "touch " + Reward + "ChouJiangPanel/jiangli2", "wait 1s", "touch " + Reward + "ChouJiangPanel/jiangli4", "wait 3s",
             "touch " + Reward + "ChouJiangPanel/jiangli1", "wait 5", "show " + A + "ScreenFlowWord", "show " + Reward + "ChouJiangPanel",

@@ -105,6 +105,8 @@ public class StartupTests : PlayerSession
     public void TheWorldMapEntersAnOpenDungeonWhereAutoBattleWalksToItsMonsterAndKillsIt()
     {
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        // a role with the life to outlast the dungeon's monster
+        StartServerWithRole("hp=200", string.Empty);
         string output = Play(EnterGame("player6",
             "touch " + A + "MainBroad(Clone)/M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "show " + Tips,

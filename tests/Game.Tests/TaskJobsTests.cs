@@ -106,7 +106,7 @@ public class TaskJobsTests : PlayerSession
     public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
     {
         const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
-        StartServerWithRole("level=4", " --firstmap 9101");
+        StartServerWithRole("level=4\nhp=200", " --firstmap 9101");
         string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
             "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "quit"));
 
@@ -122,7 +122,7 @@ public class TaskJobsTests : PlayerSession
     {
         const string Quick = A + "MainBroad(Clone)/M_top/Top/But(7kuaisuwancheng)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
         // No reward cards after the kills, whose board would cover the quick-finish button.
-        StartServerWithRole("vip=1\nyuanbao=10\n[map9101]\ncards=", " --firstmap 9101");
+        StartServerWithRole("vip=1\nyuanbao=10\nhp=200\n[map9101]\ncards=", " --firstmap 9101");
         Play(EnterGame("quick1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 12s", "quit"));
         string output = Play(Then(LogIn("quick1", "secret"), "wait " + A + "MainBroad(Clone)", "wait " + Quick, "touch " + Quick, "wait " + Ok, "wait 5",
             "touch " + Ok, "wait 10", "show " + A + "ScreenFlowWord", "wait 3s", "touch " + Quick, "wait " + Ok, "wait 5", "touch " + Ok, "wait 10",

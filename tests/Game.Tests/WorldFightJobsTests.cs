@@ -35,24 +35,32 @@ public class WorldFightJobsTests : PlayerSession
         Assert.Contains("Level/Label label: 2", shown[2]);
     }
 
+    // A new role that hits dungeon 9101's monster softly dies to its blows; the death board counts
+    // the map's revive time (ms) down in seconds. A revive in place takes the revive pill and
+    // gives full life; dead again without a pill or the yuanbao, it is refused, and the board's
+    // other button revives the role in town.
     [Fact]
-    public void ARoleOfLowLifeDiesShowsTheDeathBoardAndRevivesInPlaceThenInTown()
+    public void ARoleDiesInTheDungeonAndRevivesInPlaceForItsPillThenInTown()
     {
-        StartServerWithRole("hp=20", " --firstmap 9101");
+        StartServerWithRole("attack=5\nitems=2200025:1", " --firstmap 9101");
         string output = Play(EnterGame("fight2", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Died, "wait 10",
-            "show " + Muster + "/zhandou", "touch " + Died + "/Button(fuhuo)", "wait 10", "show " + Muster + "/zhandou",
-            "wait " + Died, "wait 10", "touch " + Died + "/Button(huicheng)", "wait 2s", "show " + Main + "M_top/Map",
-            "quit"));
+            "show " + Died, "wait 2s", "show " + Died, "touch " + Died + "/Button(fuhuo)", "wait 10", "show " + Muster + "/zhandou",
+            "wait " + Died, "wait 10", "touch " + Died + "/Button(fuhuo)", "wait 1s", "show " + Died,
+            "touch " + Died + "/Button(huicheng)", "wait 2s", "show " + Main + "M_top/Map", "quit"));
 
         Assert.Contains("RecvObjHPMsg 100001 hp 0, 57 RecvNPCStandMsg 9101001", ServerLog);
-        Assert.Contains("SendMeReliveMsg type 0 cost 1", ServerLog);
-        Assert.Contains("RecvMeReliveMsg role 100001 hp 20 map 9101 at 32,32", ServerLog);
-        Assert.Contains("SendMeReliveMsg type 1", ServerLog);
-        Assert.Contains("RecvMeReliveMsg role 100001 hp 20 map 8100", ServerLog);
+        Assert.Contains("id 2200025 count 0", ServerLog);
+        Assert.Contains("SendMeReliveMsg type 0 cost 0", ServerLog);
+        Assert.Contains("RecvMeReliveMsg role 100001 hp 100 map 9101 at 32,32", ServerLog);
+        Assert.Contains("SendMeReliveMsg type 0 cost 1, without the revive item or the yuanbao, not served", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "RecvMeReliveMsg"));
+        Assert.Contains("RecvMeReliveMsg role 100001 hp 100 map 8100", ServerLog);
         string[] shown = output.Split("> show ");
-        Assert.Contains("Label(HP) label: 0/20", shown[1]);
-        Assert.Contains("Label(HP) label: 20/20", shown[2]);
-        Assert.Contains("label: Map 8100", shown[3]);
+        Assert.Contains("Label(time) label: 10", shown[1]);
+        Assert.Contains("Label(time) label: 8", shown[2]);
+        Assert.Contains("Label(HP) label: 100/100", shown[3]);
+        Assert.Contains("Label(time) label: 9", shown[4]);
+        Assert.Contains("label: Map 8100", shown[5]);
     }
 
     // In the arena the lineup's two partners stand on the map; the bar summons the first, then,

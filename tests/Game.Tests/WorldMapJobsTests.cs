@@ -39,7 +39,7 @@ public class WorldMapJobsTests : PlayerSession
         const string Mini = A + "MiniMapBroad(Clone)";
         const string Chang = "touch \"" + A + "MainBroad(Clone)/M_Right/right/Button(Chang)\"";
         // a dungeon without reward cards: no reward board covers the screen after the kill
-        StartServerWithRole("level=1\n[map9101]\ncards=", " --firstmap 9101");
+        StartServerWithRole("level=1\nhp=200\n[map9101]\ncards=", " --firstmap 9101");
         string output = Play(EnterGame("mmap03", Chang, "wait 1s", "show " + Mini,
             "touch \"" + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)\"", "wait 8s", "show " + Mini,
             Chang, "wait 10", "show " + Mini, "quit"));

@@ -43,7 +43,9 @@ public class WorldMoveJobsTests : PlayerSession
     {
         const string Main = A + "MainBroad(Clone)/", GuaJi = "\"" + Main + "M_top/Top/Button(1guaji)\"";
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
-        // In town the button is not shown; in the dungeon it goes on, two tactics, then off.
+        // In town the button is not shown; in the dungeon it goes on, two tactics, then off. The
+        // role has the life to outlast the dungeon's monster.
+        StartServerWithRole("hp=200", string.Empty);
         string output = Play(EnterGame("fighter", "touch " + GuaJi,
             "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s",
