@@ -65,6 +65,7 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+            conn.m_Loading = false;
             if (conn.m_Role != null)
             {
                 SendTitle(conn, conn.m_Role);
@@ -313,6 +314,10 @@ public partial class Gateway : TcpService
         {
             FriendList(conn);
         }
+        else if (head.m_ID == (ushort)MSG_ID.MSG_ID_FRIEND_FAST_ADD && conn.m_Role != null)
+        {
+            FriendFastAdd(conn);
+        }
         else if (head.m_ID == (ushort)MSG_ID.MSG_ID_CHATWINDOW && conn.m_Role != null)
         {
             ChatWindow(conn);
@@ -376,6 +381,14 @@ public partial class Gateway : TcpService
             Log.Line(conn.m_Name + " <- " + head.m_ID + " CultiBeginMsg, rounds left " + conn.m_Role.m_CultiTimes);
             CultivateBegin(conn, conn.m_Role);
         }
+        else if (head.m_ID == new SendCultivatePrizeMsg().m_ID && conn.m_Role != null)
+        {
+            // SendCultivatePrizeMsg.FomatMsg: the partner (cultivateID)
+            int partner = NetMsg.UnFormatInt();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendCultivatePrizeMsg partner " + partner);
+            CultivatePrize(conn, conn.m_Role, partner);
+        }
         else if (head.m_ID == new SeReZazenBeginMsg().m_ID && conn.m_Role != null)
         {
             // SeReZazenBeginMsg.FomatMsg: an int (0)
@@ -383,6 +396,14 @@ public partial class Gateway : TcpService
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SeReZazenBeginMsg");
             ZazenBegin(conn, conn.m_Role);
+        }
+        else if (head.m_ID == new SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg().m_ID && conn.m_Role != null)
+        {
+            // SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg.FomatMsg: the tier (ZazenAwardType)
+            byte tier = NetMsg.UnFormatByte();
+            NetMsg.EndUnFormat();
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendNM_SPC_ZAZENOFFLINEAWARDCHOOSEMsg tier " + tier);
+            ZazenChoose(conn, conn.m_Role, tier);
         }
         else if (head.m_ID == new RecvHellHuoDongTimeMsg().m_ID && conn.m_Role != null)
         {
@@ -444,6 +465,22 @@ public partial class Gateway : TcpService
         else if (head.m_ID == new SendAcceptLoopTaskMsg().m_ID && conn.m_Role != null)
         {
             AcceptLoopTask(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendQueryNewLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            RefreshLoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendQueryFinishLoopTaskMsg().m_ID && conn.m_Role != null)
+        {
+            FinishLoopTasks(conn, head.m_ID);
+        }
+        else if (head.m_ID == new TaskGiveUpMsg().m_ID && conn.m_Role != null)
+        {
+            GiveUp(conn, head.m_ID);
+        }
+        else if (head.m_ID == new SendAcceptSkyTaskMsg().m_ID && conn.m_Role != null)
+        {
+            AcceptSkyTask(conn, head.m_ID);
         }
         else if (head.m_ID == new SendNewComerGuidMsg().m_ID && conn.m_Role != null)
         {
@@ -532,6 +569,14 @@ public partial class Gateway : TcpService
         else if ((head.m_ID == s_DanBuff || head.m_ID == s_DanSweep || head.m_ID == s_DanFinish || head.m_ID == s_DanAward) && conn.m_Role != null)
         {
             DanGuard(conn, head.m_ID);
+        }
+        else if (head.m_ID == s_DanChallenge && conn.m_Role != null)
+        {
+            DanChallenge(conn);
+        }
+        else if (head.m_ID == s_LoadSceneState && conn.m_Role != null)
+        {
+            LoadSceneState(conn);
         }
         else if (head.m_ID == s_SeaBuy && conn.m_Role != null)
         {
@@ -636,7 +681,8 @@ public partial class Gateway : TcpService
 
     // RecvSpcInfoMsg.UnFomatMsg: guid, name, class, gender, level, head, vip, hp, maxHp, anger,
     // maxAnger, exp, needExp, attack, defense, roar, attack power, vim, gold, yuanbao, bag grids,
-    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen). Full life, no rage yet.
+    // storehouse grids, fame, stamina, the fabao open ([role] fabaoopen), the rank ([role] rank, 1
+    // when unset), the VIP and total-recharge prizes taken (a bit a level). Full life, no rage yet.
     void SendInfo(Connection conn, Role role)
     {
         Ids.Head(Ids.RecvSpcInfo);
@@ -658,8 +704,12 @@ public partial class Gateway : TcpService
         NetMsg.FormatInt(role.m_Fame);
         NetMsg.FormatInt(role.m_Stamina);
         NetMsg.FormatByte((byte)m_Settings.GetInt("role", "fabaoopen", 0));
+        NetMsg.FormatByte((byte)m_Settings.GetInt("role", "rank", 1));
+        NetMsg.FormatInt(role.m_VipFlag);
+        NetMsg.FormatInt(role.m_TotalPayFlag);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcInfo + " RecvSpcInfoMsg role " + role.m_Id + " " + role.m_Name + " level " + role.m_Level + " vip " + role.m_Vip + " gold " + role.m_Gold + " yuanbao " + role.m_YuanBao + " fame " + role.m_Fame + " stamina " + role.m_Stamina
+            + " prizes taken vip " + role.m_VipFlag + " total " + role.m_TotalPayFlag);
     }
 
     // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner), guid, master guid, general id,
@@ -734,9 +784,16 @@ public partial class Gateway : TcpService
 
     // RecvWingLoginPushMsg.UnFomatMsg: master guid, wing id, wing level, blessing, progress,
     // total time, time left, an int, low count, four YuHua partner ids, a string, a byte. No
-    // timer yet.
+    // timer yet. A role without a wing is given the first at level 1 (the wing board counts its
+    // ranks from 1000001001, WingBoard.cs:169, and reads wing_upgrade from level 1), once its
+    // newcomer guide has reached the wing's step (36, MainBroad.cs:1433), which opens the wing button.
     static void SendWing(Connection conn, Role role)
     {
+        if (role.m_WingId == 0 && role.m_Guide >= 36)
+        {
+            role.m_WingId = 1000001001;
+            role.m_WingLevel = 1;
+        }
         Ids.Head(Ids.RecvWingLoginPush);
         NetMsg.FormatInt64(role.m_Id);
         NetMsg.FormatInt(role.m_WingId);
@@ -794,6 +851,7 @@ public partial class Gateway : TcpService
     void EnterMap(Connection conn, Role role, byte mode)
     {
         int id = role.m_MapId;
+        conn.m_Loading = true;
         role.m_PosX = Fixed(Map(id, "x"));
         role.m_PosZ = Fixed(Map(id, "z"));
         string scene = Map(id, "scene");

@@ -12,10 +12,11 @@
 // next dungeon (RecvHelpfulPartnerChooseResMsg), and a hell joined (GatewayEvents.cs) brings it
 // along (RecvHelpfulPartnerInfoMsg). The seven stars: on entering
 // (RecvBeiDouQiXingInfoMsg); a star unlocked (SeReBeiDouQiXingUnlockMsg) or its exclusive partner
-// refreshed (SeReBeiDouQiXingRefreshPartnerMsg) is answered with the star's exclusive partner, one
-// of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
+// refreshed (SeReBeiDouQiXingRefreshPartnerMsg) for its price (StarPrice) is answered with the
+// star's exclusive partner, one of the role's partners in turn; a partner of the role put on an unlocked star, or taken off it
 // (SeReBeiDouQiXingChangePartnerMsg), with the partner now on it.
 using System;
+using GCGame.Table;
 
 public partial class Gateway
 {
@@ -83,6 +84,11 @@ public partial class Gateway
         {
             return;
         }
+        if (!StarPrice(conn, role, unlock, pos))
+        {
+            Log.Line(conn.m_Name + " -> " + id + " " + name + " star " + pos + ": too few items and yuanbao, not served");
+            return;
+        }
         int next = unlock ? pos : role.m_Partners.IndexOf(role.m_StarExclusive[pos]) + 1;
         role.m_StarExclusive[pos] = role.m_Partners[next % role.m_Partners.Count];
         Ids.Head(id);
@@ -90,6 +96,36 @@ public partial class Gateway
         NetMsg.FormatInt(role.m_StarExclusive[pos]);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + " " + name + " star " + pos + " exclusive partner " + role.m_StarExclusive[pos]);
+    }
+
+    // Takes the price of a star, as BeiDouQiXingManager checks it: unlocked, position_info's open_item
+    // of globalconf beidoukaiqi's item, or else the items held and the rest of open_cost in yuanbao
+    // (an item held counts the globalconf row of its id's yuanbao); refreshed, one of beidoushuaxin's
+    // item, or else the yuanbao of its id's globalconf row. The items go from the bag
+    // (RecvItemChangeMsg), the yuanbao are told (RecvChangeMoneyMsg); false, and nothing taken, when
+    // the role has too little.
+    bool StarPrice(Connection conn, Role role, bool unlock, int pos)
+    {
+        Table stars = m_Settings.ReadTable("position_info");
+        int item = Convert.ToInt32(GlobalValue(unlock ? "beidoukaiqi" : "beidoushuaxin"));
+        int need = unlock ? Convert.ToInt32(stars.GetIniData(pos.ToString(), "open_item")) : 1;
+        int cost = Convert.ToInt32(unlock ? stars.GetIniData(pos.ToString(), "open_cost") : GlobalValue(item.ToString()));
+        int worth = unlock ? Convert.ToInt32(GlobalValue(item.ToString())) : 0;
+        int held = 0;
+        role.m_Bag.FindAll(i => i.m_Id == item).ForEach(i => held += i.m_Count);
+        if (held >= need)
+        {
+            return TakeItems(conn, role, item, need);
+        }
+        int yuanbao = Math.Max(0, cost - worth * held);
+        if (role.m_YuanBao < yuanbao)
+        {
+            return false;
+        }
+        TakeItems(conn, role, item, held);
+        role.m_YuanBao -= yuanbao;
+        SendMoney(conn, role);
+        return true;
     }
 
     // SeReBeiDouQiXingChangePartnerMsg.FomatMsg: posid, partnerid (0 takes the partner off). A
@@ -291,8 +327,10 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerChooseResMsg " + err);
     }
 
-    // A hell joined (GatewayEvents.cs: HellJoin) has the helper partner the role chose before
-    // (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id; -1 none).
+    // A hell joined (GatewayEvents.cs: HellJoin) or the dan house entered (GatewayArena.cs:
+    // DanChallenge) has the helper partner the role chose before
+    // (RecvHelpfulPartnerInfoMsg: the master's guid, the partner's guid, its general id; 0 none, as
+    // -1 keeps the partner bar waiting for a helper).
     void SendHelperPartner(Connection conn, Role role)
     {
         Role helper = State.FindRole(role.m_HelperMaster);
@@ -301,7 +339,7 @@ public partial class Gateway
         Ids.Head(id);
         NetMsg.FormatInt64(index >= 0 ? helper.m_Id : 0);
         NetMsg.FormatInt64(index >= 0 ? helper.m_Id * 1000 + index + 1 : 0);
-        NetMsg.FormatInt(index >= 0 ? role.m_HelperPartner : -1);
+        NetMsg.FormatInt(index >= 0 ? role.m_HelperPartner : 0);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + id + " RecvHelpfulPartnerInfoMsg " + (index >= 0 ? "partner " + role.m_HelperPartner + " of " + helper.m_Name : "none"));
         role.m_HelperMaster = 0;

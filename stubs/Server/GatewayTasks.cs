@@ -4,7 +4,12 @@
 // (Type 6) handed in are counted and told on entering and after each (RecvSkyTaskCountMsg). The tracker's
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
-// (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back.
+// (RecvNewComerGuidMsg); the client itself goes on to the next guide, so nothing is sent back but
+// the first wing at the wing's step (SendWing).
+// TaskGiveUpMsg for a task of the role drops it (RecvTaskOverMsg). SendAcceptSkyTaskMsg gives the
+// role the sky task of the quality asked, numbered as the client numbers it from the sky tasks
+// done (6000 + quality * 100 + done + 1), a task_main Type 6 row (RecvTaskNewMsg, type 6); with
+// globalconf TianTingTaskUpLimit done, or no such row, it is refused (RecvSkyTaskResultMsg 46).
 // A dungeon (maptype 2) whose monsters the role has all killed is cleared (its score in
 // RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
 // costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
@@ -64,6 +69,52 @@ public partial class Gateway
         }
     }
 
+    // TaskGiveUpMsg.FomatMsg: taskID. RecvTaskOverMsg.UnFomatMsg: errID (0 dropped), taskID.
+    void GiveUp(Connection conn, ushort id)
+    {
+        int task = NetMsg.UnFormatInt();
+        NetMsg.EndUnFormat();
+        bool held = conn.m_Role.m_Tasks.Remove(task);
+        Log.Line(conn.m_Name + " <- " + id + " TaskGiveUpMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
+        if (!held)
+        {
+            return;
+        }
+        Ids.Head(Ids.RecvTaskOver);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(task);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task + " given up");
+    }
+
+    // SendAcceptSkyTaskMsg.FomatMsg: quality (1 to 3). RecvSkyTaskResultMsg.UnFomatMsg: errorid.
+    void AcceptSkyTask(Connection conn, ushort id)
+    {
+        byte quality = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        int task = 6000 + quality * 100 + role.m_SkyFinished + 1;
+        bool open = role.m_SkyFinished < int.Parse(Or(GlobalValue("TianTingTaskUpLimit"), "0"))
+            && m_Settings.ReadTable("task_main").GetIniData(task.ToString(), "Type") == "6";
+        Log.Line(conn.m_Name + " <- " + id + " SendAcceptSkyTaskMsg quality " + quality + ", task " + task + (open ? string.Empty : ", none on offer"));
+        if (!open)
+        {
+            ushort reply = new RecvSkyTaskResultMsg().m_ID;
+            Ids.Head(reply);
+            NetMsg.FormatByte(46);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + reply + " RecvSkyTaskResultMsg 46");
+            return;
+        }
+        role.m_Tasks[task] = 6;
+        Ids.Head(Ids.RecvTaskNew);
+        NetMsg.FormatInt(task);
+        NetMsg.FormatByte(6);
+        NetMsg.FormatByte(quality);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskNew + " RecvTaskNewMsg sky task " + task);
+    }
+
     // RecvSkyTaskCountMsg.UnFomatMsg: the sky tasks handed in (a byte), from which the client numbers
     // the sky tasks on offer
     void SendSkyCount(Connection conn, Role role)
@@ -93,6 +144,10 @@ public partial class Gateway
         NetMsg.EndUnFormat();
         conn.m_Role.m_Guide = (byte)(conn.m_Role.m_Guide + done);
         Log.Line(conn.m_Name + " <- " + id + " SendNewComerGuidMsg " + done + " done, guide step " + conn.m_Role.m_Guide);
+        if (conn.m_Role.m_WingId == 0 && conn.m_Role.m_Guide >= 36)
+        {
+            SendWing(conn, conn.m_Role);
+        }
     }
 
     // The living monsters (type 1) of the role's map.
@@ -121,6 +176,7 @@ public partial class Gateway
         role.m_Cleared.Add(role.m_MapId);
         Log.Line(conn.m_Name + " map " + role.m_MapId + " cleared");
         SendValidMaps(conn);
+        TrialsOpened(conn, role, role.m_MapId);
     }
 
     // RecvKuaiSuWanChengMsg.FomatMsg: m_err (0); the reply's m_err 1: short of yuanbao.

@@ -143,10 +143,13 @@ public class Role
     public List<string> m_Rides = new List<string>();
     [JsonIgnore]
     public int m_Riding;
-    // The cultivation rounds left.
+    // The cultivation rounds left, and whether the round begun has yet to give its prize.
     public int m_CultiTimes;
+    public bool m_CultiPrize;
     // Since when the role meditates (DateTime.MinValue: it does not).
     public DateTime m_ZazenSince = DateTime.MinValue;
+    // The exp of the rest reward offered on entering, until a paid tier is taken (0: none).
+    public int m_ZazenAward;
     // The hell: the tries made today, when the role last joined, the stages it passed and the
     // seconds it took.
     public short m_HellCnt;
@@ -164,6 +167,8 @@ public class Role
     public Dictionary<int, int> m_SkyBought = new Dictionary<int, int>();
     // The sky tasks (task_main Type 6) the role has handed in.
     public int m_SkyFinished;
+    // The loop-task refreshes the role asked for (each turns the qualities on offer on by one).
+    public int m_LoopRefresh;
     // The dungeons (maptype 2) whose monsters the role has all killed.
     public List<int> m_Cleared = new List<int>();
     // The sum recharged (RecvChangeMoneyMsg's recharge) and the VIP and total-recharge awards taken
@@ -210,7 +215,7 @@ public class Role
     // The dan-house guard: the day its tries were counted for (yyyy-MM-dd) and the tries used
     // then, the stage that can be swept ([role] danpass, then the best reached), the best stage of
     // the last run, the double-award buff, and a sweep: its state (0 none, 1 sweeping, 2 done), its
-    // last stage and when it is done (DateTime ticks).
+    // last stage and when it is done (DateTime ticks), and the stage of the run under way (0 none).
     public string m_DanDay = string.Empty;
     public int m_DanUsed;
     public int m_DanPass;
@@ -219,6 +224,7 @@ public class Role
     public byte m_DanSweep;
     public int m_DanSweepEnd;
     public long m_DanSweepDone;
+    public int m_DanStage;
     // The sea market (DingHaiShenZhen): the day of the last sign-in (yyyy-MM-dd), and for each of
     // its activities the days signed and whether the make-up day (the needle) was bought.
     public string m_SeaDay = string.Empty;

@@ -22,34 +22,40 @@ public class ActivityArenaJobsTests : PlayerSession
         return Start("Player", "--config 127.0.0.1:" + m_Http + " --root " + root + " --channel " + m_Channel + " \"" + script + "\"", output);
     }
 
-    // In the athletics town the hub's DouFaChang page challenges by name: a name of no one in the
-    // game is not served; the second player's name brings that player the invitation, which it
-    // accepts. Both enter the arena, where the challenged one summons a partner and so wins.
+    // In the athletics town the hub's DouFaChang page opens the challenge board on its own panel and
+    // challenges by name: a name of no one in the game is not served; the second player's name
+    // brings that player the invitation, which it accepts. Both enter the arena, where the
+    // challenged one summons two partners, one cooldown apart, and so wins.
     [Fact]
     public void ADuelIsChallengedAndAccepted()
     {
         const string Single = A + "ChallengeSingleBoard(Clone)/";
-        StartServerWithRole("level=30\nguide=44\npartners=101", " --firstmap 8100");
+        StartServerWithRole("level=30\nguide=44\npartners=101;104", " --firstmap 8100");
         StringBuilder other = new StringBuilder();
         Process b = StartOther("duelb", other, "wait " + Single + "ChallengeTiShi", "show " + Single + "ChallengeTiShi", "touch " + Single + "ChallengeTiShi/Button(yes)",
-            "wait 5s", "touch " + A + "MusterBroad(Clone)/Item/item0", "wait 5s", "show " + Single + "Over",
-            "touch " + Single + "Over/Button(queding)", "wait 2s", "quit");
+            "wait 4s", "touch " + A + "MusterBroad(Clone)/Item/item0", "wait 9s", "touch " + A + "MusterBroad(Clone)/Item/item1", "wait " + Single + "Over",
+            "wait 10", "show " + Single + "Over", "touch " + Single + "Over/Button(queding)", "wait 2s", "quit");
         string output = Play(EnterGame("duela", "wait 5s", "wait " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)",
             "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub, "wait 10",
             "touch " + Hub + "Tag/Item/Check1", "wait " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait 1s",
-            "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge",
+            "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge", "show " + Single,
             "type " + Single + "DingXiangChallenge/Input Nobody", "touch " + Single + "DingXiangChallenge/Button(ok)", "wait 1s",
             "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge",
             "type " + Single + "DingXiangChallenge/Input Heroduelb", "touch " + Single + "DingXiangChallenge/Button(ok)",
-            "wait 10s", "show " + Single + "Over", "wait 3s", "quit"));
+            "wait " + Single + "Over", "wait 10", "show " + Single + "Over", "wait 3s", "quit"));
         Finish(b);
 
         string[] shown = output.Split("> show "), shownB = other.ToString().Split("> show ");
+        Assert.Contains("DingXiangChallenge/", shown[1]);
+        Assert.DoesNotContain("ChallengeTiShi/", shown[1]);
+        Assert.DoesNotContain("Over/", shown[1]);
         Assert.Contains("SendApplyChallengeMsg type 1 guid 0 name 'Nobody', no such player in the game, not served", ServerLog);
         Assert.Contains("Label(name) label: Heroduela", shownB[1]);
         Assert.Matches("SendAcceptChallengeMsg type 1 from 10000. accepted", ServerLog);
         Assert.Equal(2, Count(ServerLog, "RecvEnterMapMsg map 9201"));
-        Assert.Contains("Sprite(shengli) sprite: shibai", shown[1]);
+        Assert.Contains("RecvChallengeOverMsg won, fighters 1 to 3", ServerLog);
+        Assert.DoesNotContain("not after a duel", ServerLog);
+        Assert.Contains("Sprite(shengli) sprite: shibai", shown[2]);
         Assert.Contains("Sprite(shengli) sprite: shengli", shownB[2]);
         Assert.Contains("  Label label: 100", shownB[2]);
         Assert.Matches("SendChallengeExitMsg\\s+\\S+ gateway#\\d -> 71 RecvEnterMapMsg map 8100", ServerLog);
@@ -115,6 +121,30 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.Contains("Label label: Reward: 5", shown[5]);
         Assert.Contains("label: Claimed", shown[6]);
         Assert.Contains("SeReDanGuardSweepAwardMsg, item 2300000 x100 for stages 1 to 5", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // The DanLu tab's challenge enters the dan house, map 9001, once its level is downloaded; its
+    // monster killed by auto-battle, the stage is passed, and the furnace there reopens the tab with
+    // the stage as the best, one try taken.
+    [Fact]
+    public void ADanGuardChallengeEntersTheDanHouseWhereAStageIsFought()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
+        StartServerWithRole("level=30\nguide=44", "");
+        string output = Play(EnterGame("danh", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/DownloadButton", "wait 3s", "show " + Main + "M_top/Map", "touch " + Main + "M_top/Top/Button(1guaji)", "wait 6s",
+            "tap 4 0", "wait " + Board + "Cover0", "wait 10", "show " + Board + "Cover0", "quit"));
+
+        Assert.Contains("SeReDanGuardChallengeMsg from the cover, stage 1", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
+        Assert.Contains("label: Map 9001", output);
+        Assert.Contains("RecvObjHPMsg 9002002 hp 0", ServerLog);
+        Assert.Contains("dan house stage 1 passed", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(best) label: 1", shown[2]);
+        Assert.Contains("Label(remain) label:   2", shown[2]);
         Assert.DoesNotContain("Exception", output);
     }
 

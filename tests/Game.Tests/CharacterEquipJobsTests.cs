@@ -2,7 +2,7 @@ using Xunit;
 
 /// <summary>
 /// The role panel with the worn equipment and its set effect (C1), another player's detail (C2),
-/// and strengthening and refining an item (C3), as a player reaches them from the main screen.
+/// strengthening and refining an item (C3) and the smith (C4), as a player reaches them.
 /// </summary>
 public class CharacterEquipJobsTests : PlayerSession
 {
@@ -24,6 +24,28 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("0 label: All four worn items blue or better", output);
         Assert.Contains("local position: (0.0, 120.0, 0.0)\n   sprite: select", output.Replace("\r", ""));
         Assert.Equal(4, Count(ServerLog, "RecvItemChangeMsg equip"));
+    }
+
+    // One item worn: the role panel shows it alone; the first touch of partner 101's head shows
+    // the partner; the partner board's team tab shows the role's points, a point a level (rank 1).
+    [Fact]
+    public void WithOneItemWornAPartnerAndTheTeamPointsShow()
+    {
+        const string General = A + "GeneralBroad(Clone)/";
+        StartServerWithRole("level=30\nguide=44\nequip=11000301\npartners=101", "");
+        string output = Play(EnterGame("c1one", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30", "show " + Role + "Equip",
+            "touch " + Role + "Heads/head1", "wait 1s", "show " + Role + "Label(name)", "touch \"" + Role + "Button(close)\"", "wait 10",
+            "touch " + Left + "But(4lead)", "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10",
+            "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("item0/SlicedSprite sprite: lan", shown[1]);
+        Assert.DoesNotContain("item1/SlicedSprite", shown[1]);
+        Assert.Contains("label: Partner 101", shown[2]);
+        Assert.Equal(1, Count(ServerLog, "SendPartnerInfoMsg partner 101"));
+        Assert.Contains("Detail/2Att/Label(lv) label: 30", shown[3]);
+        Assert.Contains("Detail/2Att/Label(total) label: 35", shown[3]);
+        Assert.DoesNotContain("Exception", output);
     }
 
     // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
@@ -59,6 +81,23 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "RecvRefineEquipMsg result 0"));
         Assert.Contains("RecvRefineEquipMsg result 0 item 2 id 11000301 star 2", ServerLog);
         Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
+    }
+
+    // C4: the smith of the main town (at -4,0) opens the upgrade board; the robe is picked for
+    // strengthening (life +20, +22 the next level, for 100 gold), then the gem tab is opened.
+    [Fact]
+    public void TheSmithPicksAnItemAndOpensItsGemTab()
+    {
+        const string Board = A + "ItemIntensifyBroad(Clone)/";
+        StartServerWithRole("level=40\nguide=44\nequip=11000301;11000302;11000303;11000304", " --firstmap 8100");
+        string output = Play(EnterGame("c4smith", "tap -4 0", "wait 3s", "touch \"" + A + "NPCDialogBroad(Clone)/Item/item0/Label(0)\"",
+            "wait " + Board + "Equip", "wait 20", "touch " + Board + "Equip/1", "wait 10", "show " + Board + "QiangHua",
+            "touch " + Board + "Sign/Tab1", "wait " + Board + "XiangQian", "wait 10", "show " + Board + "Sign", "quit"));
+
+        Assert.DoesNotContain("the touch goes to", output);
+        Assert.Contains("AddAttr label: [FFFFFF]Life[00FF00]+22\n  Cost label: 100", output.Replace("\r", ""));
+        Assert.Contains("Tab1/Background sprite: xiangqian2", output);
+        Assert.DoesNotContain("! no active object " + Board + "XiangQian", output);
     }
 
     // A player taps another one (with partner 101) in dungeon 9101: the target panel, then its
