@@ -46,7 +46,7 @@ public class ActivityEventJobsTests : PlayerSession
     {
         const string Trial = Hub + "Play/LunHuiShiLianBoard(Clone)", Main = A + "MainBroad(Clone)/M_top/", Pop = A + "Popbox2Broad(Clone)";
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
-        StartServerWithRole("level=30\nguide=44\nstamina=100\n[map9101]\ncards=", "");
+        StartServerWithRole("level=30\nhp=200\nguide=44\nstamina=100\n[map9101]\ncards=", "");
         string output = Play(EnterGame("lhsl3", Then(Tab(8, "show " + Trial, "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 5",
             "touch \"" + Trial + "/Right Chong Button\"", "wait 10", "show " + Trial + "/Detail", "touch \"" + Trial + "/Detail/Enter Map Button\"", "wait 10",
             "touch " + Hub + "Close", "wait 1s", "touch " + Main + "Map/icon/Button(map)", "wait " + World, "wait 10",
