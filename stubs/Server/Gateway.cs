@@ -14,7 +14,8 @@
 // SkillLearnMsg with the skill a level up, TaskGetPriseMsg for a task of the role with the task
 // handed in (RecvTaskOverMsg) and the next main-line task (GatewayTasks.cs), SendSeeOtherBuffListMsg with the buffs (RecvBuffListMsg), SendMeReliveMsg
 // with the role alive again (RecvMeReliveMsg); in an arena the lineup's partners stand on the map
-// (RecvSoldierEnterMsg), each unfrozen by SendChallengeUnfreezeMsg; SendLoadOkSceneMsg is noted. A role that enters from a second
+// (RecvSoldierEnterMsg), each unfrozen by SendChallengeUnfreezeMsg; SendLoadOkSceneMsg is answered
+// with the role's title and its own buffs. A role that enters from a second
 // connection has the first one told (RecvGameLogoutMsg) and closed. What it says of a map comes
 // from the settings ([map] and [mapN]).
 // A dungeon's entries of each mode ([map] entertimes) count down as they are used, then an entry
@@ -68,6 +69,7 @@ public partial class Gateway : TcpService
             if (conn.m_Role != null)
             {
                 SendTitle(conn, conn.m_Role);
+                SendBuffs(conn, conn.m_Role.m_Id);
                 LoadedArena(conn, conn.m_Role);
             }
         }
@@ -159,11 +161,23 @@ public partial class Gateway : TcpService
         }
         else if (head.m_ID == Ids.MeRelive && conn.m_Role != null)
         {
-            // SendMeReliveMsg.FomatMsg: type (0 in place, 1 back to the main town), cost
+            // SendMeReliveMsg.FomatMsg: type (0 in place, 1 back to the main town), cost. In place it
+            // takes the revive item 2200025 (cost 0, RecvItemChangeMsg) or cost yuanbao
+            // (RecvChangeMoneyMsg), and without them it is refused.
             byte type = NetMsg.UnFormatByte();
             byte cost = NetMsg.UnFormatByte();
             NetMsg.EndUnFormat();
-            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendMeReliveMsg type " + type + " cost " + cost);
+            bool paid = type != 0 || (cost == 0 ? TakeItems(conn, conn.m_Role, 2200025, 1) : conn.m_Role.m_YuanBao >= cost);
+            Log.Line(conn.m_Name + " <- " + head.m_ID + " SendMeReliveMsg type " + type + " cost " + cost + (paid ? string.Empty : ", without the revive item or the yuanbao, not served"));
+            if (!paid)
+            {
+                return;
+            }
+            if (type == 0 && cost > 0)
+            {
+                conn.m_Role.m_YuanBao -= cost;
+                SendMoney(conn, conn.m_Role);
+            }
             Relive(conn, conn.m_Role, type);
         }
         else if (head.m_ID == Ids.ChallengeUnfreeze && conn.m_Role != null)
