@@ -35,12 +35,7 @@ public partial class Gateway
         {
             return;
         }
-        // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in), taskID
-        Ids.Head(Ids.RecvTaskOver);
-        NetMsg.FormatByte(0);
-        NetMsg.FormatInt(task);
-        conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task);
+        SendTaskOver(conn, task, string.Empty);
 
         Table table = m_Settings.ReadTable("task_main");
         string type = table.GetIniData(WindowTaskManager.ParseInttoString(task, 4), "Type");
@@ -69,7 +64,7 @@ public partial class Gateway
         }
     }
 
-    // TaskGiveUpMsg.FomatMsg: taskID. RecvTaskOverMsg.UnFomatMsg: errID (0 dropped), taskID.
+    // TaskGiveUpMsg.FomatMsg: taskID; the task dropped is told as one handed in (RecvTaskOverMsg).
     void GiveUp(Connection conn, ushort id)
     {
         int task = NetMsg.UnFormatInt();
@@ -80,11 +75,17 @@ public partial class Gateway
         {
             return;
         }
+        SendTaskOver(conn, task, " given up");
+    }
+
+    // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in or dropped), taskID.
+    static void SendTaskOver(Connection conn, int task, string note)
+    {
         Ids.Head(Ids.RecvTaskOver);
         NetMsg.FormatByte(0);
         NetMsg.FormatInt(task);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task + " given up");
+        Log.Line(conn.m_Name + " -> " + Ids.RecvTaskOver + " RecvTaskOverMsg task " + task + note);
     }
 
     // SendAcceptSkyTaskMsg.FomatMsg: quality (1 to 3). RecvSkyTaskResultMsg.UnFomatMsg: errorid.
