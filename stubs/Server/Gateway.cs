@@ -641,6 +641,7 @@ public partial class Gateway : TcpService
             SendNewTask(conn, task, role.m_Tasks[task]);
         }
         SendSkyCount(conn, role);
+        SendLoopCount(conn, role);
         SendWing(conn, role);
         SendRides(conn, role);
         SendCultivateTimes(conn, role);

@@ -1,7 +1,9 @@
 // Stand-in for the game's gateway, its loop tasks (a part of Gateway): SendQueryLoopTaskMsg is
 // answered with the four loop tasks on offer (RecvLoopTaskMsg), the loop-task rows of task_main
 // (Type 5) in id order, the n-th of quality n, each numbered row * 100 + quality, under way where the
-// role holds it; SendAcceptLoopTaskMsg gives the role the task (RecvTaskNewMsg, type 5).
+// role holds it, done where the role handed it in today; SendAcceptLoopTaskMsg gives the role the
+// task (RecvTaskNewMsg, type 5). The loop tasks handed in today are counted and told on entering and
+// after each (RecvLoopTaskCountMsg); after a loop task is given up the offer is sent again.
 // SendQueryNewLoopTaskMsg refreshes the offer: below globalconf mianfeishuaxinfubendengji's VIP level
 // it costs RefreshCycleQuestCost yuanbao (RecvChangeMoneyMsg), and each refresh turns the qualities
 // of the four slots on by one (RecvLoopTaskMsg). SendQueryFinishLoopTaskMsg finishes the loop tasks
@@ -42,7 +44,7 @@ public partial class Gateway
         {
             int quality = (slot - 1 + conn.m_Role.m_LoopRefresh) % 4 + 1;
             int task = rows.Count >= quality ? rows[quality - 1] * 100 + quality : 0;
-            byte state = (byte)(conn.m_Role.m_Tasks.ContainsKey(task) ? 3 : 2);
+            byte state = (byte)(conn.m_Role.m_Tasks.ContainsKey(task) ? 3 : LoopDone(conn.m_Role).Contains(task) ? 5 : 2);
             NetMsg.FormatInt(task);
             NetMsg.FormatByte(state);
             NetMsg.FormatByte((byte)quality);
@@ -50,6 +52,47 @@ public partial class Gateway
         }
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + reply + " RecvLoopTaskMsg " + string.Join(" ", offer));
+    }
+
+    // The loop tasks the role handed in today (none on a new day).
+    static List<int> LoopDone(Role role)
+    {
+        string today = DateTime.Now.ToString("yyyy-MM-dd");
+        if (role.m_LoopDay != today)
+        {
+            role.m_LoopDay = today;
+            role.m_LoopDone.Clear();
+        }
+        return role.m_LoopDone;
+    }
+
+    // RecvLoopTaskCountMsg.UnFomatMsg: the loop tasks handed in today (a byte)
+    void SendLoopCount(Connection conn, Role role)
+    {
+        ushort id = new RecvLoopTaskCountMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatByte((byte)LoopDone(role).Count);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvLoopTaskCountMsg " + LoopDone(role).Count + " loop tasks done today");
+    }
+
+    // A loop task (its row, task / 100, of task_main Type 5) handed in is counted; one given up is
+    // on offer again.
+    void LoopTaskOver(Connection conn, int task, bool handedIn)
+    {
+        if (m_Settings.ReadTable("task_main").GetIniData(WindowTaskManager.ParseInttoString(task / 100, 5), "Type") != "5")
+        {
+            return;
+        }
+        if (handedIn)
+        {
+            LoopDone(conn.m_Role).Add(task);
+            SendLoopCount(conn, conn.m_Role);
+        }
+        else
+        {
+            SendLoopTasks(conn);
+        }
     }
 
     // SendAcceptLoopTaskMsg.FomatMsg: taskid

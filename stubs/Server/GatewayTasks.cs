@@ -36,6 +36,7 @@ public partial class Gateway
             return;
         }
         SendTaskOver(conn, task, string.Empty);
+        LoopTaskOver(conn, task, true);
 
         Table table = m_Settings.ReadTable("task_main");
         string type = table.GetIniData(WindowTaskManager.ParseInttoString(task, 4), "Type");
@@ -76,6 +77,7 @@ public partial class Gateway
             return;
         }
         SendTaskOver(conn, task, " given up");
+        LoopTaskOver(conn, task, false);
     }
 
     // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in or dropped), taskID.

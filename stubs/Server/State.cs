@@ -169,6 +169,10 @@ public class Role
     public int m_SkyFinished;
     // The loop-task refreshes the role asked for (each turns the qualities on offer on by one).
     public int m_LoopRefresh;
+    // The loop tasks (row * 100 + quality) the role handed in on the day m_LoopDay (yyyy-MM-dd):
+    // their number is the day's count.
+    public string m_LoopDay = string.Empty;
+    public List<int> m_LoopDone = new List<int>();
     // The dungeons (maptype 2) whose monsters the role has all killed.
     public List<int> m_Cleared = new List<int>();
     // The sum recharged (RecvChangeMoneyMsg's recharge) and the VIP and total-recharge awards taken

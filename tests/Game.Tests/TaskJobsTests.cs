@@ -126,12 +126,34 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskOverMsg task 5000202 given up", ServerLog);
         Assert.Contains("RecvTaskFinishMsg task 5000303", ServerLog);
         Assert.Contains("RecvTaskOverMsg task 5000303", ServerLog);
-        Assert.Contains("Detail2/Sprite (accept)/Label label: Done", output);
         Assert.Contains("Detail3/Sprite (accept)/Label label: Done", output);
-        Assert.Contains("RecvLoopTaskMsg 5000202:2 5000303:2 5000404:2 5000101:2", ServerLog);
+        Assert.Contains("RecvLoopTaskMsg 5000202:2 5000303:5 5000404:2 5000101:2", ServerLog);
         Assert.Contains("Name label: Loop task, blue", output);
         Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
         Assert.Contains("label: Not enough yuanbao", output);
+    }
+
+    // A loop task given up is on offer again; one finished for yuanbao is counted (the board's Finish)
+    // and, at the next login, is still done and counted.
+    [Fact]
+    public void AGivenUpLoopTaskIsOfferedAgainAndAFinishedOneStaysDoneAndCounted()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
+        StartServerWithRole("level=10\nyuanbao=10", " --firstmap 8100");
+        string output = Play(EnterGame("loop3", "tap -10 0", "wait " + Loop, "wait 10",
+            "touch \"" + Loop + "/Details/Detail2/Sprite (accept)\"", "wait 10", "touch \"" + Loop + "/YuanBao Finish\"", "wait " + Ok, "wait 5",
+            "touch " + Ok, "wait 10", "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"", "wait 10",
+            "touch \"" + Loop + "/Details/Detail3/Sprite (accept)\"", "wait 5", "touch \"" + Loop + "/Notice/Confirm Button\"", "wait 1s",
+            "show " + Loop, "quit"));
+        string again = Play(Then(LogIn("loop3", "secret"), "wait " + A + "MainBroad(Clone)", "wait 30", "tap -10 0", "wait " + Loop, "wait 1s",
+            "show " + Loop, "quit"));
+
+        Assert.Contains("Detail2/Sprite (accept)/Label label: Accept", output);
+        Assert.Contains("Detail3/Sprite (accept)/Label label: Done", output);
+        Assert.Contains("Background/Finish label: 1", output);
+        Assert.Contains("Detail3/Sprite (accept)/Label label: Done", again);
+        Assert.Contains("Background/Finish label: 1", again);
+        Assert.Equal(2, Count(ServerLog, "RecvLoopTaskCountMsg 1 loop tasks done today"));
     }
 
     // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
