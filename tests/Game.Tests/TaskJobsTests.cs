@@ -156,6 +156,19 @@ public class TaskJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "RecvLoopTaskCountMsg 1 loop tasks done today"));
     }
 
+    // At level 40, between the levels of the first rows, the loop tasks show the prizes of its own row.
+    [Fact]
+    public void TheLoopTasksOfALevelFortyRoleShowItsPrizes()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)";
+        StartServerWithRole("level=40", " --firstmap 8100");
+        string output = Play(EnterGame("loop4", "tap -10 0", "wait " + Loop, "wait 10", "show " + Loop + "/Details", "quit"));
+
+        Assert.Contains("Detail1/Gold label: 200", output);
+        Assert.Contains("Detail4/Exp label: 1200", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
     // the next function's hint comes on the top bar; a touch tells which function opens at which level.
     // A second monster, farther, takes the role to level 8, where the partners open: the hint moves on.
