@@ -294,6 +294,14 @@ public partial class Gateway : TcpService
         {
             Refine(conn, head.m_ID);
         }
+        else if (head.m_ID == LevelUpFaBaoId && conn.m_Role != null)
+        {
+            LevelUpFaBao(conn);
+        }
+        else if (head.m_ID == ComposeFaBaoId && conn.m_Role != null)
+        {
+            ComposeFaBao(conn);
+        }
         else if (head.m_ID == new SendSeeOtherMsg().m_ID && conn.m_Role != null)
         {
             SeeOther(conn, head.m_ID);

@@ -139,7 +139,7 @@ public partial class Gateway
             NetMsg.FormatInt64(item.m_Guid);
             NetMsg.FormatInt(item.m_Id);
             NetMsg.FormatInt(0);
-            NetMsg.FormatInt(0);
+            NetMsg.FormatInt(item.m_Luck);
             for (int j = 0; j < 4; j++)
             {
                 NetMsg.FormatInt(0);

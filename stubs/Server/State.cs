@@ -253,6 +253,8 @@ public class RoleItem
     public short m_Grid;
     public int m_Id;
     public int m_Count;
+    // A fabao's luck towards its level-up (LevelUpFaBaoMsg).
+    public int m_Luck;
     // An equipment's strengthening level, refining stars and the points towards the next star.
     public int m_Intensify;
     public int m_Star;

@@ -115,6 +115,52 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("label: Pick a treasure of the same quality", shown[2]);
     }
 
+    // C14: the Jade Seal's level-up target (equipbase upDirection) is the Bronze Bell. One blessing
+    // pearl (slot 3, [role] fabaoupitems: 50 luck) brings its luck to 50/100, not yet up; ten times
+    // then stops at the one pearl that fills the luck, and the fabao is the Bronze Bell (0/200).
+    [Fact]
+    public void BlessingItemsLevelAFabaoUpToItsTarget()
+    {
+        const string Board = A + "FaBaoBroad(Clone)/MainFaBao/";
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000105:1;2300303:11", "");
+        string output = Play(EnterGame("fabup", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"",
+            "wait " + Board, "wait 10", "touch " + Board + "FaBaoList/FaBao0", "wait 5", "touch " + Board + "DestFaBao", "wait 5",
+            "touch " + A + "FaBaoBroad(Clone)/UpDirection/Direction0", "wait 5", "show " + Board + "DestFaBao", "touch " + Board + "UpItem/Item2",
+            "wait 1s", "show " + Board + "Luck", "touch " + Board + "TenTimes/three", "wait 1s", "show " + Board + "ProtectFaBao",
+            "show " + Board + "Luck", "show " + A + "ScreenFlowWord", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Name label: [00EA00]Bronze Bell", shown[1]);
+        Assert.Contains("Label label: 50/100", shown[2]);
+        Assert.Contains("Name label: [00EA00]Bronze Bell", shown[3]);
+        Assert.Contains("Label label: 0/200", shown[4]);
+        Assert.Contains("label: Level up done", shown[5]);
+        Assert.Contains("LevelUpFaBaoMsg result 1 fabao 1 luck 50 item 11000105", ServerLog);
+        Assert.Contains("LevelUpFaBaoMsg result 0 fabao 1 luck 0 item 11000205", ServerLog);
+        Assert.Contains("id 2300303 count 9", ServerLog);
+    }
+
+    // C14: two Jade Seals in A and B compose: the server takes both out of the bag, puts a Jade Seal
+    // in, answers 2012 ("Combined") and lists the fabaos again, now the one.
+    [Fact]
+    public void TwoFabaosComposeIntoOne()
+    {
+        const string Compose = A + "FaBaoBroad(Clone)/FaBaoCompose/";
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000105:1;11000105:1", "");
+        string output = Play(EnterGame("fabmix", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"",
+            "wait " + A + "FaBaoBroad(Clone)/MainFaBao", "wait 10", "touch " + A + "FaBaoBroad(Clone)/FaBaoComposeTagButton", "wait 10",
+            "drag " + Compose + "ComposeList/FaBao0 " + Compose + "ComposeA", "wait 10", "drag " + Compose + "ComposeList/FaBao1 " + Compose + "ComposeB",
+            "wait 10", "touch " + Compose + "ComposeButton", "wait 1s", "show " + A + "ScreenFlowWord", "quit"));
+
+        Assert.Contains("label: Combined", output.Split("> show ")[1]);
+        Assert.Contains("FaBaoComposeMsg 1 + 2 items 0,0,0 friend -1", ServerLog);
+        Assert.Contains("bag grid 0 item 1 id 11000105 count 0", ServerLog);
+        Assert.Contains("bag grid 1 item 2 id 11000105 count 0", ServerLog);
+        Assert.Contains("bag grid 0 item 3 id 11000105 count 1", ServerLog);
+        Assert.Contains("GetFaBaoListMsg 11000105,11000105", ServerLog);
+        Assert.Contains("GetFaBaoListMsg 11000105" + System.Environment.NewLine, ServerLog);
+    }
+
     // W2: the world map enters dungeon 9101 from the main town twice, on its one free entry
     // ([map] entertimes 1), then paying its 10 yuanbao; the third time, with neither left, the
     // entry is refused.
