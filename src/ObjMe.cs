@@ -33,6 +33,14 @@ public class ObjMe : ObjOther
 
         m_Data.Init();
         m_Data.InitItemList(m_ItemList);
+        // The worn list holds its four slots from the start, a blank Item in each (as
+        // RecvItemChangeMsg keeps them): the team points read them with nothing worn.
+        for (int slot = 0; slot < 4; slot++)
+        {
+            Item blank = Item.GetItem(0);
+            blank.index = slot;
+            m_ItemList[(int)eBroadType.WHERE_EQUIP - 1].Add(blank);
+        }
     }
 
     public void SetSkillMove(bool skillMove)

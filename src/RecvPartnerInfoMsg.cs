@@ -2,7 +2,7 @@
 /// The details of a partner (type 1) or of a partner's souls (type 0) that SendPartnerInfoMsg asked
 /// for: profession (general_main type), life, attack, defence, roar, experience and what the next
 /// level needs, potential. The partner board, showing that partner, then fills its panel; the role
-/// panel, open, shows it (its head touched there asked for it).
+/// panel, open, shows it (its head touched there asked for it), and so does the team tab.
 /// </summary>
 public class RecvPartnerInfoMsg : NetMsg
 {
@@ -42,6 +42,11 @@ public class RecvPartnerInfoMsg : NetMsg
         if (m_type == 1 && RoleManager.Get().m_Broad != null && RoleManager.Get().m_Broad.gameObject.active)
         {
             RoleManager.Get().m_Broad.SetSelectData(m_iPartnerId);
+        }
+        // So does the partner board's team tab, whose touch of the partner asked for it.
+        if (m_type == 1 && GeneralManager.Get().m_Broad != null && GeneralManager.Get().m_Broad.gameObject.active && GeneralBroad.s_iCurTag == 4)
+        {
+            GeneralManager.Get().m_Broad.m_TeamBoard.SetSelectData(m_iPartnerId);
         }
     }
 

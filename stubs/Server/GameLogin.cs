@@ -162,6 +162,15 @@ public class GameLogin : TcpService
             {
                 role.m_Partners.Add(int.Parse(id));
             }
+            // partnerequip: general_main id:equipbase ids slot by slot (/-list), ;-list
+            foreach (string entry in m_Settings.Get("role", "partnerequip").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                role.m_PartnerEquip[int.Parse(entry.Split(':')[0])] = new System.Collections.Generic.List<RoleItem>();
+                foreach (string id in entry.Split(':')[1].Split('/'))
+                {
+                    State.AddItem(role.m_PartnerEquip[int.Parse(entry.Split(':')[0])], int.Parse(id), 1);
+                }
+            }
             role.m_Title = m_Settings.GetInt("role", "title", -1);
             // souls: general_main id:count, ;-list
             foreach (string entry in m_Settings.Get("role", "souls").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))

@@ -632,6 +632,10 @@ public partial class Gateway : TcpService
         SendPartners(conn, role);
         SendSouls(conn, role);
         SendArrange(conn, role);
+        foreach (int partner in Lineup(role).FindAll(p => p != 0))
+        {
+            SendPartnerEquip(conn, role, partner);
+        }
         foreach (int spell in role.m_Skills.Keys)
         {
             SendSkill(conn, role, spell);

@@ -5,7 +5,8 @@
 // the partner's souls takes them and answers with the souls left and the new partner (type 1), one
 // short of them (or of a partner recruited) with the souls the role holds; a
 // partner put into the lineup or taken out (SendDispatchSoldiersMsg) is answered with the lineup
-// (RecvDispatchSoldiersMsg); SendPartnerInfoMsg with the partner's details (RecvPartnerInfoMsg,
+// (RecvDispatchSoldiersMsg) and a partner put in with its worn equipment (SeReNM_EQUIP_INFO, which
+// each lineup partner's comes in on entering too); SendPartnerInfoMsg with the partner's details (RecvPartnerInfoMsg,
 // the values of [role] at the partner's level over the role's). A recruited partner starts at
 // level 1, the others at the role's; a transmission passes a partner's level to one of a lower
 // level (see Transmit). A training try
@@ -290,6 +291,37 @@ public partial class Gateway
             }
             lineup[slot] = partner;
             SendArrange(conn, role);
+            if (partner != 0)
+            {
+                SendPartnerEquip(conn, role, partner);
+            }
         }
+    }
+
+    static readonly ushort PartnerEquipId = new SeReNM_EQUIP_INFO().m_ID;
+
+    // A lineup partner's worn equipment, sent on entering and when it joins the lineup
+    // (SeReNM_EQUIP_INFO.UnFomatMsg: the role's guid, the partner's general_main equipId, then
+    // five slots of guid, equipbase id, strengthening level (short), refining points, stars; an
+    // empty slot all 0), from its kept equipment ([role] partnerequip).
+    void SendPartnerEquip(Connection conn, Role role, int partner)
+    {
+        System.Collections.Generic.List<RoleItem> equip;
+        role.m_PartnerEquip.TryGetValue(partner, out equip);
+        Ids.Head(PartnerEquipId);
+        NetMsg.FormatInt64(role.m_Id);
+        NetMsg.FormatShort(short.Parse(Or(m_Settings.ReadTable("general_main").GetIniData(partner.ToString(), "equipId"), "0")));
+        for (int slot = 0; slot < 5; slot++)
+        {
+            RoleItem item = equip == null ? null : equip.Find(i => i.m_Grid == slot);
+            NetMsg.FormatInt64(item == null ? 0 : item.m_Guid);
+            NetMsg.FormatInt(item == null ? 0 : item.m_Id);
+            NetMsg.FormatShort((short)(item == null ? 0 : item.m_Intensify));
+            NetMsg.FormatInt(item == null ? 0 : item.m_Progress);
+            NetMsg.FormatInt(item == null ? 0 : item.m_Star);
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + PartnerEquipId + " SeReNM_EQUIP_INFO partner " + partner + " items "
+            + (equip == null || equip.Count == 0 ? "none" : string.Join(",", equip.ConvertAll(i => i.m_Id + " level " + i.m_Intensify))));
     }
 }

@@ -113,6 +113,8 @@ public class Role
     // The partners' levels that differ from the role's (recruited, passed on): general_main id to
     // level.
     public Dictionary<int, int> m_PartnerLevels = new Dictionary<int, int>();
+    // The partners' worn equipment (grid = slot): general_main id to its items.
+    public Dictionary<int, List<RoleItem>> m_PartnerEquip = new Dictionary<int, List<RoleItem>>();
     // The title the role wears (chenghao row, -1 none).
     public int m_Title = -1;
     // The role's friends (role ids).

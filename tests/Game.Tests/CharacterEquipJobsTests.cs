@@ -48,6 +48,29 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // Partner 101 of the lineup wears a blue sword and robe ([role] partnerequip), sent on entering
+    // (SeReNM_EQUIP_INFO): its head on the role panel shows them; on the team tab, its second touch
+    // reads them for its points (rank 1 at level 30: 30, extra 5).
+    [Fact]
+    public void APartnersWornItemsComeOnEnteringAndItsTeamPointsShow()
+    {
+        const string General = A + "GeneralBroad(Clone)/";
+        StartServerWithRole("level=30\nguide=44\npartners=101\npartnerequip=101:11000301/11000302", "");
+        string output = Play(EnterGame("c1peq", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "touch " + Role + "Heads/head1", "wait 1s", "show " + Role + "Equip", "touch \"" + Role + "Button(close)\"", "wait 10",
+            "touch " + Left + "But(4lead)", "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10",
+            "touch " + General + "Rank/Item/item1", "wait 10", "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("SeReNM_EQUIP_INFO partner 101 items 11000301 level 0,11000302 level 0", ServerLog);
+        Assert.Contains("item0/SlicedSprite sprite: lan", shown[1]);
+        Assert.Contains("item1/SlicedSprite sprite: lan", shown[1]);
+        Assert.DoesNotContain("item2/SlicedSprite", shown[1]);
+        Assert.Contains("Label(point) label: Partner 101's points", shown[2]);
+        Assert.Contains("Detail/2Att/Label(total) label: 35", shown[2]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
     // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
     // first star, two for the second: +38 with two stars, two stones left); then two stones more

@@ -60,6 +60,26 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // A new role wears nothing: the team tab shows its own points (rank 1, level 30), and the first
+    // touch of partner 104 (rank 2) asks for the partner and shows its points when they come.
+    [Fact]
+    public void WithNothingWornTheTeamTabShowsTheRoleThenAPartnerOnItsFirstTouch()
+    {
+        StartServerWithRole("level=30\nguide=44\npartners=101;104", "");
+        string output = Play(EnterGame("team1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(team)",
+            "wait 10", "show " + General + "MainTag/TeamAddValue", "touch " + General + "Rank/Item/item1", "wait 1s",
+            "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(point) label: Heroteam1's points", shown[1]);
+        Assert.Contains("Detail/2Att/Label(total) label: 35", shown[1]);
+        Assert.Contains("Label(point) label: Partner 104's points", shown[2]);
+        Assert.Contains("Detail/2Att/Label(lv) label: 60", shown[2]);
+        Assert.Contains("Detail/2Att/Label(total) label: 70", shown[2]);
+        Assert.Equal(1, Count(ServerLog, "SendPartnerInfoMsg partner 104"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // Partner 101 (the role's level, 10) passes its level to 102, just recruited at level 1: a try with
     // the hero as the target fails, a try with 102 shows its values at level 10, and the
     // transmission gives it that level.
