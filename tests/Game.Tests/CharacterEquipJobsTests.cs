@@ -71,6 +71,22 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // A role of rank 2 (warrior, level 30): its team points read the rank's level column (two a
+    // level) and its specialbounds row 12.
+    [Fact]
+    public void ARoleOfRank2HasItsTeamPoints()
+    {
+        const string General = A + "GeneralBroad(Clone)/";
+        StartServerWithRole("level=30\nguide=44\nrank=2", "");
+        string output = Play(EnterGame("c1rank", "touch " + Left + "But(4lead)", "wait " + General + "Rank", "wait 10",
+            "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10", "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        Assert.Contains("Detail/1Hp/Label(lv) label: 60", output);
+        Assert.Contains("Detail/1Hp/Label(extra) label: 10", output);
+        Assert.Contains("Detail/1Hp/Label(total) label: 70", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
     // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
     // first star, two for the second: +38 with two stars, two stones left); then two stones more
