@@ -87,6 +87,25 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // A worn white sword (life +10, one more a level) is picked on the strengthen tab and
+    // strengthened once for 100 gold: the tab shows +11 and the next level's cost.
+    [Fact]
+    public void AWhiteItemIsPickedAndStrengthened()
+    {
+        StartServerWithRole("level=30\nguide=44\ngold=650\nequip=11000101", "");
+        const string Equip = Role + "Tag/EquipBroad(Clone)/", Qiang = Equip + "QiangHuaPanel/";
+        string output = Play(EnterGame("c3white", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait " + Equip, "wait 20", "touch " + Role + "Equip/item0", "wait 10",
+            "show " + Qiang, "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "show " + Qiang, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("QiangHuaQianLabel label: [FFFFFF]Life[00FF00]+10", shown[1]);
+        Assert.Contains("QiangHuaQianLabel label: [FFFFFF]Life[00FF00]+11", shown[2]);
+        Assert.Contains("CostLabel label: 200", shown[2]);
+        Assert.Matches(@"RecvIntensifyItemMsg INTENSIFYITEM_SUCCESS item \d+ level 1", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
     // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
     // first star, two for the second: +38 with two stars, two stones left); then two stones more
