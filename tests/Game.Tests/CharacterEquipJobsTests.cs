@@ -48,6 +48,64 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // Partner 101 of the lineup wears a blue sword and robe ([role] partnerequip), sent on entering
+    // (SeReNM_EQUIP_INFO): its head on the role panel shows them; on the team tab, its second touch
+    // reads them for its points (rank 1 at level 30: 30, extra 5).
+    [Fact]
+    public void APartnersWornItemsComeOnEnteringAndItsTeamPointsShow()
+    {
+        const string General = A + "GeneralBroad(Clone)/";
+        StartServerWithRole("level=30\nguide=44\npartners=101\npartnerequip=101:11000301/11000302", "");
+        string output = Play(EnterGame("c1peq", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "touch " + Role + "Heads/head1", "wait 1s", "show " + Role + "Equip", "touch \"" + Role + "Button(close)\"", "wait 10",
+            "touch " + Left + "But(4lead)", "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10",
+            "touch " + General + "Rank/Item/item1", "wait 10", "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("SeReNM_EQUIP_INFO partner 101 items 11000301 level 0,11000302 level 0", ServerLog);
+        Assert.Contains("item0/SlicedSprite sprite: lan", shown[1]);
+        Assert.Contains("item1/SlicedSprite sprite: lan", shown[1]);
+        Assert.DoesNotContain("item2/SlicedSprite", shown[1]);
+        Assert.Contains("Label(point) label: Partner 101's points", shown[2]);
+        Assert.Contains("Detail/2Att/Label(total) label: 35", shown[2]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // A role of rank 2 (warrior, level 30): its team points read the rank's level column (two a
+    // level) and its specialbounds row 12.
+    [Fact]
+    public void ARoleOfRank2HasItsTeamPoints()
+    {
+        const string General = A + "GeneralBroad(Clone)/";
+        StartServerWithRole("level=30\nguide=44\nrank=2", "");
+        string output = Play(EnterGame("c1rank", "touch " + Left + "But(4lead)", "wait " + General + "Rank", "wait 10",
+            "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10", "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        Assert.Contains("Detail/1Hp/Label(lv) label: 60", output);
+        Assert.Contains("Detail/1Hp/Label(extra) label: 10", output);
+        Assert.Contains("Detail/1Hp/Label(total) label: 70", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // A worn white sword (life +10, one more a level) is picked on the strengthen tab and
+    // strengthened once for 100 gold: the tab shows +11 and the next level's cost.
+    [Fact]
+    public void AWhiteItemIsPickedAndStrengthened()
+    {
+        StartServerWithRole("level=30\nguide=44\ngold=650\nequip=11000101", "");
+        const string Equip = Role + "Tag/EquipBroad(Clone)/", Qiang = Equip + "QiangHuaPanel/";
+        string output = Play(EnterGame("c3white", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30",
+            "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait " + Equip, "wait 20", "touch " + Role + "Equip/item0", "wait 10",
+            "show " + Qiang, "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "show " + Qiang, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("QiangHuaQianLabel label: [FFFFFF]Life[00FF00]+10", shown[1]);
+        Assert.Contains("QiangHuaQianLabel label: [FFFFFF]Life[00FF00]+11", shown[2]);
+        Assert.Contains("CostLabel label: 200", shown[2]);
+        Assert.Matches(@"RecvIntensifyItemMsg INTENSIFYITEM_SUCCESS item \d+ level 1", ServerLog);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // The role's sword (worn, 700 gold, five refine stones) strengthened twice (100 and 200 gold:
     // its life +20 becomes +24, the next level costs 300) and refined twice (one stone for the
     // first star, two for the second: +38 with two stars, two stones left); then two stones more
