@@ -148,6 +148,24 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // The dan house is told as one (maptype 8), not as the hell: its leave button asks to leave the
+    // map, not the hell.
+    [Fact]
+    public void TheDanHouseLeaveButtonAsksToLeaveTheDanHouse()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)", Pop = A + "Popbox2Broad(Clone)";
+        StartServerWithRole("level=30\nguide=44", "");
+        string output = Play(EnterGame("danl", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/DownloadButton", "wait 3s", "touch " + Main + "M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "show " + Pop, "quit"));
+
+        Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: Leave this map?", shown[1]);
+        Assert.DoesNotContain("Leave hell?", shown[1]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // In the east town the sea-market button shows once the server has told the activities, and
     // the day's entry has signed the role in to both. The first activity's make-up day is bought
     // for 10 of the 15 yuanbao, which signs its second day; the second's is refused for want of
