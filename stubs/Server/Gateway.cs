@@ -574,6 +574,10 @@ public partial class Gateway : TcpService
         {
             DanChallenge(conn);
         }
+        else if (head.m_ID == s_DanSupply && conn.m_Role != null)
+        {
+            DanSupply(conn);
+        }
         else if (head.m_ID == s_LoadSceneState && conn.m_Role != null)
         {
             LoadSceneState(conn);

@@ -22,7 +22,8 @@
 // is over), finishing it at once (SeReDanGuardFinishSweepMsg) and its prize
 // (SeReDanGuardSweepAwardMsg), each answered with its result and the state; a challenge
 // (SeReDanGuardChallengeMsg) enters the dan house ([danguard] map) at the run's stage, whose
-// monsters killed pass it (the state again).
+// monsters killed pass it (the state again, and the next stage for the prepare board:
+// RecvDanGuardPrepareMsg, told again when a supply is bought, SendDanGuardSupplyMsg).
 // The sea market: once a scene is loaded, the day's sign-in to each activity (its reward to the
 // bag), the activities (RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg) and their state
 // (RecvNM_PLAYER_SEAMARKETACTIVITYSTATE); a make-up day (SeRecvNM_ASKBUY_SEAMARKETACTIVITY).
@@ -56,6 +57,7 @@ public partial class Gateway
     static readonly ushort s_DanFinish = new SeReDanGuardFinishSweepMsg().m_ID;
     static readonly ushort s_DanAward = new SeReDanGuardSweepAwardMsg().m_ID;
     static readonly ushort s_DanChallenge = new SeReDanGuardChallengeMsg().m_ID;
+    static readonly ushort s_DanSupply = new SendDanGuardSupplyMsg().m_ID;
     static readonly ushort s_LoadSceneState = new SendNM_DOWNLOAD_APP_LOADSCENESTATE().m_ID;
     static readonly ushort s_SeaBuy = new SeRecvNM_ASKBUY_SEAMARKETACTIVITY().m_ID;
     static readonly ushort s_QueryRefreshTime = new SendNM_SYS_OFFLINE_BATTLERANK_QUERYREFRESHTIMEMsg().m_ID;
@@ -693,6 +695,7 @@ public partial class Gateway
         {
             role.m_DanUsed++;
             role.m_DanStage = 1;
+            role.m_DanSupply = 0;
         }
         Log.Line(conn.m_Name + " <- " + s_DanChallenge + " SeReDanGuardChallengeMsg from " + (from == 0 ? "the cover" : "the prepare board") + (err == 0 ? ", stage " + role.m_DanStage : ", no tries left"));
         Ids.Head(s_DanChallenge);
@@ -737,6 +740,85 @@ public partial class Gateway
         role.m_DanStage++;
         Log.Line(conn.m_Name + " dan house stage " + role.m_DanBest + " passed");
         SendDanGuard(conn, role);
+        role.m_DanSupply += m_Settings.GetInt("danguard", "supply", 0);
+        role.m_DanBought = new bool[3];
+        SendDanPrepare(conn, role);
+    }
+
+    // RecvDanGuardPrepareMsg: the run's next stage; the life of the dan house (its furnace, the
+    // map's NPC) and of the role, and the role's rage, in percent (the stand-in keeps no rage: 0);
+    // the supply points left; the slots ([danguard] supplies, supply table rows) and whether each
+    // is bought; the waves: the dan house's monsters by id, how many, and whether [danguard] boss.
+    void SendDanPrepare(Connection conn, Role role)
+    {
+        int map = m_Settings.GetInt("danguard", "map", 9002), house = 100;
+        string[] supplies = m_Settings.Get("danguard", "supplies").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        List<string> ids = new List<string>(), waves = new List<string>();
+        List<int> counts = new List<int>();
+        string[] npcs = Npcs(map);
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            string[] f = npcs[i].Split(',');
+            int hp;
+            if (f[1] != "1")
+            {
+                house = State.m_NpcHp.TryGetValue(NpcGuid(map, i), out hp) ? hp * 100 / int.Parse(f[3]) : 100;
+            }
+            else if (ids.Contains(f[0]))
+            {
+                counts[ids.IndexOf(f[0])]++;
+            }
+            else
+            {
+                ids.Add(f[0]);
+                counts.Add(1);
+            }
+        }
+        int life = role.m_Hp * 100 / m_Settings.GetInt("role", "hp", 100);
+        ushort id = new RecvDanGuardPrepareMsg().m_ID;
+        Ids.Head(id);
+        NetMsg.FormatInt(role.m_DanStage);
+        NetMsg.FormatInt(house);
+        NetMsg.FormatInt(life);
+        NetMsg.FormatInt(0);
+        NetMsg.FormatInt(role.m_DanSupply);
+        NetMsg.FormatByte((byte)Math.Min(3, supplies.Length));
+        for (int i = 0; i < supplies.Length && i < 3; i++)
+        {
+            NetMsg.FormatByte(byte.Parse(supplies[i]));
+            NetMsg.FormatByte((byte)(role.m_DanBought[i] ? 1 : 0));
+        }
+        NetMsg.FormatByte((byte)ids.Count);
+        for (int i = 0; i < ids.Count; i++)
+        {
+            NetMsg.FormatInt(int.Parse(ids[i]));
+            NetMsg.FormatInt(counts[i]);
+            NetMsg.FormatByte((byte)(ids[i] == m_Settings.Get("danguard", "boss") ? 1 : 0));
+            waves.Add(ids[i] + " x" + counts[i] + (ids[i] == m_Settings.Get("danguard", "boss") ? " boss" : string.Empty));
+        }
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + id + " RecvDanGuardPrepareMsg stage " + role.m_DanStage + " house " + house + "% life " + life + "% rage 0% supply " + role.m_DanSupply
+            + " slots " + string.Join(",", supplies) + " bought " + string.Join(",", Array.ConvertAll(role.m_DanBought, b => b ? 1 : 0)) + " waves " + string.Join(",", waves));
+    }
+
+    // SendDanGuardSupplyMsg.FomatMsg: the slot. A slot not yet bought for the stage to come costs
+    // its supply row's cost of the slot (cost1, cost2, cost3) in supply points; bought or refused,
+    // the next stage again (RecvDanGuardPrepareMsg).
+    void DanSupply(Connection conn)
+    {
+        byte slot = NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        Role role = conn.m_Role;
+        string[] supplies = m_Settings.Get("danguard", "supplies").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        int cost = slot < supplies.Length && slot < 3 ? int.Parse(Or(m_Settings.ReadTable("supply").GetIniData(supplies[slot], "cost" + (slot + 1)), "0")) : 0;
+        bool bought = role.m_DanStage > 0 && slot < supplies.Length && slot < 3 && !role.m_DanBought[slot] && role.m_DanSupply >= cost;
+        Log.Line(conn.m_Name + " <- " + s_DanSupply + " SendDanGuardSupplyMsg slot " + slot + (bought ? ", supply " + supplies[slot] + " bought for " + cost + " points" : ", refused"));
+        if (bought)
+        {
+            role.m_DanSupply -= cost;
+            role.m_DanBought[slot] = true;
+        }
+        SendDanPrepare(conn, role);
     }
 
     // SendBuyShopGoodsMsg.FomatMsg: the shop table's row, the goods id, the number. A row of the

@@ -225,6 +225,9 @@ public class Role
     public int m_DanSweepEnd;
     public long m_DanSweepDone;
     public int m_DanStage;
+    // The run's supply points left and, for the stage to come, the supply slots bought.
+    public int m_DanSupply;
+    public bool[] m_DanBought = new bool[3];
     // The sea market (DingHaiShenZhen): the day of the last sign-in (yyyy-MM-dd), and for each of
     // its activities the days signed and whether the make-up day (the needle) was bought.
     public string m_SeaDay = string.Empty;

@@ -166,6 +166,35 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // A stage of the dan house passed, the prepare board shows the next stage as the server tells
+    // it: stage 2, full house, 10 supply points, the three slots and the wave of the stage's boss.
+    // The first slot bought for its 5 points leaves 5 and is ticked.
+    [Fact]
+    public void ThePrepareBoardShowsTheNextStageAndBuysASupply()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)", Prepare = A + "DanGuardPrepareBoard(Clone)/";
+        StartServerWithRole("level=30\nguide=44", "");
+        string output = Play(EnterGame("danp", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/DownloadButton", "wait 3s", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10", "show " + Prepare,
+            "show " + Prepare + "Waves/Wave0/Boss", "show " + Prepare + "Supply/Supply0/Duigou", "touch " + Prepare + "Supply/Supply0", "wait 5",
+            "touch \"" + Prepare + "EffectIntro/Yes Button\"", "wait 1s", "show " + Prepare, "show " + Prepare + "Supply/Supply0/Duigou", "quit"));
+
+        Assert.Contains("RecvDanGuardPrepareMsg stage 2 house 100% ", ServerLog);
+        Assert.Contains("SendDanGuardSupplyMsg slot 0, supply 1 bought for 5 points", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(stage) label: 2", shown[1]);
+        Assert.Contains("Label(supply) label: 10", shown[1]);
+        Assert.Contains("DanLife/Label label: 100%", shown[1]);
+        Assert.Contains("Supply0/Label(count) label: 5", shown[1]);
+        Assert.Contains("Wave0/Label(name) label: Npc 1", shown[1]);
+        Assert.Contains("local position", shown[2]);
+        Assert.Contains("no active object", shown[3]);
+        Assert.Contains("Label(supply) label: 5", shown[4]);
+        Assert.Contains("local position", shown[5]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // In the east town the sea-market button shows once the server has told the activities, and
     // the day's entry has signed the role in to both. The first activity's make-up day is bought
     // for 10 of the 15 yuanbao, which signs its second day; the second's is refused for want of
