@@ -1067,6 +1067,7 @@ public partial class Gateway : TcpService
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
             ActivityKill(conn, role, f);
+            TaskKill(conn, role, f);
             Cleared(conn);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             GradeAward(conn, npc, exp);

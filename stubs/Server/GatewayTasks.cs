@@ -14,6 +14,9 @@
 // RecvValidMapListMsg, sent again); in a cleared dungeon the quick finish (RecvKuaiSuWanChengMsg)
 // costs globalconf skipFbCost yuanbao (RecvChangeMoneyMsg) and kills its monsters, or, short of
 // yuanbao, is answered with error 1.
+// A monster killed counts for each held kill task (task_main SubType 3) whose goal's first
+// "{kind,id,name}" names its id: the count is told (RecvTaskProcessMsg), and once it reaches the
+// row's MonsterNum the task is finished (RecvTaskFinishMsg), which the client then hands in.
 using System;
 using GCGame.Table;
 
@@ -30,6 +33,7 @@ public partial class Gateway
             return;
         }
         bool held = conn.m_Role.m_Tasks.Remove(task);
+        conn.m_Role.m_TaskKills.Remove(task);
         Log.Line(conn.m_Name + " <- " + id + " TaskGetPriseMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
         if (!held)
         {
@@ -70,12 +74,54 @@ public partial class Gateway
         int task = NetMsg.UnFormatInt();
         NetMsg.EndUnFormat();
         bool held = conn.m_Role.m_Tasks.Remove(task);
+        conn.m_Role.m_TaskKills.Remove(task);
         Log.Line(conn.m_Name + " <- " + id + " TaskGiveUpMsg task " + task + (held ? string.Empty : ", not a task of the role, not served"));
         if (!held)
         {
             return;
         }
         SendTaskOver(conn, task, " given up");
+    }
+
+    // The monster killed (npc: its [mapN] npcs fields) for the role's held tasks.
+    // RecvTaskProcessMsg.UnFomatMsg: errcode, taskID, taskType, strID (the goal's id), count.
+    // RecvTaskFinishMsg.UnFomatMsg: errID (0), taskID.
+    void TaskKill(Connection conn, Role role, string[] npc)
+    {
+        Table table = m_Settings.ReadTable("task_main");
+        foreach (System.Collections.Generic.KeyValuePair<int, byte> task in role.m_Tasks)
+        {
+            // A loop task's row is its id without the quality, as the client reads it.
+            string row = task.Value == TASK_TYPE.TASK_TYPE_SIXIANG ? WindowTaskManager.ParseInttoString(task.Key / 100, 5) : WindowTaskManager.ParseInttoString(task.Key, 4);
+            string goal = table.GetIniData(row, "Goal");
+            int need = int.Parse(Or(table.GetIniData(row, "MonsterNum"), "0"));
+            int count;
+            role.m_TaskKills.TryGetValue(task.Key, out count);
+            if (table.GetIniData(row, "SubType") != "3" || goal.IndexOf('{') == -1 || goal.Substring(goal.IndexOf('{') + 1).Split(',')[1] != npc[0] || count >= need)
+            {
+                continue;
+            }
+            role.m_TaskKills[task.Key] = ++count;
+            ushort process = new RecvTaskProcessMsg().m_ID;
+            Ids.Head(process);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt(task.Key);
+            NetMsg.FormatByte(task.Value);
+            NetMsg.FormatString(npc[0]);
+            NetMsg.FormatInt(count);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + process + " RecvTaskProcessMsg task " + task.Key + " npc " + npc[0] + " " + count + "/" + need);
+            if (count < need)
+            {
+                continue;
+            }
+            ushort finish = new RecvTaskFinishMsg().m_ID;
+            Ids.Head(finish);
+            NetMsg.FormatByte(0);
+            NetMsg.FormatInt(task.Key);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + finish + " RecvTaskFinishMsg task " + task.Key);
+        }
     }
 
     // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in or dropped), taskID.

@@ -63,6 +63,8 @@ public class Role
     public Dictionary<int, int> m_ShortcutSlots = new Dictionary<int, int>();
     // The accepted tasks: id to type.
     public Dictionary<int, byte> m_Tasks = new Dictionary<int, byte>();
+    // The goal monsters killed for each accepted kill task: id to count.
+    public Dictionary<int, int> m_TaskKills = new Dictionary<int, int>();
     // What else a new role starts with ([role] of the settings): experience, VIP level, fame,
     // stamina, the worn equipment (grid = slot), the partners (general_main ids), the wing and
     // its level, and the newcomer-guide step.
