@@ -659,12 +659,13 @@ public enum SkyActivityTag
     Sky = SHOP+1,
 };
 /// <summary>
-/// State of a sky (yijie) task: ACCEPT can be taken, SUBMIT is under way, FINISH can be handed
-/// in, LOSE has failed.
+/// State of a sky (yijie) task, the numbers the task messages set: ACCEPT can be taken, SUBMIT is
+/// under way (RecvTaskNewMsg 3), FINISH can be handed in (RecvTaskFinishMsg 4), LOSE is over
+/// (RecvTaskOverMsg 5).
 /// </summary>
 public enum EMYIJIETASKSTATE
 {
-    EYTS_TASK_ACCEPT = 0,
+    EYTS_TASK_ACCEPT = 2,
     EYTS_TASK_SUBMIT = EYTS_TASK_ACCEPT+1,
     EYTS_TASK_FINISH = EYTS_TASK_SUBMIT+1,
     EYTS_TASK_LOSE = EYTS_TASK_FINISH+1,

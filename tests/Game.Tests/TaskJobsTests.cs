@@ -101,6 +101,23 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("label: You hold all the tasks you can", output);
     }
 
+    // A sky task taken is touched again on the board: it is under way, so the board offers to give it up,
+    // and the server drops it.
+    [Fact]
+    public void ASkyTaskUnderWayIsGivenUpFromTheBoard()
+    {
+        const string Sky = A + "SkyTaskBoard(Clone)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
+        StartServer(" --firstmap 8100");
+        string output = Play(EnterGame("sky2", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky + "/Details/Detail1",
+            "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"", "wait 10", "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"",
+            "wait " + Ok, "wait 5", "show " + A + "Popbox2Broad(Clone)", "touch " + Ok, "wait 10", "quit"));
+
+        Assert.Contains("Sprite (accept)/Char label: Accept", output);
+        Assert.Contains("RecvTaskNewMsg sky task 6101", ServerLog);
+        Assert.Contains("label: Give up this task?", output);
+        Assert.Contains("RecvTaskOverMsg task 6101 given up", ServerLog);
+    }
+
     // In the main town the loop-task giver stands at -10,0: talking to it at level 30 opens the four loop
     // tasks the server offers, their prizes those of the role's level; the second is taken, and a third
     // is refused while one is held.
