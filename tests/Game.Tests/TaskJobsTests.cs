@@ -118,6 +118,27 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskOverMsg task 6101 given up", ServerLog);
     }
 
+    // With the sky guard and a monster of the sky task's goal (Npc 1) on map 8100, made a dungeon for
+    // its auto-fight, the sky task taken is finished by a kill and handed in from the board: the board
+    // then offers the next green task, 6102, which is taken.
+    [Fact]
+    public void ASkyTaskHandedInIsFollowedByTheNextOnTheBoard()
+    {
+        const string Sky = A + "SkyTaskBoard(Clone)", Accept = "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"";
+        StartServerWithRole("hp=200\n[map8100]\nmaptype=2\nnpcs=21003006,2,1,100,42,32;1,1,1,50,36,32", " --firstmap 8100");
+        string output = Play(EnterGame("sky3", "tap 10 0", "wait " + Sky, "wait 10", Accept, "wait 10",
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "show " + Sky + "/Details/Detail1",
+            Accept, "wait 20", "show " + Sky, Accept, "wait 10", "quit"));
+
+        Assert.Contains("RecvTaskFinishMsg task 6101", ServerLog);
+        Assert.Contains("Sprite (accept)/Char label: Claim", output);
+        Assert.Contains("RecvSkyTaskCountMsg 1 sky tasks done", ServerLog);
+        Assert.Contains("Background/Finish label: 1/10", output);
+        Assert.Contains("Details/Detail1/Name label: Sky task, green", output);
+        Assert.Contains("Details/Detail1/Sprite (accept)/Char label: Accept", output);
+        Assert.Contains("RecvTaskNewMsg sky task 6102", ServerLog);
+    }
+
     // In the main town the loop-task giver stands at -10,0: talking to it at level 30 opens the four loop
     // tasks the server offers, their prizes those of the role's level; the second is taken, and a third
     // is refused while one is held.
