@@ -639,6 +639,7 @@ public partial class Gateway : TcpService
         foreach (int task in role.m_Tasks.Keys)
         {
             SendNewTask(conn, task, role.m_Tasks[task]);
+            SendTaskKills(conn, role, task, role.m_Tasks[task]);
         }
         SendSkyCount(conn, role);
         SendWing(conn, role);

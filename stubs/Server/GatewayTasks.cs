@@ -16,7 +16,8 @@
 // yuanbao, is answered with error 1.
 // A monster killed counts for each held kill task (task_main SubType 3) whose goal's first
 // "{kind,id,name}" names its id: the count is told (RecvTaskProcessMsg), and once it reaches the
-// row's MonsterNum the task is finished (RecvTaskFinishMsg), which the client then hands in.
+// row's MonsterNum the task is finished (RecvTaskFinishMsg), for the player to claim; on entering,
+// a held task's count is told again after the task.
 using System;
 using GCGame.Table;
 
@@ -84,44 +85,65 @@ public partial class Gateway
     }
 
     // The monster killed (npc: its [mapN] npcs fields) for the role's held tasks.
-    // RecvTaskProcessMsg.UnFomatMsg: errcode, taskID, taskType, strID (the goal's id), count.
-    // RecvTaskFinishMsg.UnFomatMsg: errID (0), taskID.
     void TaskKill(Connection conn, Role role, string[] npc)
     {
-        Table table = m_Settings.ReadTable("task_main");
         foreach (System.Collections.Generic.KeyValuePair<int, byte> task in role.m_Tasks)
         {
-            // A loop task's row is its id without the quality, as the client reads it.
-            string row = task.Value == TASK_TYPE.TASK_TYPE_SIXIANG ? WindowTaskManager.ParseInttoString(task.Key / 100, 5) : WindowTaskManager.ParseInttoString(task.Key, 4);
-            string goal = table.GetIniData(row, "Goal");
-            int need = int.Parse(Or(table.GetIniData(row, "MonsterNum"), "0"));
+            string[] goal = KillGoal(task.Key, task.Value);
             int count;
             role.m_TaskKills.TryGetValue(task.Key, out count);
-            if (table.GetIniData(row, "SubType") != "3" || goal.IndexOf('{') == -1 || goal.Substring(goal.IndexOf('{') + 1).Split(',')[1] != npc[0] || count >= need)
+            if (goal != null && goal[0] == npc[0] && count < int.Parse(goal[1]))
             {
-                continue;
+                role.m_TaskKills[task.Key] = count + 1;
+                SendTaskKills(conn, role, task.Key, task.Value);
             }
-            role.m_TaskKills[task.Key] = ++count;
-            ushort process = new RecvTaskProcessMsg().m_ID;
-            Ids.Head(process);
-            NetMsg.FormatByte(0);
-            NetMsg.FormatInt(task.Key);
-            NetMsg.FormatByte(task.Value);
-            NetMsg.FormatString(npc[0]);
-            NetMsg.FormatInt(count);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + process + " RecvTaskProcessMsg task " + task.Key + " npc " + npc[0] + " " + count + "/" + need);
-            if (count < need)
-            {
-                continue;
-            }
-            ushort finish = new RecvTaskFinishMsg().m_ID;
-            Ids.Head(finish);
-            NetMsg.FormatByte(0);
-            NetMsg.FormatInt(task.Key);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + finish + " RecvTaskFinishMsg task " + task.Key);
         }
+    }
+
+    // A kill task's goal monster id and its MonsterNum, or null for a task of another kind. A loop
+    // task's row is its id without the quality, as the client reads it.
+    string[] KillGoal(int task, byte type)
+    {
+        Table table = m_Settings.ReadTable("task_main");
+        string row = type == TASK_TYPE.TASK_TYPE_SIXIANG ? WindowTaskManager.ParseInttoString(task / 100, 5) : WindowTaskManager.ParseInttoString(task, 4);
+        string goal = table.GetIniData(row, "Goal");
+        if (table.GetIniData(row, "SubType") != "3" || goal.IndexOf('{') == -1)
+        {
+            return null;
+        }
+        return new string[] { goal.Substring(goal.IndexOf('{') + 1).Split(',')[1], Or(table.GetIniData(row, "MonsterNum"), "0") };
+    }
+
+    // The count of a kill task, after a kill and on entering (where the task is told new):
+    // RecvTaskProcessMsg.UnFomatMsg: errcode, taskID, taskType, strID (the goal's id), count; and
+    // once it is met, RecvTaskFinishMsg.UnFomatMsg: errID (0), taskID.
+    void SendTaskKills(Connection conn, Role role, int task, byte type)
+    {
+        string[] goal = KillGoal(task, type);
+        int count;
+        if (goal == null || !role.m_TaskKills.TryGetValue(task, out count))
+        {
+            return;
+        }
+        ushort process = new RecvTaskProcessMsg().m_ID;
+        Ids.Head(process);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(task);
+        NetMsg.FormatByte(type);
+        NetMsg.FormatString(goal[0]);
+        NetMsg.FormatInt(count);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + process + " RecvTaskProcessMsg task " + task + " npc " + goal[0] + " " + count + "/" + goal[1]);
+        if (count < int.Parse(goal[1]))
+        {
+            return;
+        }
+        ushort finish = new RecvTaskFinishMsg().m_ID;
+        Ids.Head(finish);
+        NetMsg.FormatByte(0);
+        NetMsg.FormatInt(task);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + finish + " RecvTaskFinishMsg task " + task);
     }
 
     // RecvTaskOverMsg.UnFomatMsg: errID (0 handed in or dropped), taskID.
