@@ -655,6 +655,7 @@ public partial class Gateway : TcpService
         foreach (int task in role.m_Tasks.Keys)
         {
             SendNewTask(conn, task, role.m_Tasks[task]);
+            SendTaskKills(conn, role, task, role.m_Tasks[task]);
         }
         SendSkyCount(conn, role);
         SendLoopCount(conn, role);
@@ -1084,6 +1085,7 @@ public partial class Gateway : TcpService
             }
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCState + " RecvNPCStateMsg " + npc + " dead, " + Ids.RecvNPCStopAttack + " RecvNPCStopAttackMsg");
             ActivityKill(conn, role, f);
+            TaskKill(conn, role, f);
             Cleared(conn);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             GradeAward(conn, npc, exp);

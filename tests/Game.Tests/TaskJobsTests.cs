@@ -23,6 +23,20 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskOverMsg task 17", ServerLog);
     }
 
+    // A role holding task 18 (Beat Npc 1) kills Npc 1 in dungeon 9101 by auto-fight: the server counts
+    // the kill and finishes the task, and the tracker shows the count.
+    [Fact]
+    public void AKillOfTheGoalMonsterCountsForTheTaskAndFinishesIt()
+    {
+        StartServerWithRole("tasks=18:1\nhp=200\n[map9101]\ncards=", " --firstmap 9101");
+        string output = Play(EnterGame("kill1", "show " + Tracker, "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s", "show " + Tracker, "quit"));
+
+        Assert.Contains("Content label: Beat Npc 1(0/1)", output);
+        Assert.Contains("RecvTaskProcessMsg task 18 npc 1 1/1", ServerLog);
+        Assert.Contains("RecvTaskFinishMsg task 18", ServerLog);
+        Assert.Contains("Content label: Beat Npc 1(1/1)", output);
+    }
+
     // The helper's stage goals: six zhuiqiu rows on two pages; past the last page the next-page button
     // takes no touch; a goal picked shows its text.
     [Fact]
@@ -85,6 +99,44 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskNewMsg sky task 6101", ServerLog);
         Assert.Contains("Sprite (accept)/Char label: Under way", output);
         Assert.Contains("label: You hold all the tasks you can", output);
+    }
+
+    // A sky task taken is touched again on the board: it is under way, so the board offers to give it up,
+    // and the server drops it.
+    [Fact]
+    public void ASkyTaskUnderWayIsGivenUpFromTheBoard()
+    {
+        const string Sky = A + "SkyTaskBoard(Clone)", Ok = A + "Popbox2Broad(Clone)/Button(cancel)";
+        StartServer(" --firstmap 8100");
+        string output = Play(EnterGame("sky2", "tap 10 0", "wait " + Sky, "wait 10", "show " + Sky + "/Details/Detail1",
+            "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"", "wait 10", "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"",
+            "wait " + Ok, "wait 5", "show " + A + "Popbox2Broad(Clone)", "touch " + Ok, "wait 10", "quit"));
+
+        Assert.Contains("Sprite (accept)/Char label: Accept", output);
+        Assert.Contains("RecvTaskNewMsg sky task 6101", ServerLog);
+        Assert.Contains("label: Give up this task?", output);
+        Assert.Contains("RecvTaskOverMsg task 6101 given up", ServerLog);
+    }
+
+    // With the sky guard and a monster of the sky task's goal (Npc 1) on map 8100, made a dungeon for
+    // its auto-fight, the sky task taken is finished by a kill and handed in from the board: the board
+    // then offers the next green task, 6102, which is taken.
+    [Fact]
+    public void ASkyTaskHandedInIsFollowedByTheNextOnTheBoard()
+    {
+        const string Sky = A + "SkyTaskBoard(Clone)", Accept = "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"";
+        StartServerWithRole("hp=200\n[map8100]\nmaptype=2\nnpcs=21003006,2,1,100,42,32;1,1,1,50,36,32", " --firstmap 8100");
+        string output = Play(EnterGame("sky3", "tap 10 0", "wait " + Sky, "wait 10", Accept, "wait 10",
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "show " + Sky + "/Details/Detail1",
+            Accept, "wait 20", "show " + Sky, Accept, "wait 10", "quit"));
+
+        Assert.Contains("RecvTaskFinishMsg task 6101", ServerLog);
+        Assert.Contains("Sprite (accept)/Char label: Claim", output);
+        Assert.Contains("RecvSkyTaskCountMsg 1 sky tasks done", ServerLog);
+        Assert.Contains("Background/Finish label: 1/10", output);
+        Assert.Contains("Details/Detail1/Name label: Sky task, green", output);
+        Assert.Contains("Details/Detail1/Sprite (accept)/Char label: Accept", output);
+        Assert.Contains("RecvTaskNewMsg sky task 6102", ServerLog);
     }
 
     // In the main town the loop-task giver stands at -10,0: talking to it at level 30 opens the four loop
