@@ -38,11 +38,14 @@ public class Net
     }
 
     /// <summary>
-    /// Replaces any open connection with one to ip:port.
+    /// Replaces any open connection with one to ip:port. What was queued for the same server still
+    /// goes out on the new connection.
     /// </summary>
     public void ConnectServer(string ip, string port, CONNECT_TYPE type)
     {
+        List<byte[]> queued = m_Address == ip + ":" + port ? new List<byte[]>(m_SendQueue) : new List<byte[]>();
         DisConect();
+        m_SendQueue.AddRange(queued);
         m_Type = type;
         m_Address = ip + ":" + port;
         m_Connecting = new Socket(SocketType.Stream, ProtocolType.Tcp);

@@ -42,6 +42,27 @@ public class StartupTests : PlayerSession
         Assert.Contains("-> 2 login_code=0", ServerLog);
     }
 
+    // On a fresh install (no remembered account) the first Start after a server is picked logs in,
+    // though the same press also asks billing for the last server and connects to it again.
+    [Fact]
+    public void AFreshInstallLogsInAtTheFirstStart()
+    {
+        const string Picker = A + "LoginBroad(Clone)/FuwuqiXuanze_PP/";
+        Play(Then(Register("fresh1", "secret"), "wait " + Create + "Cards", "quit"));
+        string prefs = Path.Combine(m_Root, "run", "Android", "data", "game", "files", "PlayerPrefs.txt");
+        Assert.True(File.Exists(prefs));
+        File.Delete(prefs);
+
+        string output = Play("wait " + Login + "NameInput", "wait 2s", "type " + Login + "NameInput fresh1", "type " + Login + "PasswordInput secret",
+            "touch \"" + Login + "Server Button\"", "wait 1s", "touch \"" + Picker + "Pivot TopLeft/Server0_0\"", "touch \"" + Picker + "Start Button\"",
+            "wait 1s", "touch \"" + Login + "Start Button\"", "wait " + Create + "Cards", "quit");
+
+        Assert.Contains("-> 2 login_code=0", ServerLog);
+        Assert.Contains("<- 245 last server, account=PC___BPfresh1", ServerLog);
+        Assert.Equal(2, Count(ServerLog, "<- 2000 LoginMsg account=PC___BPfresh1"));
+        Assert.DoesNotContain("! no active object", output);
+    }
+
     [Fact]
     public void TheServerListShowsTheServersAndOneInMaintenanceCannotBePicked()
     {
