@@ -15,8 +15,8 @@ public class Billing : TcpService
 {
     Settings m_Settings;
 
-    // The channel accounts that a login 300 checked, as "<login_type> <account>".
-    HashSet<string> m_ChannelLogins = new HashSet<string>();
+    // The channel accounts that a login 300 checked, as "<login_type> <account>", with the access token.
+    Dictionary<string, string> m_ChannelLogins = new Dictionary<string, string>();
 
     public Billing(Settings settings)
         : base("billing", settings.m_BillingPort)
@@ -122,7 +122,7 @@ public class Billing : TcpService
         return "count=" + list.Count + ":" + answer.TrimStart(',') + " at 127.0.0.1:" + m_Settings.m_LoginPort;
     }
 
-    // login_code 0 logs in (with gid and call_back_url); 1 is an unknown account, 3 a wrong
+    // login_code 0 logs in (with gid and call_back_url, the settings' paynotify address); 1 is an unknown account, 3 a wrong
     // password (SeReNM_LOGINBilling shows a refusal for 1, 3, 10, 11 and 13). A channel's login
     // (any login_type but PC___BP's) is known by what its SDK issued, not registered: the SDK's
     // account (pwd) with the session that the channel hands (SdkLogin), or an account that a
@@ -134,12 +134,13 @@ public class Billing : TcpService
         if (type != ((int)Login_Type.PC___BP).ToString())
         {
             bool session = pwd == SdkStandIn.Account && SdkLogin(json, (Login_Type)int.Parse(type));
-            if (!session && !m_ChannelLogins.Contains(type + " " + pwd))
+            if (!session && !m_ChannelLogins.ContainsKey(type + " " + pwd))
             {
                 reply["login_code"] = "1";
                 return "login_code=1 (channel session not known)";
             }
             account = account ?? State.AddAccount(name, pwd, string.Empty);
+            account.m_Token = m_ChannelLogins.GetValueOrDefault(type + " " + pwd, string.Empty);
         }
         if (account == null)
         {
@@ -153,8 +154,8 @@ public class Billing : TcpService
         }
         reply["login_code"] = "0";
         reply["gid"] = account.m_Gid;
-        reply["call_back_url"] = string.Empty;
-        return "login_code=0 gid=" + account.m_Gid;
+        reply["call_back_url"] = m_Settings.PayNotifyUrl();
+        return "login_code=0 gid=" + account.m_Gid + " call_back_url=" + (string)reply["call_back_url"];
     }
 
     // The session as each channel hands it (SeReNM_LOGINBilling.FomatMsg): Baidu pay its sign for
@@ -193,7 +194,7 @@ public class Billing : TcpService
             reply["code"] = "1";
             return "code=1 (not the channel's session)";
         }
-        m_ChannelLogins.Add(type + " " + SdkStandIn.Account);
+        m_ChannelLogins[type + " " + SdkStandIn.Account] = code;
         reply["code"] = "0";
         reply["account_original"] = SdkStandIn.Account;
         reply["access_token"] = code;

@@ -494,6 +494,10 @@ public partial class Gateway : TcpService
         {
             Purchase(conn);
         }
+        else if (head.m_ID == CheckTokenId && conn.m_Role != null)
+        {
+            CheckToken(conn);
+        }
         else if (head.m_ID == RechargeLogId && conn.m_Role != null)
         {
             RechargeLog(conn);

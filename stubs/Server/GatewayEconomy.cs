@@ -2,7 +2,8 @@
 // Gateway.cs): SendBuyShopGoodsMsg buys goods of the shop table for their yuanbao (the bag's new
 // item, RecvChangeMoneyMsg and RecvBuyShopGoodsMsg); NM_SPC_PURCHASEMsg opens a purchase order
 // (its id and the server's, which the channel's payment SDK is handed; the money comes only with a
-// paid order, which no stand-in reports); RechargeLogMsg is logged. On entering, the sum recharged
+// paid order, which no stand-in reports); SeReNM_CL_CHECK_TOKEN hands the 360 recharge the
+// account's access token, the paynotify address and globalconf yuanBaoBiLi; RechargeLogMsg is logged. On entering, the sum recharged
 // (RecvChangeMoneyMsg); SendGetVipAwardMsg and SendGetTotalPayAward give a reached level's award of
 // the vip and total_pay tables once (RecvGetVipAwardMsg, RecvGetTotalPayAwardMsg with the flags; a
 // level taken or not reached is refused with the flags).
@@ -21,6 +22,7 @@ public partial class Gateway
     static readonly ushort RecvBuyShopGoodsId = new RecvBuyShopGoodsMsg().m_ID;
     static readonly ushort PurchaseId = new NM_SPC_PURCHASEMsg().m_ID;
     static readonly ushort RechargeLogId = new RechargeLogMsg().m_ID;
+    static readonly ushort CheckTokenId = new SeReNM_CL_CHECK_TOKEN().m_ID;
     // The channels whose purchase reply carries the order (NM_SPC_PURCHASEMsg.UnFomat).
     static readonly Login_Type[] s_OrderChannels = { Login_Type.IOS__PP, Login_Type.a_sbdzf, Login_Type.a_s__xm, Login_Type.ios__dj,
         Login_Type.a_sduok, Login_Type.a_s0086, Login_Type.a_skeke, Login_Type.a_sipay, Login_Type.a_svivo, Login_Type.a_sip00, Login_Type.a_s__dj };
@@ -101,6 +103,25 @@ public partial class Gateway
         }
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + PurchaseId + " NM_SPC_PURCHASEMsg " + (order ? "order " + id + " server " + conn.m_Role.m_ServerId : "no order"));
+    }
+
+    // SeReNM_CL_CHECK_TOKEN.FomatMsg: the login type. The reply: the access token of the role's
+    // account from its channel login, where the channel tells of a paid order (the settings'
+    // paynotify) and the yuanbao of one yuan (globalconf yuanBaoBiLi).
+    void CheckToken(Connection conn)
+    {
+        Login_Type type = (Login_Type)NetMsg.UnFormatByte();
+        NetMsg.EndUnFormat();
+        string token = State.FindAccount(conn.m_Role.m_Account).m_Token;
+        string notify = m_Settings.PayNotifyUrl();
+        int rate = int.Parse(m_Settings.ReadTable("globalconf").GetIniData("yuanBaoBiLi", "Value"));
+        Log.Line(conn.m_Name + " <- " + CheckTokenId + " SeReNM_CL_CHECK_TOKEN " + type);
+        Ids.Head(CheckTokenId);
+        NetMsg.FormatString(token);
+        NetMsg.FormatString(notify);
+        NetMsg.FormatInt(rate);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + CheckTokenId + " SeReNM_CL_CHECK_TOKEN token " + token + " notify " + notify + " rate " + rate);
     }
 
     // RechargeLogMsg: no body and no reply.

@@ -57,6 +57,12 @@ public class Settings
         return s;
     }
 
+    // The address on this server where a channel's payment server would tell of a paid order.
+    public string PayNotifyUrl()
+    {
+        return "http://127.0.0.1:" + m_HttpPort + "/" + Get("server", "paynotify");
+    }
+
     // The nearest folder up from dir that holds the game's data.
     static string FindRoot(string dir)
     {

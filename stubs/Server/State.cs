@@ -19,6 +19,8 @@ public class Account
     public int m_Gid;
     // The server of the last game login, "0" before the first.
     public string m_LastServerId = "0";
+    // The access token of its last channel login (billing 300), which the 360 recharge is handed.
+    public string m_Token = string.Empty;
 }
 
 public class Role

@@ -56,6 +56,26 @@ public class EconomyJobsTests : PlayerSession
         Assert.Equal(1, Count(ServerLog, "RecvChangeMoneyMsg gold 1000 yuanbao 50"));
     }
 
+    // On 360 the 30 package asks the server for the payment's token, notify address and rate
+    // (1043), which start the SDK's recharge of 3000 fen, answered unpaid; billing's login gave the
+    // same notify address.
+    [Fact]
+    public void A360RechargeGetsItsTokenAndIsToldUnpaid()
+    {
+        const string Recharge = A + "RechargeBroad(Clone)/";
+        m_Channel = "a_s360_";
+        StartServerWithRole("guide=44\nyuanbao=50", "");
+        string notify = "http://127.0.0.1:" + m_Http + "/paynotify";
+        string output = Play("wait " + Create + "Cards", "wait 1s", "type " + Create + "bottom/InputPanel/NameInput Hero360",
+            "touch \"" + Create + "bottom/InputPanel/Create Role Button\"", "wait " + A + "MainBroad(Clone)", "wait 30",
+            "touch \"" + Main + "M_center/bottom/plane/b_but/But(7shop)\"", "wait " + Shop + "Item", "touch \"" + Shop + "Button(chongzhi)\"",
+            "wait " + Recharge + "RechargePanel", "wait 10", "touch " + Recharge + "RechargePanel/Grid/cell_1/RechargeButton", "wait 1s", "quit");
+
+        Assert.Contains("call_back_url=" + notify, ServerLog);
+        Assert.Contains("-> 1043 SeReNM_CL_CHECK_TOKEN token sdksession1 notify " + notify + " rate 10", ServerLog);
+        Assert.Contains("of 3000 fen by sdkplayer1 on server 1 (notify " + notify + ") unpaid", output);
+    }
+
     // A VIP 2 role that recharged 1000 (100 by yuanBaoBiLi) opens the first top-up button, past
     // its guide step: it claims the VIP 1 and 2 prizes, finds VIP 3's button off, and claims the
     // total-recharge prizes of 38 and 100. Logged in again, the muster's VIP button opens the board
