@@ -120,6 +120,7 @@ public class ActivityPrizeJobsTests : PlayerSession
         Assert.Contains("RecvLingQiMsg 80,100,40,80,100,40,80,100,40,80", ServerLog);
         Assert.Contains("RecvPartnerOpenCntMsg souls of 710001: 9", ServerLog);
         Assert.Contains("TipLabel5 label: 80%", output);
+        Assert.Contains("TipLabel4 label: You have no Wish incense", output);
         Assert.Contains("TipLabel22 label: Free in 00:59:", output);
         Assert.Contains("label: Not enough yuanbao", output);
         Assert.Equal(2, Count(ServerLog, "<- 3056 SendNM_QUE_WISH_PARTNER"));

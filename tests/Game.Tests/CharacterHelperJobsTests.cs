@@ -38,7 +38,7 @@ public class CharacterHelperJobsTests : PlayerSession
         Assert.Contains("Label(partner) label: Partner 104", shown[3]);
         Assert.Contains("label: That partner is busy already", shown[4]);
         Assert.Contains("Head Sprite sprite: 0", shown[5]);
-        Assert.Contains("label: No entries left and not enough yuanbao", shown[6]);
+        Assert.Contains("label: Not enough yuanbao", shown[6]);
         Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 5 ", ServerLog);
         Assert.Contains("RecvItemChangeMsg bag grid 0 item 1 id 2900002 count 0", ServerLog);
         Assert.Equal(1, Count(ServerLog, "<- 3011 "));

@@ -131,7 +131,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         string[] shown = output.Split("> show ");
         Assert.Contains("label: 1", shown[1]);
         Assert.Contains("label: 0", shown[2]);
-        Assert.Contains("No entries left and not enough yuanbao", shown[4]);
+        Assert.Contains("label: Not enough yuanbao", shown[4]);
         Assert.Equal(2, Count(ServerLog, "SendChangeSceneMsg scene 9101"));
         Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
     }
