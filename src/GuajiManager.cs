@@ -81,6 +81,9 @@ public class GuajiManager
         m_CurGuaJiType = EGuaJiType.NORMAL;
         ClearSkills();
         MainManager.Get().ChangeGuaJiState(false);
+
+        if (GameMain.m_sGameMain.m_Me.GetAIState() == OBJ_AI_STATE.STATE_ATTACK)
+            new AICommond_Idle(GameMain.m_sGameMain.m_Me);
     }
 
     void ClearSkills()

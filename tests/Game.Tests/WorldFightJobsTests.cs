@@ -35,6 +35,21 @@ public class WorldFightJobsTests : PlayerSession
         Assert.Contains("Level/Label label: 2", shown[2]);
     }
 
+    // W12: auto-battle switched off ends the attack it began: after the off touch (the tactic
+    // touched next marks it in the log) the role asks for no more skills on the monster, which
+    // has the life for many hits.
+    [Fact]
+    public void AutoBattleSwitchedOffStopsAttacking()
+    {
+        StartServerWithRole("[map9101]\nnpcs=1,1,1,1000,36,32,1,50", " --firstmap 9101");
+        Play(EnterGame("fight4", "touch " + Main + "M_top/Top/Button(1guaji)", "wait 3s", "touch " + Main + "M_top/Top/Button(1guaji)",
+            "touch \"" + Main + "M_Right/right/battleOrder/Button(qunou)\"", "wait 4s", "quit"));
+
+        int off = ServerLog.IndexOf("SendChangeBattleTacticMsg");
+        Assert.True(off > ServerLog.IndexOf("UseSkillMsg") && ServerLog.IndexOf("UseSkillMsg") > 0);
+        Assert.DoesNotContain("UseSkillMsg", ServerLog.Substring(off));
+    }
+
     // A new role that hits dungeon 9101's monster softly dies to its blows; the death board counts
     // the map's revive time (ms) down in seconds. A revive in place takes the revive pill and
     // gives full life; dead again without a pill or the yuanbao, it is refused, and the board's
