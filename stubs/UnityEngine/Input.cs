@@ -83,13 +83,16 @@ namespace UnityEngine
             s_Mouse[button] = pressed;
         }
 
-        // A finger put down (Began), moved (Moved) or lifted (Ended) at a screen position.
+        // A finger put down (Began), moved (Moved) or lifted (Ended) at a screen position. As Unity
+        // simulates the mouse with touches (Input.simulateMouseWithTouches, on by default), the first
+        // finger is mouse button 0 too: held from Began to Ended, at the finger's position.
         public static void SetTouch(int fingerId, TouchPhase phase, Vector2 position)
         {
             Touch touch = new Touch(fingerId, phase, position);
             int i = s_Touches.FindIndex(t => t.fingerId == fingerId);
             if (i < 0) s_Touches.Add(touch);
             else s_Touches[i] = touch;
+            if (fingerId == 0) SetMouse(0, phase != TouchPhase.Ended && phase != TouchPhase.Canceled, position);
         }
 
         // A key pressed or released: Down or Up for the next frame.

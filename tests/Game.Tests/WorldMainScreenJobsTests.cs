@@ -159,4 +159,21 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("Shortcut2/Icon sprite: 212, clear", output);
         Assert.Contains("Shortcut3/Icon sprite: 211\n", output.Replace("\r", string.Empty));
     }
+
+    // W8: a skill dragged out of the slot that its add touch selected stays out at the next touch
+    // (the finger's lift, mouse button 0 up, drops the dragged skill).
+    [Fact]
+    public void ASkillDraggedOutOfTheSelectedSlotDoesNotComeBack()
+    {
+        const string Fali = A + "SkillBroad(Clone)/Fali Panel/";
+        StartServerWithRole("skills=21101:-1;21201:-1\nguide=30", string.Empty);
+        string output = Play(EnterGame("dragout", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(3skill)\"",
+            "wait " + A + "SkillBroad(Clone)", "wait 10", "touch \"" + Fali + "Pivot/1_2Skill 21221201\"", "touch \"" + Fali + "ShortCutBtn2\"",
+            "wait 10", "drag \"" + Fali + "ShortCutBtn2\" 0 -300", "wait 10", "touch \"" + Fali + "Pivot/1_1Skill 21121101\"", "wait 10",
+            "show " + A + "ShortcutBroad(Clone)/Shortcuts", "quit"));
+
+        Assert.Contains("RecvSkillDelSlotMsg slot 1", ServerLog);
+        Assert.Equal(1, Count(ServerLog, " SkillAddSlotMsg skill 21201"));
+        Assert.Contains("Shortcut2/Icon sprite: 212, clear", output);
+    }
 }
