@@ -149,7 +149,7 @@ public class FaBaoBroad : MonoBehaviour
 
     /// <summary>
     /// Guardian slot i shows the partner of the treasure's guardian place i + 1 (the place the
-    /// guardian messages carry); an empty place shows the slot's hint.
+    /// guardian messages carry, kept at index i); an empty place shows the slot's hint.
     /// </summary>
     void ShowHuFa(ItemFaBaoShow item)
     {
@@ -157,10 +157,10 @@ public class FaBaoBroad : MonoBehaviour
         {
             m_PartnerItemList[i].parnterIndex = i;
             int partnerId = -2;
-            if (item != null && i + 1 < item.m_ProtectPartnerID.Length && item.m_ProtectPartnerID[i + 1] > 0
-                && GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.ContainsKey(item.m_ProtectPartnerID[i + 1]))
+            if (item != null && i < item.m_ProtectPartnerID.Length && item.m_ProtectPartnerID[i] > 0
+                && GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.ContainsKey(item.m_ProtectPartnerID[i]))
             {
-                partnerId = item.m_ProtectPartnerID[i + 1];
+                partnerId = item.m_ProtectPartnerID[i];
             }
             m_PartnerItemList[i].ReFresh(partnerId);
         }

@@ -286,6 +286,10 @@ public partial class Gateway : TcpService
         {
             Train(conn, head.m_ID);
         }
+        else if (head.m_ID == HuFaId && conn.m_Role != null)
+        {
+            HuFa(conn);
+        }
         else if (head.m_ID == new SendNM_SPC_INTENSIFYITEM().m_ID && conn.m_Role != null)
         {
             Intensify(conn, head.m_ID);

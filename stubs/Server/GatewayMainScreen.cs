@@ -142,9 +142,7 @@ public partial class Gateway
             NetMsg.FormatInt(0);
             for (int j = 0; j < 4; j++)
             {
-                NetMsg.FormatInt(0);
-                NetMsg.FormatShort(0);
-                NetMsg.FormatInt(0);
+                FormatGuard(item, j);
             }
             for (int j = 0; j < 4; j++)
             {

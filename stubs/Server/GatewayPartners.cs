@@ -205,8 +205,8 @@ public partial class Gateway
     }
 
     // RecvPartnerOpenCntMsg.UnFomatMsg: type (1 a partner, 0 its souls), guid, master guid, general
-    // id, arranged, recruited, souls, attack power, break-through level, guard (0 none), level. A
-    // partner is at the role's level; souls are at level 1.
+    // id, arranged, recruited, souls, attack power, break-through level, guard (1 a fabao's
+    // guardian), level. A partner is at the role's level; souls are at level 1.
     static void SendGeneral(Connection conn, Role role, byte type, int id)
     {
         int souls;
@@ -221,7 +221,7 @@ public partial class Gateway
         NetMsg.FormatInt(souls);
         NetMsg.FormatInt(0);
         NetMsg.FormatInt(0);
-        NetMsg.FormatByte(0);
+        NetMsg.FormatByte((byte)(type == 1 && Guards(role, id) ? 1 : 0));
         NetMsg.FormatInt(type == 1 ? PartnerLevel(role, id) : 1);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvPartnerOpenCnt + " RecvPartnerOpenCntMsg " + (type == 1 ? "partner " : "souls of ") + id + (type == 1 ? string.Empty : ": " + souls));

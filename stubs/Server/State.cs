@@ -257,6 +257,8 @@ public class RoleItem
     public int m_Intensify;
     public int m_Star;
     public int m_Progress;
+    // A fabao's guardian partners by slot (HuFaMsg; 0 none).
+    public int[] m_Guards = new int[4];
 }
 
 public static class State
