@@ -104,4 +104,65 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "RecvNM_SPC_NEWTRAINTRYRESULT dest -1"));
         Assert.Contains("label: No item", output);
     }
+
+    // The partner info popup, opened from the partner board's model, closes by its own button, after
+    // which the board's list takes touches again: partner 101 is picked.
+    [Fact]
+    public void ThePartnerInfoPopupClosesAndTheBoardTakesTouchesAgain()
+    {
+        const string Info = A + "ParterInfoBoard(Clone)";
+        StartServerWithRole("level=15\nguide=44\npartners=101", "");
+        string output = Play(EnterGame("pinf1", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "MainTag/Info/Model",
+            "wait " + Info, "wait 10", "touch " + Info + "/Button(Yuanclose)", "wait 5", "show " + Info,
+            "touch " + General + "Rank/Item/item1", "wait 5", "show " + General + "MainTag/Info/Label(name)", "quit"));
+
+        Assert.Contains("! no active object " + Info, output);
+        Assert.Contains("label: Partner 101", output);
+        Assert.DoesNotContain("the touch goes to", output);
+    }
+
+    // Partner 101 (at the role's level, 15) shows its head icon in the list, and its info popup its
+    // role text and the skill of its level (general_main skill 31: skill_main 31015).
+    [Fact]
+    public void APartnersInfoShowsItsRoleTextAndTheSkillOfItsLevel()
+    {
+        const string Info = A + "ParterInfoBoard(Clone)/";
+        StartServerWithRole("level=15\nguide=44\npartners=101", "");
+        string output = Play(EnterGame("pinf2", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Item/item1",
+            "wait 5", "show " + General + "Rank/Item/item1", "touch " + General + "MainTag/Info/Model", "wait " + Info + "role", "wait 10",
+            "show " + Info + "role", "touch " + Info + "Check(skill)", "wait 5", "show " + Info + "skill", "quit"));
+
+        Assert.Contains("Sprite (head) sprite: general101", output);
+        Assert.Contains("Label(des) label: A swordsman who keeps to the front.", output);
+        Assert.Contains("Label(Skill-name1) label: Skill 310", output);
+        Assert.Contains("Label(Skill-des1) label: Strikes beside the hero, level 15", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // From the fabao board's first guardian slot, partner 105 (out of the lineup) is made the Jade
+    // Seal's guardian on the partner board; the slot shows it. Entering again, the slot still shows
+    // it, and its take-off empties the slot.
+    [Fact]
+    public void APartnerGuardsAFabaoAndStaysItsGuardianOnTheNextEntry()
+    {
+        const string Board = A + "FaBaoBroad(Clone)/MainFaBao/";
+        const string Fabao = "touch \"" + A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"";
+        StartServerWithRole("level=30\nguide=44\nfabaoopen=1\nitems=11000105:1\npartners=101;102;103;104;105", "");
+        string output = Play(EnterGame("hufa1", Fabao, "wait " + Board, "wait 10", "touch " + Board + "FaBaoList/FaBao0", "wait 5",
+            "touch " + Board + "HuFa/Partner0", "wait " + General + "Rank", "wait 10", "touch " + General + "Rank/Item/item5", "wait 5",
+            "touch " + General + "MainTag/Info/Button(HuFa)", "wait 1s", "show " + Board + "HuFa", "quit"));
+
+        Assert.Matches(@"-> 2009 HuFaMsg fabao \d+ slot 1 partner 105", ServerLog);
+        Assert.Contains("Partner0/Name label: [00C8EA]Partner 105", output);
+        Assert.DoesNotContain("the touch goes to", output);
+
+        output = Play(Then(LogIn("hufa1", "secret"), "wait " + A + "MainBroad(Clone)", "wait 30", Fabao, "wait " + Board, "wait 10",
+            "touch " + Board + "FaBaoList/FaBao0", "wait 5", "show " + Board + "HuFa", "touch " + Board + "HuFa/Partner0/TakeOffButton",
+            "wait 1s", "show " + Board + "HuFa", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Partner0/Name label: [00C8EA]Partner 105", shown[1]);
+        Assert.Matches(@"-> 2009 HuFaMsg fabao \d+ slot 1 partner 0", ServerLog);
+        Assert.DoesNotContain("Partner 105", shown[2]);
+    }
 }
