@@ -5,7 +5,8 @@
 // upDirection, with no luck (RecvItemChangeMsg for the items and the changed fabao, then the reply).
 // FaBaoComposeMsg takes the two fabaos A and B (of one quality, from the bag or the storehouse) and
 // puts one of A's kind into the bag (RecvItemChangeMsg each), replies 2012 and lists the fabaos again
-// (GetFaBaoListMsg).
+// (GetFaBaoListMsg); the compose items picked ([role] fabaocomposeitems: the item of each of the
+// board's three slots) are taken from the bag, and with too few of one nothing is served.
 using System;
 using GCGame.Table;
 
@@ -73,8 +74,8 @@ public partial class Gateway
     }
 
     // FaBaoComposeMsg.FomatMsg: fabao A, fabao B, the three compose items picked (1 each), the
-    // helping friend (-1 none). Two fabaos of one quality, not the same, are needed; otherwise
-    // nothing is sent back (the reply has no result).
+    // helping friend (-1 none). Two fabaos of one quality, not the same, and the items picked in the
+    // bag are needed; otherwise nothing is sent back (the reply has no result).
     void ComposeFaBao(Connection conn)
     {
         long guidA = NetMsg.UnFormatInt64();
@@ -90,11 +91,24 @@ public partial class Gateway
         RoleItem b = role.m_Bag.Find(i => i.m_Guid == guidB) ?? role.m_Store.Find(i => i.m_Guid == guidB);
         bool done = a != null && b != null && a != b && equip.GetIniData(a.m_Id.ToString(), "type") == "5"
             && equip.GetIniData(b.m_Id.ToString(), "type") == "5" && equip.GetIniData(a.m_Id.ToString(), "quality") == equip.GetIniData(b.m_Id.ToString(), "quality");
+        string[] kinds = m_Settings.Get("role", "fabaocomposeitems").Split(';');
+        int[] picked = { item1, item2, item3 };
+        bool paid = true;
+        for (int k = 0; k < picked.Length; k++)
+        {
+            int held = 0;
+            role.m_Bag.FindAll(i => i.m_Id == int.Parse(kinds[k])).ForEach(i => held += i.m_Count);
+            paid &= held >= picked[k];
+        }
         Log.Line(conn.m_Name + " <- " + ComposeFaBaoId + " FaBaoComposeMsg " + guidA + " + " + guidB + " items " + item1 + "," + item2 + "," + item3 + " friend " + friend
-            + (done ? string.Empty : ", not two fabaos of the role of one quality, not served"));
-        if (!done)
+            + (done ? string.Empty : ", not two fabaos of the role of one quality, not served") + (paid ? string.Empty : ", too few compose items, not served"));
+        if (!done || !paid)
         {
             return;
+        }
+        for (int k = 0; k < picked.Length; k++)
+        {
+            TakeItems(conn, role, int.Parse(kinds[k]), picked[k]);
         }
         foreach (RoleItem used in new RoleItem[] { a, b })
         {
