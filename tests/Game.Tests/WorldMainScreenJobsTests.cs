@@ -140,23 +140,30 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("id 2300303 count 9", ServerLog);
     }
 
-    // C14: two Jade Seals in A and B compose: the server takes both out of the bag, puts a Jade Seal
-    // in, answers 2012 ("Combined") and lists the fabaos again, now the one.
+    // C14: two Jade Seals in A and B compose: the compose charm (slot 1), not in the bag, offers the
+    // shop; the compose jade (slot 2, 20 luck) is picked. The server takes the seals and the jade out
+    // of the bag, puts a Jade Seal in, answers 2012 ("Combined") and lists the fabaos again, now the one.
     [Fact]
     public void TwoFabaosComposeIntoOne()
     {
         const string Compose = A + "FaBaoBroad(Clone)/FaBaoCompose/";
-        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000105:1;11000105:1", "");
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000105:1;11000105:1;2300305:1", "");
         string output = Play(EnterGame("fabmix", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"",
             "wait " + A + "FaBaoBroad(Clone)/MainFaBao", "wait 10", "touch " + A + "FaBaoBroad(Clone)/FaBaoComposeTagButton", "wait 10",
             "drag " + Compose + "ComposeList/FaBao0 " + Compose + "ComposeA", "wait 10", "drag " + Compose + "ComposeList/FaBao1 " + Compose + "ComposeB",
-            "wait 10", "touch " + Compose + "ComposeButton", "wait 1s", "show " + A + "ScreenFlowWord", "quit"));
+            "wait 10", "touch " + Compose + "ComposeItem/Item0", "wait 10", "show " + A + "Popbox2Broad(Clone)/Label(noticeCenter)",
+            "touch " + A + "Popbox2Broad(Clone)/Button(leftOk)", "wait 10", "touch " + Compose + "ComposeItem/Item1", "wait 10",
+            "show " + Compose + "LuckValue", "touch " + Compose + "ComposeButton", "wait 1s", "show " + A + "ScreenFlowWord", "quit"));
 
-        Assert.Contains("label: Combined", output.Split("> show ")[1]);
-        Assert.Contains("FaBaoComposeMsg 1 + 2 items 0,0,0 friend -1", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: You have none of this item. The shop has it.", shown[1]);
+        Assert.Contains("label: 20", shown[2]);
+        Assert.Contains("label: Combined", shown[3]);
+        Assert.Contains("FaBaoComposeMsg 1 + 2 items 0,1,0 friend -1", ServerLog);
+        Assert.Contains("bag grid 2 item 3 id 2300305 count 0", ServerLog);
         Assert.Contains("bag grid 0 item 1 id 11000105 count 0", ServerLog);
         Assert.Contains("bag grid 1 item 2 id 11000105 count 0", ServerLog);
-        Assert.Contains("bag grid 0 item 3 id 11000105 count 1", ServerLog);
+        Assert.Contains("bag grid 0 item 4 id 11000105 count 1", ServerLog);
         Assert.Contains("GetFaBaoListMsg 11000105,11000105", ServerLog);
         Assert.Contains("GetFaBaoListMsg 11000105" + System.Environment.NewLine, ServerLog);
     }
