@@ -37,7 +37,7 @@ public class CharacterHelperJobsTests : PlayerSession
         Assert.Contains("Label(noticeCenter) label: Unlock for 1 Star key or 50 yuanbao?", shown[2]);
         Assert.Contains("Label(partner) label: Partner 104", shown[3]);
         Assert.Contains("label: That partner is busy already", shown[4]);
-        Assert.Contains("Head Sprite sprite: 0", shown[5]);
+        Assert.Contains("Head Sprite sprite: general103", shown[5]);
         Assert.Contains("label: Not enough yuanbao", shown[6]);
         Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 5 ", ServerLog);
         Assert.Contains("RecvItemChangeMsg bag grid 0 item 1 id 2900002 count 0", ServerLog);
