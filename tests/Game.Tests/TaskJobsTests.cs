@@ -24,17 +24,20 @@ public class TaskJobsTests : PlayerSession
     }
 
     // A role holding task 18 (Beat Npc 1) kills Npc 1 in dungeon 9101 by auto-fight: the server counts
-    // the kill and finishes the task, and the tracker shows the count.
+    // the kill and finishes the task, and the tracker shows the count; its claim mark (the finished
+    // slot is renamed 0) hands it in.
     [Fact]
     public void AKillOfTheGoalMonsterCountsForTheTaskAndFinishesIt()
     {
         StartServerWithRole("tasks=18:1\nhp=200\n[map9101]\ncards=", " --firstmap 9101");
-        string output = Play(EnterGame("kill1", "show " + Tracker, "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s", "show " + Tracker, "quit"));
+        string output = Play(EnterGame("kill1", "show " + Tracker, "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s", "show " + Tracker,
+            "touch \"" + Tracker + "/Left/0/Lingqu/Button(reward)\"", "wait 1s", "quit"));
 
         Assert.Contains("Content label: Beat Npc 1(0/1)", output);
         Assert.Contains("RecvTaskProcessMsg task 18 npc 1 1/1", ServerLog);
         Assert.Contains("RecvTaskFinishMsg task 18", ServerLog);
         Assert.Contains("Content label: Beat Npc 1(1/1)", output);
+        Assert.Contains("RecvTaskOverMsg task 18", ServerLog);
     }
 
     // The helper's stage goals: six zhuiqiu rows on two pages; past the last page the next-page button
