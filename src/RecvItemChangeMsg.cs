@@ -5,7 +5,7 @@ using UnityEngine;
 /// 道具变化
 /// One of the player's items as the server now holds it, in one of the item lists (eBroadType) and
 /// in one grid of it (Item.index): a new guid is added to the list, a known one takes the new grid
-/// and count, and a count of 0 takes it out. The open board of that list redraws; new equipment in
+/// and count (and, told with another item number, becomes that item), and a count of 0 takes it out. The open board of that list redraws; new equipment in
 /// the bag opens the auto-dress offer.
 /// </summary>
 public class RecvItemChangeMsg : NetMsg
@@ -49,11 +49,20 @@ public class RecvItemChangeMsg : NetMsg
         else
         {
             bool added = item == null;
-            if (added)
+            if (added || item.attribute_normal.itemNumber != m_ItemId)
             {
-                item = Item.GetItem(m_ItemId);
-                item.attribute_normal.guid = m_ItemGuid;
-                items.Add(item);
+                // A known guid told with another item number (a fabao levelled up) becomes that item.
+                Item told = Item.GetItem(m_ItemId);
+                told.attribute_normal.guid = m_ItemGuid;
+                if (added)
+                {
+                    items.Add(told);
+                }
+                else
+                {
+                    items[items.IndexOf(item)] = told;
+                }
+                item = told;
             }
             item.index = m_Grid;
             item.attribute_normal.count = m_Count;

@@ -140,6 +140,26 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("id 2300303 count 9", ServerLog);
     }
 
+    // C14: a levelled fabao (Jade Seal to Bronze Bell) stays the Bronze Bell when the board opens
+    // again, and offers none of the seal's target (the bell has no upDirection).
+    [Fact]
+    public void ALevelledFabaoStaysItsNewKindWhenTheBoardOpensAgain()
+    {
+        const string Board = A + "FaBaoBroad(Clone)/MainFaBao/", Open = "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"";
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000105:1;2300303:10", "");
+        string output = Play(EnterGame("fabre", Open, "wait " + Board, "wait 10", "touch " + Board + "FaBaoList/FaBao0", "wait 5",
+            "touch " + Board + "DestFaBao", "wait 5", "touch " + A + "FaBaoBroad(Clone)/UpDirection/Direction0", "wait 5",
+            "touch " + Board + "TenTimes/three", "wait 1s", "touch \"" + A + "FaBaoBroad(Clone)/Close Button\"", "wait 10", Open, "wait " + Board,
+            "wait 10", "show " + Board + "FaBaoList", "touch " + Board + "FaBaoList/FaBao0", "wait 5", "touch " + Board + "DestFaBao", "wait 5",
+            "show " + A + "FaBaoBroad(Clone)/UpDirection", "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("LevelUpFaBaoMsg result 0 fabao 1 luck 0 item 11000205", ServerLog);
+        Assert.Contains("FaBao0/Name label: [00EA00]Bronze Bell", shown[1]);
+        Assert.DoesNotContain("Jade Seal", shown[1]);
+        Assert.DoesNotContain("Bronze Bell", shown[2]);
+    }
+
     // C14: two Jade Seals in A and B compose: the compose charm (slot 1), not in the bag, offers the
     // shop; the compose jade (slot 2, 20 luck) is picked. The server takes the seals and the jade out
     // of the bag, puts a Jade Seal in, answers 2012 ("Combined") and lists the fabaos again, now the one.
