@@ -1,6 +1,6 @@
 /// <summary>
-/// The server put a skill into a shortcut slot (the reply to SkillAddSlotMsg): the bar shows it,
-/// and so does the skill board's row of slots while it is up.
+/// The server put a skill into a shortcut slot (the reply to SkillAddSlotMsg, and the kept slots on
+/// entering): the bar shows it, and so does the skill board's row of slots while it is up.
 /// </summary>
 public class RecvSkillAddSlotMsg : NetMsg
 {
@@ -27,6 +27,12 @@ public class RecvSkillAddSlotMsg : NetMsg
 	public override void Execute(byte[] Data, int Index, int Cnt)
 	{
 		UnFomatMsg(Data, Index, Cnt);
+		// Into the player's slot data, which the bar draws when it is loaded or shown (InitClose): the
+		// slots told on entering come before the bar is loaded, or after a reconnect bound to the new data.
+		ShortcutData data = GameMain.m_sGameMain.m_Me.m_Data.m_dicShortcutList[slotPos];
+		data.m_shortcutType = shortcutType;
+		data.m_shortcutID = shortcutId / SkillManager.Get().m_skillspellLengthx * SkillManager.Get().m_skillspellLengthx + 1;
+		data.m_cdchannel = cdchannel;
 		if (ShortcutManager.Get().m_shortcutBroad != null)
 		{
 			ShortcutManager.Get().m_shortcutBroad.UpdateSlotInfoView(slotPos, shortcutType, shortcutId, cdchannel);

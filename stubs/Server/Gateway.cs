@@ -660,6 +660,10 @@ public partial class Gateway : TcpService
         {
             SendSkill(conn, role, spell);
         }
+        foreach (int slot in role.m_ShortcutSlots.Keys)
+        {
+            SendSlot(conn, slot, 1, role.m_ShortcutSlots[slot]);
+        }
         foreach (int task in role.m_Tasks.Keys)
         {
             SendNewTask(conn, task, role.m_Tasks[task]);
@@ -1219,21 +1223,30 @@ public partial class Gateway : TcpService
         {
             return;
         }
-        Ids.Head(add ? Ids.RecvSkillAddSlot : Ids.RecvSkillDelSlot);
-        NetMsg.FormatInt(slot);
         if (add)
         {
             conn.m_Role.m_ShortcutSlots[slot] = skill;
-            NetMsg.FormatInt(type);
-            NetMsg.FormatInt(skill);
-            NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("skill_main").GetIniData(skill.ToString(), "cdChannel"), "0")));
+            SendSlot(conn, slot, type, skill);
+            return;
         }
-        else
-        {
-            conn.m_Role.m_ShortcutSlots.Remove(slot);
-        }
+        conn.m_Role.m_ShortcutSlots.Remove(slot);
+        Ids.Head(Ids.RecvSkillDelSlot);
+        NetMsg.FormatInt(slot);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + (add ? Ids.RecvSkillAddSlot + " RecvSkillAddSlotMsg skill " + skill + " slot " : Ids.RecvSkillDelSlot + " RecvSkillDelSlotMsg slot ") + slot);
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSkillDelSlot + " RecvSkillDelSlotMsg slot " + slot);
+    }
+
+    // A skill in a slot of the bar (RecvSkillAddSlotMsg), also each kept slot (type 1, a skill) on
+    // entering.
+    void SendSlot(Connection conn, int slot, int type, int skill)
+    {
+        Ids.Head(Ids.RecvSkillAddSlot);
+        NetMsg.FormatInt(slot);
+        NetMsg.FormatInt(type);
+        NetMsg.FormatInt(skill);
+        NetMsg.FormatInt(int.Parse(Or(m_Settings.ReadTable("skill_main").GetIniData(skill.ToString(), "cdChannel"), "0")));
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSkillAddSlot + " RecvSkillAddSlotMsg skill " + skill + " slot " + slot);
     }
 
     // The other roles in the game whose client was last told of this map, on the role's line.

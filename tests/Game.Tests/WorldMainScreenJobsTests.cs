@@ -249,4 +249,19 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Equal(1, Count(ServerLog, " SkillAddSlotMsg skill 21201"));
         Assert.Contains("Shortcut2/Icon sprite: 212, clear", output);
     }
+
+    // W8: a skill put on the bar is on it again after the next login (the gateway keeps the slot and
+    // tells it on entering, before the bar is loaded).
+    [Fact]
+    public void ASkillOnTheBarIsOnItAfterTheNextLogin()
+    {
+        const string Fali = A + "SkillBroad(Clone)/Fali Panel/";
+        StartServerWithRole("skills=21101:-1;21201:-1\nguide=30", string.Empty);
+        Play(EnterGame("barkept", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(3skill)\"", "wait " + A + "SkillBroad(Clone)",
+            "wait 10", "touch \"" + Fali + "Pivot/1_2Skill 21221201\"", "touch \"" + Fali + "ShortCutBtn2\"", "wait 10", "quit"));
+        string output = Play(Then(LogIn("barkept", "secret"), "wait " + Main, "wait 30", "show " + A + "ShortcutBroad(Clone)/Shortcuts", "quit"));
+
+        Assert.Equal(2, Count(ServerLog, "RecvSkillAddSlotMsg skill 21201 slot 1"));
+        Assert.Contains("Shortcut2/Icon sprite: 212", output);
+    }
 }
