@@ -48,6 +48,14 @@ public class RecvPartnerOpenCntMsg : NetMsg
             else
             {
                 m_data = new DataGeneral();
+                // Its worn list holds the four slots from the start, a blank Item in each (as the
+                // hero's, ObjMe): the team points read them; SeReNM_EQUIP_INFO tells a lineup one's.
+                for (int slot = 0; slot < 4; slot++)
+                {
+                    Item blank = Item.GetItem(0);
+                    blank.index = slot;
+                    m_data.m_EquipList.Add(blank);
+                }
                 GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.Add(generalID, m_data);
                 recruited = true;
             }
