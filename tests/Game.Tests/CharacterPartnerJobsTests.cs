@@ -80,6 +80,26 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // The hero's info popup shows the role text of its class (a new role is a mage, dictionary
+    // 36002); on the team tab, partner 105, out of the lineup, shows its own points (rank 3 at
+    // level 30) when they come.
+    [Fact]
+    public void TheHerosRoleTextShowsAndAPartnerOutOfTheLineupHasItsTeamPoints()
+    {
+        const string Info = A + "ParterInfoBoard(Clone)/";
+        StartServerWithRole("level=30\nguide=44\npartners=101;102;103;104;105", "");
+        string output = Play(EnterGame("team2", Lead, "wait " + General + "Rank", "wait 10", "touch " + General + "MainTag/Info/Model",
+            "wait " + Info + "role", "wait 10", "show " + Info + "role", "touch " + Info + "Button(Yuanclose)", "wait 5",
+            "touch " + General + "Rank/Tag/Checkbox(team)", "wait 10", "touch " + General + "Rank/Item/item5", "wait 1s",
+            "show " + General + "MainTag/TeamAddValue", "quit"));
+
+        Assert.Contains("Label(des) label: A mage who casts spells from afar.", output);
+        Assert.Contains("Label(point) label: Partner 105's points", output);
+        Assert.Contains("Detail/2Att/Label(lv) label: 90", output);
+        Assert.Contains("Detail/2Att/Label(total) label: 105", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // Partner 101 (the role's level, 10) passes its level to 102, just recruited at level 1: a try with
     // the hero as the target fails, a try with 102 shows its values at level 10, and the
     // transmission gives it that level.
