@@ -3,9 +3,9 @@ using System.Collections;
 /// <summary>
 /// 强化结果
 /// The answer to a strengthening (SendNM_SPC_INTENSIFYITEM): the result (IntensifyItemRes), the
-/// item's guid and its strengthening level now. On success the worn or carried item takes the
-/// level, the boards that show it redraw and the equipment board plays its effect; otherwise the
-/// reason floats on the screen.
+/// item's guid and its strengthening level now. On success the worn or carried item, or a
+/// partner's, takes the level, the boards that show it redraw and the equipment board plays its
+/// effect; otherwise the reason floats on the screen.
 /// </summary>
 public class RecvIntensifyItemMsg : NetMsg
 {
@@ -38,6 +38,12 @@ public class RecvIntensifyItemMsg : NetMsg
                 }
                 GameMain.m_sGameMain.m_Me.SendBroadChangeMSG(eBroadType.WHERE_EQUIP);
                 GameMain.m_sGameMain.m_Me.SendBroadChangeMSG(eBroadType.WHERE_INTENSIFY);
+                // The smith's list shows the level of the item it lists, the hero's or a partner's.
+                ItemIntensifyBroad smith = StepData.ItemIntensifyManager.Get().mbd;
+                if (smith != null && smith.gameObject.active && smith.tempequlist.Contains(item))
+                {
+                    smith.EQUMessageList[smith.tempequlist.IndexOf(item)].Refresh(item);
+                }
                 if (EquipManager.Get().m_EquipBroad != null)
                 {
                     EquipManager.Get().m_EquipBroad.Refresh();
@@ -63,13 +69,24 @@ public class RecvIntensifyItemMsg : NetMsg
     }
 
     /// <summary>
-    /// The player's item of this guid, worn or in the bag, or null.
+    /// The player's item of this guid, worn or in the bag, or worn by one of the partners
+    /// (SeReNM_EQUIP_INFO), or null.
     /// </summary>
     public static Item FindItem(long guid)
     {
         foreach (eBroadType where in new eBroadType[] { eBroadType.WHERE_EQUIP, eBroadType.WHERE_CARRY })
         {
             foreach (Item item in GameMain.m_sGameMain.m_Me.m_ItemList[(int)where - 1])
+            {
+                if (item.attribute_normal.guid == guid)
+                {
+                    return item;
+                }
+            }
+        }
+        foreach (DataGeneral general in GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.Values)
+        {
+            foreach (Item item in general.m_EquipList)
             {
                 if (item.attribute_normal.guid == guid)
                 {

@@ -184,10 +184,11 @@ public partial class Gateway
         }
     }
 
-    // The role's item of this guid, worn or carried, or null.
+    // The role's item of this guid, worn or carried, or worn by one of its partners (told in
+    // SeReNM_EQUIP_INFO, with its levels), or null.
     static RoleItem FindItem(Role role, long guid)
     {
-        RoleItem item = role.m_Equip.Find(i => i.m_Guid == guid);
-        return item ?? role.m_Bag.Find(i => i.m_Guid == guid);
+        RoleItem item = role.m_Equip.Find(i => i.m_Guid == guid) ?? role.m_Bag.Find(i => i.m_Guid == guid);
+        return item ?? role.m_PartnerEquip.Values.SelectMany(l => l).FirstOrDefault(i => i.m_Guid == guid);
     }
 }
