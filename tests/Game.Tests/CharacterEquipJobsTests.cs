@@ -158,6 +158,32 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("! no active object " + Board + "XiangQian", output);
     }
 
+    // C4: at the smith, partner 101's worn sword (head 1) is strengthened twice, and the list reads
+    // its level; entering again, the partner's sword comes at that level (SeReNM_EQUIP_INFO), and
+    // the hero's robe (head 0), strengthened, reads its level too.
+    [Fact]
+    public void ThePartnersItemIsStrengthenedAtTheSmithAndKeepsItsLevel()
+    {
+        const string Board = A + "ItemIntensifyBroad(Clone)/";
+        string[] smith = { "tap -4 0", "wait 3s", "touch \"" + A + "NPCDialogBroad(Clone)/Item/item0/Label(0)\"", "wait " + Board + "Equip",
+            "wait 20", "touch " + Board + "Head/1", "wait 10" };
+        StartServerWithRole("level=30\nguide=44\ngold=650\nequip=11000301;11000302\npartners=101\npartnerequip=101:11000101/11000302", " --firstmap 8100");
+        string output = Play(EnterGame("c4part", Then(smith, "touch " + Board + "Equip/0", "wait 10", "touch " + Board + "QiangHua/Intensify",
+            "wait 1s", "touch " + Board + "QiangHua/Intensify", "wait 1s", "show " + Board + "Equip", "quit")));
+
+        Assert.Matches(@"RecvIntensifyItemMsg INTENSIFYITEM_SUCCESS item \d+ level 2", ServerLog);
+        Assert.Contains("0/Name label: [FFFFFF]Plain sword[-]\n  0/Level label: 2", output.Replace("\r", ""));
+
+        output = Play(Then(LogIn("c4part", "secret"), Then(Then(new[] { "wait " + A + "MainBroad(Clone)", "wait 30" }, smith), "show " + Board + "Equip",
+            "touch " + Board + "Head/0", "wait 10", "touch " + Board + "Equip/1", "wait 10", "touch " + Board + "QiangHua/Intensify", "wait 1s",
+            "show " + Board + "Equip", "quit")));
+
+        string[] shown = output.Replace("\r", "").Split("> show ");
+        Assert.Contains("0/Name label: [FFFFFF]Plain sword[-]\n  0/Level label: 2", shown[1]);
+        Assert.Contains("1/Name label: [00C8EA]Blue robe[-]\n  1/Level label: 1", shown[2]);
+        Assert.Contains("SeReNM_EQUIP_INFO partner 101 items 11000101 level 2", ServerLog);
+    }
+
     // A player taps another one (with partner 101) in dungeon 9101: the target panel, then its
     // detail popup, whose View button asks the server for him; his role view opens with his name,
     // level and his partner's head, answered from his role's state.
