@@ -3,7 +3,8 @@
 // storehouse (RecvItemChangeMsg each; the equipment's levels as in GatewayEquip.cs), partners (RecvPartnerOpenCntMsg each) and their lineup
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails and notices (see GatewaySocial.cs),
-// RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map. On a map the
+// RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map
+// (not served before the map the role was sent to is loaded). On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
 // (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
@@ -84,6 +85,13 @@ public partial class Gateway : TcpService
             if (conn.m_Role == null)
             {
                 Log.Line(conn.m_Name + " no role entered here, not served");
+                return;
+            }
+            // A role on its way into the map it was sent to (no SendLoadOkSceneMsg yet) changes no
+            // scene: the dan house's prepare board asks for the town right after its challenge.
+            if (conn.m_Loading)
+            {
+                Log.Line(conn.m_Name + " on its way into map " + conn.m_Role.m_MapId + ", not served");
                 return;
             }
             // GameMain.SendChangeSenceMsg: a map below 8100 goes as an instance of scene 8100, map

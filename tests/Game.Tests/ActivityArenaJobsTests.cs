@@ -191,7 +191,28 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.Contains("local position", shown[2]);
         Assert.Contains("no active object", shown[3]);
         Assert.Contains("Label(supply) label: 5", shown[4]);
-        Assert.Contains("local position", shown[5]);
+        Assert.Contains("sprite: duigou", shown[5]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // The prepare board's Begin challenge goes on in the dan house at stage 2: the town it then asks
+    // for is not served while the role enters the dan house. Stage 2 fought there, the board tells stage 3.
+    [Fact]
+    public void ThePrepareBoardsBeginChallengeFightsTheNextStageInTheDanHouse()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)", Prepare = A + "DanGuardPrepareBoard(Clone)/";
+        StartServerWithRole("level=30\nguide=44", "");
+        string output = Play(EnterGame("danb", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/DownloadButton", "wait 3s", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10",
+            "touch \"" + Prepare + "Challenge Button\"", "wait 3s", "show " + Main + "M_top/Map", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10", "show " + Prepare + "Label(stage)", "quit"));
+
+        Assert.Contains("SeReDanGuardChallengeMsg from the prepare board, stage 2", ServerLog);
+        Assert.DoesNotContain("RecvEnterMapMsg map 8100", ServerLog);
+        Assert.Contains("dan house stage 2 passed", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("label: Map 9001", shown[1]);
+        Assert.Contains("label: 3", shown[2]);
         Assert.DoesNotContain("Exception", output);
     }
 
