@@ -1097,33 +1097,7 @@ public partial class Gateway : TcpService
             Cleared(conn);
             int exp = f.Length > 7 ? int.Parse(f[7]) : 0;
             GradeAward(conn, npc, exp);
-            if (exp == 0)
-            {
-                return;
-            }
-            Ids.Head(Ids.RecvSPCExp);
-            NetMsg.FormatInt(exp);
-            NetMsg.FormatByte(0);
-            conn.Send(NetMsg.EndFormat());
-            role.m_Exp += exp;
-            Log.Line(conn.m_Name + " -> " + Ids.RecvSPCExp + " RecvSPCExpMsg exp " + exp + ", " + role.m_Exp + " in all");
-            int need = m_Settings.GetInt("role", "needexp", 100);
-            if (role.m_Exp < need)
-            {
-                return;
-            }
-            role.m_Level += role.m_Exp / need;
-            role.m_Exp %= need;
-            foreach (Connection to in all)
-            {
-                Ids.Head(Ids.RecvSpcLevelUp);
-                NetMsg.FormatInt64(role.m_Id);
-                NetMsg.FormatInt(role.m_Level);
-                NetMsg.FormatInt(role.m_Exp);
-                NetMsg.FormatInt(need);
-                to.Send(NetMsg.EndFormat());
-            }
-            Log.Line(conn.m_Name + " -> " + Ids.RecvSpcLevelUp + " RecvSpcLevelUpMsg role " + role.m_Id + " level " + role.m_Level + " exp " + role.m_Exp);
+            GainExp(conn, all, exp);
             return;
         }
         if (attack == 0 || role.m_Hp == 0)
@@ -1165,6 +1139,35 @@ public partial class Gateway : TcpService
             }
         }
         Log.Line(conn.m_Name + " -> " + Ids.RecvNPCTurn + " RecvNPCTurnMsg " + npc + ", " + Ids.RecvUseSkillSuccess + " RecvUseSkillSuccessMsg skill " + skill + " at " + role.m_Id + ", " + Ids.RecvObjHP + " RecvObjHPMsg " + role.m_Id + " hp " + role.m_Hp + (role.m_Hp == 0 ? ", " + Ids.RecvNPCStand + " RecvNPCStandMsg " + npc : string.Empty));
+    }
+
+    // The role gains the experience (RecvSPCExpMsg: exp, type 0) and a level for each [role] needexp
+    // of it, told to all who see the role (RecvSpcLevelUpMsg: guid, level, exp, needExp).
+    void GainExp(Connection conn, System.Collections.Generic.List<Connection> all, int exp)
+    {
+        Role role = conn.m_Role;
+        if (exp == 0)
+        {
+            return;
+        }
+        SendExp(conn, role, exp);
+        int need = m_Settings.GetInt("role", "needexp", 100);
+        if (role.m_Exp < need)
+        {
+            return;
+        }
+        role.m_Level += role.m_Exp / need;
+        role.m_Exp %= need;
+        foreach (Connection to in all)
+        {
+            Ids.Head(Ids.RecvSpcLevelUp);
+            NetMsg.FormatInt64(role.m_Id);
+            NetMsg.FormatInt(role.m_Level);
+            NetMsg.FormatInt(role.m_Exp);
+            NetMsg.FormatInt(need);
+            to.Send(NetMsg.EndFormat());
+        }
+        Log.Line(conn.m_Name + " -> " + Ids.RecvSpcLevelUp + " RecvSpcLevelUpMsg role " + role.m_Id + " level " + role.m_Level + " exp " + role.m_Exp);
     }
 
     // The role lives again with full life (RecvMeReliveMsg: guid, hp, x*1024, z*1024) at its map's

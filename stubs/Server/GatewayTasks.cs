@@ -1,6 +1,7 @@
 // Stand-in for the game's gateway, its tasks (a part of Gateway): TaskGetPriseMsg for a task of the
-// role hands it in (RecvTaskOverMsg) and, for a main-line task (task_main Type 1), gives the next
-// one, the main-line row of task_main with the lowest id above it (RecvTaskNewMsg); the sky tasks
+// role hands it in (RecvTaskOverMsg), pays its prize (the exp and gold the client shows) and, for a
+// main-line task (task_main Type 1), gives the next one, the main-line row of task_main with the
+// lowest id above it (RecvTaskNewMsg); the sky tasks
 // (Type 6) handed in are counted and told on entering and after each (RecvSkyTaskCountMsg). The tracker's
 // TaskGetPriseMsg -1218 on each entry names no task and has no reply. SendNewComerGuidMsg (a guide
 // done) moves the role's newcomer-guide step on by its count, which the next entry sends
@@ -41,6 +42,7 @@ public partial class Gateway
             return;
         }
         SendTaskOver(conn, task, string.Empty);
+        TaskPrize(conn, task);
         LoopTaskOver(conn, task, true);
 
         Table table = m_Settings.ReadTable("task_main");
@@ -67,6 +69,33 @@ public partial class Gateway
         {
             conn.m_Role.m_Tasks[next] = 1;
             SendNewTask(conn, next, 1);
+        }
+    }
+
+    // The prize of a task handed in, as the client shows it: a loop task's (its row, task / 100, of
+    // task_main Type 5) from loop_task_award's row of the role's level, rankNExp and rankNMoney of its
+    // quality N (task % 100); another's from its task_main row's Exp and Money. The exp comes as a
+    // kill's does (GainExp), the gold as RecvChangeMoneyMsg.
+    void TaskPrize(Connection conn, int task)
+    {
+        Role role = conn.m_Role;
+        Table table = m_Settings.ReadTable("task_main");
+        bool loop = table.GetIniData(WindowTaskManager.ParseInttoString(task / 100, 5), "Type") == "5";
+        string row = WindowTaskManager.ParseInttoString(task, 4), rank = string.Empty;
+        if (loop)
+        {
+            table = m_Settings.ReadTable("loop_task_award");
+            row = role.m_Level.ToString();
+            rank = "rank" + task % 100;
+        }
+        int gold = int.Parse(Or(table.GetIniData(row, rank + "Money"), "0"));
+        System.Collections.Generic.List<Connection> all = Others(conn.m_InViewMap, role).ConvertAll(r => r.m_Gateway);
+        all.Add(conn);
+        GainExp(conn, all, int.Parse(Or(table.GetIniData(row, rank + "Exp"), "0")));
+        if (gold > 0)
+        {
+            role.m_Gold += gold;
+            SendMoney(conn, role);
         }
     }
 

@@ -21,6 +21,8 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Title Label label: Task 18", output);
         Assert.Contains("Content label: Beat Npc 1(0/1)", output);
         Assert.Contains("RecvTaskOverMsg task 17", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 20,", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1010", ServerLog);
     }
 
     // A role holding task 18 (Beat Npc 1) kills Npc 1 in dungeon 9101 by auto-fight: the server counts
@@ -184,7 +186,7 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Detail3/Sprite (accept)/Label label: Done", output);
         Assert.Contains("RecvLoopTaskMsg 5000202:2 5000303:5 5000404:2 5000101:2", ServerLog);
         Assert.Contains("Name label: Loop task, blue", output);
-        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1100 yuanbao 0", ServerLog);
         Assert.Contains("label: Not enough yuanbao", output);
     }
 
