@@ -1,7 +1,8 @@
 // Stand-in for the game's gateway, its loop tasks (a part of Gateway): SendQueryLoopTaskMsg is
 // answered with the four loop tasks on offer (RecvLoopTaskMsg), the loop-task rows of task_main
 // (Type 5) in id order, the n-th of quality n, each numbered row * 100 + quality, under way where the
-// role holds it, done where the role handed it in today; SendAcceptLoopTaskMsg gives the role the
+// role holds it, to be claimed once its kill goal is met, done where the role handed it in today;
+// SendAcceptLoopTaskMsg gives the role the
 // task (RecvTaskNewMsg, type 5). The loop tasks handed in today are counted and told on entering and
 // after each (RecvLoopTaskCountMsg); after a loop task is given up the offer is sent again.
 // SendQueryNewLoopTaskMsg refreshes the offer: below globalconf mianfeishuaxinfubendengji's VIP level
@@ -16,7 +17,7 @@ using GCGame.Table;
 public partial class Gateway
 {
     // SendQueryLoopTaskMsg.FomatMsg: nothing. RecvLoopTaskMsg.UnFomatMsg: four times taskid, state
-    // (2 to accept, 3 under way), quality.
+    // (2 to accept, 3 under way, 4 to claim, 5 done), quality.
     void LoopTasks(Connection conn, ushort id)
     {
         NetMsg.EndUnFormat();
@@ -44,7 +45,10 @@ public partial class Gateway
         {
             int quality = (slot - 1 + conn.m_Role.m_LoopRefresh) % 4 + 1;
             int task = rows.Count >= quality ? rows[quality - 1] * 100 + quality : 0;
-            byte state = (byte)(conn.m_Role.m_Tasks.ContainsKey(task) ? 3 : LoopDone(conn.m_Role).Contains(task) ? 5 : 2);
+            string[] goal = KillGoal(task, 5);
+            int kills;
+            conn.m_Role.m_TaskKills.TryGetValue(task, out kills);
+            byte state = (byte)(conn.m_Role.m_Tasks.ContainsKey(task) ? (goal != null && kills >= int.Parse(goal[1]) ? 4 : 3) : LoopDone(conn.m_Role).Contains(task) ? 5 : 2);
             NetMsg.FormatInt(task);
             NetMsg.FormatByte(state);
             NetMsg.FormatByte((byte)quality);

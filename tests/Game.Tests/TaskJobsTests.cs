@@ -213,6 +213,30 @@ public class TaskJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "RecvLoopTaskCountMsg 1 loop tasks done today"));
     }
 
+    // A level 40 role holds loop task 5000101 and sky task 6101 in the main town, made a dungeon with their
+    // goal's monster: the kill finishes both. The loop board then offers the loop task to claim, and its
+    // claim pays the prize the board shows (exp a level-up each 100, gold); the sky board's claim pays
+    // the sky task's row.
+    [Fact]
+    public void ALoopAndASkyTaskFinishedByAKillAreClaimedFromTheirBoardsForTheirPrizes()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)", Sky = A + "SkyTaskBoard(Clone)";
+        StartServerWithRole("level=40\nhp=200\ntasks=5000101:5;6101:6\n[map8100]\nmaptype=2\nnpcs=21003030,2,1,100,22,32;21003006,2,1,100,42,32;1,1,1,50,36,32", " --firstmap 8100");
+        string output = Play(EnterGame("loop5", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "tap -10 0", "wait " + Loop, "wait 1s",
+            "show " + Loop + "/Details/Detail1", "touch \"" + Loop + "/Details/Detail1/Sprite (accept)\"", "wait 1s", "show " + A + "ScreenFlowWord",
+            "touch \"" + Loop + "/Close Button\"", "wait 10", "tap 10 0", "wait " + Sky, "wait 10", "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"", "wait 20", "quit"));
+
+        Assert.Contains("RecvLoopTaskMsg 5000101:4", ServerLog);
+        Assert.Contains("Sprite (accept)/Label label: Claim", output);
+        Assert.Contains("RecvTaskOverMsg task 5000101", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 400", ServerLog);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 44", ServerLog);
+        Assert.Contains("label: Gold +200", output);
+        Assert.Contains("RecvTaskOverMsg task 6101", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 40", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1220", ServerLog);
+    }
+
     // At level 40, between the levels of the first rows, the loop tasks show the prizes of its own row.
     [Fact]
     public void TheLoopTasksOfALevelFortyRoleShowItsPrizes()
