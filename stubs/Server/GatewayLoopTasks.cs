@@ -1,10 +1,11 @@
 // Stand-in for the game's gateway, its loop tasks (a part of Gateway): SendQueryLoopTaskMsg is
-// answered with the four loop tasks on offer (RecvLoopTaskMsg), the loop-task rows of task_main
-// (Type 5) in id order, the n-th of quality n, each numbered row * 100 + quality, under way where the
-// role holds it, to be claimed once its kill goal is met, done where the role handed it in today;
-// SendAcceptLoopTaskMsg gives the role the
+// answered with the four loop tasks on offer (RecvLoopTaskMsg), four loop-task rows of task_main
+// (Type 5) in id order, the n-th of quality n, each numbered row * 100 + quality: the first four, and
+// the next four for each four handed in today. A task is under way where the role holds it, to be
+// claimed once its kill goal is met, done where the role handed it in today; the time to the day's
+// end follows (RecvLoopTaskTimeMsg). SendAcceptLoopTaskMsg gives the role the
 // task (RecvTaskNewMsg, type 5). The loop tasks handed in today are counted and told on entering and
-// after each (RecvLoopTaskCountMsg); after a loop task is given up the offer is sent again.
+// after each (RecvLoopTaskCountMsg); after a loop task is handed in or given up the offer is sent again.
 // SendQueryNewLoopTaskMsg refreshes the offer: below globalconf mianfeishuaxinfubendengji's VIP level
 // it costs RefreshCycleQuestCost yuanbao (RecvChangeMoneyMsg), and each refresh turns the qualities
 // of the four slots on by one (RecvLoopTaskMsg). SendQueryFinishLoopTaskMsg finishes the loop tasks
@@ -41,10 +42,11 @@ public partial class Gateway
         ushort reply = new RecvLoopTaskMsg().m_ID;
         Ids.Head(reply);
         List<string> offer = new List<string>();
+        int first = LoopDone(conn.m_Role).Count / 4 * 4;
         for (int slot = 1; slot <= 4; slot++)
         {
             int quality = (slot - 1 + conn.m_Role.m_LoopRefresh) % 4 + 1;
-            int task = rows.Count >= quality ? rows[quality - 1] * 100 + quality : 0;
+            int task = rows.Count >= quality ? rows[(first + quality - 1) % rows.Count] * 100 + quality : 0;
             string[] goal = KillGoal(task, 5);
             int kills;
             conn.m_Role.m_TaskKills.TryGetValue(task, out kills);
@@ -56,6 +58,14 @@ public partial class Gateway
         }
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + reply + " RecvLoopTaskMsg " + string.Join(" ", offer));
+        // RecvLoopTaskTimeMsg.UnFomatMsg: the seconds (a short) to the day's end, when the day's loop
+        // tasks start anew.
+        short left = (short)Math.Min(short.MaxValue, (DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
+        reply = new RecvLoopTaskTimeMsg().m_ID;
+        Ids.Head(reply);
+        NetMsg.FormatShort(left);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + reply + " RecvLoopTaskTimeMsg " + left + " seconds to the day's end");
     }
 
     // The loop tasks the role handed in today (none on a new day).
@@ -80,8 +90,8 @@ public partial class Gateway
         Log.Line(conn.m_Name + " -> " + id + " RecvLoopTaskCountMsg " + LoopDone(role).Count + " loop tasks done today");
     }
 
-    // A loop task (its row, task / 100, of task_main Type 5) handed in is counted; one given up is
-    // on offer again.
+    // A loop task (its row, task / 100, of task_main Type 5) handed in is counted; after it, or after
+    // one given up, the offer is sent again.
     void LoopTaskOver(Connection conn, int task, bool handedIn)
     {
         if (m_Settings.ReadTable("task_main").GetIniData(WindowTaskManager.ParseInttoString(task / 100, 5), "Type") != "5")
@@ -93,10 +103,7 @@ public partial class Gateway
             LoopDone(conn.m_Role).Add(task);
             SendLoopCount(conn, conn.m_Role);
         }
-        else
-        {
-            SendLoopTasks(conn);
-        }
+        SendLoopTasks(conn);
     }
 
     // SendAcceptLoopTaskMsg.FomatMsg: taskid

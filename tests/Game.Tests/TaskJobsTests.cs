@@ -237,6 +237,31 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvChangeMoneyMsg gold 1220", ServerLog);
     }
 
+    // Four loop tasks finished for yuanbao and handed in (no level-up, whose helper board would cover the
+    // loop board) bring the next four loop rows on offer; the board counts down to the day's end.
+    [Fact]
+    public void FourLoopTasksHandedInBringTheNextFourOnOffer()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)";
+        StartServerWithRole("level=10\nyuanbao=40\nneedexp=100000", " --firstmap 8100");
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string> { "tap -10 0", "wait " + Loop, "wait 10" };
+        for (int i = 1; i <= 4; i++)
+        {
+            string accept = "touch \"" + Loop + "/Details/Detail" + i + "/Sprite (accept)\"";
+            lines.AddRange(new[] { accept, "wait 10", accept, "wait 5", "touch \"" + Loop + "/Notice/Confirm Button\"", "wait 20" });
+        }
+        lines.AddRange(new[] { "show " + Loop, "quit" });
+        string output = Play(EnterGame("loop6", lines.ToArray()));
+
+        Assert.Contains("RecvLoopTaskCountMsg 4 loop tasks done today", ServerLog);
+        Assert.Contains("RecvLoopTaskMsg 5000501:2 5000602:2 5000703:2 5000804:2", ServerLog);
+        Assert.Contains("Detail1/Name label: Loop task 2, green", output);
+        Assert.Contains("Detail4/Sprite (accept)/Label label: Accept", output);
+        Assert.Contains("RecvLoopTaskTimeMsg", ServerLog);
+        Assert.Contains("Background/Time label: 00:", output);
+        Assert.DoesNotContain("Time label: 00:00:00", output);
+    }
+
     // At level 40, between the levels of the first rows, the loop tasks show the prizes of its own row.
     [Fact]
     public void TheLoopTasksOfALevelFortyRoleShowItsPrizes()
