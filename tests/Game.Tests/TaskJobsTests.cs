@@ -21,6 +21,8 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Title Label label: Task 18", output);
         Assert.Contains("Content label: Beat Npc 1(0/1)", output);
         Assert.Contains("RecvTaskOverMsg task 17", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 20,", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1010", ServerLog);
     }
 
     // A role holding task 18 (Beat Npc 1) kills Npc 1 in dungeon 9101 by auto-fight: the server counts
@@ -184,7 +186,7 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Detail3/Sprite (accept)/Label label: Done", output);
         Assert.Contains("RecvLoopTaskMsg 5000202:2 5000303:5 5000404:2 5000101:2", ServerLog);
         Assert.Contains("Name label: Loop task, blue", output);
-        Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1100 yuanbao 0", ServerLog);
         Assert.Contains("label: Not enough yuanbao", output);
     }
 
@@ -209,6 +211,55 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Detail3/Sprite (accept)/Label label: Done", again);
         Assert.Contains("Background/Finish label: 1", again);
         Assert.Equal(2, Count(ServerLog, "RecvLoopTaskCountMsg 1 loop tasks done today"));
+    }
+
+    // A level 40 role holds loop task 5000101 and sky task 6101 in the main town, made a dungeon with their
+    // goal's monster: the kill finishes both. The loop board then offers the loop task to claim, and its
+    // claim pays the prize the board shows (exp a level-up each 100, gold); the sky board's claim pays
+    // the sky task's row.
+    [Fact]
+    public void ALoopAndASkyTaskFinishedByAKillAreClaimedFromTheirBoardsForTheirPrizes()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)", Sky = A + "SkyTaskBoard(Clone)";
+        StartServerWithRole("level=40\nhp=200\ntasks=5000101:5;6101:6\n[map8100]\nmaptype=2\nnpcs=21003030,2,1,100,22,32;21003006,2,1,100,42,32;1,1,1,50,36,32", " --firstmap 8100");
+        string output = Play(EnterGame("loop5", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "tap -10 0", "wait " + Loop, "wait 1s",
+            "show " + Loop + "/Details/Detail1", "touch \"" + Loop + "/Details/Detail1/Sprite (accept)\"", "wait 1s", "show " + A + "ScreenFlowWord",
+            "touch \"" + Loop + "/Close Button\"", "wait 10", "tap 10 0", "wait " + Sky, "wait 10", "touch \"" + Sky + "/Details/Detail1/Sprite (accept)\"", "wait 20", "quit"));
+
+        Assert.Contains("RecvLoopTaskMsg 5000101:4", ServerLog);
+        Assert.Contains("Sprite (accept)/Label label: Claim", output);
+        Assert.Contains("RecvTaskOverMsg task 5000101", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 400", ServerLog);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 44", ServerLog);
+        Assert.Contains("label: Gold +200", output);
+        Assert.Contains("RecvTaskOverMsg task 6101", ServerLog);
+        Assert.Contains("RecvSPCExpMsg exp 40", ServerLog);
+        Assert.Contains("RecvChangeMoneyMsg gold 1220", ServerLog);
+    }
+
+    // Four loop tasks finished for yuanbao and handed in (no level-up, whose helper board would cover the
+    // loop board) bring the next four loop rows on offer; the board counts down to the day's end.
+    [Fact]
+    public void FourLoopTasksHandedInBringTheNextFourOnOffer()
+    {
+        const string Loop = A + "LoopTaskBroad(Clone)";
+        StartServerWithRole("level=10\nyuanbao=40\nneedexp=100000", " --firstmap 8100");
+        System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string> { "tap -10 0", "wait " + Loop, "wait 10" };
+        for (int i = 1; i <= 4; i++)
+        {
+            string accept = "touch \"" + Loop + "/Details/Detail" + i + "/Sprite (accept)\"";
+            lines.AddRange(new[] { accept, "wait 10", accept, "wait 5", "touch \"" + Loop + "/Notice/Confirm Button\"", "wait 20" });
+        }
+        lines.AddRange(new[] { "show " + Loop, "quit" });
+        string output = Play(EnterGame("loop6", lines.ToArray()));
+
+        Assert.Contains("RecvLoopTaskCountMsg 4 loop tasks done today", ServerLog);
+        Assert.Contains("RecvLoopTaskMsg 5000501:2 5000602:2 5000703:2 5000804:2", ServerLog);
+        Assert.Contains("Detail1/Name label: Loop task 2, green", output);
+        Assert.Contains("Detail4/Sprite (accept)/Label label: Accept", output);
+        Assert.Contains("RecvLoopTaskTimeMsg", ServerLog);
+        Assert.Contains("Background/Time label: 00:", output);
+        Assert.DoesNotContain("Time label: 00:00:00", output);
     }
 
     // At level 40, between the levels of the first rows, the loop tasks show the prizes of its own row.
