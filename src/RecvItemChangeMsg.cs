@@ -5,8 +5,8 @@ using UnityEngine;
 /// 道具变化
 /// One of the player's items as the server now holds it, in one of the item lists (eBroadType) and
 /// in one grid of it (Item.index): a new guid is added to the list, a known one takes the new grid
-/// and count (and, told with another item number, becomes that item), and a count of 0 takes it out. The open board of that list redraws; new equipment in
-/// the bag opens the auto-dress offer.
+/// and count (and, told with another item number, becomes that item), and a count of 0 takes it
+/// out. The open board of that list redraws; new equipment in the bag opens the auto-dress offer.
 /// </summary>
 public class RecvItemChangeMsg : NetMsg
 {

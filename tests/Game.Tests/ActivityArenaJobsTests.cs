@@ -12,6 +12,15 @@ public class ActivityArenaJobsTests : PlayerSession
     const string Main = A + "MainBroad(Clone)/";
     const string Hub = A + "GodRegionBoard(Clone)/";
 
+    // Enters the game, then the dan house from the hub's DanLu tab (its level downloaded), then these lines.
+    static string[] EnterDanHouse(string account, params string[] more)
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
+        return EnterGame(account, Then(new[] { "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/DownloadButton", "wait 3s" }, more));
+    }
+
     // A second player of the server, in the game beside the test's own, running these lines.
     Process StartOther(string account, StringBuilder output, params string[] lines)
     {
@@ -130,11 +139,9 @@ public class ActivityArenaJobsTests : PlayerSession
     [Fact]
     public void ADanGuardChallengeEntersTheDanHouseWhereAStageIsFought()
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/";
         StartServerWithRole("level=30\nguide=44", "");
-        string output = Play(EnterGame("danh", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
-            "touch " + Download + "/DownloadButton", "wait 3s", "show " + Main + "M_top/Map", "touch " + Main + "M_top/Top/Button(1guaji)", "wait 6s",
+        string output = Play(EnterDanHouse("danh", "show " + Main + "M_top/Map", "touch " + Main + "M_top/Top/Button(1guaji)", "wait 6s",
             "tap 4 0", "wait " + Board + "Cover0", "wait 10", "show " + Board + "Cover0", "quit"));
 
         Assert.Contains("SeReDanGuardChallengeMsg from the cover, stage 1", ServerLog);
@@ -153,11 +160,9 @@ public class ActivityArenaJobsTests : PlayerSession
     [Fact]
     public void TheDanHouseLeaveButtonAsksToLeaveTheDanHouse()
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)", Pop = A + "Popbox2Broad(Clone)";
+        const string Pop = A + "Popbox2Broad(Clone)";
         StartServerWithRole("level=30\nguide=44", "");
-        string output = Play(EnterGame("danl", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
-            "touch " + Download + "/DownloadButton", "wait 3s", "touch " + Main + "M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "show " + Pop, "quit"));
+        string output = Play(EnterDanHouse("danl", "touch " + Main + "M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "show " + Pop, "quit"));
 
         Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
         string[] shown = output.Split("> show ");
@@ -172,11 +177,9 @@ public class ActivityArenaJobsTests : PlayerSession
     [Fact]
     public void ThePrepareBoardShowsTheNextStageAndBuysASupply()
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)", Prepare = A + "DanGuardPrepareBoard(Clone)/";
+        const string Prepare = A + "DanGuardPrepareBoard(Clone)/";
         StartServerWithRole("level=30\nguide=44", "");
-        string output = Play(EnterGame("danp", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
-            "touch " + Download + "/DownloadButton", "wait 3s", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10", "show " + Prepare,
+        string output = Play(EnterDanHouse("danp", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10", "show " + Prepare,
             "show " + Prepare + "Waves/Wave0/Boss", "show " + Prepare + "Supply/Supply0/Duigou", "touch " + Prepare + "Supply/Supply0", "wait 5",
             "touch \"" + Prepare + "EffectIntro/Yes Button\"", "wait 1s", "show " + Prepare, "show " + Prepare + "Supply/Supply0/Duigou", "quit"));
 
@@ -200,11 +203,9 @@ public class ActivityArenaJobsTests : PlayerSession
     [Fact]
     public void ThePrepareBoardsBeginChallengeFightsTheNextStageInTheDanHouse()
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)", Prepare = A + "DanGuardPrepareBoard(Clone)/";
+        const string Prepare = A + "DanGuardPrepareBoard(Clone)/";
         StartServerWithRole("level=30\nguide=44", "");
-        string output = Play(EnterGame("danb", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
-            "touch " + Download + "/DownloadButton", "wait 3s", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10",
+        string output = Play(EnterDanHouse("danb", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10",
             "touch \"" + Prepare + "Challenge Button\"", "wait 3s", "show " + Main + "M_top/Map", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Prepare + "Bars", "wait 10", "show " + Prepare + "Label(stage)", "quit"));
 
         Assert.Contains("SeReDanGuardChallengeMsg from the prepare board, stage 2", ServerLog);
