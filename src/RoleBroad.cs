@@ -278,6 +278,12 @@ public class RoleBroad : MonoBehaviour
 	
 	private void RefreshEQUList()
 	{
+		// A selected partner's worn list is drawn, not the hero's.
+		if(m_iCurSelRoleId > 0)
+		{
+			SetEquipData(m_iCurSelRoleId);
+			return;
+		}
 		ArrayList allItem  = GameMain.m_sGameMain.m_Me.m_ItemList[0];
 		foreach(BagItemBroad itembroad in m_EquipList)
 		{

@@ -141,6 +141,23 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
     }
 
+    // C3: on the role panel, partner 101's worn sword (head 1) is strengthened; the panel draws the
+    // partner's items again, so the next touch picks the partner's sword, strengthened to level 2.
+    [Fact]
+    public void APartnersItemStrengthenedOnTheRolePanelIsPickedAgain()
+    {
+        StartServerWithRole("level=30\nguide=44\ngold=650\nequip=11000301;11000302\npartners=101\npartnerequip=101:11000101/11000302", "");
+        const string Qiang = Role + "Tag/EquipBroad(Clone)/QiangHuaPanel/";
+        string output = Play(EnterGame("c3part", "touch " + Left + "But(1role)", "wait " + Role + "Equip", "wait 30", "touch " + Role + "Heads/head1",
+            "wait 1s", "touch " + Role + "Tag/hehe/Checkbox(qianghua)", "wait " + Qiang, "wait 20", "touch " + Role + "Equip/item0", "wait 10",
+            "touch " + Qiang + "singleQiangHuaButton", "wait 1s", "touch " + Role + "Equip/item0", "wait 10", "touch " + Qiang + "singleQiangHuaButton",
+            "wait 1s", "show " + Qiang + "QiangHuaQianLabel", "quit"));
+
+        Assert.Matches(@"RecvIntensifyItemMsg INTENSIFYITEM_SUCCESS item \d+ level 2", ServerLog);
+        Assert.Contains("label: [FFFFFF]Life[00FF00]+12", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // C4: the smith of the main town (at -4,0) opens the upgrade board; the robe is picked for
     // strengthening (life +20, +22 the next level, for 100 gold), then the gem tab is opened.
     [Fact]
