@@ -47,6 +47,9 @@ public class RecvTaskOverMsg : NetMsg
 
             SkyTaskManager.Get().SetSkyTaskState(taskID, 5);
             SkyTaskManager.Get().CheckSkyTaskState();
+            // The tracker's goals are drawn again, as on entering, so that its claim hands in a
+            // finished task still held (NPCDialogManager's taskStruck) and not the one handed in.
+            ZhuizongManager.Get().ShowTaskGoal();
         }
         else if (errID == 14)
         {

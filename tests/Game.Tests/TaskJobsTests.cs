@@ -42,6 +42,19 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskOverMsg task 18", ServerLog);
     }
 
+    // One kill finishes main task 18 and sky task 6101: the tracker's claim hands in the last finished goal
+    // it drew, 6101; the tracker is then drawn again (the finished slot renamed 2), and its claim hands in 18.
+    [Fact]
+    public void TwoTasksFinishedByOneKillAreHandedInOneAfterTheOtherFromTheTracker()
+    {
+        StartServerWithRole("tasks=18:1;6101:6\nhp=200\n[map9101]\ncards=", " --firstmap 9101");
+        Play(EnterGame("kill2", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s",
+            "touch \"" + Tracker + "/Left/0/Lingqu/Button(reward)\"", "wait 1s", "touch \"" + Tracker + "/Left/2/Lingqu/Button(reward)\"", "wait 1s", "quit"));
+
+        Assert.Contains("RecvTaskOverMsg task 6101", ServerLog);
+        Assert.Contains("RecvTaskOverMsg task 18", ServerLog);
+    }
+
     // The helper's stage goals: six zhuiqiu rows on two pages; past the last page the next-page button
     // takes no touch; a goal picked shows its text.
     [Fact]
