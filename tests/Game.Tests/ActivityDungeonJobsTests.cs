@@ -9,13 +9,13 @@ public class ActivityDungeonJobsTests : PlayerSession
     const string Main = A + "MainBroad(Clone)/", Reward = A + "RewardBroad(Clone)/";
 
     // Dungeon 9101's last kill brings its grade award; two cards are picked for globalconf
-    // choosecard1 and choosecard2 (10 and 20 yuanbao of 30), a third is refused for want of
-    // yuanbao, and leaving goes back to town. The role outlasts the monster and loses a third of
-    // its life (grade 1).
+    // choosecard1 and choosecard2 (the first free, the second 20 yuanbao of 20), a third is refused
+    // for want of yuanbao, and leaving goes back to town. The role outlasts the monster and loses a
+    // third of its life (grade 1).
     [Fact]
     public void TheLastKillOfADungeonShowsTheRewardCardsAndTwoArePicked()
     {
-        StartServerWithRole("yuanbao=30\nhp=300", " --firstmap 9101");
+        StartServerWithRole("yuanbao=20\nhp=300", " --firstmap 9101");
         string output = Play(EnterGame("card15", "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Reward + "ChouJiangPanel", "wait 8s",
             "show " + Reward, "touch " + Reward + "ChouJiangPanel/jiangli2", "wait 1s", "touch " + Reward + "ChouJiangPanel/jiangli4", "wait 3s",
             "touch " + Reward + "ChouJiangPanel/jiangli1", "wait 5", "show " + A + "ScreenFlowWord", "show " + Reward + "ChouJiangPanel",
@@ -23,7 +23,8 @@ public class ActivityDungeonJobsTests : PlayerSession
 
         Assert.Contains("RecvNM_MAPGRADEAWARD map 9101 grade 1 money 50 exp 100", ServerLog);
         Assert.Contains("Guding/Slot1/Level label: 1->2", output);
-        Assert.Contains("jiangli1/TipLabel label: Cost: 10 yuanbao", output);
+        Assert.Contains("jiangli1/TipLabel label: Free", output);
+        Assert.Contains("SendNM_CHOSECARDOK card 1 cost 0", ServerLog);
         Assert.Contains("RecvNM_CHOSECARDOK card 1 prize 2210011 x1", ServerLog);
         Assert.Contains("RecvNM_CHOSECARDOK card 3 prize 2210011 x2", ServerLog);
         Assert.Contains("RecvItemChangeMsg bag grid 3 item 4 id 2210011 count 2", ServerLog);
