@@ -1154,7 +1154,8 @@ public partial class Gateway : TcpService
     }
 
     // The role gains the experience (RecvSPCExpMsg: exp, type 0) and a level for each [role] needexp
-    // of it, told to all who see the role (RecvSpcLevelUpMsg: guid, level, exp, needExp).
+    // of it, up to globalconf MaxHeroLv, told to all who see the role (RecvSpcLevelUpMsg: guid,
+    // level, exp, needExp).
     void GainExp(Connection conn, System.Collections.Generic.List<Connection> all, int exp)
     {
         Role role = conn.m_Role;
@@ -1164,11 +1165,12 @@ public partial class Gateway : TcpService
         }
         SendExp(conn, role, exp);
         int need = m_Settings.GetInt("role", "needexp", 100);
-        if (role.m_Exp < need)
+        int max = int.Parse(GlobalValue("MaxHeroLv"));
+        if (role.m_Exp < need || role.m_Level >= max)
         {
             return;
         }
-        role.m_Level += role.m_Exp / need;
+        role.m_Level = Math.Min(max, role.m_Level + role.m_Exp / need);
         role.m_Exp %= need;
         foreach (Connection to in all)
         {

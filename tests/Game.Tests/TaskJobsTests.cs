@@ -293,6 +293,21 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Sprite(icon) sprite: paihangbang", output);
     }
 
+    // T2's level cap: a level 99 role's kill is worth ten levels, but the level stops at globalconf
+    // MaxHeroLv (100), which the loop prizes have a row for; a second kill brings no level.
+    [Fact]
+    public void TheLevelStopsAtMaxHeroLv()
+    {
+        const string Muster = A + "MusterBroad(Clone)";
+        StartServerWithRole("level=99\nneedexp=10\n[map9101]\nnpcs=1,1,1,30,36,32,0,100;1,1,1,30,38,32,0,100\ncards=", " --firstmap 9101");
+        string output = Play(EnterGame("cap1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s", "show " + Muster, "quit"));
+
+        Assert.Contains("RecvSPCExpMsg exp 100, 100 in all", ServerLog);
+        Assert.Contains("RecvSpcLevelUpMsg role 100001 level 100 exp 0", ServerLog);
+        Assert.Equal(1, Count(ServerLog, "RecvSpcLevelUpMsg"));
+        Assert.Contains("Level/Label label: 100", output);
+    }
+
     // A VIP role with 10 yuanbao clears the dungeon 9101; entering it again, its quick finish (10
     // yuanbao, globalconf skipFbCost) kills the monster; a second is refused for want of yuanbao.
     [Fact]
