@@ -4,7 +4,7 @@
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails and notices (see GatewaySocial.cs),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map
-// (not served before the map the role was sent to is loaded). On a map the
+// (not served for the town asked right after the dan house's prepare board's challenge). On a map the
 // client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
 // (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
 // (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
@@ -87,10 +87,11 @@ public partial class Gateway : TcpService
                 Log.Line(conn.m_Name + " no role entered here, not served");
                 return;
             }
-            // A role on its way into the map it was sent to (no SendLoadOkSceneMsg yet) changes no
-            // scene: the dan house's prepare board asks for the town right after its challenge.
-            if (conn.m_Loading)
+            // A role on its way into the dan house from the prepare board's challenge (no
+            // SendLoadOkSceneMsg yet) changes no scene: the board asks for the town right after it.
+            if (conn.m_Loading && conn.m_DanBegun)
             {
+                conn.m_DanBegun = false;
                 Log.Line(conn.m_Name + " on its way into map " + conn.m_Role.m_MapId + ", not served");
                 return;
             }

@@ -708,6 +708,7 @@ public partial class Gateway
         }
         role.m_MapId = m_Settings.GetInt("danguard", "map", 9002);
         EnterMap(conn, role, 0);
+        conn.m_DanBegun = from == 1;
         SendHelperPartner(conn, role);
     }
 

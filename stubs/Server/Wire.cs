@@ -24,6 +24,9 @@ public class Connection
     public int m_InViewMap;
     // Gateway: the client was sent a map that it has not loaded yet (no SendLoadOkSceneMsg since).
     public bool m_Loading;
+    // Gateway: the dan house's prepare board began its challenge (938), and the town it asks for
+    // next is not served while the client enters the dan house.
+    public bool m_DanBegun;
 
     public Connection(string name, TcpClient client)
     {

@@ -217,6 +217,25 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // The dan house's level-data prompt closed, the role stays in 1001, and the world map still
+    // takes it into dungeon 9101.
+    [Fact]
+    public void AfterTheDanHousePromptIsClosedTheWorldMapEntersADungeon()
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        StartServerWithRole("level=30\nguide=44", "");
+        string output = Play(EnterGame("danc", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
+            "touch " + Download + "/Common/Close", "wait 10", "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s", "show " + Main + "M_top/Map", "quit"));
+
+        Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
+        Assert.Contains("SendLoadOkSceneMsg role 100001, in map 9101", ServerLog);
+        Assert.Contains("label: Map 9101", output.Split("> show ")[1]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     // In the east town the sea-market button shows once the server has told the activities, and
     // the day's entry has signed the role in to both. The first activity's make-up day is bought
     // for 10 of the 15 yuanbao, which signs its second day; the second's is refused for want of
