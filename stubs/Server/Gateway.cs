@@ -965,6 +965,7 @@ public partial class Gateway : TcpService
             SendPlayer(other.m_Gateway, role);
             SendTitle(other.m_Gateway, role);
         }
+        HellOver(conn, role, conn.m_InViewMap);
         conn.m_InViewMap = id;
         role.m_Hp = m_Settings.GetInt("role", "hp", 100);
         EnterAthleticsBase(conn, role);

@@ -2,7 +2,7 @@
 // RecvHellHuoDongTimeMsg), its ranking (SeRecvNM_HELL_TIME_INFOMsg) and the join
 // (SendHellJoinHuoDongMsg: RecvHellJoinHuoDongMsg, the yuanbao spent in RecvChangeMoneyMsg, the hell
 // map and its stage, RecvHellHuoDongInfoMsg), with the helper partner chosen before
-// it (GatewayCharacterHelper.cs). The team trial: its maps on entering
+// it (GatewayCharacterHelper.cs), and the run's end as the role leaves the hell (RecvHellOverMsg). The team trial: its maps on entering
 // (RecvLHSLMapListInfoMsg), each opened by its dungeons cleared (RecvLHSLMapStateMsg), and the entry
 // to one (SendLHSLEnterMapMsg: RecvLHSLEnterMapResMsg, the stamina it takes, RecvSpcStrenghMsg, and
 // the map). The guard war: the three cities' wars on
@@ -158,6 +158,24 @@ public partial class Gateway
         NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1) + ", " + role.m_HellPassed + " passed in " + role.m_HellSeconds + " seconds");
+    }
+
+    // A role that leaves the hell's map ends its run: RecvHellOverMsg (type 1, the popup; the
+    // seconds since it joined; end type 1 once globalconf DiFuGuanShu stages are passed, else 0).
+    void HellOver(Connection conn, Role role, int from)
+    {
+        if (from != HellMap || role.m_MapId == HellMap)
+        {
+            return;
+        }
+        int seconds = (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
+        byte end = (byte)(role.m_HellPassed >= Convert.ToInt32(GlobalValue("DiFuGuanShu")) ? 1 : 0);
+        Ids.Head(new RecvHellOverMsg().m_ID);
+        NetMsg.FormatByte(1);
+        NetMsg.FormatInt(seconds);
+        NetMsg.FormatByte(end);
+        conn.Send(NetMsg.EndFormat());
+        Log.Line(conn.m_Name + " -> " + new RecvHellOverMsg().m_ID + " RecvHellOverMsg type 1 seconds " + seconds + " end " + end);
     }
 
     // What the activities tell a role on entering the game.

@@ -37,6 +37,23 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 1", output.Replace("\r", ""));
     }
 
+    // A2: the hell left before its last stage ends the run: back in town its popup tells the time,
+    // and its stage board is gone.
+    [Fact]
+    public void TheHellLeftEndsTheRun()
+    {
+        const string Pop = A + "Popbox2Broad(Clone)", Stages = A + "HellJiShaBoard(Clone)/ChuangGuanInfo";
+        StartServerWithRole("level=35\nguide=44", "");
+        string output = Play(EnterGame("hell3", Then(Tab(3, "touch " + Hub + "Play/HellHuoDongBoard(Clone)/Mode/Checkbox1", "touch \"" + Hub + "Play/HellHuoDongBoard(Clone)/Button(baoming)\"",
+            "wait " + Stages, "wait 10", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 4s"),
+            "show " + A + "Popbox1Broad(Clone)", "show " + Stages, "quit")));
+
+        Assert.Contains("RecvHellOverMsg type 1 seconds ", ServerLog);
+        string[] shown = output.Split("> show ");
+        Assert.Contains("Label(noticeCenter) label: Hell over, time 00:00:0", shown[1]);
+        Assert.Contains("no active object", shown[2]);
+    }
+
     // A3: the trial tab lists the two team-trial maps; the first, its dungeon 9101 not cleared, and
     // the second, above the role's level, show their condition and no enter button.
     // 9101, entered from the world map and cleared by auto-battle, opens the first, which is
