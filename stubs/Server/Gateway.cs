@@ -66,7 +66,7 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
-            conn.m_Loading = false;
+            conn.m_Loading = conn.m_DanBegun = false;
             if (conn.m_Role != null)
             {
                 SendTitle(conn, conn.m_Role);
