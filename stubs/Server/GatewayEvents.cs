@@ -170,12 +170,13 @@ public partial class Gateway
         }
         int seconds = (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
         byte end = (byte)(role.m_HellPassed >= Convert.ToInt32(GlobalValue("DiFuGuanShu")) ? 1 : 0);
-        Ids.Head(new RecvHellOverMsg().m_ID);
+        ushort id = new RecvHellOverMsg().m_ID;
+        Ids.Head(id);
         NetMsg.FormatByte(1);
         NetMsg.FormatInt(seconds);
         NetMsg.FormatByte(end);
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + new RecvHellOverMsg().m_ID + " RecvHellOverMsg type 1 seconds " + seconds + " end " + end);
+        Log.Line(conn.m_Name + " -> " + id + " RecvHellOverMsg type 1 seconds " + seconds + " end " + end);
     }
 
     // What the activities tell a role on entering the game.

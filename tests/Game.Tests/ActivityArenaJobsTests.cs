@@ -12,13 +12,21 @@ public class ActivityArenaJobsTests : PlayerSession
     const string Main = A + "MainBroad(Clone)/";
     const string Hub = A + "GodRegionBoard(Clone)/";
 
-    // Enters the game, then the dan house from the hub's DanLu tab (its level downloaded), then these lines.
+    const string Download = A + "DownloadGameLevelDataBoard(Clone)";
+
+    // Enters the game, then challenges the dan house from the hub's DanLu tab up to its level-data
+    // prompt, then these lines.
+    static string[] ChallengeDanHouse(string account, params string[] more)
+    {
+        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/";
+        return EnterGame(account, Then(new[] { "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10" }, more));
+    }
+
+    // Enters the game, then the dan house (its level downloaded), then these lines.
     static string[] EnterDanHouse(string account, params string[] more)
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
-        return EnterGame(account, Then(new[] { "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
-            "touch " + Download + "/DownloadButton", "wait 3s" }, more));
+        return ChallengeDanHouse(account, Then(new[] { "touch " + Download + "/DownloadButton", "wait 3s" }, more));
     }
 
     // A second player of the server, in the game beside the test's own, running these lines.
@@ -222,12 +230,9 @@ public class ActivityArenaJobsTests : PlayerSession
     [Fact]
     public void AfterTheDanHousePromptIsClosedTheWorldMapEntersADungeon()
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/", Download = A + "DownloadGameLevelDataBoard(Clone)";
         const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
         StartServerWithRole("level=30\nguide=44", "");
-        string output = Play(EnterGame("danc", "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10",
-            "touch " + Download + "/Common/Close", "wait 10", "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
+        string output = Play(ChallengeDanHouse("danc", "touch " + Download + "/Common/Close", "wait 10", "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
             "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s", "show " + Main + "M_top/Map", "quit"));
 
         Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
