@@ -289,14 +289,15 @@ public class TaskJobsTests : PlayerSession
     }
 
     // A role of level 4 kills the dungeon's monster and reaches level 5 (globalconf jijiangkaiqiyindao):
-    // the next function's hint comes on the top bar; a touch tells which function opens at which level.
+    // the next function's hint comes on the top bar, flies its first-open flight (about 3 s, hidden) and
+    // comes back; a touch tells which function opens at which level.
     // A second monster, farther, takes the role to level 8, where the partners open: the hint moves on.
     [Fact]
     public void ALevelUpFromAKillShowsTheNextFunctionsUnlockNotice()
     {
         const string Hint = A + "MainBroad(Clone)/M_top/Top/NewWanFaSimpleBoard(Clone)";
         StartServerWithRole("level=4\n[map9101]\nnpcs=1,1,1,50,36,32,10,100;1,1,1,50,36,60,0,300\ncards=", " --firstmap 9101");
-        string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s",
+        string output = Play(EnterGame("unlock1", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Hint, "wait 3s", "wait " + Hint,
             "show " + Hint, "touch " + Hint, "wait 5", "show " + A + "ScreenFlowWord", "wait 20s", "show " + Hint, "quit"));
 
         Assert.Contains("RecvSpcLevelUpMsg role 100001 level 5", ServerLog);
