@@ -89,7 +89,7 @@ public partial class Gateway : TcpService
             }
             // A role on its way into the dan house from the prepare board's challenge (no
             // SendLoadOkSceneMsg yet) changes no scene: the board asks for the town right after it.
-            if (conn.m_Loading && conn.m_DanBegun)
+            if (conn.m_DanBegun)
             {
                 conn.m_DanBegun = false;
                 Log.Line(conn.m_Name + " on its way into map " + conn.m_Role.m_MapId + ", not served");
@@ -1167,7 +1167,7 @@ public partial class Gateway : TcpService
         }
         SendExp(conn, role, exp);
         int need = m_Settings.GetInt("role", "needexp", 100);
-        int max = int.Parse(GlobalValue("MaxHeroLv"));
+        int max = Convert.ToInt32(GlobalValue("MaxHeroLv"));
         if (role.m_Exp < need || role.m_Level >= max)
         {
             return;

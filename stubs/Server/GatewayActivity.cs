@@ -57,7 +57,7 @@ public partial class Gateway
         {
             NetMsg.FormatInt(0);
             NetMsg.FormatInt(i == 0 ? role.m_Level : 0);
-            NetMsg.FormatInt(i == 0 ? Math.Min(int.Parse(GlobalValue("MaxHeroLv")), role.m_Level + (role.m_Exp + exp) / need) : 0);
+            NetMsg.FormatInt(i == 0 ? Math.Min(Convert.ToInt32(GlobalValue("MaxHeroLv")), role.m_Level + (role.m_Exp + exp) / need) : 0);
         }
         for (int i = 0; i < 4; i++)
         {

@@ -25,7 +25,7 @@ public class Connection
     // Gateway: the client was sent a map that it has not loaded yet (no SendLoadOkSceneMsg since).
     public bool m_Loading;
     // Gateway: the dan house's prepare board began its challenge (938), and the town it asks for
-    // next is not served while the client enters the dan house.
+    // next is not served while the client enters the dan house (until SendLoadOkSceneMsg).
     public bool m_DanBegun;
 
     public Connection(string name, TcpClient client)
