@@ -73,7 +73,8 @@ public class UICamera : MonoBehaviour
     /// layout here, so objects may share a spot: a collider takes a touch aimed at another object
     /// only when its box covers that object's box and more (a blocker stretched over the screen, a
     /// button round its label), and a blocker under a board (or on a popup board itself) not one aimed
-    /// inside that board. So an object whose own collider is off or absent takes nothing.
+    /// inside that board. So an object whose own collider is off or absent takes nothing, and a
+    /// collider of no width or height (scaled to 0) takes no touch, as in the engine.
     /// </summary>
     public static bool Raycast(GameObject aimed, out RaycastHit hit)
     {
@@ -92,7 +93,7 @@ public class UICamera : MonoBehaviour
             // itself (a popup's, a board under the camera's anchor) blocks all but that popup.
             Transform board = c.transform.parent != null && c.transform.parent.parent == cam.transform ? c.transform : c.transform.parent;
             bool blocks = covers && (Under(aimed.transform, c.transform) || !Under(aimed.transform, board));
-            if (!c.enabled || (c != own && !blocks) || b.min.z > best + 1e-5f) continue;
+            if (!c.enabled || b.size.x == 0 || b.size.y == 0 || (c != own && !blocks) || b.min.z > best + 1e-5f) continue;
             best = b.min.z;
             hit.collider = c;
             hit.point = new Vector3(aim.center.x, aim.center.y, best);

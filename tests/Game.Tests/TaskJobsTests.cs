@@ -10,11 +10,12 @@ public class TaskJobsTests : PlayerSession
     const string Tracker = A + "ZhuizongNewBroad(Clone)";
 
     // On map 1001 (the scene's corner at -32,-32) NPC 11 stands at 4,0: talking to it hands in task 17,
-    // and the server gives the next main-line task, 18.
+    // and the server gives the next main-line task, 18. The unfinished task's claim mark, scaled to 0,
+    // takes no touch.
     [Fact]
     public void TaskSeventeenIsHandedInAtNpcElevenAndTheNextTaken()
     {
-        string output = Play(EnterGame("task1", "show " + Tracker, "tap 4 0", "wait 3s",
+        string output = Play(EnterGame("task1", "show " + Tracker, "touch \"" + Tracker + "/Left/a1-17Task 17/Lingqu/Button(reward)\"", "tap 4 0", "wait 3s",
             "touch " + Dialog + "/buttomLabel/ButtomLabel", "wait 1s", "show " + Tracker, "quit"));
 
         Assert.Contains("Content label: Talk to Npc 11(0/1)", output);
@@ -23,6 +24,8 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("RecvTaskOverMsg task 17", ServerLog);
         Assert.Contains("RecvSPCExpMsg exp 20,", ServerLog);
         Assert.Contains("RecvChangeMoneyMsg gold 1010", ServerLog);
+        Assert.Contains("no collider takes the touch", output);
+        Assert.DoesNotContain("Exception", output);
     }
 
     // A role holding task 18 (Beat Npc 1) kills Npc 1 in dungeon 9101 by auto-fight: the server counts
