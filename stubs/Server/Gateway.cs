@@ -100,6 +100,7 @@ public partial class Gateway : TcpService
             // too (RewardBroad.exit).
             int target = sceneId == 8100 && instanceId != 0 ? instanceId : sceneId == 0 || sceneId == 8100 ? 8100 : sceneId;
             conn.m_Role.m_MapId = target;
+            conn.m_Mode = mode;
             EnterMap(conn, conn.m_Role, mode);
             CountEntry(conn, conn.m_Role, target, mode);
         }

@@ -15,9 +15,10 @@ public partial class Gateway
 
     // A monster of a dungeon is killed: when no monster of the map lives and the map has reward
     // cards ([mapN] cards), RecvNM_MAPGRADEAWARD:
-    // monster guid, grade (0 four stars .. 3 one star), money, exp, repeats done, repeat cost; five
-    // fixed rewards (partner id, old level, new level; the first the role's); four cards (kind: 1
-    // equipment, 2 an item_main item; id; count).
+    // monster guid, grade (0 four stars .. 3 one star), money, exp, repeats done, repeat cost (as
+    // CountEntry counts the entries of the map's mode: those used while free ones remain, else 0
+    // and the mode's [map] entercost); five fixed rewards (partner id, old level, new level; the
+    // first the role's); four cards (kind: 1 equipment, 2 an item_main item; id; count).
     void GradeAward(Connection conn, long npc, int exp)
     {
         Role role = conn.m_Role;
@@ -51,8 +52,12 @@ public partial class Gateway
         NetMsg.FormatByte(grade);
         NetMsg.FormatInt(money);
         NetMsg.FormatInt(exp);
-        NetMsg.FormatByte(0);
-        NetMsg.FormatInt(0);
+        int used;
+        role.m_Entries.TryGetValue(map + ":" + conn.m_Mode, out used);
+        bool free = EntriesLeft(role, map, conn.m_Mode) > 0;
+        int cost = free ? 0 : int.Parse(Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',')[conn.m_Mode]);
+        NetMsg.FormatByte((byte)(free ? used : 0));
+        NetMsg.FormatInt(cost);
         for (int i = 0; i < 5; i++)
         {
             NetMsg.FormatInt(0);
@@ -67,7 +72,7 @@ public partial class Gateway
             NetMsg.FormatInt(card.m_Count);
         }
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + GradeAwardId + " RecvNM_MAPGRADEAWARD map " + map + " grade " + grade + " money " + money + " exp " + exp + " cards " + Map(map, "cards"));
+        Log.Line(conn.m_Name + " -> " + GradeAwardId + " RecvNM_MAPGRADEAWARD map " + map + " grade " + grade + " money " + money + " exp " + exp + " replays " + (free ? used : 0) + " cost " + cost + " cards " + Map(map, "cards"));
         if (money != 0)
         {
             role.m_Gold += money;

@@ -27,6 +27,8 @@ public class Connection
     // Gateway: the dan house's prepare board began its challenge (938), and the town it asks for
     // next is not served while the client enters the dan house (until SendLoadOkSceneMsg).
     public bool m_DanBegun;
+    // Gateway: the mode of the map entered last (SendChangeSceneMsg).
+    public byte m_Mode;
 
     public Connection(string name, TcpClient client)
     {

@@ -33,4 +33,23 @@ public class ActivityDungeonJobsTests : PlayerSession
         Assert.Contains("jiangli4/Front/Item", output);
         Assert.Contains("label: Map 8100", output);
     }
+
+    // Play-again: 9101 entered from the world map on the first of its free entries ([map]
+    // entertimes 3) brings an award that offers the next ("Tries 1 of 5", the board's total), and
+    // Go on enters the map again.
+    [Fact]
+    public void PlayAgainOnTheRewardBoardEntersTheDungeonAgain()
+    {
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1", Pop = A + "Popbox2Broad(Clone)";
+        StartServerWithRole("hp=300", string.Empty);
+        string output = Play(EnterGame("again15", "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World + "Lists", "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s",
+            "touch " + Main + "M_top/Top/Button(1guaji)", "wait " + Reward + "ChouJiangPanel", "wait 8s", "touch " + Reward + "ChouJiangPanel/jiangli2",
+            "wait " + Reward + "ChouJiangPanel/RestartButton", "touch " + Reward + "ChouJiangPanel/RestartButton", "wait " + Pop, "wait 5",
+            "show " + Pop, "touch " + Pop + "/Button(cancel)", "wait 2s", "quit"));
+
+        Assert.Contains("label: Tries 1 of 5. Go on?", output);
+        Assert.Equal(2, Count(ServerLog, "RecvEnterMapMsg map 9101"));
+        Assert.Contains("RecvNM_MAPGRADEAWARD map 9101 grade 1 money 50 exp 100 replays 1 cost 0", ServerLog);
+    }
 }
