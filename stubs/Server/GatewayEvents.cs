@@ -145,7 +145,8 @@ public partial class Gateway
     }
 
     // The hell map's monsters all killed, the role passed a stage (the ranking's stages, and the
-    // seconds since it joined) and is told the next (RecvHellHuoDongInfoMsg).
+    // seconds since it joined); while globalconf DiFuGuanShu stages remain it is told the next
+    // (RecvHellHuoDongInfoMsg), and its monsters, the map's, come in place of the dead ones.
     void HellKill(Connection conn, Role role)
     {
         if (role.m_MapId != HellMap || MonstersLeft(role.m_MapId) > 0)
@@ -154,10 +155,36 @@ public partial class Gateway
         }
         role.m_HellPassed++;
         role.m_HellSeconds = (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
+        if (role.m_HellPassed >= Convert.ToInt32(GlobalValue("DiFuGuanShu")))
+        {
+            Log.Line(conn.m_Name + " hell's " + role.m_HellPassed + " stages passed in " + role.m_HellSeconds + " seconds");
+            return;
+        }
         Ids.Head(new RecvHellHuoDongInfoMsg().m_ID);
         NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1) + ", " + role.m_HellPassed + " passed in " + role.m_HellSeconds + " seconds");
+        // The map's monsters, whole again, leave and come into view as on entering it
+        // (RecvObjLeaveMsg; RecvNPCEnterMsg: guid, npcId, type, level, hp, maxHp, x*1024, z*1024, dir).
+        string[] npcs = Npcs(HellMap);
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            string[] f = npcs[i].Split(',');
+            SendLeave(conn, NpcGuid(HellMap, i));
+            State.m_NpcHp[NpcGuid(HellMap, i)] = int.Parse(f[3]);
+            Ids.Head(Ids.RecvNPCEnter);
+            NetMsg.FormatInt64(NpcGuid(HellMap, i));
+            NetMsg.FormatInt(int.Parse(f[0]));
+            NetMsg.FormatByte(byte.Parse(f[1]));
+            NetMsg.FormatShort(short.Parse(f[2]));
+            NetMsg.FormatInt(int.Parse(f[3]));
+            NetMsg.FormatInt(int.Parse(f[3]));
+            NetMsg.FormatInt(Fixed(f[4]));
+            NetMsg.FormatInt(Fixed(f[5]));
+            NetMsg.FormatInt(0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(HellMap, i) + " at " + f[4] + "," + f[5]);
+        }
     }
 
     // A role that leaves the hell's map ends its run: RecvHellOverMsg (type 1, the popup; the

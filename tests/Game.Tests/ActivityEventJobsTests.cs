@@ -16,25 +16,30 @@ public class ActivityEventJobsTests : PlayerSession
     }
 
     // A2: the hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
-    // enters the hell's first stage, auto-battle passes it, and the ranking has the role first
-    // with one stage.
+    // enters the hell's first stage; auto-battle passes it and each next stage, whose monster
+    // comes after the last one's, to the last of globalconf DiFuGuanShu (10); leaving then tells
+    // the hell cleared, and the ranking has the role first with ten stages.
     [Fact]
-    public void HellJoinedInTheFreeModeAndRanked()
+    public void HellJoinedInTheFreeModeClearedAndRanked()
     {
-        const string Hell = Hub + "Play/HellHuoDongBoard(Clone)/", Ranking = A + "HellHonourBroad(Clone)";
-        StartServerWithRole("level=35\nguide=44\nyuanbao=100", "");
-        string output = Play(EnterGame("hell2", Then(Tab(3, "touch " + Hell + "Mode/Checkbox2", "touch \"" + Hell + "Button(baoming)\"", "wait 10",
+        const string Hell = Hub + "Play/HellHuoDongBoard(Clone)/", Ranking = A + "HellHonourBroad(Clone)", Pop = A + "Popbox2Broad(Clone)", Box = A + "Popbox1Broad(Clone)";
+        StartServerWithRole("level=35\nguide=44\nyuanbao=100\nattack=50", "");
+        string output = Play(EnterGame("hell2", Then(Then(Tab(3, "touch " + Hell + "Mode/Checkbox2", "touch \"" + Hell + "Button(baoming)\"", "wait 10",
             "show " + Flow, "wait 2s", "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"",
             "wait " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "wait 10", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo",
-            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 8s", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "touch " + Hub + "Tag/Item/Check3", "wait 1s"),
-            "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel", "quit")));
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 20s", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo",
+            "touch " + A + "MainBroad(Clone)/M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 4s",
+            "show " + Box, "touch " + Box + "/Button(center)", "wait 3s"),
+            Tab(3, "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel")), "quit")));
 
         Assert.Contains("label: Not enough yuanbao", output);
         Assert.Equal(1, Count(ServerLog, "SendHellJoinHuoDongMsg mode"));
         Assert.Contains("RecvEnterMapMsg map 9007", ServerLog);
         Assert.Contains("Label(chuangguo) label: 1", output);
-        Assert.Contains("Label(chuangguo) label: 2", output);
-        Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 1", output.Replace("\r", ""));
+        Assert.Equal(10, Count(ServerLog, "RecvNPCEnterMsg npc 1 guid 9007001"));
+        Assert.Contains("Label(chuangguo) label: 10\n  Label(shengyu) label: 0", output.Replace("\r", ""));
+        Assert.Contains("Label(noticeCenter) label: Hell cleared in", output);
+        Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 10", output.Replace("\r", ""));
     }
 
     // A2: the hell left before its last stage ends the run: back in town its popup tells the time,
