@@ -88,8 +88,9 @@ public partial class Gateway
     // SendHellJoinHuoDongMsg.FomatMsg: the mode (0 the first, 1 the second). The try's cost is the
     // board's: the first try free in the first mode and 200 yuanbao in the second, later tries
     // difucost mode1Cost / mode2Cost of the try's row. RecvHellJoinHuoDongMsg: err (0 joined, 15
-    // not enough yuanbao, 49 below globalconf DiFuLv, 50 the hell not open); joined, the role
-    // enters the hell's map and is told its stage (RecvHellHuoDongInfoMsg: the stage, 1 up).
+    // not enough yuanbao, 49 below globalconf DiFuLv, 50 the hell not open, 52 the day's [hell]
+    // tries made); joined, the role enters the hell's map and is told its stage
+    // (RecvHellHuoDongInfoMsg: the stage, 1 up).
     void HellJoin(Connection conn, Role role)
     {
         byte mode = NetMsg.UnFormatByte();
@@ -106,6 +107,10 @@ public partial class Gateway
         else if (HellState(GlobalValue("DiFuTime"), out seconds) != 1)
         {
             err = 50;
+        }
+        else if (role.m_HellCnt >= m_Settings.GetInt("hell", "tries", 3))
+        {
+            err = 52;
         }
         else if (role.m_YuanBao < cost)
         {

@@ -43,20 +43,24 @@ public class ActivityEventJobsTests : PlayerSession
     }
 
     // A2: the hell left before its last stage ends the run: back in town its popup tells the time,
-    // and its stage board is gone.
+    // and its stage board is gone. A try past the day's ([hell] tries 1) is refused.
     [Fact]
-    public void TheHellLeftEndsTheRun()
+    public void TheHellLeftEndsTheRunThenATryPastTheDaysIsRefused()
     {
-        const string Pop = A + "Popbox2Broad(Clone)", Stages = A + "HellJiShaBoard(Clone)/ChuangGuanInfo";
-        StartServerWithRole("level=35\nguide=44", "");
-        string output = Play(EnterGame("hell3", Then(Tab(3, "touch " + Hub + "Play/HellHuoDongBoard(Clone)/Mode/Checkbox1", "touch \"" + Hub + "Play/HellHuoDongBoard(Clone)/Button(baoming)\"",
+        const string Pop = A + "Popbox2Broad(Clone)", Stages = A + "HellJiShaBoard(Clone)/ChuangGuanInfo", Box = A + "Popbox1Broad(Clone)";
+        const string Hell = Hub + "Play/HellHuoDongBoard(Clone)/";
+        StartServerWithRole("level=35\nguide=44\nyuanbao=100\n[hell]\ntries=1", "");
+        string output = Play(EnterGame("hell3", Then(Then(Then(Tab(3, "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"",
             "wait " + Stages, "wait 10", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 4s"),
-            "show " + A + "Popbox1Broad(Clone)", "show " + Stages, "quit")));
+            "show " + Box, "show " + Stages, "touch " + Box + "/Button(center)", "wait 3s"),
+            Tab(3, "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\"", "wait 10", "show " + Flow)), "quit")));
 
         Assert.Contains("RecvHellOverMsg type 1 seconds ", ServerLog);
         string[] shown = output.Split("> show ");
         Assert.Contains("Label(noticeCenter) label: Hell over, time 00:00:0", shown[1]);
         Assert.Contains("no active object", shown[2]);
+        Assert.Contains("RecvHellJoinHuoDongMsg err 52", ServerLog);
+        Assert.Contains("label: No hell tries left today", shown[3]);
     }
 
     // A3: the trial tab lists the two team-trial maps; the first, its dungeon 9101 not cleared, and
