@@ -88,8 +88,9 @@ public partial class Gateway
     // SendHellJoinHuoDongMsg.FomatMsg: the mode (0 the first, 1 the second). The try's cost is the
     // board's: the first try free in the first mode and 200 yuanbao in the second, later tries
     // difucost mode1Cost / mode2Cost of the try's row. RecvHellJoinHuoDongMsg: err (0 joined, 15
-    // not enough yuanbao, 49 below globalconf DiFuLv, 50 the hell not open); joined, the role
-    // enters the hell's map and is told its stage (RecvHellHuoDongInfoMsg: the stage, 1 up).
+    // not enough yuanbao, 49 below globalconf DiFuLv, 50 the hell not open, 52 the day's [hell]
+    // tries made); joined, the role enters the hell's map and is told its stage
+    // (RecvHellHuoDongInfoMsg: the stage, 1 up).
     void HellJoin(Connection conn, Role role)
     {
         byte mode = NetMsg.UnFormatByte();
@@ -106,6 +107,10 @@ public partial class Gateway
         else if (HellState(GlobalValue("DiFuTime"), out seconds) != 1)
         {
             err = 50;
+        }
+        else if (role.m_HellCnt >= m_Settings.GetInt("hell", "tries", 3))
+        {
+            err = 52;
         }
         else if (role.m_YuanBao < cost)
         {
@@ -145,7 +150,8 @@ public partial class Gateway
     }
 
     // The hell map's monsters all killed, the role passed a stage (the ranking's stages, and the
-    // seconds since it joined) and is told the next (RecvHellHuoDongInfoMsg).
+    // seconds since it joined); while globalconf DiFuGuanShu stages remain it is told the next
+    // (RecvHellHuoDongInfoMsg), and its monsters, the map's, come in place of the dead ones.
     void HellKill(Connection conn, Role role)
     {
         if (role.m_MapId != HellMap || MonstersLeft(role.m_MapId) > 0)
@@ -154,10 +160,36 @@ public partial class Gateway
         }
         role.m_HellPassed++;
         role.m_HellSeconds = (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
+        if (role.m_HellPassed >= Convert.ToInt32(GlobalValue("DiFuGuanShu")))
+        {
+            Log.Line(conn.m_Name + " hell's " + role.m_HellPassed + " stages passed in " + role.m_HellSeconds + " seconds");
+            return;
+        }
         Ids.Head(new RecvHellHuoDongInfoMsg().m_ID);
         NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1) + ", " + role.m_HellPassed + " passed in " + role.m_HellSeconds + " seconds");
+        // The map's monsters, whole again, leave and come into view as on entering it
+        // (RecvObjLeaveMsg; RecvNPCEnterMsg: guid, npcId, type, level, hp, maxHp, x*1024, z*1024, dir).
+        string[] npcs = Npcs(HellMap);
+        for (int i = 0; i < npcs.Length; i++)
+        {
+            string[] f = npcs[i].Split(',');
+            SendLeave(conn, NpcGuid(HellMap, i));
+            State.m_NpcHp[NpcGuid(HellMap, i)] = int.Parse(f[3]);
+            Ids.Head(Ids.RecvNPCEnter);
+            NetMsg.FormatInt64(NpcGuid(HellMap, i));
+            NetMsg.FormatInt(int.Parse(f[0]));
+            NetMsg.FormatByte(byte.Parse(f[1]));
+            NetMsg.FormatShort(short.Parse(f[2]));
+            NetMsg.FormatInt(int.Parse(f[3]));
+            NetMsg.FormatInt(int.Parse(f[3]));
+            NetMsg.FormatInt(Fixed(f[4]));
+            NetMsg.FormatInt(Fixed(f[5]));
+            NetMsg.FormatInt(0);
+            conn.Send(NetMsg.EndFormat());
+            Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(HellMap, i) + " at " + f[4] + "," + f[5]);
+        }
     }
 
     // A role that leaves the hell's map ends its run: RecvHellOverMsg (type 1, the popup; the
