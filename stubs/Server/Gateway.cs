@@ -4,10 +4,10 @@
 // (RecvDispatchSoldiersMsg), skills (RecvSkillMsg), tasks
 // (RecvTaskNewMsg), wing (RecvWingLoginPushMsg) and guide step (RecvNewComerGuidMsg), mails and notices (see GatewaySocial.cs),
 // RecvEnterMapMsg for the role's map and the open maps (RecvValidMapListMsg); SendChangeSceneMsg with RecvEnterMapMsg for the new map
-// (not served for the town asked right after the dan house's prepare board's challenge). On a map the
-// client is told of its monsters and NPCs (RecvNPCEnterMsg) and of the players there
-// (RecvPlayerEnterMsg), who are told of this one; on leaving it, all of them leave
-// (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
+// (not served for the town asked right after the dan house's prepare board's challenge). A map is the
+// role's once the client has loaded it (SendLoadOkSceneMsg): then it is told of its monsters and NPCs
+// (RecvNPCEnterMsg) and of the players there (RecvPlayerEnterMsg), who are told of this one, and those
+// of the map it loaded before leave (RecvObjLeaveMsg). Where a role runs to and stops (SPCRunMsg, SPCPosMsg, SPCStopMsg) is kept and
 // told to the players on its map (RecvNPCTurnMsg, RecvNPCStandMsg). The battle tactic is kept
 // (SendChangeBattleTacticMsg). A learned skill goes into a slot of the shortcut bar or out of it
 // (SkillAddSlotMsg, SkillDelSlotMsg: RecvSkillAddSlotMsg, RecvSkillDelSlotMsg). UseSkillMsg goes off for all there, and takes life from the monster it hits
@@ -23,7 +23,7 @@
 // costs [map] entercost yuanbao (RecvValidMapListMsg and RecvChangeMoneyMsg again).
 // The areas' own requests are served in the partial files Gateway<Area>.cs.
 // Lines: SendEnterLine is answered with RecvEnterLineMsg and, for a line of 1..7 other than the
-// role's, the map on that line; players see only those on their line, and each entry into the
+// role's, the map the client last loaded on that line; players see only those on their line, and each entry into the
 // game starts on the map's line ([map] line).
 // The equipment's requests (strengthen, refine) are served in GatewayEquip.cs, the detail of
 // another player (SendSeeOtherMsg) in GatewayOther.cs.
@@ -66,6 +66,10 @@ public partial class Gateway : TcpService
             long roleId = NetMsg.UnFormatInt64();
             NetMsg.EndUnFormat();
             Log.Line(conn.m_Name + " <- " + head.m_ID + " SendLoadOkSceneMsg role " + roleId + (conn.m_Role != null ? ", in map " + conn.m_Role.m_MapId : ", no role entered"));
+            if (conn.m_Role != null && conn.m_Loading)
+            {
+                InView(conn, conn.m_Role);
+            }
             conn.m_Loading = conn.m_DanBegun = false;
             if (conn.m_Role != null)
             {
@@ -124,6 +128,8 @@ public partial class Gateway : TcpService
                     SendLeave(other.m_Gateway, conn.m_Role.m_Id);
                 }
                 conn.m_Role.m_Line = line;
+                // The map the client last loaded, not one it was sent and has not loaded.
+                conn.m_Role.m_MapId = conn.m_InViewMap;
                 conn.m_InViewMap = 0;
                 EnterMap(conn, conn.m_Role, 0);
             }
@@ -918,9 +924,17 @@ public partial class Gateway : TcpService
         NetMsg.FormatByte(mode);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + Ids.RecvEnterMap + " RecvEnterMapMsg map " + id + " scene " + scene + " at " + Map(id, "x") + "," + Map(id, "z") + " size " + Map(id, "width") + "x" + Map(id, "height") + " line " + role.m_Line);
+        HellOver(conn, role, conn.m_InViewMap);
+        role.m_Hp = m_Settings.GetInt("role", "hp", 100);
+        EnterAthleticsBase(conn, role);
+    }
 
-        // What was in view on the old map leaves: its monsters and NPCs, and the players there see
-        // this one leave.
+    // Once the client has loaded the role's map (SendLoadOkSceneMsg), what was in view on the map
+    // it loaded before leaves: its monsters and NPCs, and the players there see this one leave.
+    // Until then (a closed level-data prompt keeps the old scene) the old map stays in view.
+    void InView(Connection conn, Role role)
+    {
+        int id = role.m_MapId;
         string[] old = Npcs(conn.m_InViewMap);
         for (int i = 0; i < old.Length; i++)
         {
@@ -965,10 +979,7 @@ public partial class Gateway : TcpService
             SendPlayer(other.m_Gateway, role);
             SendTitle(other.m_Gateway, role);
         }
-        HellOver(conn, role, conn.m_InViewMap);
         conn.m_InViewMap = id;
-        role.m_Hp = m_Settings.GetInt("role", "hp", 100);
-        EnterAthleticsBase(conn, role);
     }
 
     // The role runs to a point, reaches a point of its path or stops there: the stand-in keeps the
@@ -1312,6 +1323,12 @@ public partial class Gateway : TcpService
                 SendLeave(other.m_Gateway, conn.m_Role.m_Id);
             }
             conn.m_Role.m_Gateway = null;
+            // A map sent and not loaded is not the role's: the next login enters the one the
+            // client last loaded, if any.
+            if (conn.m_InViewMap != 0)
+            {
+                conn.m_Role.m_MapId = conn.m_InViewMap;
+            }
         }
     }
 

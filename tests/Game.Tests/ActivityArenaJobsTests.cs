@@ -14,13 +14,14 @@ public class ActivityArenaJobsTests : PlayerSession
 
     const string Download = A + "DownloadGameLevelDataBoard(Clone)";
 
-    // Enters the game, then challenges the dan house from the hub's DanLu tab up to its level-data
-    // prompt, then these lines.
+    // The dan house challenged from the hub's DanLu tab, up to its level-data prompt.
+    static readonly string[] Challenge = { "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
+        "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Hub + "Play/DanGuardCoverBoard(Clone)/Cover1/Challenge Button\"", "wait " + Download, "wait 10" };
+
+    // Enters the game, then challenges the dan house up to its level-data prompt, then these lines.
     static string[] ChallengeDanHouse(string account, params string[] more)
     {
-        const string Board = Hub + "Play/DanGuardCoverBoard(Clone)/";
-        return EnterGame(account, Then(new[] { "touch " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)", "wait " + Hub + "Tag", "wait 10",
-            "touch " + Hub + "Tag/Item/Check2", "wait 1s", "touch \"" + Board + "Cover1/Challenge Button\"", "wait " + Download, "wait 10" }, more));
+        return EnterGame(account, Then(Challenge, more));
     }
 
     // Enters the game, then the dan house (its level downloaded), then these lines.
@@ -225,17 +226,24 @@ public class ActivityArenaJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
-    // The dan house's level-data prompt closed, the role stays in 1001, and the world map still
-    // takes it into dungeon 9101.
+    // The dan house's level-data prompt closed, the role stays in 1001: its NPC stays in view and
+    // none of the dan house's comes; a change of line and a new login enter 1001, and the world map
+    // still takes it into dungeon 9101.
     [Fact]
-    public void AfterTheDanHousePromptIsClosedTheWorldMapEntersADungeon()
+    public void AfterTheDanHousePromptIsClosedTheRoleStaysInItsMap()
     {
-        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1";
+        const string World = A + "WorldMapBroad(Clone)/", Tips = A + "MapTipsBroad(Clone)/MapTipsBroad1", Map = Main + "M_top/Map/";
         StartServerWithRole("level=30\nguide=44", "");
-        string output = Play(ChallengeDanHouse("danc", "touch " + Download + "/Common/Close", "wait 10", "touch " + Main + "M_top/Map/icon/Button(map)", "wait " + World, "wait 10",
-            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s", "show " + Main + "M_top/Map", "quit"));
+        Play(ChallengeDanHouse("danc", "touch " + Download + "/Common/Close", "wait 10", "quit"));
+        string output = Play(Then(Then(LogIn("danc", "secret"), "wait " + Main, "wait 30"), Then(Challenge, "touch " + Download + "/Common/Close", "wait 10",
+            "touch \"" + Map + "Popup List\"", "touch \"" + Map + "Drop-down List/xian3\"", "wait 1s", "touch " + Map + "icon/Button(map)", "wait " + World, "wait 10",
+            "touch " + World + "Lists/List1/Nation9101", "wait " + Tips, "wait 10", "touch \"" + Tips + "/Enter Button\"", "wait 5s", "show " + Map, "quit")));
 
         Assert.Contains("RecvEnterMapMsg map 9002", ServerLog);
+        Assert.DoesNotContain("guid 9002", ServerLog);
+        Assert.Contains("RecvEnterMapMsg map 1001 scene map1001 at 32,32 size 64x64 line 3", ServerLog);
+        Assert.Contains("RecvLoginOKMsg role 100001 Herodanc map 1001", ServerLog);
+        Assert.DoesNotContain("RecvObjLeaveMsg 1001001", ServerLog.Substring(0, ServerLog.IndexOf("in map 9101")));
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 9101", ServerLog);
         Assert.Contains("label: Map 9101", output.Split("> show ")[1]);
         Assert.DoesNotContain("Exception", output);
