@@ -946,7 +946,29 @@ public partial class Gateway : TcpService
             SendLeave(conn, other.m_Id);
             SendLeave(other.m_Gateway, role.m_Id);
         }
-        // RecvNPCEnterMsg.UnFomatMsg: guid, npcId, type, level, hp, maxHp, x*1024, z*1024, dir
+        SendNpcs(conn, id);
+        for (int slot = 0; MapInt(id, "maptype") == 4 && slot < 4; slot++)
+        {
+            if (Lineup(role)[slot] != 0)
+            {
+                SendSoldier(conn, role, slot);
+            }
+        }
+        // The players on the new map and this one see each other.
+        foreach (Role other in Others(id, role))
+        {
+            SendPlayer(conn, other);
+            SendTitle(conn, other);
+            SendPlayer(other.m_Gateway, role);
+            SendTitle(other.m_Gateway, role);
+        }
+        conn.m_InViewMap = id;
+    }
+
+    // The map's monsters and NPCs come into view at full life (RecvNPCEnterMsg.UnFomatMsg: guid,
+    // npcId, type, level, hp, maxHp, x*1024, z*1024, dir).
+    void SendNpcs(Connection conn, int id)
+    {
         string[] npcs = Npcs(id);
         for (int i = 0; i < npcs.Length; i++)
         {
@@ -965,22 +987,6 @@ public partial class Gateway : TcpService
             conn.Send(NetMsg.EndFormat());
             Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(id, i) + " at " + f[4] + "," + f[5]);
         }
-        for (int slot = 0; MapInt(id, "maptype") == 4 && slot < 4; slot++)
-        {
-            if (Lineup(role)[slot] != 0)
-            {
-                SendSoldier(conn, role, slot);
-            }
-        }
-        // The players on the new map and this one see each other.
-        foreach (Role other in Others(id, role))
-        {
-            SendPlayer(conn, other);
-            SendTitle(conn, other);
-            SendPlayer(other.m_Gateway, role);
-            SendTitle(other.m_Gateway, role);
-        }
-        conn.m_InViewMap = id;
     }
 
     // The role runs to a point, reaches a point of its path or stops there: the stand-in keeps the

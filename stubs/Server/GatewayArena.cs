@@ -713,9 +713,8 @@ public partial class Gateway
     }
 
     // SendNM_DOWNLOAD_APP_LOADSCENESTATE.FomatMsg: the role, the level pack downloaded (1). A client
-    // sent to a map outside its packed levels (the dan house) downloads the pack before it loads
-    // the map, and the map's monsters and NPCs told meanwhile are lost with the old scene: once the
-    // pack is there, the role enters the map again.
+    // sent to a map outside its packed levels (the dan house) shows the download prompt instead of
+    // loading the map: once the pack is there, the role enters the map again.
     void LoadSceneState(Connection conn)
     {
         NetMsg.UnFormatInt64();

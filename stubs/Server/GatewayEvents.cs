@@ -169,27 +169,12 @@ public partial class Gateway
         NetMsg.FormatByte((byte)(role.m_HellPassed + 1));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongInfoMsg().m_ID + " RecvHellHuoDongInfoMsg stage " + (role.m_HellPassed + 1) + ", " + role.m_HellPassed + " passed in " + role.m_HellSeconds + " seconds");
-        // The map's monsters, whole again, leave and come into view as on entering it
-        // (RecvObjLeaveMsg; RecvNPCEnterMsg: guid, npcId, type, level, hp, maxHp, x*1024, z*1024, dir).
-        string[] npcs = Npcs(HellMap);
-        for (int i = 0; i < npcs.Length; i++)
+        // The map's monsters, whole again, leave and come into view as on entering it (RecvObjLeaveMsg).
+        for (int i = 0; i < Npcs(HellMap).Length; i++)
         {
-            string[] f = npcs[i].Split(',');
             SendLeave(conn, NpcGuid(HellMap, i));
-            State.m_NpcHp[NpcGuid(HellMap, i)] = int.Parse(f[3]);
-            Ids.Head(Ids.RecvNPCEnter);
-            NetMsg.FormatInt64(NpcGuid(HellMap, i));
-            NetMsg.FormatInt(int.Parse(f[0]));
-            NetMsg.FormatByte(byte.Parse(f[1]));
-            NetMsg.FormatShort(short.Parse(f[2]));
-            NetMsg.FormatInt(int.Parse(f[3]));
-            NetMsg.FormatInt(int.Parse(f[3]));
-            NetMsg.FormatInt(Fixed(f[4]));
-            NetMsg.FormatInt(Fixed(f[5]));
-            NetMsg.FormatInt(0);
-            conn.Send(NetMsg.EndFormat());
-            Log.Line(conn.m_Name + " -> " + Ids.RecvNPCEnter + " RecvNPCEnterMsg npc " + f[0] + " guid " + NpcGuid(HellMap, i) + " at " + f[4] + "," + f[5]);
         }
+        SendNpcs(conn, HellMap);
     }
 
     // A role that leaves the hell's map ends its run: RecvHellOverMsg (type 1, the popup; the
