@@ -126,6 +126,7 @@ public abstract class TcpService
         lock (State.m_Lock)
         {
             Closed(conn);
+            State.Save();
         }
         conn.Close();
         Log.Line(conn.m_Name + " closed");
