@@ -201,13 +201,13 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("SeReNM_EQUIP_INFO partner 101 items 11000101 level 2", ServerLog);
     }
 
-    // A player taps another one (with partner 101) in dungeon 9101: the target panel, then its
+    // A player taps another one (with partner 101) in town: the target panel, then its
     // detail popup, whose View button asks the server for him; his role view opens with his name,
     // level and his partner's head, answered from his role's state.
     [Fact]
     public void AnotherPlayersDetailShowsHisRoleView()
     {
-        StartServerWithRole("partners=101", " --firstmap 9101");
+        StartServerWithRole("partners=101", string.Empty);
         string root = System.IO.Path.Combine(m_Root, "other"), script = System.IO.Path.Combine(root, "script.txt");
         System.IO.Directory.CreateDirectory(root);
         System.IO.Directory.CreateSymbolicLink(System.IO.Path.Combine(root, "Assets"), System.IO.Path.Combine(GameWorld.Root, "Assets"));

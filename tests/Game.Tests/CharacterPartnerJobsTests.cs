@@ -34,7 +34,7 @@ public class CharacterPartnerJobsTests : PlayerSession
     }
 
     // On the souls tab, partner 103 has 5 of its 20 souls (the board says how many more it needs),
-    // and its recruit is answered with those souls; 102 has 12 of 10 and is recruited, then put
+    // and its recruit button, scaled to 0, takes no touch; 102 has 12 of 10 and is recruited, then put
     // into the lineup beside 101, and its info shows its bond with 101.
     [Fact]
     public void APartnerIsRecruitedWithItsSoulsAndPutIntoTheLineup()
@@ -53,8 +53,8 @@ public class CharacterPartnerJobsTests : PlayerSession
         Assert.Contains("Label(name) label: Partner 102", output);
         Assert.Contains("RecvDispatchSoldiersMsg lineup 101,102,0,0", ServerLog);
         Assert.Contains("Item1/Sprite (pinjie) sprite: C", output);
-        Assert.Contains("SendPartnerZhaoMuMsg partner 103 souls 5 of 20, not enough souls", ServerLog);
-        Assert.Equal(2, Count(ServerLog, "RecvPartnerOpenCntMsg souls of 103: 5"));
+        Assert.Contains("no collider takes the touch", output);
+        Assert.DoesNotContain("SendPartnerZhaoMuMsg partner 103", ServerLog);
         Assert.Contains("Label1 label: Sworn pair:Attack +10%", output);
         Assert.Contains("detail/Label1 label: With Partner 101", output);
         Assert.DoesNotContain("Exception", output);
