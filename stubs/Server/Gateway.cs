@@ -1043,10 +1043,9 @@ public partial class Gateway : TcpService
             }
         }
         Ids.Head(Ids.RecvValidMapList);
-        string[] cost = Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',');
         for (int i = 0; i < 3; i++)
         {
-            NetMsg.FormatInt(int.Parse(cost[i]));
+            NetMsg.FormatInt(EnterCost(i));
         }
         NetMsg.FormatInt(maps.Count);
         foreach (int id in maps)

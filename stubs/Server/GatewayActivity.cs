@@ -52,11 +52,10 @@ public partial class Gateway
         NetMsg.FormatByte(grade);
         NetMsg.FormatInt(money);
         NetMsg.FormatInt(exp);
-        int used;
-        role.m_Entries.TryGetValue(map + ":" + conn.m_Mode, out used);
-        bool free = EntriesLeft(role, map, conn.m_Mode) > 0;
-        int cost = free ? 0 : int.Parse(Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',')[conn.m_Mode]);
-        NetMsg.FormatByte((byte)(free ? used : 0));
+        int left = EntriesLeft(role, map, conn.m_Mode);
+        int used = left > 0 ? MapInt(map, "entertimes") - left : 0;
+        int cost = left > 0 ? 0 : EnterCost(conn.m_Mode);
+        NetMsg.FormatByte((byte)used);
         NetMsg.FormatInt(cost);
         for (int i = 0; i < 5; i++)
         {
@@ -72,7 +71,7 @@ public partial class Gateway
             NetMsg.FormatInt(card.m_Count);
         }
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + GradeAwardId + " RecvNM_MAPGRADEAWARD map " + map + " grade " + grade + " money " + money + " exp " + exp + " replays " + (free ? used : 0) + " cost " + cost + " cards " + Map(map, "cards"));
+        Log.Line(conn.m_Name + " -> " + GradeAwardId + " RecvNM_MAPGRADEAWARD map " + map + " grade " + grade + " money " + money + " exp " + exp + " replays " + used + " cost " + cost + " cards " + Map(map, "cards"));
         if (money != 0)
         {
             role.m_Gold += money;

@@ -161,6 +161,12 @@ public partial class Gateway
         return Math.Max(0, MapInt(map, "entertimes") - used);
     }
 
+    // The yuanbao an entry of a mode costs beyond the free ones: [map] entercost, one per mode.
+    int EnterCost(int mode)
+    {
+        return int.Parse(Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',')[mode]);
+    }
+
     // Entering a dungeon (maptype 2) uses an entry of its mode, or, with none left, costs the
     // mode's [map] entercost in yuanbao; the client is told the entries and money left.
     void CountEntry(Connection conn, Role role, int map, byte mode)
@@ -177,7 +183,7 @@ public partial class Gateway
         }
         else
         {
-            role.m_YuanBao = Math.Max(0, role.m_YuanBao - int.Parse(Or(m_Settings.Get("map", "entercost"), "0,0,0").Split(',')[mode]));
+            role.m_YuanBao = Math.Max(0, role.m_YuanBao - EnterCost(mode));
             SendRoleMoney(conn, role);
         }
         SendValidMaps(conn);
