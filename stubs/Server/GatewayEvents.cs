@@ -38,6 +38,17 @@ public partial class Gateway
         return 1;
     }
 
+    // The hell's tries the role has made today (counted again each day, as the dan house's).
+    static short HellTries(Role role)
+    {
+        if (role.m_HellDay != DateTime.Now.ToString("yyyy-MM-dd"))
+        {
+            role.m_HellDay = DateTime.Now.ToString("yyyy-MM-dd");
+            role.m_HellCnt = 0;
+        }
+        return role.m_HellCnt;
+    }
+
     // RecvHellHuoDongTimeMsg.FomatMsg (the query): a type byte. The reply: the hell's state, its
     // seconds, and the tries the role has made today (the board shows the costs of the next).
     void HellTime(Connection conn, Role role)
@@ -49,19 +60,19 @@ public partial class Gateway
         Ids.Head(new RecvHellHuoDongTimeMsg().m_ID);
         NetMsg.FormatByte(type);
         NetMsg.FormatInt(seconds);
-        NetMsg.FormatShort(role.m_HellCnt);
+        NetMsg.FormatShort(HellTries(role));
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongTimeMsg().m_ID + " RecvHellHuoDongTimeMsg state " + type + " seconds " + seconds + " tries " + role.m_HellCnt);
     }
 
     // SeRecvNM_HELL_TIME_INFOMsg: the first layer's ranking, each row's name, stages passed,
-    // seconds taken and rank (1 up); the roles that joined the hell, the most stages first, then
-    // the fastest. The asking role, not among them, comes last with rank 0.
+    // seconds taken and rank (1 up); the roles that joined the hell today, each by its last run,
+    // the most stages first, then the fastest. The asking role, not among them, comes last with rank 0.
     void HellRanking(Connection conn, Role role)
     {
         NetMsg.UnFormatByte();
         NetMsg.EndUnFormat();
-        List<Role> ranked = State.m_Roles.FindAll(r => r.m_HellCnt > 0 && r.m_ServerId == role.m_ServerId);
+        List<Role> ranked = State.m_Roles.FindAll(r => HellTries(r) > 0 && r.m_ServerId == role.m_ServerId);
         ranked.Sort((a, b) => a.m_HellPassed != b.m_HellPassed ? b.m_HellPassed - a.m_HellPassed : a.m_HellSeconds - b.m_HellSeconds);
         bool inside = ranked.Contains(role);
         ushort id = new SeRecvNM_HELL_TIME_INFOMsg().m_ID;
@@ -89,13 +100,13 @@ public partial class Gateway
     // board's: the first try free in the first mode and 200 yuanbao in the second, later tries
     // difucost mode1Cost / mode2Cost of the try's row. RecvHellJoinHuoDongMsg: err (0 joined, 15
     // not enough yuanbao, 49 below globalconf DiFuLv, 50 the hell not open, 52 the day's [hell]
-    // tries made); joined, the role enters the hell's map and is told its stage
-    // (RecvHellHuoDongInfoMsg: the stage, 1 up).
+    // tries made); joined, the role starts a run: it enters the hell's map and is told its first
+    // stage (RecvHellHuoDongInfoMsg: the stage, 1 up).
     void HellJoin(Connection conn, Role role)
     {
         byte mode = NetMsg.UnFormatByte();
         NetMsg.EndUnFormat();
-        int tried = role.m_HellCnt + 1;
+        int tried = HellTries(role) + 1;
         int cost = tried == 1 ? (mode == 1 ? 200 : 0)
             : Convert.ToInt32(m_Settings.ReadTable("difucost").GetIniData(tried.ToString(), mode == 1 ? "mode2Cost" : "mode1Cost"));
         int seconds;
@@ -127,6 +138,8 @@ public partial class Gateway
         }
         role.m_HellCnt++;
         role.m_HellJoined = DateTime.Now;
+        role.m_HellPassed = 0;
+        role.m_HellSeconds = 0;
         if (cost > 0)
         {
             role.m_YuanBao -= cost;
@@ -178,15 +191,16 @@ public partial class Gateway
     }
 
     // A role that leaves the hell's map ends its run: RecvHellOverMsg (type 1, the popup; the
-    // seconds since it joined; end type 1 once globalconf DiFuGuanShu stages are passed, else 0).
+    // seconds the run took to clear, with end type 1, once its globalconf DiFuGuanShu stages are
+    // passed, else the seconds since it joined and end type 0).
     void HellOver(Connection conn, Role role, int from)
     {
         if (from != HellMap || role.m_MapId == HellMap)
         {
             return;
         }
-        int seconds = (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
         byte end = (byte)(role.m_HellPassed >= Convert.ToInt32(GlobalValue("DiFuGuanShu")) ? 1 : 0);
+        int seconds = end == 1 ? role.m_HellSeconds : (int)(DateTime.Now - role.m_HellJoined).TotalSeconds;
         ushort id = new RecvHellOverMsg().m_ID;
         Ids.Head(id);
         NetMsg.FormatByte(1);

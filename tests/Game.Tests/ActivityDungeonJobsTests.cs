@@ -35,7 +35,7 @@ public class ActivityDungeonJobsTests : PlayerSession
     }
 
     // Play-again: 9101 entered from the world map on the first of its free entries ([map]
-    // entertimes 3) brings an award that offers the next ("Tries 1 of 5", the board's total), and
+    // entertimes 5, the board's total) brings an award that offers the next ("Tries 1 of 5"), and
     // Go on enters the map again.
     [Fact]
     public void PlayAgainOnTheRewardBoardEntersTheDungeonAgain()

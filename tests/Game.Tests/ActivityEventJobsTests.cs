@@ -18,7 +18,8 @@ public class ActivityEventJobsTests : PlayerSession
     // A2: the hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
     // enters the hell's first stage; auto-battle passes it and each next stage, whose monster
     // comes after the last one's, to the last of globalconf DiFuGuanShu (10); leaving then tells
-    // the hell cleared, and the ranking has the role first with ten stages.
+    // the hell cleared in the seconds of the clear, and the ranking has the role first with ten
+    // stages. The next join is a new run, at stage 1.
     [Fact]
     public void HellJoinedInTheFreeModeClearedAndRanked()
     {
@@ -30,16 +31,20 @@ public class ActivityEventJobsTests : PlayerSession
             "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 20s", "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo",
             "touch " + A + "MainBroad(Clone)/M_top/Top/Button(4chubing)", "wait " + Pop, "wait 5", "touch " + Pop + "/Button(cancel)", "wait 4s",
             "show " + Box, "touch " + Box + "/Button(center)", "wait 3s"),
-            Tab(3, "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel")), "quit")));
+            Tab(3, "touch \"" + Hell + "Button(PaiMing)\"", "wait " + Ranking, "wait 10", "show " + Ranking + "/ScrollPanel")),
+            Then(Tab(3, "touch " + Hell + "Mode/Checkbox1", "touch \"" + Hell + "Button(baoming)\""), "wait " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "wait 10",
+            "show " + A + "HellJiShaBoard(Clone)/ChuangGuanInfo", "quit"))));
 
         Assert.Contains("label: Not enough yuanbao", output);
-        Assert.Equal(1, Count(ServerLog, "SendHellJoinHuoDongMsg mode"));
+        Assert.Equal(2, Count(ServerLog, "SendHellJoinHuoDongMsg mode"));
         Assert.Contains("RecvEnterMapMsg map 9007", ServerLog);
         Assert.Contains("Label(chuangguo) label: 1", output);
-        Assert.Equal(10, Count(ServerLog, "RecvNPCEnterMsg npc 1 guid 9007001"));
+        Assert.Equal(11, Count(ServerLog, "RecvNPCEnterMsg npc 1 guid 9007001")); // ten stages, then the next run's first
         Assert.Contains("Label(chuangguo) label: 10\n  Label(shengyu) label: 0", output.Replace("\r", ""));
-        Assert.Contains("Label(noticeCenter) label: Hell cleared in", output);
+        string cleared = ServerLog.Split("hell's 10 stages passed in ")[1].Split(' ')[0];
+        Assert.Contains("Label(noticeCenter) label: Hell cleared in00:00:" + cleared.PadLeft(2, '0'), output);
         Assert.Contains("Cell_0/PlayerIndex label: Rank 1\n  OneLayer/Cell_0/PlayerName label: Herohell2\n  OneLayer/Cell_0/PlayerPassNum label: 10", output.Replace("\r", ""));
+        Assert.Contains("Label(chuangguo) label: 1\n  Label(shengyu) label: 9", output.Split("> show ")[^1].Replace("\r", ""));
     }
 
     // A2: the hell left before its last stage ends the run: back in town its popup tells the time,
