@@ -138,7 +138,7 @@ public class StartupTests : PlayerSession
             "touch \"" + Tips + "/Enter Button\"", "wait 5s",
             "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait 10s", "quit"));
 
-        Assert.Contains("LeftCountLabel label: 3", output);
+        Assert.Contains("LeftCountLabel label: 5", output);
         Assert.Contains("SendLoadOkSceneMsg role 100001, in map 9101", ServerLog);
         Assert.Contains("SPCRunMsg", ServerLog);
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
