@@ -38,15 +38,10 @@ public partial class Gateway
         return 1;
     }
 
-    // The hell's tries the role has made today (counted again each day, as the dan house's).
+    // The hell's tries the role has made today: those counted on the day it last joined.
     static short HellTries(Role role)
     {
-        if (role.m_HellDay != DateTime.Now.ToString("yyyy-MM-dd"))
-        {
-            role.m_HellDay = DateTime.Now.ToString("yyyy-MM-dd");
-            role.m_HellCnt = 0;
-        }
-        return role.m_HellCnt;
+        return role.m_HellJoined.Date == DateTime.Today ? role.m_HellCnt : (short)0;
     }
 
     // RecvHellHuoDongTimeMsg.FomatMsg (the query): a type byte. The reply: the hell's state, its
@@ -62,7 +57,7 @@ public partial class Gateway
         NetMsg.FormatInt(seconds);
         NetMsg.FormatShort(HellTries(role));
         conn.Send(NetMsg.EndFormat());
-        Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongTimeMsg().m_ID + " RecvHellHuoDongTimeMsg state " + type + " seconds " + seconds + " tries " + role.m_HellCnt);
+        Log.Line(conn.m_Name + " -> " + new RecvHellHuoDongTimeMsg().m_ID + " RecvHellHuoDongTimeMsg state " + type + " seconds " + seconds + " tries " + HellTries(role));
     }
 
     // SeRecvNM_HELL_TIME_INFOMsg: the first layer's ranking, each row's name, stages passed,
@@ -119,7 +114,7 @@ public partial class Gateway
         {
             err = 50;
         }
-        else if (role.m_HellCnt >= m_Settings.GetInt("hell", "tries", 3))
+        else if (tried > m_Settings.GetInt("hell", "tries", 3))
         {
             err = 52;
         }
@@ -136,7 +131,7 @@ public partial class Gateway
         {
             return;
         }
-        role.m_HellCnt++;
+        role.m_HellCnt = (short)tried;
         role.m_HellJoined = DateTime.Now;
         role.m_HellPassed = 0;
         role.m_HellSeconds = 0;

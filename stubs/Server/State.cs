@@ -156,10 +156,9 @@ public class Role
     public DateTime m_ZazenSince = DateTime.MinValue;
     // The exp of the rest reward offered on entering, until a paid tier is taken (0: none).
     public int m_ZazenAward;
-    // The hell: the tries made on the day m_HellDay (yyyy-MM-dd), when the role last joined, the
-    // stages its run passed and the seconds it took.
+    // The hell: the tries made on the day the role last joined, when it last joined, the stages
+    // its run passed and the seconds it took.
     public short m_HellCnt;
-    public string m_HellDay = string.Empty;
     public DateTime m_HellJoined;
     public int m_HellPassed;
     public int m_HellSeconds;
