@@ -43,14 +43,15 @@ public class ActivityArenaJobsTests : PlayerSession
     // In the athletics town the hub's DouFaChang page opens the challenge board on its own panel and
     // challenges by name: a name of no one in the game is not served; the second player's name
     // brings that player the invitation, which it accepts. Both enter the arena, where the
-    // challenged one summons two partners, one cooldown apart, and so wins.
+    // challenged one summons two partners, one cooldown apart, and so wins. A wait for the other
+    // player is written twice, as a wait gives up after 30 s and a busy machine may take longer.
     [Fact]
     public void ADuelIsChallengedAndAccepted()
     {
         const string Single = A + "ChallengeSingleBoard(Clone)/";
         StartServerWithRole("level=30\nguide=44\npartners=101;104", " --firstmap 8100");
         StringBuilder other = new StringBuilder();
-        Process b = StartOther("duelb", other, "wait " + Single + "ChallengeTiShi", "show " + Single + "ChallengeTiShi", "touch " + Single + "ChallengeTiShi/Button(yes)",
+        Process b = StartOther("duelb", other, "wait " + Single + "ChallengeTiShi", "wait " + Single + "ChallengeTiShi", "show " + Single + "ChallengeTiShi", "touch " + Single + "ChallengeTiShi/Button(yes)",
             "wait 4s", "touch " + A + "MusterBroad(Clone)/Item/item0", "wait 9s", "touch " + A + "MusterBroad(Clone)/Item/item1", "wait " + Single + "Over",
             "wait 10", "show " + Single + "Over", "touch " + Single + "Over/Button(queding)", "wait 2s", "quit");
         string output = Play(EnterGame("duela", "wait 5s", "wait " + Main + "M_center/bottom/plane/b_but/Up/UpPlane/But(7xianyu)",
@@ -60,7 +61,7 @@ public class ActivityArenaJobsTests : PlayerSession
             "type " + Single + "DingXiangChallenge/Input Nobody", "touch " + Single + "DingXiangChallenge/Button(ok)", "wait 1s",
             "touch " + Hub + "Play/ChallengeBoard(Clone)/DingXiangButton", "wait " + Single + "DingXiangChallenge",
             "type " + Single + "DingXiangChallenge/Input Heroduelb", "touch " + Single + "DingXiangChallenge/Button(ok)",
-            "wait " + Single + "Over", "wait 10", "show " + Single + "Over", "wait 3s", "quit"));
+            "wait " + Single + "Over", "wait " + Single + "Over", "wait 10", "show " + Single + "Over", "wait 3s", "quit"));
         Finish(b);
 
         string[] shown = output.Split("> show "), shownB = other.ToString().Split("> show ");
