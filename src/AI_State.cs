@@ -28,6 +28,7 @@ public class AIState_RideUp : AIState
     public override void EnterState()
     {
         m_Time = 3;
+        m_NormalLeave = false;
         m_StartPos = m_Obj.GetPosition();
         
         m_Timer = new ETimer();
