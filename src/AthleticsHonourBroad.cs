@@ -54,26 +54,30 @@ public class AthleticsHonourBroad : MonoBehaviour
 				{
 					this.m_i64totalMoney = (long)this.mPrice * (long)this.m_iGoodsNum;
 				}
-				// The cap to 99 and the checks below recompute the total as flat price times
-				// count, without the per-step increase used above.
+				// The cap to 99 and the checks below recompute the total with the same per-step
+				// increase used above.
 				if (this.m_iGoodsNum > 99)
 				{
 					this.m_iGoodsNum = 99;
-					this.m_i64totalMoney = (long)this.mPrice * (long)this.m_iGoodsNum;
+					this.m_i64totalMoney = this.GetGoodsTotal(this.m_iGoodsNum);
 				}
 				// A per-player limit of 1 or more caps the count; values below 1 impose no limit.
 				if (this.m_Goods.m_PerLimit >= 1 && this.m_iGoodsNum > this.m_Goods.m_PerLimit)
 				{
 					this.m_iGoodsNum = this.m_Goods.m_PerLimit;
-					this.m_i64totalMoney = (long)this.mPrice * (long)this.m_iGoodsNum;
+					this.m_i64totalMoney = this.GetGoodsTotal(this.m_iGoodsNum);
 				}
 				// If the total exceeds the player's honour points, the count drops to as many as
-				// the points cover at the flat price. Example: 250 points at price 60 gives 4. The
-				// count can fall to 0 here, and a price of 0 would divide by zero.
+				// the points cover, per-step increase included. Example: 250 points at price 60
+				// gives 4. The count can fall to 0 here, and a price of 0 would divide by zero.
 				if (this.m_i64totalMoney > (long)GameMain.m_sGameMain.m_Me.m_PlayerData.m_iYuanQi)
 				{
 					this.m_iGoodsNum = GameMain.m_sGameMain.m_Me.m_PlayerData.m_iYuanQi / this.mPrice;
-					this.m_i64totalMoney = (long)this.mPrice * (long)this.m_iGoodsNum;
+					while (this.m_iGoodsNum > 0 && this.GetGoodsTotal(this.m_iGoodsNum) > (long)GameMain.m_sGameMain.m_Me.m_PlayerData.m_iYuanQi)
+					{
+						this.m_iGoodsNum--;
+					}
+					this.m_i64totalMoney = this.GetGoodsTotal(this.m_iGoodsNum);
 				}
 				// The box is rewritten only when the clamped count differs from what was typed, so
 				// the label is not refreshed every frame.
@@ -85,6 +89,11 @@ public class AthleticsHonourBroad : MonoBehaviour
 				this.m_lblGoodsTotalMoney.text = this.m_i64totalMoney.ToString();
 			}
 		}
+	}
+
+	private long GetGoodsTotal(int num)
+	{
+		return (long)this.mPrice * (long)num + (long)num * (long)(num - 1) * (long)this.m_Goods.m_iPriceAdd / 2L;
 	}
 
 	/// <summary>
