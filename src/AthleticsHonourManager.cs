@@ -152,6 +152,10 @@ public class AthleticsHonourManager : UIBase
                 return;
             }
         }
+        if (tempData.m_PlayerType == AthleticsPlayerType.DELETE)
+        {
+            return;
+        }
 
         for (int i = 0; i < targetList.Count; i++)
         {
