@@ -33,6 +33,8 @@ public class AttackPowerChangeSingle : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
+        if (gameObject.name == "Notice Template")
+            return;
         // The 2.5 factor makes each zoom phase last about 0.4 s.
         pingpongTime -= Time.deltaTime *2.5f;
         pingpongTime = pingpongTime< 0 ? 0 : pingpongTime;
