@@ -115,17 +115,14 @@ public class MyJsonData
         // ToJson.
         if (S == string.Empty || S == null)
             return tempInfo;
-        char[] chars = new char[256];
-        // Only the first 256 characters are scanned for a separator; a longer token before it is
-        // cut off.
-        if (S.Length > 256) {
-            S.CopyTo (0, chars, 0, 256);
-        } else {
-            chars = S.ToCharArray ();
-        }
+        // The whole input is scanned for a separator.
+        char[] chars = S.ToCharArray ();
         int i = 0;
+        bool inQuote = false;
         for (; i<chars.Length; i++) {
-            if (chars [i] == '{' || chars [i] == '}' || chars [i] == ':' || chars [i] == ',') {
+            if (chars [i] == '"')
+                inQuote = !inQuote;
+            if (!inQuote && (chars [i] == '{' || chars [i] == '}' || chars [i] == ':' || chars [i] == ',')) {
                 tempInfo.m_FChar = chars [i];
                 break;
             } else {
@@ -148,9 +145,12 @@ public class MyJsonData
     {
         char[] chars = S.ToCharArray ();
         string formattedStr = string.Empty;
+        bool inQuote = false;
         for (int i = 0; i<S.Length; i++) {
-            // Drops quotes and all whitespace, including spaces inside values.
-            if (chars [i] != '"' && chars [i] != '\n' && chars [i] != '\r' && chars[i] != ' ' && chars[i] != '\t') {
+            // Drops quotes and the whitespace outside quoted text.
+            if (chars [i] == '"') {
+                inQuote = !inQuote;
+            } else if (inQuote || (chars [i] != '\n' && chars [i] != '\r' && chars[i] != ' ' && chars[i] != '\t')) {
                 formattedStr += chars [i].ToString ();
             }
         }
