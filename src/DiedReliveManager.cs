@@ -147,7 +147,7 @@ public class DiedReliveManager : UIBase {
         m_dep.m_Function1               = ReliveAtOnce;          // 点击按钮1后执行的方法
         m_dep.m_iButtonWordCnt          = 4;                       // 按钮上文字数目
         m_dep.m_iTimeSpan               = m_TimeSpan;              // 计时时长，秒
-        m_dep.m_sButText1               = GameUI.Get().GetDicText(26030);           // 按钮1上文字
+        m_dep.m_sButText1               = GameUI.Get().GetDicText(10071);           // 按钮1上文字
         m_dep.m_sTimeOtheText           = string.Format(GameUI.Get().GetDicText(26030), m_KillByWho);
         
         Popbox1Manager.Get().Show(m_dep, true);
