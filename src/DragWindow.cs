@@ -71,6 +71,7 @@ public class DragWinManager
 
                 // The first sorted window sits at z = -20, and each later one 20 further toward
                 // the camera, so the last one clicked is in front.
+                m_SortList.RemoveAll( w => w == null );
                 pos = m_SortList[0].transform.localPosition;
                 pos.z = -20;
                 m_SortList[0].transform.localPosition = pos;
