@@ -126,14 +126,14 @@ public class EverydayQianDaoBoard : MonoBehaviour
     {
         QianDaoData iniData = EverydayQianDaoManager.Get().m_Data;
 
-        DateTime serverTime = DateTime.Parse(iniData.m_sServerTime);
+        DateTime serverTime = DateTime.Parse(iniData.m_sServerTime, System.Globalization.CultureInfo.InvariantCulture);
         m_sprCurMonth.spriteName = serverTime.Month.ToString();
         m_sprCurMonth.MakePixelPerfect();
 
         int days = DateTime.DaysInMonth(serverTime.Year, serverTime.Month);  // 本月的総天数
 
-        // Month/day/year text, so parsing depends on a culture that reads month first.
-        DateTime monthFirst = DateTime.Parse(serverTime.Month + "/1/" + serverTime.Year + " 00:00:00");
+        // First day of the month, built from year and month directly.
+        DateTime monthFirst = new DateTime(serverTime.Year, serverTime.Month, 1);
         int weekFirst = 0;
         switch (monthFirst.DayOfWeek)
         {

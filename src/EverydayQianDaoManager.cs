@@ -96,7 +96,7 @@ public class EverydayQianDaoManager : UIBase
 	/// </summary>
 	public bool IsCanSignOrGetAwrad()
 	{
-		DateTime currTime = DateTime.Parse (m_Data.m_sServerTime);
+		DateTime currTime = DateTime.Parse (m_Data.m_sServerTime, System.Globalization.CultureInfo.InvariantCulture);
 		if(!EverydayQianDaoBoard.IsYiQianDao(currTime.Day))
 		{
 			return true;
