@@ -530,7 +530,7 @@ public class FaBaoItemButton : MonoBehaviour
                                 m_seclect.color = Color.white;
                                 FaBaoManager.Get().m_UseComposeItemLuck += m_ComposeAddLuck;
                                 // m_ComposePinjie is used 1-based, so a value of 1 marks slot 0 of
-                                // m_ComposeItemNum; deselecting below leaves the mark set.
+                                // m_ComposeItemNum; deselecting below clears the mark.
                                 FaBaoManager.Get().m_ComposeItemNum[(int)m_ComposePinjie - 1] = 1;
                             }                           
                         }
@@ -538,6 +538,7 @@ public class FaBaoItemButton : MonoBehaviour
                         {
                             m_seclect.color = Color.clear;
                             FaBaoManager.Get().m_UseComposeItemLuck -= m_ComposeAddLuck;
+                            FaBaoManager.Get().m_ComposeItemNum[(int)m_ComposePinjie - 1] = 0;
                         }
                         FaBaoManager.Get().m_Broad.ComputeLuckValue();
                     }

@@ -188,6 +188,21 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("GetFaBaoListMsg 11000105" + System.Environment.NewLine, ServerLog);
     }
 
+    // The compose jade touched a second time is unpicked, and the compose does not use it.
+    [Fact]
+    public void AComposeItemTouchedAgainIsNotUsed()
+    {
+        const string Compose = A + "FaBaoBroad(Clone)/FaBaoCompose/";
+        StartServerWithRole("level=40\nguide=44\nfabaoopen=1\nitems=11000105:1;11000105:1;2300305:1", "");
+        Play(EnterGame("fabone", "touch \"" + Main + "M_center/bottom/plane/b_but/Left/LeftPlane/But(8fabao)\"",
+            "wait " + A + "FaBaoBroad(Clone)/MainFaBao", "wait 10", "touch " + A + "FaBaoBroad(Clone)/FaBaoComposeTagButton", "wait 10",
+            "drag " + Compose + "ComposeList/FaBao0 " + Compose + "ComposeA", "wait 10", "drag " + Compose + "ComposeList/FaBao1 " + Compose + "ComposeB",
+            "wait 10", "touch " + Compose + "ComposeItem/Item1", "wait 10", "touch " + Compose + "ComposeItem/Item1", "wait 10",
+            "touch " + Compose + "ComposeButton", "wait 1s", "quit"));
+
+        Assert.Contains("FaBaoComposeMsg 1 + 2 items 0,0,0 friend -1", ServerLog);
+    }
+
     // W2: the world map enters dungeon 9101 from the main town twice, on its one free entry
     // ([map] entertimes 1), then paying its 10 yuanbao; the third time, with neither left, the
     // entry is refused.
