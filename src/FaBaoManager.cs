@@ -149,14 +149,14 @@ public class FaBaoManager : UIBase
         for ( int faboIndex = 0; faboIndex < m_FaBaoList.Count; faboIndex++ )
         {
             (m_FaBaoList[faboIndex] as ItemFaBaoShow).m_isEqs = 100;
-            for ( int index = 0; index < FabaoList.Count; index++ )
+            for ( int index = 0; index < FabaoList.Count || index < temp.Count; index++ )
             {
                 if ( ( index < temp.Count ) && ( ( m_FaBaoList[faboIndex] as ItemFaBaoShow ).m_guid == ( temp[index] as Item ).attribute_normal.guid ) )
                 {
                     ( m_FaBaoList[faboIndex] as ItemFaBaoShow ).EqsEqualItem( temp[index] as Item );
                     ( m_FaBaoList[faboIndex] as ItemFaBaoShow ).InitToEqs();
                 }
-                if ( (m_FaBaoList[faboIndex] as ItemFaBaoShow).m_guid == (FabaoList[index] as Item).attribute_normal.guid )
+                if ( ( index < FabaoList.Count ) && ( (m_FaBaoList[faboIndex] as ItemFaBaoShow).m_guid == (FabaoList[index] as Item).attribute_normal.guid ) )
                 {
                     (m_FaBaoList[faboIndex] as ItemFaBaoShow).EqsEqualItem( FabaoList[index] as Item );
                     (m_FaBaoList[faboIndex] as ItemFaBaoShow).InitToEqs();
