@@ -130,6 +130,7 @@ public class FileDirect : FileBase
         
         if (m_FileName == string.Empty)
         {
+            FreeToken();
             return;
         }
 
@@ -188,7 +189,10 @@ public class FileDirect : FileBase
     {   
 
         if (m_FileName == "Materials/Default-Diffuse")
+        {
+            FreeToken();
             return;
+        }
         
         AppendExtendName();
 
@@ -250,7 +254,7 @@ public class FileDirect : FileBase
 	{
 		if(m_Loader == null)
 		{
-			return false;
+			return true;
 		}
 		
 		if(!m_Loader.isDone)
