@@ -88,9 +88,10 @@ public class FileRequest
             Directory.CreateDirectory(parent);
         }
         
+        FileStream fs = null;
         try
         {
-            FileStream fs = File.Open(PathName + Name, FileMode.Create);
+            fs = File.Open(PathName + Name, FileMode.Create);
 
             int read = 0;
             int offset = 0;
@@ -100,6 +101,11 @@ public class FileRequest
                 read = m_St.Read(bb2, 0, bb.Length);
                 if (read > 0)
                 {
+                    if (offset + read > bb.Length)
+                    {
+                        fs.Write(bb, 0, offset);
+                        offset = 0;
+                    }
                     Array.Copy(bb2, 0, bb, offset,read);
                     offset += read;
                 }
@@ -115,6 +121,10 @@ public class FileRequest
         catch (System.Exception ex)
         {
             Debug.LogError(": " + ex.Source + ": " + ex.Message);
+            if (fs != null)
+                fs.Close();
+            m_St.Close();
+            myResponse.Close();
             return false;
         }
         return true;
