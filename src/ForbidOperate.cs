@@ -24,7 +24,8 @@ public class ForbidOperate
 
 	public static ForbidOperate Get()
 	{
-		if(m_Forbid == null)
+		// The overlay is destroyed with its parent on a scene load, so build it again when gone.
+		if(m_Forbid == null || m_Forbid.m_goForbid == null)
 		{
 			m_Forbid = new ForbidOperate();
 		}
