@@ -136,6 +136,8 @@ public class FuwuqiXuanzeBroad : MonoBehaviour {
 		// Creates the cells on the first call only; later calls reuse them.
 		InitBroad(count);
 		
+		m_selectSprite.gameObject.SetActive(false);
+		
 		int j = 0;
 		// i walks the global list index and j the cell index. For page 2 with 12 servers shown, i
 		// runs 12..23 while j runs 0..11.
@@ -155,7 +157,7 @@ public class FuwuqiXuanzeBroad : MonoBehaviour {
 			
 			
 			// There is a single selection marker, reparented onto the cell of the selected server.
-			// When that server is not on this page, the marker stays where it was last placed.
+			// When that server is not on this page, the marker stays hidden.
 			if (sg.serverid == LoginManager.Get().loginData.m_sSelect.serverid)
 			{
 				m_selectSprite.gameObject.SetActive(true);
