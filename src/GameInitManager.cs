@@ -55,9 +55,9 @@ public class GameInitManager : UIBase
         {
             gameInitData.totalDataCount = fileList.Count;
 
-            // This assigns the same list instance that is cleared on the next line, so LoadList is
-            // empty afterwards while totalDataCount keeps the old count.
-            gameInitData.LoadList = fileList;
+            // This assigns a copy, so clearing the pending list on the next line leaves LoadList
+            // matching totalDataCount.
+            gameInitData.LoadList = new System.Collections.Generic.List<string>(fileList);
 
             fileList.Clear();
             gameInitBroad.InitSetting();
