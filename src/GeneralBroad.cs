@@ -988,6 +988,11 @@ public class GeneralBroad : MonoBehaviour
                         GeneralItem.SetStar(m_GenListSort[j - 1 + RankItemIndex].m_iStarRank, m_UpObjList[j].m_iPinJie, m_UpObjList[j].transform);
                     }
                 }
+                else
+                {
+                    m_UpObjList[j].m_iGeneralId = 0;
+                    m_UpObjList[j].gameObject.SetActiveRecursively(false);
+                }
                 j++;
                 k++;
             }
@@ -1339,9 +1344,9 @@ public class GeneralBroad : MonoBehaviour
         // Index 0 is treated as not found. This also means the first companion in the sorted list
         // is never returned.
         if (index == 0) return null;
-        // Page holding the companion, counting the player tile. For example, index 15 gives 16/16,
-        // which is page 1. Index 16 gives 17, which is page 2.
-        NewComerGuideManager.Get().NewPartnerPos = (index + 1) % (m_iItemNum) == 0 ? (index + 1) / m_iItemNum : (index + 1) / m_iItemNum + 1;
+        // Page holding the companion, counting the player tile. For example, index 14 gives slot
+        // 15, which is page 1. Index 15 gives slot 16, which is page 2.
+        NewComerGuideManager.Get().NewPartnerPos = (index + 1) / m_iItemNum + 1;
         for (int i = 0; i < m_UpObjList.Count; i++)
         {
             if (m_UpObjList[i].m_iGeneralId == id)
@@ -1382,12 +1387,11 @@ public class GeneralBroad : MonoBehaviour
         {
             iIndex += 1;
         }
-        // This turns a list index into a 1-based page number by rounding up iIndex/16. On the
-        // companion tab the index was first shifted by one for the player tile, so index 15
-        // becomes 16 and lands on page 1. An index of -2 cannot reach this line, because it only
-        // stays -2 when id is -1. On the companion tab that -2 becomes -1, and -1 % 16 is -1 in
-        // C#, so the result is page 0, which UpdateItemData treats as a start index of 0.
-        m_iCurPageNum = iIndex % m_iItemNum == 0 ? iIndex / m_iItemNum : iIndex / m_iItemNum + 1;
+        // This turns a 0-based slot index into a 1-based page number. On the companion tab the
+        // index was first shifted by one for the player tile, so index 15 becomes 16 and lands on
+        // page 2. An index of -2 only reaches this line when id is -1; -2 or -1 divided by 16 is
+        // 0 in C#, so the result is page 1.
+        m_iCurPageNum = iIndex / m_iItemNum + 1;
 
         // 更新下一页的数据
         UpdateItemData();
