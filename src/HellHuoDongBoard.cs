@@ -325,7 +325,7 @@ public class HellHuoDongBoard : MonoBehaviour {
             // server does not inherit an older partial second.
             m_Time.Stop();
             m_Time.Start();
-            m_lblDaoJiShi.alpha = 0f;
+            m_lblDaoJiShi.alpha = 1f;
         }
         else
         {
