@@ -285,11 +285,10 @@ public class Item
                     }
                     else
                     { 
-                        // Money uses row 2300000 for name and icon, but its atlas still comes from
-                        // row 2300001.
+                        // Money uses row 2300000 for name and icon.
                         item.attribute_normal.name = TableMain.GetIniData(2300000 + "", "name");
                         item.attribute_normal.spriteName = TableMain.GetIniData(2300000 + "", "iconPic");
-                        item.attribute_normal.atlas = TableMain.GetIniData(2300001 + "", "iconSet");
+                        item.attribute_normal.atlas = TableMain.GetIniData(2300000 + "", "iconSet");
                     }
                     item.attribute_normal.count = count;
                 }
