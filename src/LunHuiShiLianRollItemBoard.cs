@@ -93,7 +93,9 @@ public class LunHuiShiLianRollItemBoard : MonoBehaviour {
 			{
 				// Takes the time the item spent waiting off its remaining time, then throws away
 				// items that have already run out before showing the next live one.
-				LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].remaintime -= (int)(Time.time - LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].frecvtime);
+				int nElapsed = (int)(Time.time - LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].frecvtime);
+				LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].remaintime -= nElapsed;
+				LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].frecvtime += nElapsed;
 				if(LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList[0].remaintime <= 0)
 				{
 					LunHuiShiLianRollItemManager.Get().m_Data.DropWaitList.RemoveAt(0);
