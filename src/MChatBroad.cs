@@ -286,15 +286,17 @@ public class MChatBroad : MonoBehaviour
         // Markup for EncodingText: 'Ф' starts plain text and 'Г' starts a linked name written as
         // name{id}. Example: "Гabc{42}" displays "abc" and links id 42.
         string text = "Ф" + (string.Format(GameUI.Get().GetDicText(10646), ChatManager.ChannelToString(rd.channel)));
-		 text = text + "Г" + rd.fromuser + "{" + rd.sendid + "}";
-		 text = text + "Ф:" + rd.context;
+		 string fromuser = StripMarkers(rd.fromuser, "ФЙГЖ{}");
+		 string context = StripMarkers(rd.context, "Г");
+		 text = text + "Г" + fromuser + "{" + rd.sendid + "}";
+		 text = text + "Ф:" + context;
 		
 		 if (rd.channel == (byte)MCHANNEL_SIGN.WORLD)
 		 {
 		     // World messages replace the prefix built above, with a VIP tag and colour codes
 		     // instead of the channel name.
-		     text = "ФГ[E4E432]Vip" + rd.m_iUserVip + " [FDD595]"+rd.fromuser + "{" + rd.sendid + "}";
-		     text = text + "Ф: [FFFFFF]" + rd.context;
+		     text = "ФГ[E4E432]Vip" + rd.m_iUserVip + " [FDD595]"+fromuser + "{" + rd.sendid + "}";
+		     text = text + "Ф: [FFFFFF]" + context;
 		 }
 
 		if (rd.channel == (byte)MCHANNEL_SIGN.HINT || rd.channel == (byte)MCHANNEL_SIGN.NOTICE || rd.channel == (byte)MCHANNEL_SIGN.BATTLE)
@@ -348,11 +350,11 @@ public class MChatBroad : MonoBehaviour
 		// party; incoming records link to the sender.
 		if (rd.fromuser == GameMain.m_sGameMain.m_Me.GetName())
 		{
-            text = "Ф" + (string.Format(GameUI.Get().GetDicText(10646), ChatManager.ChannelToString(rd.channel))) + GameUI.Get().GetDicText(10652) + "Г" + rd.touser + "{" + rd.receiveid + "}Ф" + GameUI.Get().GetDicText(10653) + ":" + rd.context;
+            text = "Ф" + (string.Format(GameUI.Get().GetDicText(10646), ChatManager.ChannelToString(rd.channel))) + GameUI.Get().GetDicText(10652) + "Г" + rd.touser + "{" + rd.receiveid + "}Ф" + GameUI.Get().GetDicText(10653) + ":" + StripMarkers(rd.context, "Г");
 		}
 		else
 		{
-            text = "Ф" + (string.Format(GameUI.Get().GetDicText(10646), ChatManager.ChannelToString(rd.channel))) + "Г" + rd.fromuser + "{" + rd.sendid + "}Ф" + GameUI.Get().GetDicText(10654) + ":" + rd.context;
+            text = "Ф" + (string.Format(GameUI.Get().GetDicText(10646), ChatManager.ChannelToString(rd.channel))) + "Г" + rd.fromuser + "{" + rd.sendid + "}Ф" + GameUI.Get().GetDicText(10654) + ":" + StripMarkers(rd.context, "Г");
 		}
 		text = text.Replace("#", string.Empty);
 		
@@ -680,6 +682,19 @@ public class MChatBroad : MonoBehaviour
 	{
 		public int type;
 		public string text;
+	}
+
+	private static string StripMarkers(string s, string chars)
+	{
+		if (s == null)
+		{
+			return string.Empty;
+		}
+		foreach (char c in chars)
+		{
+			s = s.Replace(c.ToString(), string.Empty);
+		}
+		return s;
 	}
 }
 #endregion
