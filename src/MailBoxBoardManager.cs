@@ -23,6 +23,7 @@ public class MailBoxBoardManager : UIBase
 
     private MailItem toDeleteItem;
     private MailListItem selectedItem;
+    private MailItem selectedMail;
 
     private UILabel senderLabel;
     private UILabel subjectLabel;
@@ -124,7 +125,7 @@ public class MailBoxBoardManager : UIBase
                 item.Clear();
                 // Redraws the selected mail rather than the one matched by id; both are the same
                 // when collection was requested for the selection.
-                fillDetail(selectedItem.mailItem);
+                fillDetail(selectedMail);
                 break;
             }
         }
@@ -411,8 +412,8 @@ public class MailBoxBoardManager : UIBase
 
     private void taken()
     {
-        if (selectedItem != null)
-            new SendNM_GET_MAIL_FIlES() { id = selectedItem.mailItem.id }.Send();
+        if (selectedMail != null)
+            new SendNM_GET_MAIL_FIlES() { id = selectedMail.id }.Send();
     }
 
     private void delete(GameObject sender)
@@ -458,6 +459,7 @@ public class MailBoxBoardManager : UIBase
         int indexOfMailListItem = int.Parse(sender.transform.parent.name);
 
         selectedItem = mailListItem[indexOfMailListItem];
+        selectedMail = selectedItem.mailItem;
 
         fillDetail(mailListItem[indexOfMailListItem].mailItem);
 
