@@ -590,6 +590,7 @@ public class MapTipsBroad : MonoBehaviour {
 	private	void	Clear()
 	{
 		m_PrizeList.Clear();
+		m_CurPage = 0;
 		
 		for (int i = 0; i < m_HuoDeSpriteCount; i++)
 		{
