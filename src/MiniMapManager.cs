@@ -261,7 +261,7 @@ public class MiniMapManager : UIBase
 			}
 			else if (obj.GetNPCType() == (int)BP_NPC_Type.NPCTYPE_MONSTER)
 			{
-				ChangePlayerData(obj.GetName(), obj.GetGUID(), false);
+				ChangePlayerData(MiniMapPlayerTexture.NPC_MONSTER_NORMAL, obj.GetGUID(), false);
 			}
 			else if (obj.GetNPCType() == (int)BP_NPC_Type.NPCTYPE_TRANSPORT_MASTER || obj.GetNPCType() == (int)BP_NPC_Type.NPCTYPE_TRANSPORT_PREY)
 			{

@@ -46,10 +46,10 @@ public class WorldMapJobsTests : PlayerSession
         string[] shown = output.Split("> show");
         Assert.Contains("Map sprite: map9101", shown[1]);
         Assert.Contains("Map/Sprite sprite: blue_full_circle", shown[1]);
-        Assert.Contains("Map/Sprite sprite: Npc 1", shown[1]);
+        Assert.Contains("Map/Sprite sprite: green_full_circle", shown[1]);
         Assert.Contains("RecvObjHPMsg 9101001 hp 0", ServerLog);
         Assert.Contains("Map/Sprite sprite: blue_full_circle", shown[2]);
-        Assert.DoesNotContain("Npc 1", shown[2]);
+        Assert.DoesNotContain("green_full_circle", shown[2]);
         Assert.Contains("no active object " + Mini, shown[3]);
     }
 
