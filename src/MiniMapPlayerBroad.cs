@@ -20,6 +20,8 @@ public class MiniMapPlayerBroad : MonoBehaviour
     void Start()
     {
         m_Sprite = gameObject.GetComponent<UISprite>();
+        if (m_Sprite != null && !string.IsNullOrEmpty(m_TexName))
+            m_Sprite.spriteName = m_TexName;
         transform.localScale = new Vector3(m_ScaleX, m_ScaleZ, 0f);
         OnShow();
     }
