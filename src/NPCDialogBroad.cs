@@ -142,7 +142,7 @@ public class NPCDialogBroad : MonoBehaviour {
 	
 	/// <summary>
 	/// The underscore labels and the box colliders are sized from the item text length, so this
-	/// must run again after the item text changes. InitFuncDialog does not call it.
+	/// must run again after the item text changes. InitFuncDialog calls it.
 	/// </summary>
 	public void SetItemCollider()
 	{
@@ -307,6 +307,7 @@ public class NPCDialogBroad : MonoBehaviour {
 		m_lblItem0.text = fun1;
 		m_lblItem1.text = fun2;
 		m_lblItem2.text = fun3;
+		NPCDialogManager.Get().m_npcDialogBroad.SetItemCollider();
 	}
 	
 	/// <summary>
