@@ -209,7 +209,7 @@ public class NPCDialogManager : UIBase
         if (t_baseDialog != null)
         {
             m_BaseTalk = t_baseDialog;
-            Show();
+            Show(true);
         }
     }
 
