@@ -48,7 +48,9 @@ public class NetFileReaderOBB
         {
             if (m_Head <= m_Tail)
             {
-                dwCount = m_BuferSize - m_Tail;
+                dwCount = m_BuferSize - m_Tail - (m_Head == 0 ? 1 : 0);
+                if (0 == dwCount)
+                    return 0;
                 readLen = this.stream.Read(this.m_Buffer, m_Tail, dwCount);
                 if (readLen == 0)
                     return -1;
@@ -61,8 +63,8 @@ public class NetFileReaderOBB
                 if (0 == readLen % dwCount)
                 {
                     readLen = 0;
-                    dwCount = m_Head - 0;
-                    if (0 != dwCount)
+                    dwCount = m_Head - 1;
+                    if (0 < dwCount)
                     {
                         readLen = this.stream.Read(this.m_Buffer, 0, dwCount);
                         if (readLen == 0)
@@ -76,7 +78,7 @@ public class NetFileReaderOBB
             else
             {
                 readLen = 0;
-                dwCount = m_Head - m_Tail;
+                dwCount = m_Head - m_Tail - 1;
                 if (0 != dwCount)
                 {
                     readLen = this.stream.Read(this.m_Buffer, m_Tail, dwCount);
