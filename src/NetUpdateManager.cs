@@ -18,6 +18,7 @@ public class NetUpdateManager
     private long downLoadedSize = 0;
 
     private bool UpdateFinished = false;
+    private bool m_WriteFailed = false;
 
     private int m_LastDownLoadOffset;
     private int m_offset;
@@ -172,7 +173,11 @@ public class NetUpdateManager
 
     public void update()
     {
-        while (!m_Finished || rd.length() != 0)
+        if (rd == null)
+        {
+            return;
+        }
+        while (!m_WriteFailed && (!m_Finished || rd.length() != 0))
         {
             if (!m_Finished)
             {
@@ -181,7 +186,12 @@ public class NetUpdateManager
 
             if (rd.length() != 0)
             {
+                var lengthBefore = rd.length();
                 customer(rd);
+                if (m_Finished && rd.length() == lengthBefore)
+                {
+                    break;
+                }
             }
 
             UnityThreadHelper.Dispatcher.Dispatch(() =>
@@ -207,6 +217,12 @@ public class NetUpdateManager
         }
         UpdateFinished = true;
         Destroy();
+        // A failed write is not reported finished; the offset saved on each pass lets the next
+        // start resume at that file.
+        if (m_WriteFailed)
+        {
+            return;
+        }
 
         UnityThreadHelper.Dispatcher.Dispatch(() =>
         {
@@ -257,7 +273,15 @@ public class NetUpdateManager
             {
                 byte[] content = new byte[packetSize + NetConstant.HEAD_SIZE];
                 rd.read(content, packetSize + NetConstant.HEAD_SIZE);
-                writeToFile(content);
+                try
+                {
+                    writeToFile(content);
+                }
+                catch (System.Exception)
+                {
+                    m_WriteFailed = true;
+                    return;
+                }
                 m_LastDownLoadOffset += packetSize + NetConstant.HEAD_SIZE;                
                 packetSize = 0;
                 state = NetState.STATE_NONE;
@@ -293,6 +317,7 @@ public class NetUpdateManager
         catch (System.Exception ex)
         {
             UnityEngine.Debug.LogError(": " + ex.Source + ": " + ex.Message);
+            throw;
         }
     }
 
