@@ -160,12 +160,12 @@ public class NetUpdateManagerOBB
     }
     
 	/// <summary>
-	/// Runs until the stream has ended and the buffer is drained. Progress, speed and the resume
-	/// offset are sent to the main thread on each pass.
+	/// Runs until the stream has ended and every whole block in the buffer is written. Progress,
+	/// speed and the resume offset are sent to the main thread on each pass.
 	/// </summary>
 	public void ObbUpdate()
 	{
-         while(!m_Finished || rd.length() != 0)
+         while(rd != null && (!m_Finished || rd.length() != 0))
          {
              if(!m_Finished)
                  prosumer();
@@ -186,14 +186,21 @@ public class NetUpdateManagerOBB
              });
              
              
+             if (m_Finished)
+                 break;
              System.Threading.Thread.Sleep(0);
          }
          
          Destroy();        
+         // Only a whole file is reported finished; otherwise the offset saved on each pass lets
+         // the next start resume.
+         bool whole = rd != null && m_LastDownLoadOffset == wholeSize;
          UnityThreadHelper.Dispatcher.Dispatch(() =>
          {
              DownLoadObbManager mgr = DownLoadObbManager.Get();
-             if (mgr != null)
+             if (!whole)
+                 ObbTishiManager.Get().ShowByType(true, ObbTishiBoard.eTYPE.NetworkDisable);
+             else if (mgr != null)
                  mgr.netFileUpdateFinish();
          });
     }
@@ -225,7 +232,15 @@ public class NetUpdateManagerOBB
                 byte[] block = new byte[ObbBlockSize];
 
                 rd.ObbRead(block, ObbBlockSize);
-                ObbWriteToFile(block);
+                try
+                {
+                    ObbWriteToFile(block);
+                }
+                catch (System.Exception)
+                {
+                    m_Finished = true;
+                    return;
+                }
                 m_LastDownLoadOffset += ObbBlockSize;
                 ObbState = (int) ObbStates.STATE_READ_BLOCK_SIZE;
             }
@@ -234,7 +249,7 @@ public class NetUpdateManagerOBB
 
     /// <summary>
     /// Writes a block at m_LastDownLoadOffset. OpenOrCreate keeps earlier bytes, so resumed writes
-    /// land in place. Write errors are only logged.
+    /// land in place. Write errors are logged and rethrown.
     /// </summary>
     private void ObbWriteToFile(byte[] content)
     {
@@ -256,6 +271,7 @@ public class NetUpdateManagerOBB
         catch (System.Exception ex)
         {
             UnityEngine.Debug.LogError("writeToFile: " + ex.Source + ": " + ex.Message);
+            throw;
         }
     }
     
