@@ -4,6 +4,8 @@ public class ObjEffect_DianYao : ObjEffect
 {
 	private EEffect m_WeaponEffect;
 	
+	private bool m_FirstTickDone = false;
+	
 	private string[] m_EffectName = {"e_skill_mc_nq_jzcs_001_tx", "e_skill_fc_nq_jzcs_001_tx"};
 	
 	public ObjEffect_DianYao(){}
@@ -26,10 +28,11 @@ public class ObjEffect_DianYao : ObjEffect
 			return;
 		}
 		
-		// A null m_Effect marks the first tick, so with effects off a new effect is attempted
-		// every tick and the timed destroy never runs.
-		if (null == m_Effect)//第一次打击点
+		// A separate flag marks the first tick, so the timed destroy runs even when
+		// no effect is created.
+		if (!m_FirstTickDone)//第一次打击点
 		{
+			m_FirstTickDone = true;
 			CreateEffect();
 			m_Timer.Start();
 		}
