@@ -287,7 +287,10 @@ public class ObjMonster : MyObj
 		{
 			m_BillBorad = BloodBarBoardManager.Get().CreateBloodBar(BloodBarBoardManager.BloodBarType.LARGE);
 			m_Timer.Start();
-			ShowMaoPao();
+			if (m_BillBorad != null)
+			{
+				ShowMaoPao();
+			}
 		}
 		else if (GetNPCType() == 2)
 		{
@@ -300,7 +303,10 @@ public class ObjMonster : MyObj
 			{//任务交互
 				m_BillBorad = BloodBarBoardManager.Get().CreateBloodBar(BloodBarBoardManager.BloodBarType.NPC);
 				m_Timer.Start();
-				ShowMaoPao();
+				if (m_BillBorad != null)
+				{
+					ShowMaoPao();
+				}
 			}
 			else
 			{//搭话
