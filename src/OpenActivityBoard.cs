@@ -104,7 +104,10 @@ public class OpenActivityBoard : MonoBehaviour
         {
             // With no activities, m_tagList[0] must still exist, since it is the template for
             // every clone.
-            m_tagList[0].TagActivity = null;
+            for (int i = 0; i < m_tagList.Count; i++)
+            {
+                m_tagList[i].TagActivity = null;
+            }
         }
         else if (m_tagList.Count > list.Count)
         {
