@@ -136,15 +136,17 @@ public class Popbox1Broad : PopboxBase
     }
 
     /// <summary>
-    /// The callback runs before the popup hides. It receives the checkbox state.
+    /// The popup hides before the callback runs. It receives the checkbox state.
     /// </summary>
     public override void Event1()
     {
-        if (m_Func1 != null)
-        {
-            m_Func1(m_bIsChecked);
-        }
+        var func = m_Func1;
+        bool isChecked = m_bIsChecked;
         Popbox1Manager.Get().Show(false);
+        if (func != null)
+        {
+            func(isChecked);
+        }
     }
 
 }
