@@ -84,14 +84,13 @@ public class RecvChangeMoneyMsg : NetMsg
             }
         }
 
-        // Fame is still the old value here, so the guide check below sees fame from before this
-        // message.
+        // Fame is stored below; the guide check reads the received fame from this message.
         GameMain.m_sGameMain.m_Me.m_PlayerData.m_Gold = m_iGold;
         GameMain.m_sGameMain.m_Me.m_PlayerData.m_MallMoney = m_iYuanBao;
         GameMain.m_sGameMain.m_Me.m_PlayerData.m_iJiFen = m_i32Credits;
 
         // The guide step starts only when fame is at least 4, on the sky map, at guide index 29.
-        if (GameMain.m_sGameMain.m_Me.m_PlayerData.m_iFame >= 4
+        if (m_iFame >= 4
             && GameMain.m_sGameMain.m_CurMapType == BP_MAP_TYPE.MAP_TYPE_SKY 
             && GameMain.m_sGameMain.m_Me.m_Data.m_iNewComerIndex == 29)//有足够声望
         {
