@@ -73,6 +73,7 @@ public class RecvNM_PLAYER_SEAMARKETACTIVITYINFOMsg : NetMsg {
 			DingHaiShenZhenData.SetDingHaiShenZhenBaseData ( _mActivityName, _mActiveBeginTime, _mActiveEndTime,
 			_mActivedes, _mActiveAwardDes, _mTimeDec, _mActivityId);
 			
+			DingHaiShenZhenData.m_Index = _mIndex;
 			DingHaiShenZhenManager.Get().m_ActivityData[DingHaiShenZhenData.m_Index] = DingHaiShenZhenData;
 			
 		}
