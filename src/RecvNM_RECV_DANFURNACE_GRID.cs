@@ -53,7 +53,7 @@ public class RecvNM_RECV_DANFURNACE_GRID : NetMsg
 										Item itemdan = null;
 										if (itemtype != 0) {
 												itemdan = Item.initBagualuItem (itemtype);
-												itemdan.index = itemtype;
+												itemdan.index = (short)i;
 												dans.Add (itemdan);
 												if (cd == 0) {
 														db.m_bb.bs [db.index] = bagualuStata.stata4;
