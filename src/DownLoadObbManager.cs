@@ -63,10 +63,11 @@ public class DownLoadObbManager : UIBase
 
         // Size lookup and download run off the main thread so the UI keeps updating; the progress
         // setters are the main-thread side.
+        NetUpdateManagerOBB worker = netMgr;
         thread = UnityThreadHelper.CreateThread(() =>
             {
-                netMgr.initObbSize();
-                netMgr.ObbUpdate();
+                worker.initObbSize();
+                worker.ObbUpdate();
             }
         ); 
 	}

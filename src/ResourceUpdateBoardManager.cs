@@ -92,10 +92,11 @@ public class ResourceUpdateBoardManager : UIBase
         }
         // initSize and update run off the main thread. Setting switchMgr to 3 stops Update from
         // polling the table manager.
+        NetUpdateManager worker = netMgr;
         UnityThreadHelper.CreateThread(() =>
         {
-            netMgr.initSize();
-            netMgr.update();
+            worker.initSize();
+            worker.update();
         });
 
         switchMgr = 3;
@@ -155,10 +156,10 @@ public class ResourceUpdateBoardManager : UIBase
         {
             Show(false);
             m_GameInited = true;
-            // Ordinal, case-insensitive string comparison, so "1.10" sorts before "1.9". Only a
+            // Dot-separated segments are compared numerically, so "1.9" sorts before "1.10". Only a
             // lower client version starts the level download.
-            if (String.Compare(LoginData.clientResVersion,
-                               LoginData.remoteResVersion, StringComparison.OrdinalIgnoreCase) < 0)
+            if (CompareVersions(LoginData.clientResVersion,
+                                LoginData.remoteResVersion) < 0)
             {
                 Debug.Log(LoginData.clientResVersion + " " +
                                    LoginData.remoteResVersion);
@@ -386,6 +387,27 @@ public class ResourceUpdateBoardManager : UIBase
     {
         string url = LoginData.largeresupdateurl.Replace("XXXXX", LoginData.clientcfgsegpath + "/" + LoginData.clientVersionString.Replace(".", ""));
         return url;
+    }
+
+    private static int CompareVersions(string a, string b)
+    {
+        if (a == null || b == null)
+            return String.Compare(a, b, StringComparison.OrdinalIgnoreCase);
+        string[] pa = a.Split('.');
+        string[] pb = b.Split('.');
+        for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+        {
+            string sa = i < pa.Length ? pa[i] : "0";
+            string sb = i < pb.Length ? pb[i] : "0";
+            int na, nb, c;
+            if (int.TryParse(sa, out na) && int.TryParse(sb, out nb))
+                c = na.CompareTo(nb);
+            else
+                c = String.Compare(sa, sb, StringComparison.OrdinalIgnoreCase);
+            if (c != 0)
+                return c;
+        }
+        return 0;
     }
 
     public static float GetClientVersion()
