@@ -28,7 +28,10 @@ public class SeReNM_SPC_GET_LOGIN_SOUL : NetMsg
 	public override void Execute(byte[] Data, int Index, int Cnt)
 	{
 		UnFomatMsg(Data, Index, Cnt);
-		DengluManager.Get().mbd.SetQiandao();
+		if (DengluManager.Get().mbd != null)
+		{
+			DengluManager.Get().mbd.SetQiandao();
+		}
 	}
 
 	public override void UnFomatMsg(byte[] Data, int Index, int Cnt)
