@@ -52,7 +52,9 @@ public class ShortcutInfo : UnityEngine.MonoBehaviour
             // The slot number is the last character of the name, so a name must end in a single
             // digit. "ShortCutBtn3" gives slot 3, which becomes slotPos 2.
             String slotstr = this.name.Substring(this.name.Length - 1, 1);
-            int slotindex = Convert.ToInt16(slotstr);
+            int slotindex;
+            if (!int.TryParse(slotstr, out slotindex) || slotindex == 0)
+                return;
 
             // The skill ID sent is base ID plus level minus one. For example, base 5000 at level 3
             // sends 5002.
