@@ -64,9 +64,35 @@ public class SimpleNetUpdateManager : IDisposable
         if (stream == null)
             return;
 
-        // The whole table must fit the 512 KiB buffer. When it is full, the read count is 0, which
-        // looks like end of stream and saves a truncated file.
-        readCount = stream.Read(buffer, offset, bufferLength - offset);
+        // The whole table is held in memory. The buffer doubles whenever it is full, so a read
+        // count of 0 only ever means end of stream.
+        if (offset == bufferLength)
+        {
+            Array.Resize(ref buffer, bufferLength * 2);
+            bufferLength = buffer.Length;
+        }
+        try
+        {
+            readCount = stream.Read(buffer, offset, bufferLength - offset);
+        }
+        catch (IOException)
+        {
+            timeout = true;
+            Destroy();
+            return;
+        }
+        catch (WebException)
+        {
+            timeout = true;
+            Destroy();
+            return;
+        }
+        catch (TimeoutException)
+        {
+            timeout = true;
+            Destroy();
+            return;
+        }
         offset += readCount;
         downLoadedSize = offset;
         if (readCount == 0)
