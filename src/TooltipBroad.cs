@@ -86,6 +86,8 @@ public class TooltipBroad : MonoBehaviour
         if (item.attribute_normal.itemType == eITEMTYPE.ITEM_EQUEU)
             if (item.attribute_equ.intensifyLevel > 0)
                 m_itemNameLabel.text += " + " + item.attribute_equ.intensifyLevel.ToString();
+        if (m_isEQUedLabel != null)
+            m_isEQUedLabel.text = string.Empty;
         if (broadtype == eBroadType.WHERE_EQUIP || (item.attribute_normal.itemType == eITEMTYPE.ITEM_EQUEU && isRight == false))
         {
             m_isEQUedLabel.name = "name";
