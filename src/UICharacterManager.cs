@@ -465,6 +465,7 @@ public class UICharacterManager
             appearanceMale = "erlangshen_01_01_low_vip";
         }
 
+        generalid = 0;
         objGeneral = new ObjSoldiers();
         objGeneral.CreateDraw(appearanceMale,1f);
         objGeneral.SetPosition(camera.transform.position - new Vector3(0, 1f, 0));
