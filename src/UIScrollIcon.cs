@@ -41,9 +41,9 @@ public class UIScrollIcon : MonoBehaviour {
 		if(m_sprParent.alpha > 0.001f)
 		{
 			m_vParentSize = this.transform.parent.localScale;
-			// Compared to hundredths, so scale changes under 0.01 don't rescale. Alpha is only
-			// refreshed when the scale changes.
-			if((int)(m_vParentSize.x*100) != (int)(m_vParebtDefaultSize.x*100) || (int)(m_vParentSize.y*100) != (int)(m_vParebtDefaultSize.y*100))
+			// Compared to hundredths, so scale changes under 0.01 don't rescale. Alpha is
+			// refreshed when the scale changes or no longer matches the parent's.
+			if((int)(m_vParentSize.x*100) != (int)(m_vParebtDefaultSize.x*100) || (int)(m_vParentSize.y*100) != (int)(m_vParebtDefaultSize.y*100) || m_sprIcon.alpha != m_sprParent.alpha)
 			{
 				this.transform.localScale =  new Vector3(m_IconSize.x/Mathf.Max(1, m_vParentSize.x), m_IconSize.y/Mathf.Max(1, m_vParentSize.y), 1);
 				
