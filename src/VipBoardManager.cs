@@ -653,10 +653,11 @@ internal class VipBoardItemPool
 			for (int i = 0; i < createNum; i++)
 			{
 				// The first slot reuses the prototype transform itself, and later slots are clones
-				// of it. Shrinking to 0 therefore destroys the prototype, and later growth clones
-				// a destroyed object.
+				// of it. Shrinking to 0 therefore hides the prototype, and later growth shows it
+				// again.
 				if (size == 0)
 				{
+					ts.gameObject.SetActiveRecursively(true);
 					itemList.Add(new VipBoardItem(ts));
 				}
 				else
@@ -681,7 +682,14 @@ internal class VipBoardItemPool
 			// Removes from the end, so the indices still to be removed stay valid.
 			for (int i = size - 1; i >= num; i--)
 			{
-				(itemList[i] as VipBoardItem).destroy();
+				if (i == 0)
+				{
+					(itemList[i] as VipBoardItem).active = false;
+				}
+				else
+				{
+					(itemList[i] as VipBoardItem).destroy();
+				}
 				itemList.RemoveAt(i);
 			}
 			size = itemList.Count;

@@ -77,8 +77,8 @@ public class EconomyJobsTests : PlayerSession
     }
 
     // A VIP 2 role that recharged 1000 (100 by yuanBaoBiLi) opens the first top-up button, past
-    // its guide step: it claims the VIP 1 and 2 prizes, finds VIP 3's button off, and claims the
-    // total-recharge prizes of 38 and 100. Logged in again, the muster's VIP button opens the board
+    // its guide step: it claims the VIP 1 and 2 prizes, finds VIP 3's button off (no prizes), sees
+    // VIP 2's prize slot again, and claims the total-recharge prizes of 38 and 100. Logged in again, the muster's VIP button opens the board
     // with VIP 1 taken, whose button leads to the limited-time shop, where a good is bought.
     [Fact]
     public void VipAndTotalRechargePrizesAreClaimed()
@@ -88,12 +88,14 @@ public class EconomyJobsTests : PlayerSession
         string output = Play(EnterGame("vip1", "touch \"" + Main + "M_top/Top/top/But(ShouChong)\"", "wait " + Vip + "TakenButton", "wait 10",
             "touch " + Vip + "TakenButton", "wait 1s", "touch " + Vip + "RightButton", "wait 10", "touch " + Vip + "TakenButton", "wait 1s",
             "show " + Vip, "touch " + Vip + "RightButton", "wait 10", "touch " + Vip + "TakenButton", "wait 1s",
+            "touch " + Vip + "LeftButton", "wait 10", "show " + Vip + "Items",
             "touch " + A + "VipAndLeiChongBoard(Clone)/Common/LcTab", "wait 10", "touch " + Lc + "TakenButton", "wait 1s",
             "touch " + Lc + "RightButton", "wait 10", "touch " + Lc + "TakenButton", "wait 1s", "show " + Lc, "quit"));
 
         Assert.Contains("RecvGetVipAwardMsg err 0 flag 3", ServerLog);
         Assert.Contains("RecvItemChangeMsg bag grid 3 item 4 id 2210011 count 2", ServerLog);
         Assert.DoesNotContain("SendGetVipAwardMsg level 3", ServerLog);
+        Assert.Contains(" item/SlicedSprite sprite: lv", output);
         Assert.Contains("RecvGetTotalPayAwardMsg err 0 flag 3", ServerLog);
         Assert.Contains("RecvItemChangeMsg bag grid 5 item 6 id 2210011 count 1", ServerLog);
         Assert.Equal(2, Count(output, "TakenButton/Sprite (lingqu)/Label label: To the shop"));
