@@ -287,9 +287,9 @@ public class WingBoard : MonoBehaviour
     public void EffectStart(byte type, int DanID, int cost)
     {
         int wingid = GameMain.m_sGameMain.m_Me.m_iWingId;
-        int id = (wingid - 1000001001) / m_iCeng + 1;
+        int id = wingid - 1000001001 + 1;
         int max = m_Data.m_iMaxRankLv;
-        if (id > max)
+        if (id >= max)
         {
             ScreenFlowWordMgr.Get().Add(GameUI.Get().GetDicText(10368),0); // 已满阶, 无法提升
             return;

@@ -148,10 +148,10 @@ public class WingDan : MonoBehaviour
 		if (m_CurDanType == WingDan.eDanTYPE.RANK)
         {
             int nowWingId=GameMain.m_sGameMain.m_Me.m_iWingId;
-            int nowRank = (nowWingId - 1000001001) / WingManager.Get().m_Board.m_iCeng + 1;
+            int nowRank = nowWingId - 1000001001 + 1;
 
             int maxRank = System.Convert.ToInt32(GameUI.Get().GetGlobalText("WingUpRankMax"));
-            if (nowRank > maxRank)
+            if (nowRank >= maxRank)
             {   //超过升级的最大值以后飘字
                 ScreenFlowWordMgr.Get().Add(GameUI.Get().GetDicText(10368));
                 return false;
