@@ -57,8 +57,11 @@ public class WishPoolBroad : MonoBehaviour
             m_PartnerModelList.Remove(o);
         m_PartnerModeDel.Clear();
         foreach (PartnerModel o in this.m_PartnerModelList)
+        {
+            o.Tick(waittime);
             if (o.isDone)
                 m_PartnerModeDel.Add(o);
+        }
         // The input-blocking box and the statue are released only after begin() has run and every
         // model has finished flying to the bag.
         if (this.m_BeginProcess && m_PartnerModelList.Count == 0)
