@@ -88,11 +88,11 @@ public class zhuangbeiqingxiBroad : MonoBehaviour {
 			{
 				holeCountLabel.text = "0";		
 			}
-			// Slots beyond the hole count are disabled; holeList is read here without the null
-			// check used above.
+			// Slots beyond the hole count are disabled; a null holeList disables every
+			// slot.
 			for(int i =0;i<holelist.Length;i++)//默认关闭孔。
 			{
-				if(i<equData.attribute_equ.holeList.Count)
+				if(equData.attribute_equ.holeList!=null && i<equData.attribute_equ.holeList.Count)
 				   holelist[i].GetComponent<holeBroad>().init((holeAttr)equData.attribute_equ.holeList[i]);
 				else
 				    holelist[i].GetComponent<holeBroad>().SetEnable(false);
