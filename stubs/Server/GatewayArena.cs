@@ -1,4 +1,4 @@
-// Stand-in for the game's gateway, the arena jobs A6-A9. Duels: a challenge (SendApplyChallengeMsg)
+// Stand-in for the game's gateway, the arena jobs. Duels: a challenge (SendApplyChallengeMsg)
 // of a named player goes to that player if it is in the game on the same server and has not
 // refused challenges for the day (RecvNewChallengeMsg type 1); a challenge of the whole server goes
 // to every player there (type 0). The challenged player's answer (SendAcceptChallengeMsg) takes

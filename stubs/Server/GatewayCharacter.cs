@@ -1,4 +1,4 @@
-// Stand-in for the game's gateway, the character jobs of issue 19: the wing's rank-up
+// Stand-in for the game's gateway, the character jobs: the wing's rank-up
 // (SendWingRankUpMsg: RecvWingRankUpMsg, with RecvChangeMoneyMsg for yuanbao spent), its level-up,
 // the infusion (SendWingLevelUpMsg: RecvWingLevelUpMsg) and the partners given to it
 // (SendWingYuHuaMsg: RecvWingYuHuaMsg); the dans used leave the bag (RecvItemChangeMsg).

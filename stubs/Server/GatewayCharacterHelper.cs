@@ -1,4 +1,4 @@
-// Stand-in for the game's gateway, the character jobs C17-C20. Soul training: the login reward's
+// Stand-in for the game's gateway, the character jobs. Soul training: the login reward's
 // query (SeReNM_LOGIN_REWARD, code 0) is answered with the day's reward ([role] loginreward), which
 // opens its board, and code 1 (the board's take button, the money tree) puts it into the bag once
 // a day; SeReNM_SOUL_COUNT with the training level and lingqi ([role] lingqi): code 1

@@ -1,4 +1,4 @@
-// Stand-in for the game's gateway, the activity jobs of issue 21: the hell's times (the query
+// Stand-in for the game's gateway, the activity jobs: the hell's times (the query
 // RecvHellHuoDongTimeMsg), its ranking (SeRecvNM_HELL_TIME_INFOMsg) and the join
 // (SendHellJoinHuoDongMsg: RecvHellJoinHuoDongMsg, the yuanbao spent in RecvChangeMoneyMsg, the hell
 // map and its stage, RecvHellHuoDongInfoMsg), with the helper partner chosen before

@@ -1,4 +1,4 @@
-// Stand-in for the game's gateway, the main screen's requests (issue 17, W14, W2): the online award
+// Stand-in for the game's gateway, the main screen's requests: the online award
 // (OnlineAwardStateMsg, sent on entering and answered; OnLineAwardResultMsg claims a due award: the
 // gold of [role] onlinegold as a money change, RecvChangeMoneyMsg, then the new state; the awards
 // of a day are [role] onlinecount, each due [role] onlinetime seconds after the last or after

@@ -4,7 +4,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// The duel (A6), athletics (A7), DanGuard (A8), the sea market (A9) and the activity hub (A1), as
+/// The duel, athletics, DanGuard, the sea market and the activity hub, as
 /// players reach them from the main screen.
 /// </summary>
 public class ActivityArenaJobsTests : PlayerSession

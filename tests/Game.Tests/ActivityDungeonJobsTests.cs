@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Activity jobs of issue 21 (A15 reward cards, A10 boss tower, A11 Bagualu), through the player
+/// Activity jobs (reward cards, boss tower, Bagualu), through the player
 /// and the server stand-in.
 /// </summary>
 public class ActivityDungeonJobsTests : PlayerSession

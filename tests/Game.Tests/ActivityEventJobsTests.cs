@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Activity jobs of issue 21 (A2 hell, A3 team trial, A4 guard war, A5 sky event), from the
+/// Activity jobs (hell, team trial, guard war, sky event), from the
 /// activity hub, through the player and the server stand-in.
 /// </summary>
 public class ActivityEventJobsTests : PlayerSession
@@ -15,7 +15,7 @@ public class ActivityEventJobsTests : PlayerSession
         return Then(new[] { OpenHub, "wait " + Hub, "wait 10", "touch " + Hub + "Tag/Item/Check" + tab, "wait 1s" }, more);
     }
 
-    // A2: the hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
+    // The hell tab; the second mode's 200 yuanbao is refused, the first mode (free) joins and
     // enters the hell's first stage; auto-battle passes it and each next stage, whose monster
     // comes after the last one's, to the last of globalconf DiFuGuanShu (10); leaving then tells
     // the hell cleared in the seconds of the clear, and the ranking has the role first with ten
@@ -47,7 +47,7 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("Label(chuangguo) label: 1\n  Label(shengyu) label: 9", output.Split("> show ")[^1].Replace("\r", ""));
     }
 
-    // A2: the hell left before its last stage ends the run: back in town its popup tells the time,
+    // The hell left before its last stage ends the run: back in town its popup tells the time,
     // and its stage board is gone. A try past the day's ([hell] tries 1) is refused.
     [Fact]
     public void TheHellLeftEndsTheRunThenATryPastTheDaysIsRefused()
@@ -68,7 +68,7 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("label: No hell tries left today", shown[3]);
     }
 
-    // A3: the trial tab lists the two team-trial maps; the first, its dungeon 9101 not cleared, and
+    // The trial tab lists the two team-trial maps; the first, its dungeon 9101 not cleared, and
     // the second, above the role's level, show their condition and no enter button.
     // 9101, entered from the world map and cleared by auto-battle, opens the first, which is
     // entered from town for its stamina.
@@ -98,7 +98,7 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("RecvEnterMapMsg map 9301", ServerLog);
     }
 
-    // A4: Baoxiang (level 40) is refused to a level-35 role and so is an award before any war;
+    // Baoxiang (level 40) is refused to a level-35 role and so is an award before any war;
     // Chang'an's war is entered, its monster killed by auto-battle, the city defended, and back in
     // town its honour ranking has the role and the award is taken.
     [Fact]
@@ -123,7 +123,7 @@ public class ActivityEventJobsTests : PlayerSession
         Assert.Contains("RecvChangeMoneyMsg gold 1050", ServerLog);
     }
 
-    // A5: the sky tab opens on its cover; its shop exchanges two of the first goods and one of the
+    // The sky tab opens on its cover; its shop exchanges two of the first goods and one of the
     // second for 300 fame, refuses a third good's "+" with no fame left, and the cover's sign-up
     // enters the sky's map.
     [Fact]

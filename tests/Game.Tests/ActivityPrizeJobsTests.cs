@@ -1,8 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Prize jobs of issue 21 (A12 road to the west, A13 KaiFu, A14 YunYing) and issue 22 (E10 gift
-/// codes, E11 wish pool), through the player and the server stand-in.
+/// Prize jobs (road to the west, KaiFu, YunYing, gift codes, wish pool), through the player and the server stand-in.
 /// </summary>
 public class ActivityPrizeJobsTests : PlayerSession
 {

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Character jobs of issue 18 (C4 blacksmith gems, C5 bag, C6 rename), through the player and the server stand-in.
+/// Character jobs (blacksmith gems, bag, rename), through the player and the server stand-in.
 /// </summary>
 public class CharacterBagJobsTests : PlayerSession
 {

@@ -1,8 +1,8 @@
 using Xunit;
 
 /// <summary>
-/// The role panel with the worn equipment and its set effect (C1), another player's detail (C2),
-/// strengthening and refining an item (C3) and the smith (C4), as a player reaches them.
+/// The role panel with the worn equipment and its set effect, another player's detail,
+/// strengthening and refining an item and the smith, as a player reaches them.
 /// </summary>
 public class CharacterEquipJobsTests : PlayerSession
 {
@@ -141,7 +141,7 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.Contains("RecvIntensifyItemMsg INTENSIFYITEM_NOTENOUGHGOLD item 2 level 2", ServerLog);
     }
 
-    // C3: on the role panel, partner 101's worn sword (head 1) is strengthened; the panel draws the
+    // On the role panel, partner 101's worn sword (head 1) is strengthened; the panel draws the
     // partner's items again, so the next touch picks the partner's sword, strengthened to level 2.
     [Fact]
     public void APartnersItemStrengthenedOnTheRolePanelIsPickedAgain()
@@ -158,7 +158,7 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
-    // C4: the smith of the main town (at -4,0) opens the upgrade board; the robe is picked for
+    // The smith of the main town (at -4,0) opens the upgrade board; the robe is picked for
     // strengthening (life +20, +22 the next level, for 100 gold), then the gem tab is opened.
     [Fact]
     public void TheSmithPicksAnItemAndOpensItsGemTab()
@@ -175,7 +175,7 @@ public class CharacterEquipJobsTests : PlayerSession
         Assert.DoesNotContain("! no active object " + Board + "XiangQian", output);
     }
 
-    // C4: at the smith, partner 101's worn sword (head 1) is strengthened twice, and the list reads
+    // At the smith, partner 101's worn sword (head 1) is strengthened twice, and the list reads
     // its level; entering again, the partner's sword comes at that level (SeReNM_EQUIP_INFO), and
     // the hero's robe (head 0), strengthened, reads its level too.
     [Fact]

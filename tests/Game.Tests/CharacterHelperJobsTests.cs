@@ -3,7 +3,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// Soul training (C17), the barracks (C18), the seven stars (C19) and the helper partners (C20),
+/// Soul training, the barracks, the seven stars and the helper partners,
 /// as a player reaches them from the main screen.
 /// </summary>
 public class CharacterHelperJobsTests : PlayerSession

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Character jobs of issue 18 (C7 titles, C8 partners, C9 transmission, C10 training), through the
+/// Character jobs (titles, partners, transmission, training), through the
 /// player and the server stand-in.
 /// </summary>
 public class CharacterPartnerJobsTests : PlayerSession

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Character jobs of issue 19 (C11 wings, C12 infusion, C13 rides, C15 cultivation, C16 meditation),
+/// Character jobs (wings, infusion, rides, cultivation, meditation),
 /// through the player and the server stand-in.
 /// </summary>
 public class CharacterWingJobsTests : PlayerSession
@@ -9,7 +9,7 @@ public class CharacterWingJobsTests : PlayerSession
     const string Left = A + "MainBroad(Clone)/M_center/bottom/plane/b_but/Left/LeftPlane/";
     const string Flow = A + "ScreenFlowWord";
 
-    // C11: a role without a wing, past the wing's guide step, opens the board on the first wing it
+    // A role without a wing, past the wing's guide step, opens the board on the first wing it
     // is given; one rank dan gives half the blessing, ten are refused with two in the bag, and a
     // rank-up with yuanbao reaches the next wing; the second has too little yuanbao left.
     [Fact]
@@ -31,7 +31,7 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("label: Not enough yuanbao", output.Split("> show ")[5]);
     }
 
-    // C12: one infusion dan gives progress, ten take the wing up two levels, and with none left the
+    // One infusion dan gives progress, ten take the wing up two levels, and with none left the
     // board sends the user to the shop instead.
     [Fact]
     public void WingInfusedOnceThenTenTimesThenSentToTheShop()
@@ -53,7 +53,7 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Equal(2, Count(ServerLog, "SendWingLevelUpMsg type"));
     }
 
-    // C13: the main screen's ride button lists the role's two rides; one is summoned, the other is
+    // The main screen's ride button lists the role's two rides; one is summoned, the other is
     // refused while it is, then the first is dismissed and the second summoned.
     [Fact]
     public void RideSummonedRefusedDismissedAndTheOtherSummoned()
@@ -72,7 +72,7 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("RecvNM_RECV_DISSUMM_RIDE err 0 ride 1", ServerLog);
     }
 
-    // C15: the cultivation NPC of the main town (T40ShuangXiu at 32,26) opens the board; a round
+    // The cultivation NPC of the main town (T40ShuangXiu at 32,26) opens the board; a round
     // with the first partner and one with the next (a free refresh) fill the bar with the space key
     // and open the box, which gives the partner's prize (cultivateinfo exp); a third is refused, no
     // rounds being left.
@@ -100,7 +100,7 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("RecvSPCExpMsg exp 20, 30 in all", ServerLog);
     }
 
-    // C16: in the main town, meditation is refused beside the NPCs, begun away from them; on the
+    // In the main town, meditation is refused beside the NPCs, begun away from them; on the
     // next login the meditation's reward is offered and its exp given: the dearer tier is taken for
     // the role's one yuanbao (twice the exp), the other paid tier is then refused for want of
     // yuanbao, and the free one closes the board.

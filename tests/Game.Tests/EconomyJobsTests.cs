@@ -1,8 +1,8 @@
 using Xunit;
 
 /// <summary>
-/// Economy jobs of issue 22 (E1 shop, E2 recharge, E3 VIP and total recharge, E5 sign-in calendar,
-/// E7 seven-day login, E8 daily reward and money tree), through the player and the server stand-in.
+/// Economy jobs (shop, recharge, VIP and total recharge, sign-in calendar,
+/// seven-day login, daily reward and money tree), through the player and the server stand-in.
 /// </summary>
 public class EconomyJobsTests : PlayerSession
 {

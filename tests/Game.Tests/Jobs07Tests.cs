@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7 (world, character, items, tasks): what a message handler stores is what the boards show.
+/// World, character, item and task jobs: what a message handler stores is what the boards show.
 /// </summary>
 public class Jobs07Tests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Activities, economy, social and system jobs (issue 8): a server message fed to its real handler
+/// Activities, economy, social and system jobs: a server message fed to its real handler
 /// shows on the manager's board or data; a button takes its branch on the player's state.
 /// </summary>
 public class Jobs08Tests : IDisposable

@@ -3,8 +3,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// System jobs of issue 22 (Y1 settings, Y2 quit, Y4 popups and input blocking, Y5 tips and
-/// notices, Y6 window order), through the player and the server stand-in.
+/// System jobs (settings, quit, popups and input blocking, tips and
+/// notices, window order), through the player and the server stand-in.
 /// </summary>
 public class SystemJobsTests : PlayerSession
 {

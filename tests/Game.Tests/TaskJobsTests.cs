@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Task jobs of issue 20 (T1-T6: tasks, loop and sky tasks, guide, helper, unlock notices), through the
+/// Task jobs (tasks, loop and sky tasks, guide, helper, unlock notices), through the
 /// player and the server stand-in.
 /// </summary>
 public class TaskJobsTests : PlayerSession
@@ -310,7 +310,7 @@ public class TaskJobsTests : PlayerSession
         Assert.Contains("Sprite(icon) sprite: paihangbang", output);
     }
 
-    // T2's level cap: a level 99 role's kill is worth ten levels, but the level stops at globalconf
+    // The loop task's level cap: a level 99 role's kill is worth ten levels, but the level stops at globalconf
     // MaxHeroLv (100), which the loop prizes have a row for; a second kill brings no level.
     [Fact]
     public void TheLevelStopsAtMaxHeroLv()

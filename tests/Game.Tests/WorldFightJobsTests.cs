@@ -35,7 +35,7 @@ public class WorldFightJobsTests : PlayerSession
         Assert.Contains("Level/Label label: 2", shown[2]);
     }
 
-    // W12: auto-battle switched off ends the attack it began: after the off touch (the tactic
+    // Auto-battle switched off ends the attack it began: after the off touch (the tactic
     // touched next marks it in the log) the role asks for no more skills on the monster, which
     // has the life for many hits.
     [Fact]

@@ -1,8 +1,8 @@
 using Xunit;
 
 /// <summary>
-/// The main screen's buttons that open their jobs (issue 17, W14: the online award E9, the fabao
-/// C14, athletics) and the continuous-login NPC (W5, E6), through the player and the server stand-in.
+/// The main screen's buttons that open their jobs (the online award, the fabao,
+/// athletics) and the continuous-login NPC, through the player and the server stand-in.
 /// </summary>
 public class WorldMainScreenJobsTests : PlayerSession
 {
@@ -115,7 +115,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("label: Pick a treasure of the same quality", shown[2]);
     }
 
-    // C14: the Jade Seal's level-up target (equipbase upDirection) is the Bronze Bell. One blessing
+    // The Jade Seal's level-up target (equipbase upDirection) is the Bronze Bell. One blessing
     // pearl (slot 3, [role] fabaoupitems: 50 luck) brings its luck to 50/100, not yet up; ten times
     // then stops at the one pearl that fills the luck, and the fabao is the Bronze Bell (0/200).
     [Fact]
@@ -140,7 +140,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("id 2300303 count 9", ServerLog);
     }
 
-    // C14: a levelled fabao (Jade Seal to Bronze Bell) stays the Bronze Bell when the board opens
+    // A levelled fabao (Jade Seal to Bronze Bell) stays the Bronze Bell when the board opens
     // again, and offers none of the seal's target (the bell has no upDirection).
     [Fact]
     public void ALevelledFabaoStaysItsNewKindWhenTheBoardOpensAgain()
@@ -160,7 +160,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.DoesNotContain("Bronze Bell", shown[2]);
     }
 
-    // C14: two Jade Seals in A and B compose: the compose charm (slot 1), not in the bag, offers the
+    // Two Jade Seals in A and B compose: the compose charm (slot 1), not in the bag, offers the
     // shop; the compose jade (slot 2, 20 luck) is picked. The server takes the seals and the jade out
     // of the bag, puts a Jade Seal in, answers 2012 ("Combined") and lists the fabaos again, now the one.
     [Fact]
@@ -203,7 +203,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("FaBaoComposeMsg 1 + 2 items 0,0,0 friend -1", ServerLog);
     }
 
-    // W2: the world map enters dungeon 9101 from the main town twice, on its one free entry
+    // The world map enters dungeon 9101 from the main town twice, on its one free entry
     // ([map] entertimes 1), then paying its 10 yuanbao; the third time, with neither left, the
     // entry is refused.
     [Fact]
@@ -224,7 +224,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("RecvChangeMoneyMsg gold 1000 yuanbao 0", ServerLog);
     }
 
-    // W8: a skill moved to another slot of the skill board's bar, or dragged out of it, leaves its
+    // A skill moved to another slot of the skill board's bar, or dragged out of it, leaves its
     // slot on the main screen's bar empty (drawn clear, no skill), and the next touch elsewhere
     // does not put it back.
     [Fact]
@@ -248,7 +248,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("Shortcut3/Icon sprite: 211\n", output.Replace("\r", string.Empty));
     }
 
-    // W8: a skill dragged out of the slot that its add touch selected stays out at the next touch
+    // A skill dragged out of the slot that its add touch selected stays out at the next touch
     // (the finger's lift, mouse button 0 up, drops the dragged skill).
     [Fact]
     public void ASkillDraggedOutOfTheSelectedSlotDoesNotComeBack()
@@ -265,7 +265,7 @@ public class WorldMainScreenJobsTests : PlayerSession
         Assert.Contains("Shortcut2/Icon sprite: 212, clear", output);
     }
 
-    // W8: a skill put on the bar is on it again after the next login (the gateway keeps the slot and
+    // A skill put on the bar is on it again after the next login (the gateway keeps the slot and
     // tells it on entering, before the bar is loaded).
     [Fact]
     public void ASkillOnTheBarIsOnItAfterTheNextLogin()

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// The world jobs of the map (issue 17): lines, the mini-map and the arrow toward a monster, each
+/// The world jobs of the map: lines, the mini-map and the arrow toward a monster, each
 /// run from the start by the player through the server stand-in.
 /// </summary>
 public class WorldMapJobsTests : PlayerSession
@@ -9,7 +9,7 @@ public class WorldMapJobsTests : PlayerSession
     const string Arrow = A + "MonsterDirGuideBoard(Clone)";
     const string Map = A + "MainBroad(Clone)/M_top/Map/";
 
-    // W1: lines 2 and 5 picked from the main screen's line list are each answered with the map on
+    // Lines 2 and 5 picked from the main screen's line list are each answered with the map on
     // that line; picking line 5 again, the line the role is on, is refused.
     [Fact]
     public void TwoLinesAreSwitched()
@@ -31,7 +31,7 @@ public class WorldMapJobsTests : PlayerSession
         Assert.Contains("Popup List/Label label: xian5", output);
     }
 
-    // W3: the main screen's Button(Chang) shows the dungeon's mini-map with the role's mark and the
+    // The main screen's Button(Chang) shows the dungeon's mini-map with the role's mark and the
     // monster's; the monster's mark goes when it is killed, and a second tap closes the mini-map.
     [Fact]
     public void TheMiniMapShowsTheRoleAndAMonster()
@@ -53,7 +53,7 @@ public class WorldMapJobsTests : PlayerSession
         Assert.Contains("no active object " + Mini, shown[3]);
     }
 
-    // W13: in the dungeon the arrow turns toward the one monster out of view, to the right or to
+    // In the dungeon the arrow turns toward the one monster out of view, to the right or to
     // the left; a monster in view leaves no arrow.
     [Fact]
     public void TheArrowPointsAtAMonsterOutOfView()

@@ -5,7 +5,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// The world jobs of movement, the shortcut bar and auto-battle (issue 17: W4, W8, W12) as a user
+/// The world jobs of movement, the shortcut bar and auto-battle as a user
 /// runs them, through the player and the server stand-in.
 /// </summary>
 public class WorldMoveJobsTests : PlayerSession

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// World jobs of issue 17 (W5 NPC talk, W3 the town's mini-map, W14 main screen), through the player
+/// World jobs (NPC talk, the town's mini-map, main screen), through the player
 /// and the server stand-in.
 /// </summary>
 public class WorldNpcJobsTests : PlayerSession

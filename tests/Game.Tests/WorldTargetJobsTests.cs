@@ -5,7 +5,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// The target panel with its buffs (W7) and the skill effects (W9), as a player reaches them in
+/// The target panel with its buffs and the skill effects, as a player reaches them in
 /// dungeon 9101.
 /// </summary>
 public class WorldTargetJobsTests : PlayerSession
