@@ -4,7 +4,7 @@ using System.Net;
 
 public class CheckObb : MonoBehaviour
 {
-    public static string m_ObbdownLoadURL = "http://downloads.example/GameData/TTSML_AH/10401/";
+    public static string m_ObbdownLoadURL = "https://downloads.example/GameData/TTSML_AH/10401/";
 
     public static string bundleID = "com.raldavex.ttsml_cm";
     public static string md5 = "";
