@@ -62,9 +62,10 @@ public class BuffMgr
             // existing buffs stay.
             if (objectInfo.Count < m_MaxBuffNum)
             {
-                BuffObj buff = new BuffObj(obj, id, 0, 0, 0);
+                Table buffTable = TableManager.Get().GetTableFrom("buff");
+                BuffObj buff = new BuffObj(obj, id, Convert.ToInt32(buffTable.GetIniData(id.ToString(), "motivation")),
+                    Convert.ToInt32(buffTable.GetIniData(id.ToString(), "disWhenDie")), TimeSpan);
 
-                TableManager.Get().GetTableFrom("buff");
                 buff.Start();
                 objectInfo.Add(buff);
                 
