@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Gift code redeem screen; sends the entered code and blocks resubmission until re-enabled.
+/// Gift code redeem screen; sends the entered code and blocks resubmission until the answer comes.
 /// </summary>
 public class ExchangeBroad : MonoBehaviour {
 
@@ -53,8 +53,7 @@ public class ExchangeBroad : MonoBehaviour {
 		ExchangeMsg msg = new ExchangeMsg();
 		msg.m_SendContent = m_Input.text;
 		msg.Send();
-        // The confirm button stays disabled after sending; only code that sets
-        // m_SureBoxcollider.enabled again allows another submit.
+        // The confirm button stays disabled until the server's answer comes (ExchangeMsg.DealMsg).
         m_SureBoxcollider.enabled = false;
     }
 

@@ -54,10 +54,15 @@ public class ExchangeMsg : NetMsg
 	}
 
 	/// <summary>
-	/// Each known result shows its own flow-text id. Any other value shows nothing.
+	/// The answer frees the exchange board's confirm button. Each known result shows its own
+	/// flow-text id. Any other value shows nothing.
 	/// </summary>
 	public void DealMsg()
 	{
+		if (ExchangeManager.Get().m_ExchangeBroad != null)
+		{
+			ExchangeManager.Get().m_ExchangeBroad.m_SureBoxcollider.enabled = true;
+		}
 		if (m_ErrorCode ==  GET_CDKEY_REWARD_ERROR_TYPE.GET_CDKEY_REWARD_HAVEGET)
 		{
 			ScreenFlowWordMgr.Get().Add(10047);
