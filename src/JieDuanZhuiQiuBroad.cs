@@ -79,15 +79,14 @@ public class JieDuanZhuiQiuBroad : MonoBehaviour
 
     /// <summary>
     /// Returns the last row serial shown on page i. On the last page only the remainder fits: with
-    /// 11 rows (10 goals), page 2 ends at 2*4 + (10 % 4) + 1 = 11.
+    /// 10 goals in rows 1 to 10, page 2 ends at 2*4 + (9 % 4) + 1 = 10.
     /// </summary>
     private int GetEndIndex(int i)
     {
         int num;
         if (i == (this.m_MaxPage - 1))
         {
-            // When the goal count is a multiple of 4, the last page shows only one row, so the
-            // formula relies on the table's row count.
+            // With a goal count that is a multiple of 4, the last page is full: 8 goals end at 4 + 3 + 1.
             num = ((i * 4) + ((this.m_Table.GetIniCount() - 1) % 4)) + 1;
         }
         else
@@ -174,7 +173,7 @@ public class JieDuanZhuiQiuBroad : MonoBehaviour
             this.m_Table = TableManager.Get().GetTableFrom("zhuiqiu");
         }
         this.m_SelectLevel = this.GetSelectLevel(GameMain.m_sGameMain.m_Me.m_Data.m_CurLevel);
-        // Row count minus one gives the number of goals. With 10 goals: 9 / 4 = 2, plus one = 3
+        // The goals are rows 1 to the row count, four a page. With 10 goals: 9 / 4 = 2, plus one = 3
         // pages.
         this.m_MaxPage = (this.m_Table.GetIniCount() - 1) / 4;
         this.m_MaxPage++;
@@ -215,12 +214,13 @@ public class JieDuanZhuiQiuBroad : MonoBehaviour
 
     /// <summary>
     /// Restores the first slot's selection after a page change. This runs only once a current item
-    /// exists, and it overrides the matched item chosen in ShowPage.
+    /// exists, and it overrides the matched item chosen in ShowPage, which is deselected.
     /// </summary>
     private void RestDefaulLabelDate()
     {
         if ((this.defaultItem != null) && (this.m_CurItem != null))
         {
+            this.m_CurItem.SetSelect(false);
             this.m_CurItem = this.defaultItem;
             this.SetLabelContent(this.defaultItem.GetSerial());
             this.m_CurItem.SetSelect(true);

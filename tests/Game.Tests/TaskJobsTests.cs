@@ -76,6 +76,23 @@ public class TaskJobsTests : PlayerSession
         Assert.DoesNotContain("Exception", output);
     }
 
+    // A kill takes a level-4 role to level 5, a goal's level: the stage goals open on that goal (the
+    // second); paged on and back, the first page has its first goal picked, and only that one.
+    [Fact]
+    public void AGoalLevelReachedOpensTheStageGoalsOnItsGoal()
+    {
+        const string Goals = A + "NewComerHelperBroad(Clone)/jieduanzhuiqiu";
+        StartServerWithRole("level=4\n[map9101]\nnpcs=1,1,1,50,36,32,10,100;1,1,1,100000,36,60,0,0\ncards=", " --firstmap 9101");
+        string output = Play(EnterGame("goal2", "touch " + A + "MainBroad(Clone)/M_top/Top/Button(1guaji)", "wait " + Goals, "wait 5s",
+            "show " + Goals, "touch \"" + Goals + "/Sprite (xiayiye)\"", "wait 5", "touch \"" + Goals + "/Sprite (shangyiye)\"", "wait 5",
+            "show " + Goals, "quit"));
+
+        string[] shown = output.Split("> show ");
+        Assert.Contains("zhuiqiu2/Sprite (tu1) sprite: tu1", shown[1]);
+        Assert.Contains("zhuiqiu1/Sprite (tu1) sprite: tu1", shown[2]);
+        Assert.Contains("zhuiqiu2/Sprite (tu1) sprite: tu2", shown[2]);
+    }
+
     // A role at guide 41 (the world-map guide) is shown its first step at the main screen's map button;
     // its tap opens the world map, where the guide moves on to its second step. A guide done moves the
     // role's guide step on at the server.
