@@ -23,7 +23,7 @@ public class LianjiSkillInfo : SkillInfo
             {
                 // m_lianjiSlot counts from 1 and the server slot counts from 0.
                 skillID = this.m_skillAttr.m_skillID + this.m_skillAttr.m_skillLevel - 1,
-                slotPos = this.m_skillAttr.m_lianjiSlot - 1,
+                slotPos = this.m_lianjiSlot - 1,
                 slotTypeID = 1
             }.Send();
         }

@@ -21,7 +21,6 @@ public class SkillAttr
     public int m_waitCDChannel;     //冷却通道
     public float m_range;           //施放距离
     public string m_effect;         //表现(ObjEffect的名字)
-    public int m_lianjiSlot;        //连击技能所在的列(1..3)
     public int slotid = -1;         //连击槽位,-1为未装备
 
     /// <summary>

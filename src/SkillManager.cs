@@ -50,7 +50,6 @@ public class SkillManager : UIBase
     // The combo slot whose skill comes next.
     int m_comboIndex = 0;
     Table m_skillTable;
-    Table m_treeTable;
 
     public SkillManager()
     {
@@ -140,36 +139,7 @@ public class SkillManager : UIBase
         skill.m_waitCDChannel = ReadInt(row, "cdChannel");
         skill.m_range = ReadFloat(row, "range");
         skill.m_effect = m_skillTable.GetIniData(row, "effect");
-        skill.m_lianjiSlot = GetTreeColumn(skill.m_skillSpell);
         return skill;
-    }
-
-    /// <summary>
-    /// The column (1..3) of the combo skill tree that holds the spell, 0 when neither class's tree
-    /// does (skilltree rows "col_row", as the skill board lays them out).
-    /// </summary>
-    int GetTreeColumn(int spell)
-    {
-        if (m_treeTable == null)
-        {
-            m_treeTable = TableManager.Get().GetTableFrom("skilltree");
-        }
-        string[] keyheads = { "class1_page1", "class2_page1" };
-        for (int col = 1; col <= 3; col++)
-        {
-            for (int row = 1; row <= 3; row++)
-            {
-                foreach (string keyhead in keyheads)
-                {
-                    string value = m_treeTable.GetIniData(col.ToString() + "_" + row.ToString(), keyhead);
-                    if (!string.IsNullOrEmpty(value) && value != "0" && Convert.ToInt32(value) / m_skillspellLengthx == spell)
-                    {
-                        return col;
-                    }
-                }
-            }
-        }
-        return 0;
     }
 
     int ReadInt(string row, string col)
