@@ -77,8 +77,8 @@ public class MainManager : UIBase
                 // when the screen reopens.
                 m_Broad.IsOnce = true;
                 MainBroad.SetTipsByContent(string.Empty, false);
-                ButtonsShowRules();
                 m_Broad.Reset();
+                ButtonsShowRules();
             }
         }
     }
