@@ -34,8 +34,8 @@ public class Popbox1but : MonoBehaviour {
         }
         else if (gameObject.name == "Button(close)")
         {
-            // Close hides the parent and all its children.
-            transform.parent.gameObject.SetActiveRecursively(false);
+            // Close hides the popup through its manager, which releases the input lock.
+            Popbox1Manager.Get().Show(false);
         }
         
          
