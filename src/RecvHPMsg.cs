@@ -24,7 +24,7 @@ public class RecvHPMsg : NetMsg
 	public override void Execute(byte[] Data, int Index, int Cnt)
 	{
 		this.UnFomatMsg(Data, Index, Cnt);
-		DataRole dataRole = new DataRole();
+		DataRole dataRole = GameMain.m_sGameMain.m_Me.m_PlayerData;
 		dataRole.m_CurHp = this.i_CurHP;
 		dataRole.m_CurMp = this.i_CurMP;
 		dataRole.m_CurAnger = this.i_CurAnger;
