@@ -66,8 +66,8 @@ public class RecvWingLevelUpMsg : NetMsg
         this.UnFormatHead();
         this.m_bErr = NetMsg.UnFormatByte();
         this.m_iJinDuZhi = NetMsg.UnFormatInt();
-        // The wire level is zero-based and stored one-based. A raw 4 becomes level 5.
-        this.m_iWingLv = NetMsg.UnFormatInt() + 1;
+        // The wire level is zero-based and stored as it comes, as the login push stores it.
+        this.m_iWingLv = NetMsg.UnFormatInt();
         this.m_iYuHuaDanCnt = NetMsg.UnFormatInt();
         NetMsg.EndUnFormat();
     }

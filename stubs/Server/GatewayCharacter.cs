@@ -66,7 +66,7 @@ public partial class Gateway
     // low dan that the wing's partners make, counted apart from the bag, or the bag's dans of
     // globalconf WingUpgradeItemM and WingUpgradeItemH; another item counts as none), count.
     // RecvWingLevelUpMsg.UnFomatMsg: err (0 a level gained, 1 progress only, 3 not enough dans, 4
-    // the top level, globalconf WingUpgradeMax), progress, the wing level less one (the client adds
+    // the top level, globalconf WingUpgradeMax), progress, the wing level (as the login push tells
     // it), and what the infusion board reads as the crit multiplier (1: none). Each dan adds
     // [role] wingjindu progress; at wing_upgrade's NextGradeNeeds of the level, the level goes up,
     // as far as the table has rows.
@@ -104,7 +104,7 @@ public partial class Gateway
         Ids.Head(new RecvWingLevelUpMsg().m_ID);
         NetMsg.FormatByte(err);
         NetMsg.FormatInt(role.m_WingProgress);
-        NetMsg.FormatInt(role.m_WingLevel - 1);
+        NetMsg.FormatInt(role.m_WingLevel);
         NetMsg.FormatInt(1);
         conn.Send(NetMsg.EndFormat());
         Log.Line(conn.m_Name + " -> " + new RecvWingLevelUpMsg().m_ID + " RecvWingLevelUpMsg err " + err + " progress " + role.m_WingProgress + " wing level " + role.m_WingLevel);
