@@ -254,6 +254,8 @@ public class ZhuceBroad : MonoBehaviour
 	bool CheakMail(string mail, UILabel CallBackLabel)
 	{
         //验证邮箱，测试放入默认邮箱
+        // Only an empty address takes the test address; an entered one is kept and checked.
+        if (string.IsNullOrEmpty(mail))
         {
             inputs[3].text = "tester@mail.example";
             mail = "tester@mail.example";

@@ -68,7 +68,7 @@ public class Billing : TcpService
                 answer = ChannelLogin(reply, JsonForIOS.GetValue(json, "login_type"), JsonForIOS.GetValue(json, "code"));
                 break;
             case "6":
-                request = "register, account=" + JsonForIOS.GetValue(json, "account");
+                request = "register, account=" + JsonForIOS.GetValue(json, "account") + " mail=" + JsonForIOS.GetValue(json, "mail");
                 answer = Register(reply, JsonForIOS.GetValue(json, "account"), JsonForIOS.GetValue(json, "pwd"), JsonForIOS.GetValue(json, "mail"));
                 break;
             case "245":

@@ -26,6 +26,7 @@ public class StartupTests : PlayerSession
         Play(Then(Register("player1", "secret1"), "wait " + Create + "Cards", "wait 1s", "quit"));
 
         Assert.Contains("-> 6 login_code=8", ServerLog);
+        Assert.Contains("register, account=PC___BPplayer1 mail=a@b.c", ServerLog);
         Assert.Contains("-> 3 RecvLoginOKMsg", ServerLog);
     }
 
