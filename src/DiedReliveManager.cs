@@ -190,7 +190,7 @@ public class DiedReliveManager : UIBase {
         
         string strTmp = isHave ? GameUI.Get().GetDicText(26032) : GameUI.Get().GetDicText(26033);
 
-        m_dep.m_sLeftNotice = string.Format(GameUI.Get().GetDicText(25016), strTmp);                // 左上提示
+        m_dep.m_sLeftNotice = strTmp;                                                                // 左上提示
 
         Popbox2Manager.Get().Show(m_dep, true); 
     }
