@@ -100,6 +100,7 @@ public class SeReNM_EQUIP_INFO : NetMsg
         if (GenDic.ContainsKey(index))
         {
             GenDic[index].m_EquipList.Clear();
+            petguid = GenDic[index].m_i64GeneralGUID;
         }
 
         int index1 = 0;
@@ -139,7 +140,7 @@ public class SeReNM_EQUIP_INFO : NetMsg
             }
         }
 
-        // petguid is never set from the reply, so this looks up whatever value it already holds.
+        // petguid is the matched partner's guid, which its soldier on the map carries.
         UpdateModelEquip();
     }
 
