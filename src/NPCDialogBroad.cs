@@ -328,9 +328,12 @@ public class NPCDialogBroad : MonoBehaviour {
 				
 				Transform tran = transform.FindChild("Button(reward)/Foreground");
 				// Setting the scale to zero hides the original icon while the "finish" label is
-				// added on top.
+				// added on top, once; any other type removes the label and restores the icon.
 				tran.localScale = Vector3.zero;
-				MainManager.Get().CretaLabel("finish" , 0.0f , 0.0f , transform.FindChild("Button(reward)").gameObject, 50122, 24);
+				if (m_SkipButton.transform.FindChild("finish") == null)
+				{
+					MainManager.Get().CretaLabel("finish" , 0.0f , 0.0f , transform.FindChild("Button(reward)").gameObject, 50122, 24);
+				}
 				
 				m_SkipButton.transform.FindChild("Foreground").gameObject.GetComponent<UISprite>().spriteName = "wanchengrenwu";
 			}
@@ -361,7 +364,12 @@ public class NPCDialogBroad : MonoBehaviour {
 			m_jiantou.gameObject.SetActive(true);
 			m_SkipButton.SetActiveRecursively(false);
 			m_SkipButton.name = "Button(skip)";
+			if (m_SkipButton.transform.FindChild("finish") != null)
+			{
+				Destroy(m_SkipButton.transform.FindChild("finish").gameObject);
+			}
 			m_SkipButton.transform.FindChild("Foreground").gameObject.GetComponent<UISprite>().spriteName = "tiaoguoduihua";
+			m_SkipButton.transform.FindChild("Foreground").gameObject.GetComponent<UISprite>().MakePixelPerfect();
 		}
 	}
 }
