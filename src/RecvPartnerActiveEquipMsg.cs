@@ -21,15 +21,14 @@ public class RecvPartnerActiveEquipMsg : NetMsg
     public override void Execute(byte[] Data, int Index, int Cnt)
     {
     	UnFomatMsg(Data,  Index,  Cnt);
-        // The equip state is applied only while the role panel exists; otherwise the message is
-        // dropped and the cached value goes stale.
+        // The equip state is kept whether or not the role panel exists; the panel, if it does, is
+        // refreshed, even when the partner is not in the dictionary.
+        if(GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.ContainsKey(m_partnerid))
+        {
+            GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[m_partnerid].m_byIsGetSpecialWeapon = m_state;
+        }
         if(RoleManager.Get().m_Broad != null)
         {
-            if(GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic.ContainsKey(m_partnerid))
-            {
-                GameMain.m_sGameMain.m_Me.m_Data.m_GeneralDic[m_partnerid].m_byIsGetSpecialWeapon = m_state;
-            }
-            // The panel refresh runs even when the partner is not in the dictionary.
             RoleManager.Get().m_Broad.SetYuanData(m_partnerid);
         }
         
