@@ -241,7 +241,7 @@ public class WingBoard : MonoBehaviour
         m_lblYuanBaoCost.text = m_TableWing.GetIniData(wingid + "", "YuanbaoNum");
         for (int i = 8; i < 12; i++)
         {
-            m_lblList[i].text = m_TableWing.GetIniData(wingid + "", "Parameter0");
+            m_lblList[i].text = m_TableWing.GetIniData(wingid + "", "Parameter" + (i - 8));
         }
 
         for (int i = 1; i <= 7; i++)

@@ -27,6 +27,7 @@ public class CharacterWingJobsTests : PlayerSession
         Assert.Contains("label: You have no such item", output);
         Assert.Contains("Label(rankAndName) label: Level 1  Wing 1  2", output);
         Assert.Contains("Label(YuanBao) label: 5", output);
+        Assert.Contains("Value/Label1 label: 10", output);
         Assert.Contains("RecvWingRankUpMsg err 2 blessing 0 wing 1000001002", ServerLog);
         Assert.Contains("label: Not enough yuanbao", output.Split("> show ")[5]);
     }
