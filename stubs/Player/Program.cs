@@ -52,7 +52,7 @@ static class Program
             else script = args[i];
         }
         // The address of the config server, in place of the code's placeholder host; the expansion
-        // file's (OBB) download address keeps its path on that server.
+        // file's (OBB) download address keeps its path on that server, which serves plain HTTP.
         LoginData.clientcfgip = config;
         CheckObb.m_ObbdownLoadURL = "http://" + config + new Uri(CheckObb.m_ObbdownLoadURL).AbsolutePath;
         BuildStartScene();
