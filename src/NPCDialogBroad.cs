@@ -364,12 +364,14 @@ public class NPCDialogBroad : MonoBehaviour {
 			m_jiantou.gameObject.SetActive(true);
 			m_SkipButton.SetActiveRecursively(false);
 			m_SkipButton.name = "Button(skip)";
-			if (m_SkipButton.transform.FindChild("finish") != null)
+			Transform finish = m_SkipButton.transform.FindChild("finish");
+			if (finish != null)
 			{
-				Destroy(m_SkipButton.transform.FindChild("finish").gameObject);
+				Destroy(finish.gameObject);
 			}
-			m_SkipButton.transform.FindChild("Foreground").gameObject.GetComponent<UISprite>().spriteName = "tiaoguoduihua";
-			m_SkipButton.transform.FindChild("Foreground").gameObject.GetComponent<UISprite>().MakePixelPerfect();
+			UISprite icon = m_SkipButton.transform.FindChild("Foreground").gameObject.GetComponent<UISprite>();
+			icon.spriteName = "tiaoguoduihua";
+			icon.MakePixelPerfect();
 		}
 	}
 }

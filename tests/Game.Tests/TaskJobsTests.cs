@@ -77,7 +77,8 @@ public class TaskJobsTests : PlayerSession
     }
 
     // A kill takes a level-4 role to level 5, a goal's level: the stage goals open on that goal (the
-    // second); paged on and back, the first page has its first goal picked, and only that one.
+    // second); paged on and back, the first page has its first goal picked, and only that one. The
+    // map's second monster, out of reach of a kill, keeps the dungeon's award board away.
     [Fact]
     public void AGoalLevelReachedOpensTheStageGoalsOnItsGoal()
     {
